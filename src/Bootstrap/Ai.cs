@@ -1,0 +1,286 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Microsoft.FSharp.Core;
+using Microsoft.FSharp.Collections;
+using Microsoft.FSharp.Reflection;
+
+namespace Bootstrap {
+  static class BattleDefaults {
+    internal static FSharpFunc<String, Unit> LogStringHandler;
+    internal static FSharpFunc<int, Unit> LogIntHandler;
+    internal static bool IsReady;
+    internal static Pumpkin.TaskArr EmptyTasks;
+    internal static FSharpOption<Pumpkin.Character> PendingCharacter;
+    internal static FSharpOption<Pumpkin.Character> SecondaryCharacter;
+    internal static Tuple<Tuple<String, FSharpOption<String>>, int>[]
+        AtkLevelEntries;
+    internal static FSharpOption<Pumpkin.AiObj> PendingAiObj;
+    internal static FSharpOption<Pumpkin.AiObj> SecondaryAiObj;
+    internal static FSharpFunc<Unit, Unit> UnitAction;
+    internal static bool IsPaused;
+    internal static Tuple<String, FSharpOption<String>> DefaultAtkName;
+    internal static float DefaultDelayA;
+    internal static float DefaultDelayB;
+    internal static int CounterA;
+    internal static int CounterB;
+    internal static Pumpkin.ColdTime CrystalCooldown;
+    internal static int CounterC;
+
+    static BattleDefaults() {
+      LogStringHandler = new Pumpkin.BtlMode.bfq();
+      LogIntHandler = new Pumpkin.BtlMode.bfr();
+      IsReady = false;
+      EmptyTasks = new Pumpkin.TaskArr(new Pumpkin.Task[0]);
+      PendingCharacter = null;
+      SecondaryCharacter = null;
+      Pumpkin.FSharpFunc.holyAtk = new Pumpkin.BtlMode.bfs();
+      AtkLevelEntries =
+          ArrayModule.Empty<Tuple<Tuple<String, FSharpOption<String>>, int>>();
+      PendingAiObj = null;
+      SecondaryAiObj = null;
+      UnitAction = new Pumpkin.BtlMode.bft();
+      IsPaused = false;
+      DefaultAtkName = new Tuple<String, FSharpOption<String>>("", null);
+      DefaultDelayA = 0f;
+      DefaultDelayB = 0f;
+      CounterA = 0;
+      CounterB = 0;
+      CrystalCooldown =
+          new Pumpkin.ColdTime(Pumpkin.DistanceLimits.CrystalCd);
+      // Registers the record key during static setup, before any battle code reads it.
+      Pumpkin.Utils.forRecord("肉体爆炸");
+      Pumpkin.FSharpFunc.toCrazy = new Pumpkin.BtlMode.bhw();
+      Pumpkin.FSharpFunc.setAiAndInput = new Pumpkin.BtlMode.bhx();
+    }
+  }
+}
+namespace Pumpkin {
+  public static class AI {
+    #region Pg Property
+    public static bool AtkFlag {
+      get { return Bootstrap.AiTables.Ready; }
+      set { Bootstrap.AiTables.Ready = value; }
+    }
+    public static float[] Params {
+      get { return Bootstrap.AiTables.Constants; }
+    }
+    #endregion
+
+    public static ChrAiSettings DefChrAi {
+      get { return Bootstrap.AiTables.DefaultChrAi; }
+    }
+    public static ChrAiSettings AtkChrAi {
+      get { return Bootstrap.AiTables.AggressiveChrAi; }
+    }
+
+    public static float maxDis(string chrName, AtkPlus aiAtk) {
+      // An attack with a second name part (a special skill) uses its configured DisLimit as is;
+      // only plain attacks are derived from swing data.
+      if (FSharpOption<String>.get_IsSome(aiAtk.Item.Item2))
+        return aiAtk.DisLimit;
+      else {
+        FSharpOption<Tuple<float, Tuple<Vector3, Vector3>[][]>> oTpl_1 =
+            AtkVecDataMod.data(chrName, aiAtk.Item.Item1);
+        // Swing data length minus Params[10], or 1.6 when the character has no data for this
+        // attack. Example: length 2.0 with Params[10] = 0.3 gives 1.7.
+        var subable =
+            (oTpl_1 != null ? oTpl_1.Value.Item1 - Params[10] : 1.6f);
+        // The configured limit is an upper bound, and the result is never below Room.MinDis +
+        // 0.05. Example: 1.7 capped by a limit of 1.5 gives 1.5, and with MinDis = 1.6 it is
+        // raised to 1.65.
+        var extLen = Math.Min(subable, aiAtk.DisLimit);
+        return Math.Max(extLen, Room.MinDis + 0.05f);
+      }
+    }
+
+    #region Pg Property
+    internal static Quaternion Rot180 {
+      get { return Bootstrap.AiTables.FlipRotation; }
+    }
+    #endregion
+
+    internal static FSharpOption<Tuple<Vector3, Vector3>> atkPts(Character tar) {
+      var aniObj = tar.Ctr.CurOgg;
+      if (aniObj.Typ == AniTyp.Atk) {
+        var aEvs = AniEvtMod.aniInfo(aniObj.Clip.name).AEvs;
+        // The index counts only CheckAll events, so it lines up with the per-check point lists in
+        // the swing data, not with the full event array.
+        var oIdx_1Tpl_2 = ArrayModule.TryFindIndex(
+            new CheckAllTimeFilter(tar),
+            Utils.filter<AniEvt>().Invoke(new IsCheckAllEvent()).Invoke(aEvs));
+        if (oIdx_1Tpl_2 != null) {
+          var idx_1Tpl_2 = oIdx_1Tpl_2.Value;
+          // An attacking clip without swing data yields no points, so the caller falls back to a
+          // random side.
+          if (AtkVecDataMod.Dict[tar.name]
+              .ContainsKey(aniObj.Clip.name)) {
+            var bList = AtkVecDataMod.data(tar.name, aniObj.Clip.name)
+                .Value.Item2[idx_1Tpl_2];
+            var pt0 = bList[0].Item2;
+            var pt1 = Utils.foot(bList).Item2;
+            // The stored points assume the forward-on-left facing; the other facing mirrors them
+            // with Rot180.
+            var tpl_2 = tar.Ctr.IsFwdOnLeft
+              ? new Tuple<Vector3, Vector3>(pt0, pt1)
+              : new Tuple<Vector3, Vector3>(Rot180 * pt0, Rot180 * pt1);
+            return FSharpOption<Tuple<Vector3, Vector3>>.Some(tpl_2);
+          }
+        }
+      }
+      return null;
+    }
+    internal static bool isRight(bool isFwdRight, Vector3 pt0, Vector3 pt1) {
+      // The swing runs right to left when the start point lies to the right of the end point. The
+      // meaning flips with facing, so the same swing dodges to the other side.
+      var isLeft = pt0.x > pt1.x;
+      if (isFwdRight)
+        return isLeft;
+      return !isLeft;
+    }
+    public static bool rollDgeRight(Character tar) {
+      var oSwrd = atkPts(tar);
+      if (oSwrd != null) {
+        var swrd = oSwrd.Value;
+        return isRight(tar.Ctr.IsFwdOnLeft, swrd.Item1, swrd.Item2);
+      }
+      // No readable swing (not attacking, no pending check, or no data): pick a side at 50/50.
+      return Utils.chc(0.5f);
+    }
+
+    #region Logic
+    public static int playerAtkLv(ChrPlus chr, String atkName_0,
+        FSharpOption<String> atkName_1) {
+      // Asking with the character's own name and no second part gives the integer mean of all its
+      // attack levels. Example: levels 2, 3, 5 give 10 / 3 = 3. An empty AtkLvs array divides by
+      // zero.
+      if (string.Equals(atkName_0, chr.Name) && atkName_1 == null) {
+        var sum = Utils.op_BarGreaterGreater(chr.AtkLvs,
+            new SecondItemSelector()).Sum();
+        return sum / chr.AtkLvs.Length;
+      }
+
+      // Looks for an exact match on name and second part. ArrayModule.Find throws when no entry
+      // matches, so every queried attack must be listed in AtkLvs.
+      var aLv =
+        ArrayModule.Find(new ComposedPredicate(new FirstItemSelector(),
+            new MatchNameAndArg(new Tuple<String, FSharpOption<String>>(
+                atkName_0, atkName_1))), chr.AtkLvs).Item2;
+      return aLv;
+    }
+    public static int notPlayerAtkLv<T>(T atkName_0,
+        FSharpOption<String> atkName_1) {
+      // Non-player plain attacks always rate 0; only known special skills rate above the map
+      // level.
+      if (atkName_1 == null) {
+        return 0;
+      }
+
+      var v =
+        atkName_1.Value;
+      if (SpecSkillMod.DataDict.ContainsKey(v))
+        return DistanceLimits.MapLv + 1;
+      return 0;
+    }
+
+    public static List<Tuple<Tuple<String, FSharpOption<String>>, float, float, float, FSharpRef<int>>>
+        TempAtks0 {
+      get {
+        return Bootstrap.AiTables.AtkBufferA;
+      }
+    }
+    public static List<Tuple<Tuple<String, FSharpOption<String>>, float, float, float, FSharpRef<int>>>
+        TempAtks1 {
+      get {
+        return Bootstrap.AiTables.AtkBufferB;
+      }
+    }
+
+    public static float atkChc(AtkPlus atkPlus) {
+      // In a cave room only a negative chance (below a small tolerance) rules the attack out;
+      // elsewhere chances above 0.9 do.
+      if (FSharpFunc.isCaveRoom.Invoke(null)) {
+        if (atkPlus.Chc < -0.0001f)
+          return 0f;
+        return atkPlus.Score;
+      }
+
+      if (atkPlus.Chc > 0.9f)
+        return 0f;
+      return atkPlus.Score;
+    }
+    #endregion
+
+    internal sealed class CheckAllTimeFilter : FSharpFunc<AniEvt, bool> {
+      public Character Target;
+      internal CheckAllTimeFilter(Character tar) {
+        this.Target = tar;
+      }
+      public override bool Invoke(AniEvt aEv) {
+        var ca = aEv as AniEvt.CheckAll;
+        // Callers filter to CheckAll events first, so any other event type here means a broken
+        // precondition.
+        if (ca != null)
+          return Target.Ctr.AniProgress < ca.Item2;
+        throw new MatchFailureException("E:\\VisualStudio\\Cyber\\Cyber\\AI.fs", 45, 131);
+      }
+    }
+    internal sealed class IsCheckAllEvent : FSharpFunc<AniEvt, bool> {
+      internal IsCheckAllEvent() {
+      }
+      public override bool Invoke(AniEvt aEv) {
+        return aEv is AniEvt.CheckAll;
+      }
+    }
+    internal sealed class SecondItemSelector
+        : FSharpFunc<Tuple<Tuple<String, FSharpOption<String>>, int>, int> {
+      internal SecondItemSelector() {
+      }
+      public override int Invoke(
+          Tuple<Tuple<String, FSharpOption<String>>, int> tupledArg) {
+        return tupledArg.Item2;
+      }
+    }
+    internal sealed class FirstItemSelector
+        : FSharpFunc<Tuple<Tuple<String, FSharpOption<String>>, int>,
+            Tuple<String, FSharpOption<String>>> {
+      internal FirstItemSelector() {
+      }
+      public override Tuple<String, FSharpOption<String>> Invoke(
+          Tuple<Tuple<String, FSharpOption<String>>, int> tupledArg) {
+        return tupledArg.Item1;
+      }
+    }
+    internal sealed class MatchNameAndArg
+        : FSharpFunc<Tuple<String, FSharpOption<String>>, bool> {
+      public Tuple<String, FSharpOption<String>> ExpectedAtk;
+      internal MatchNameAndArg(Tuple<String, FSharpOption<String>> x) {
+        this.ExpectedAtk = x;
+      }
+      public override bool Invoke(Tuple<String, FSharpOption<String>> y) {
+        if (string.Equals(ExpectedAtk.Item1, y.Item1))
+          return object.Equals(ExpectedAtk.Item2, y.Item2);
+        return false;
+      }
+    }
+    internal sealed class ComposedPredicate
+        : FSharpFunc<Tuple<Tuple<String, FSharpOption<String>>, int>, bool> {
+      public FSharpFunc<Tuple<Tuple<String, FSharpOption<String>>, int>,
+          Tuple<String, FSharpOption<String>>> KeySelector;
+      public FSharpFunc<Tuple<String, FSharpOption<String>>, bool> KeyPredicate;
+      internal ComposedPredicate(
+          FSharpFunc<Tuple<Tuple<String, FSharpOption<String>>, int>,
+              Tuple<String, FSharpOption<String>>> keySelector,
+          FSharpFunc<Tuple<String, FSharpOption<String>>, bool> keyPredicate) {
+        this.KeySelector = keySelector;
+        this.KeyPredicate = keyPredicate;
+      }
+      public override bool Invoke(
+          Tuple<Tuple<String, FSharpOption<String>>, int> x) {
+        return KeyPredicate.Invoke(KeySelector.Invoke(x));
+      }
+    }
+  }
+}

@@ -1,0 +1,264 @@
+using System;
+using System.Collections.Generic;
+using Microsoft.FSharp.Core;
+using static Microsoft.FSharp.Core.ExtraTopLevelOperators;
+
+namespace Bootstrap {
+    static class CombatTables {
+        internal static readonly IDictionary<Pumpkin.Element,Tuple<float,float,Tuple<float,float>>> ElementBuffStats = null;
+        internal static readonly Pumpkin.Element[] StatusElements = null;
+        internal static readonly Pumpkin.Element[] CorrosionElements = null;
+        internal static readonly IDictionary<string,Tuple<Pumpkin.Utils.ChcsObj<Pumpkin.Element>,Pumpkin.Utils.ChcsObj<Pumpkin.Element>>> EnemyElementBuffs = null;
+        internal static readonly Pumpkin.BodyGift[] FilteredBodyGifts = null;
+        internal static readonly Pumpkin.ExtraMat[] ExtraMaterials = null;
+        internal static readonly IDictionary<Pumpkin.ExtraMat,Pumpkin.BodyGift[]> GiftsByMaterial = null;
+        internal static readonly Pumpkin.BodyGift[] AvailableBodyGifts = null;
+        internal static readonly IDictionary<Pumpkin.Attr,Tuple<float,float>> AttrRanges = null;
+        internal static readonly IDictionary<Pumpkin.Attr,Tuple<float,float>> ChrValueRanges = null;
+        internal static IDictionary<string, Pumpkin.ChrBase> CharacterBases = null;
+        internal static IDictionary<string, Pumpkin.ChrAiSettings> CharacterAis = null;
+        /// <summary>
+        /// Static constructor: the shown tables are assigned once here, before first use of any
+        /// CombatTables member, and the readonly ones cannot be reassigned afterwards.
+        /// </summary>
+        static CombatTables() {
+	    // Reads a static of Pumpkin.EnemyEleBuffMod before any table is built, so that type is set
+	    // up first; Ele0 and Ele1 below come from the same type. The value itself is never used.
+	    int p = Pumpkin.EnemyEleBuffMod.DecayAdd;
+	    // Each row is (element, first float, second float, float pair); the cun mapping reshapes
+	    // every row into a key and value before CreateDictionary. A repeated element would make
+	    // CreateDictionary throw, so each element may appear only once.
+	    ElementBuffStats = (IDictionary<Pumpkin.Element,Tuple<float,float,Tuple<float,float>>>)CreateDictionary<Pumpkin.Element,Tuple<float,float,Tuple<float,float>>>(
+		Pumpkin.Utils.op_BarGreaterGreater(
+		    new Tuple<Pumpkin.Element,float,float,Tuple<float,float>>[] {
+			new Tuple<Pumpkin.Element,float,float,Tuple<float,float>>(Pumpkin.Element.Fire, 0f, 0f, new Tuple<float,float>(2f, 15f)),
+			new Tuple<Pumpkin.Element,float,float,Tuple<float,float>>(Pumpkin.Element.Freeze, 0f, 0f, new Tuple<float,float>(2f, 18f)),
+			new Tuple<Pumpkin.Element,float,float,Tuple<float,float>>(Pumpkin.Element.Lightning, 0f, 30f, new Tuple<float,float>(0f, 0f)),
+			new Tuple<Pumpkin.Element,float,float,Tuple<float,float>>(Pumpkin.Element.Corrosion, 0f, 35f, new Tuple<float,float>(0f, 0f)),
+			new Tuple<Pumpkin.Element,float,float,Tuple<float,float>>(Pumpkin.Element.Curse, 18f, 0f, new Tuple<float,float>(0f, 0f)),
+			new Tuple<Pumpkin.Element,float,float,Tuple<float,float>>(Pumpkin.Element.Crazy, 0f, 0f, new Tuple<float,float>(2f, 9f)),
+			new Tuple<Pumpkin.Element,float,float,Tuple<float,float>>(Pumpkin.Element.Decay, 18f, 0f, new Tuple<float,float>(0f, 0f)),
+			new Tuple<Pumpkin.Element,float,float,Tuple<float,float>>(Pumpkin.Element.HolyAtk, 0f, 0f, new Tuple<float,float>(3f, 15f)),
+		    },
+		    new Pumpkin.EnemyEleBuffMod.cun()));
+
+	    // Curse, Crazy and Decay: the same three rows above whose first float is 18, with the
+	    // other values zero.
+	    StatusElements = new[] {
+	    	Pumpkin.Element.Curse,
+	    	Pumpkin.Element.Crazy,
+	    	Pumpkin.Element.Decay,
+	    };
+
+	    var Ele0 = Pumpkin.EnemyEleBuffMod.Ele0;
+	    var Ele1 = Pumpkin.EnemyEleBuffMod.Ele1;
+
+	    // Corrosion combined with the Ele0 array by addFoot; this runs after Ele0 is read and
+	    // before any table uses it.
+	    CorrosionElements = Pumpkin.Utils.addFoot(Pumpkin.Element.Corrosion, Ele0);
+
+	    // Maps an enemy type name to two element arrays, which cuq turns into a pair of ChcsObj
+	    // choices. Names are case-sensitive string keys and must be unique, or CreateDictionary
+	    // throws. Most rows repeat Ele0 or Ele1 on both sides; rows such as crossSpear or viking
+	    // hold a wider first set and a single fixed element in the second.
+	    EnemyElementBuffs = (IDictionary<string,Tuple<Pumpkin.Utils.ChcsObj<Pumpkin.Element>,Pumpkin.Utils.ChcsObj<Pumpkin.Element>>>)CreateDictionary<string, Tuple<Pumpkin.Utils.ChcsObj<Pumpkin.Element>, Pumpkin.Utils.ChcsObj<Pumpkin.Element>>>(
+		Pumpkin.Utils.op_BarGreaterGreater(
+		    new Tuple<string,Pumpkin.Element[],Pumpkin.Element[]>[] {
+			new Tuple<string,Pumpkin.Element[],Pumpkin.Element[]>("knightSword", Ele0, Ele0),
+			new Tuple<string,Pumpkin.Element[],Pumpkin.Element[]>("knightSpear", Ele0, Ele0),
+			new Tuple<string,Pumpkin.Element[],Pumpkin.Element[]>("crossSpear", Ele0, new[]{Pumpkin.Element.Lightning}),
+			new Tuple<string,Pumpkin.Element[],Pumpkin.Element[]>("zombieHammer", Ele1, Ele1),
+			new Tuple<string,Pumpkin.Element[],Pumpkin.Element[]>("tunic", Ele0, Ele0),
+			new Tuple<string,Pumpkin.Element[],Pumpkin.Element[]>("prisonerKnight", Ele1, Ele1),
+			new Tuple<string,Pumpkin.Element[],Pumpkin.Element[]>("mageKnight0", new[]{Pumpkin.Element.Lightning}, new[]{Pumpkin.Element.Lightning}),
+			new Tuple<string,Pumpkin.Element[],Pumpkin.Element[]>("mageKnight1", new[]{Pumpkin.Element.Freeze}, new[]{Pumpkin.Element.Freeze}),
+			new Tuple<string,Pumpkin.Element[],Pumpkin.Element[]>("rapier", new[]{Pumpkin.Element.Fire}, new[]{Pumpkin.Element.Fire}),
+			new Tuple<string,Pumpkin.Element[],Pumpkin.Element[]>("graveyardKeeper", Ele0, Ele0),
+			new Tuple<string,Pumpkin.Element[],Pumpkin.Element[]>("robber", Ele0, Ele0),
+			new Tuple<string,Pumpkin.Element[],Pumpkin.Element[]>("graveyardKeeper2", Ele0, new[]{Pumpkin.Element.Lightning}),
+			new Tuple<string,Pumpkin.Element[],Pumpkin.Element[]>
+			    ("nun", Pumpkin.Utils.addFoot(Pumpkin.Element.HolyAtk, Ele0),
+				    Pumpkin.Utils.addFoot(Pumpkin.Element.HolyAtk, Ele0)),
+			new Tuple<string,Pumpkin.Element[],Pumpkin.Element[]>("heavyKnight", new[]{Pumpkin.Element.HolyAtk}, new[]{Pumpkin.Element.HolyAtk}),
+			new Tuple<string,Pumpkin.Element[],Pumpkin.Element[]>("paladin1", new[]{Pumpkin.Element.HolyAtk}, new[]{Pumpkin.Element.HolyAtk}),
+			new Tuple<string,Pumpkin.Element[],Pumpkin.Element[]>("knightA0", Ele0, new[]{Pumpkin.Element.Fire}),
+			new Tuple<string,Pumpkin.Element[],Pumpkin.Element[]>("knightA1", Ele0, new[]{Pumpkin.Element.Freeze}),
+			new Tuple<string,Pumpkin.Element[],Pumpkin.Element[]>("plague", Ele1, Ele1),
+			new Tuple<string,Pumpkin.Element[],Pumpkin.Element[]>("viking", Ele0, new[]{Pumpkin.Element.Freeze}),
+			new Tuple<string,Pumpkin.Element[],Pumpkin.Element[]>("scout", Ele0, new[]{Pumpkin.Element.Lightning}),
+			new Tuple<string,Pumpkin.Element[],Pumpkin.Element[]>
+			    ("nun2", Pumpkin.Utils.addFoot(Pumpkin.Element.HolyAtk, Ele0),
+				Pumpkin.Utils.addFoot(Pumpkin.Element.HolyAtk, Ele0)),
+			new Tuple<string,Pumpkin.Element[],Pumpkin.Element[]>("superHammer", Ele0, Ele0),
+			new Tuple<string,Pumpkin.Element[],Pumpkin.Element[]>("wandering", Ele0, new[]{Pumpkin.Element.Freeze}),
+			new Tuple<string,Pumpkin.Element[],Pumpkin.Element[]>("mummy2", new[]{Pumpkin.Element.Crazy}, new[]{Pumpkin.Element.Crazy}),
+			new Tuple<string,Pumpkin.Element[],Pumpkin.Element[]>("scout2", new[]{Pumpkin.Element.Fire}, new[]{Pumpkin.Element.Fire}),
+			new Tuple<string,Pumpkin.Element[],Pumpkin.Element[]>("mummy", new[]{Pumpkin.Element.Crazy}, new[]{Pumpkin.Element.Crazy}),
+			new Tuple<string,Pumpkin.Element[],Pumpkin.Element[]>("ass1", Ele0, Ele0),
+			new Tuple<string,Pumpkin.Element[],Pumpkin.Element[]>("assLeader", Ele0, Ele0),
+		    },
+		    new Pumpkin.EnemyEleBuffMod.cuq()));
+	    
+	    // Every BodyGift enum value, kept only where cuh accepts it. Adding an enum member puts it
+	    // here automatically unless cuh rejects it.
+	    FilteredBodyGifts = Pumpkin.Utils.filter<Pumpkin.BodyGift>()
+		.Invoke(new Pumpkin.BodyGiftMod.cuh())
+		.Invoke(Pumpkin.Utils.enumVals<Pumpkin.BodyGift>());
+
+	    // The four base resources, converted by cui into ExtraMat values; the order of this array
+	    // is kept in the result.
+	    ExtraMaterials = Pumpkin.Utils.op_BarGreaterGreater(
+		new[]{
+		    Pumpkin.BaseRsc.BoneDust, Pumpkin.BaseRsc.Herb, Pumpkin.BaseRsc.Heart, Pumpkin.BaseRsc.Crystal
+		},
+		new Pumpkin.BodyGiftMod.cui());
+
+	    // Keyed by the ExtraMats list of BodyGiftMod rather than the ExtraMaterials array above,
+	    // so the two lists must agree for lookups by ExtraMaterials entries to find a key.
+	    GiftsByMaterial = (IDictionary<Pumpkin.ExtraMat,Pumpkin.BodyGift[]>)CreateDictionary<Pumpkin.ExtraMat,Pumpkin.BodyGift[]>(
+		    Pumpkin.Utils.op_BarGreaterGreater(Pumpkin.BodyGiftMod.ExtraMats, new Pumpkin.BodyGiftMod.cuk()));
+	    
+	    // BodyGiftMod.BodyGifts filtered by cul; this is a separate list from FilteredBodyGifts,
+	    // which starts from all enum values.
+	    AvailableBodyGifts = Microsoft.FSharp.Collections.ArrayModule.Filter<Pumpkin.BodyGift>(
+		    new Pumpkin.BodyGiftMod.cul(), Pumpkin.BodyGiftMod.BodyGifts);
+	    
+	    // Each row is (attribute, lower bound, upper bound); cud builds the dictionary entry from
+	    // it. Keep lower ≤ upper: for example HpMax spans 120 to 300, a width of 180, while
+	    // RollDis spans only 2.2 to 2.3.
+	    AttrRanges = (IDictionary<Pumpkin.Attr,Tuple<float,float>>)CreateDictionary<Pumpkin.Attr,Tuple<float,float>>(Pumpkin.Utils.op_BarGreaterGreater(new[]{
+			    new Tuple<Pumpkin.Attr,float,float>(Pumpkin.Attr.HpDmg, 7.5f, 22.5f),
+			    new Tuple<Pumpkin.Attr,float,float>(Pumpkin.Attr.BalDmg, 7.5f, 22.5f),
+			    new Tuple<Pumpkin.Attr,float,float>(Pumpkin.Attr.BonePressMax, 80f, 120f),
+			    new Tuple<Pumpkin.Attr,float,float>(Pumpkin.Attr.ToughChc, 0.15f, 0.25f),
+			    new Tuple<Pumpkin.Attr,float,float>(Pumpkin.Attr.AtkStability, 0f, 15f),
+			    new Tuple<Pumpkin.Attr,float,float>(Pumpkin.Attr.HpMax, 120f, 300f),
+			    new Tuple<Pumpkin.Attr,float,float>(Pumpkin.Attr.DgeTime, 0.18f, 0.25f),
+			    new Tuple<Pumpkin.Attr,float,float>(Pumpkin.Attr.ParryEft, 20f, 35f),
+			    new Tuple<Pumpkin.Attr,float,float>(Pumpkin.Attr.HitDis, 0.6f, 0.75f),
+			    new Tuple<Pumpkin.Attr,float,float>(Pumpkin.Attr.BalMax, 120f, 300f),
+			    new Tuple<Pumpkin.Attr,float,float>(Pumpkin.Attr.MoveSpd, 0.95f, 1.15f),
+			    new Tuple<Pumpkin.Attr,float,float>(Pumpkin.Attr.DashFwdDis, 1.6f, 2.15f),
+			    new Tuple<Pumpkin.Attr,float,float>(Pumpkin.Attr.DashBwdDis, 0.95f, 1.35f),
+			    new Tuple<Pumpkin.Attr,float,float>(Pumpkin.Attr.RollDis, 2.2f, 2.3f),
+		    },
+		    new Pumpkin.ChrDataMod.cud()));
+		
+	    // Built from ChrDataMod.ChrValueDict mapped by cue and copied into an array, so it follows
+	    // that source rather than the literal rows above; an attribute present in both tables may
+	    // have different bounds in each.
+	    ChrValueRanges = (IDictionary<Pumpkin.Attr,Tuple<float,float>>)CreateDictionary<Pumpkin.Attr,Tuple<float,float>>(
+			Pumpkin.Utils.toArray<Tuple<Pumpkin.Attr,Tuple<float,float>>>().Invoke(
+			    Microsoft.FSharp.Collections.SeqModule.Map(new Pumpkin.ChrDataMod.cue(), Pumpkin.ChrDataMod.ChrValueDict)));
+
+	    // Left empty here; these two are not readonly and must be set elsewhere before they are
+	    // read.
+	    CharacterBases = null;
+	    CharacterAis = null;
+	    // Every callback slot gets a default function object, so a slot is non-null after this
+	    // constructor even if nothing else assigns it.
+	    CreateChildObject = new Pumpkin.FSharpFunc.ctm();
+	    PairAction = new Pumpkin.FSharpFunc.ctn();
+	    StartAction = new Pumpkin.FSharpFunc.cto();
+	    StopAction = new Pumpkin.FSharpFunc.ctp();
+	    ResetAction = new Pumpkin.FSharpFunc.ctq();
+	    PauseAction = new Pumpkin.FSharpFunc.ctr();
+	    ResumeAction = new Pumpkin.FSharpFunc.cts();
+	    ClearAction = new Pumpkin.FSharpFunc.ctt();
+	    FinishAction = new Pumpkin.FSharpFunc.ctu();
+	    ApplyElementAction = new Pumpkin.FSharpFunc.ctv();
+	    SetFlagAction = new Pumpkin.FSharpFunc.ctw();
+	    SetEnabledAction = new Pumpkin.FSharpFunc.ctx();
+	    RemoveElementAction = new Pumpkin.FSharpFunc.cty();
+	    ShowTutorialAction = new Pumpkin.FSharpFunc.ctz();
+	    CheckCondition = new Pumpkin.FSharpFunc.cua();
+	    MoveToAction = new Pumpkin.FSharpFunc.cub();
+	    ResizeAction = new Pumpkin.FSharpFunc.cuc();
+	}
+
+        /// <summary>
+        /// Callback slots are mutable statics that other code may replace; a replacement is seen by
+        /// every caller from then on.
+        /// </summary>
+        internal static Microsoft.FSharp.Core.FSharpFunc<System.Tuple<string,UnityEngine.Transform,bool>,UnityEngine.GameObject> CreateChildObject = null;
+        internal static Microsoft.FSharp.Core.FSharpFunc<System.Tuple<int,int>,Microsoft.FSharp.Core.Unit> PairAction = null;
+        internal static Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit,Microsoft.FSharp.Core.Unit> StartAction = null;
+	
+	internal static Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit,Microsoft.FSharp.Core.Unit> StopAction = null;
+	internal static Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit,Microsoft.FSharp.Core.Unit> PauseAction = null;
+	
+	internal static Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit,Microsoft.FSharp.Core.Unit> ResetAction = null;
+	internal static Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit,Microsoft.FSharp.Core.Unit> ResumeAction = null;
+	internal static Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit,Microsoft.FSharp.Core.Unit> ClearAction = null;
+	internal static Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit,Microsoft.FSharp.Core.Unit> FinishAction = null;
+
+	internal static Microsoft.FSharp.Core.FSharpFunc<Pumpkin.Element,Microsoft.FSharp.Core.Unit> ApplyElementAction = null;
+	internal static Microsoft.FSharp.Core.FSharpFunc<bool,Microsoft.FSharp.Core.Unit> SetFlagAction = null;
+
+	internal static Microsoft.FSharp.Core.FSharpFunc<bool,Microsoft.FSharp.Core.Unit> SetEnabledAction = null;
+	internal static Microsoft.FSharp.Core.FSharpFunc<Pumpkin.Element,Microsoft.FSharp.Core.Unit> RemoveElementAction = null;
+	internal static Microsoft.FSharp.Core.FSharpFunc<Pumpkin.OtherTutTyp,Microsoft.FSharp.Core.Unit> ShowTutorialAction = null;
+	
+	internal static Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit,bool> CheckCondition = null;
+	internal static Microsoft.FSharp.Core.FSharpFunc<UnityEngine.Vector3,Microsoft.FSharp.Core.Unit> MoveToAction = null;
+	/// <summary>
+	/// Not set in the static constructor; starts at 0.
+	/// </summary>
+	internal static int InitialCount = 0;
+	internal static Microsoft.FSharp.Core.FSharpFunc<Tuple<int,int>,Unit> ResizeAction = null;
+	
+        /// <summary>
+        /// Returns its argument unchanged; Serializable so instances can be stored with the data
+        /// that holds them.
+        /// </summary>
+        [Serializable]
+        internal sealed class IdentityIntFunc : Microsoft.FSharp.Core.FSharpFunc<int, int> {
+	    public override int Invoke(int x) {
+		return x;
+	    }
+	}
+        /// <summary>
+        /// Wraps an int as a MoveDis attack tag.
+        /// </summary>
+        [Serializable]
+        internal sealed class MoveDisTagFactory : Microsoft.FSharp.Core.FSharpFunc<int, Pumpkin.AtkTag> {
+	    public override Pumpkin.AtkTag Invoke(int arg0) {
+		return Pumpkin.AtkTag.NewMoveDis(arg0);
+	    }
+	}
+        /// <summary>
+        /// Same behaviour as IdentityIntFunc, kept as its own type.
+        /// </summary>
+        [Serializable]
+        internal sealed class IdentityIntCopy : Microsoft.FSharp.Core.FSharpFunc<int, int> {
+	    public override int Invoke(int x) {
+		return x;
+	    }
+	}
+	/// <summary>
+	/// Wraps an int as a Spd attack tag.
+	/// </summary>
+	[Serializable]
+	internal sealed class SpeedTagFactory : Microsoft.FSharp.Core.FSharpFunc<int, Pumpkin.AtkTag> {
+	    public override Pumpkin.AtkTag Invoke(int arg0) {
+		return Pumpkin.AtkTag.NewSpd(arg0);
+	    }
+	}
+
+	/// <summary>
+	/// True only when x is strictly greater than the character's dih at the moment of the call;
+	/// equal values give false. The character is held by reference, so later changes to dih change
+	/// the result.
+	/// </summary>
+	[Serializable]
+        internal sealed class ThresholdCheck : Microsoft.FSharp.Core.FSharpFunc<int, bool> {
+            public Pumpkin.ChrPlus Character;
+            internal ThresholdCheck(Pumpkin.ChrPlus s) {
+                this.Character = s;
+            }
+            public override bool Invoke(int x) {
+                return x > Character.dih;
+            }
+        }
+    }
+}

@@ -1,0 +1,439 @@
+using System;
+using System.Collections.Generic;
+using Microsoft.FSharp.Core;
+using Pumpkin;
+using UnityEngine;
+
+namespace Bootstrap
+{
+    internal static class SharedData
+    {
+        [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
+        internal static readonly string NewLine;
+        
+        [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
+        internal static readonly FSharpFunc<string, FSharpOption<int>> ParseIntOption;
+        
+        [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
+        internal static readonly FSharpFunc<string, FSharpOption<float>> ParseFloatOption;
+        
+        [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
+        internal static readonly FSharpFunc<Tuple<Vector3, Vector3>[], FSharpFunc<float, Tuple<Vector3, Vector3>>> InterpolateSegment;
+        
+        [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
+        internal static readonly FSharpFunc<float[], FSharpFunc<float, float>> SampleFloatCurve;
+        
+        [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
+        internal static readonly FSharpFunc<Vector3[], FSharpFunc<float, Vector3>> SampleVector3Curve;
+        
+        [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
+        internal static readonly FSharpFunc<Vector4[], FSharpFunc<float, Vector4>> SampleVector4Curve;
+        
+        [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
+        internal static readonly FSharpFunc<Quaternion[], FSharpFunc<float, Quaternion>> SampleQuaternionCurve;
+        
+        [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
+        internal static readonly FSharpFunc<Color[], FSharpFunc<float, Color>> SampleColorCurve;
+        
+        [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
+        internal static readonly FSharpFunc<Vector3, Vector3> Vector3Shrink;
+        
+        [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
+        internal static readonly FSharpFunc<Vector3, Vector3> Vector3Grow;
+        
+        [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
+        internal static readonly FSharpFunc<Vector3, Vector3> Vector3Fade;
+        
+        [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
+        internal static readonly FSharpFunc<float, float> FloatFlip;
+        
+        [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
+        internal static readonly Vector3[] Directions8;
+        
+        [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
+        internal static readonly Vector3[] Directions6;
+        
+        [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
+        internal static readonly Vector3[] Directions4;
+        
+        [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
+        internal static readonly FSharpRef<float> FloatRefOne;
+        
+        [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
+        internal static readonly FSharpRef<float> FloatRefTwo;
+        
+        [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
+        internal static readonly FSharpRef<float> FloatRefThree;
+        
+        [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
+        internal static readonly Color TransparentWhite;
+        
+        [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
+        internal static readonly Color TransparentBlack;
+        
+        [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
+        internal static readonly System.Random Rng;
+        
+        [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
+        internal static readonly List<string> Names;
+        
+        [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
+        internal static readonly float[] Thresholds;
+        
+        [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
+        internal static Task EmptyTask;
+        
+        [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
+        internal static int Counter;
+        
+        /// <summary>
+        /// Runs once, before the first access to any SharedData field. Every closure is built here,
+        /// so a field read in another static initializer can see null if the two type initializers
+        /// depend on each other.
+        /// </summary>
+        static SharedData()
+        {
+            Microsoft.FSharp.Core.Unit unitVar = Utils.fSharpUnit;
+            string line = global::System.Environment.NewLine;
+            SharedData.NewLine = line;
+            // Parsing is split into a try-parse stage and a conversion stage. ParseIntOption
+            // chains the two, so a string that fails to parse gives None rather than throwing.
+            FSharpFunc<string, Tuple<bool, int>> intTryParse = new Utils.dcg();
+            FSharpFunc<Tuple<bool, int>, FSharpOption<int>> intToOption = new Utils.dch();
+            SharedData.ParseIntOption = new Utils.dci(intTryParse, intToOption);
+            // Same two-stage shape as the int parser, but producing an optional float.
+            FSharpFunc<string, Tuple<bool, float>> floatTryParse = new Utils.dcj();
+            FSharpFunc<Tuple<bool, float>, FSharpOption<float>> floatToOption = new Utils.dck();
+            SharedData.ParseFloatOption = new Utils.dcl(floatTryParse, floatToOption);
+            // The segment interpolator receives a pair of points from each end together with a
+            // float parameter. InterpolateSegment takes the segment array first and the parameter
+            // second.
+            FSharpFunc<Tuple<Tuple<Vector3, Vector3>, Tuple<Vector3, Vector3>, float>, Tuple<Vector3, Vector3>> segmentLerp = new Utils.dcm();
+            SharedData.InterpolateSegment = new Utils.dcn(segmentLerp);
+            // Each Sample*Curve closure is built from an element-wise interpolator taking (from,
+            // to, t). The curve array is applied first and the float parameter second. How an
+            // empty array or an out-of-range parameter is handled depends on the wrapped Utils
+            // closure.
+            FSharpFunc<Tuple<float, float, float>, float> floatLerp = new Utils.dco();
+            SharedData.SampleFloatCurve = new Utils.dcp(floatLerp);
+            FSharpFunc<Tuple<Vector3, Vector3, float>, Vector3> vector3Lerp = new Utils.dcq();
+            SharedData.SampleVector3Curve = new Utils.dcr(vector3Lerp);
+            FSharpFunc<Tuple<Vector4, Vector4, float>, Vector4> vector4Lerp = new Utils.dcs();
+            SharedData.SampleVector4Curve = new Utils.dct(vector4Lerp);
+            // Quaternions get a separate interpolator so they can be blended differently from
+            // plain vectors.
+            FSharpFunc<Tuple<Quaternion, Quaternion, float>, Quaternion> quaternionLerp = new Utils.dcu();
+            SharedData.SampleQuaternionCurve = new Utils.dcv(quaternionLerp);
+            FSharpFunc<Tuple<Color, Color, float>, Color> colorLerp = new Utils.dcw();
+            SharedData.SampleColorCurve = new Utils.dcx(colorLerp);
+            // Shrink, Grow and Fade all receive 0f as their construction argument. Their behaviour
+            // comes from the Utils closure type, not from this value.
+            SharedData.Vector3Shrink = new Utils.ddi(0f);
+            SharedData.Vector3Grow = new Utils.ddj(0f);
+            SharedData.Vector3Fade = new Utils.ddk(0f);
+            // FloatFlip is built with -1f, which is passed straight to its Utils closure.
+            SharedData.FloatFlip = new Utils.ddl(-1f);
+            // The three direction sets are built once and shared. Callers should treat the arrays
+            // as read-only, because a write through any reference changes them for every user.
+            SharedData.Directions8 = Utils.dirs(8);
+            SharedData.Directions6 = Utils.dirs(6);
+            SharedData.Directions4 = Utils.dirs(4);
+            // These are shared mutable cells that start at 0. Any code holding them sees writes
+            // made by other code, so they must not carry state across overlapping uses.
+            SharedData.FloatRefOne = Operators.Ref<float>(0f);
+            SharedData.FloatRefTwo = Operators.Ref<float>(0f);
+            SharedData.FloatRefThree = Operators.Ref<float>(0f);
+            // Colour fades end at these fully transparent colours, which keep the RGB of white and
+            // black so the hue does not shift as alpha drops.
+            SharedData.TransparentWhite = Utils.alpha(0f, Color.white);
+            SharedData.TransparentBlack = Utils.alpha(0f, Color.black);
+            // This single generator is seeded from the clock and shared by all callers.
+            // System.Random is not thread-safe, so it should be used only from the main thread.
+            SharedData.Rng = new System.Random();
+            SharedData.Names = new List<string>();
+            // The five thresholds are read by index, so their order matters. The first two are
+            // equal at 0.04, and the values increase from 0.04 to 1.3.
+            SharedData.Thresholds = new float[] { 0.04f, 0.04f, 0.2f, 0.3f, 1.3f };
+            // EmptyTask is the only SharedData field that is not readonly, so it can be replaced
+            // after startup.
+            SharedData.EmptyTask = Utils.empTask();
+        }
+    }
+}
+
+namespace Pumpkin
+{
+    public enum AniTyp
+    {
+        Idle = 0,
+        Stun = 4,
+        Parry = 5,
+        WalkFwd = 10,
+        WalkBwd = 13,
+        RollLeft = 62,
+        RollRight = 63,
+        StepFwd = 70,
+        StepBwd = 71,
+        StepLeft = 72,
+        StepRight = 73,
+        Atk = 100,
+        ParryHitL = 29,
+        ParryHitR = 30,
+        Hit = 31,
+        Explosion = 700,
+        RlxIdle = 6,
+        Sleep = 7,
+        RlxWalkFwd = 8,
+        RlxWalkBwd = 9,
+        Pray = 16,
+        IdleInIron = 17,
+        HitLeft = 32,
+        HitRight = 33,
+        Guard = 3,
+        HitPlace = 50,
+        GuardBreak = 51,
+        StepLeftBack = 75,
+        StepRightBack = 76,
+        SmallStep = 74,
+        Turn = 1,
+        TurnBig = 2,
+        WalkFL = 11,
+        WalkFR = 12,
+        WalkBL = 14,
+        WalkBR = 15,
+        JumpFwd = 20,
+        Dash = 21,
+        RollFwd = 60,
+        RollBwd = 61,
+        Action0 = 800,
+        Action1 = 801,
+        Action2 = 802,
+        Action3 = 803,
+        Action4 = 804,
+        Action5 = 805,
+        Action6 = 806,
+        Action7 = 807,
+        Action8 = 808,
+        Action9 = 809,
+        Action10 = 810,
+        Action11 = 811,
+        Action12 = 812,
+        Action13 = 813,
+        Action14 = 814,
+        Action15 = 815,
+        Action16 = 816,
+        Action17 = 817,
+        PickaxeStart = 900,
+        PickaxeLoop = 901,
+        PickaxeEnd = 902,
+        ChopLogStart = 903,
+        ChopLogLoop = 904,
+        ChopLogEnd = 905,
+        Mage0 = 1000,
+        Mage1 = 1001,
+        Mage2 = 1002,
+        Mage3 = 1003,
+        Mage4 = 1004,
+        Mage5 = 1005,
+        Mage6 = 1006,
+        Mage7 = 1007,
+        Mage8 = 1008,
+        Mage9 = 1009,
+        Mage10 = 1010,
+        Mage11 = 1011,
+        None = 99999,
+    }
+
+    public enum Attr
+    {
+        HpMax = 200,
+        BalMax = 300,
+        HpDmg = 3,
+        BalDmg = 4,
+        BonePressMax = 23,
+        MoveSpd = 20,
+        HitDis = 33,
+        ParryEft = 510,
+        AtkStability = 400,
+        DashFwdDis = 30,
+        DashBwdDis = 31,
+        RollDis = 32,
+        DgeTime = 511,
+        ToughChc = 24,
+        InspireChc = 25,
+        AtkSpd = 21,
+        HpBalDmgRatio = 12,
+        HpDmgRatio = 5,
+        BalDmgRatio = 6,
+        HpDef = 202,
+        BalDef = 401,
+        ElementDef = 201,
+        BuffDef = 210,
+        IgnoreAtkChc = 9,
+        PerfectParryChcReduce = 13,
+        Element = 600,
+        BuffValue = 601,
+        BuffTime = 602,
+        ComboTime = 701,
+        Resis = 22,
+        BalRecover = 301,
+        SlowTime = 700,
+        FatalDef = 803,
+        BashChc = 7,
+        ExpGain = 800,
+        DecompDef = 801,
+        Rational = 1000,
+    }
+
+    public enum BackOssuaryStat
+    {
+        Init,
+        TeleportEmer,
+        TeleportNormal,
+        TeleportByPortal,
+        BackSafe,
+        Book,
+    }
+
+    public enum BaseRsc
+    {
+        Gold = 2,
+        Iron = 3,
+        Pickaxe = 4,
+        Key = 5,
+        Stone = 6,
+        Potion = 8,
+        Herb = 9,
+        Crystal = 0,
+        RoughCrystal = 1,
+        BoneDust = 10,
+        Meat = 11,
+        RottenMeat = 12,
+        Heart = 13,
+        Eye = 14,
+        Blood = 15,
+        HeroSoul = 20,
+        Acid = 21,
+    }
+
+    public enum BloodTyp
+    {
+        Slash,
+        Stab,
+        Explosion,
+    }
+
+    public enum BodyGift
+    {
+        Blood_HpMax = 10,
+        Blood_InitAtkLv = 12,
+        Bone_StressMax = 20,
+        Bone_ExtraDmgDef = 22,
+        Bone_Balance = 23,
+        Herb_InitDecay = 30,
+        Herb_ExtraDecayDef = 31,
+        Herb_Explosion = 32,
+        Herb_InitExp = 33,
+        Herb_ExpDef = 34,
+        Herb_HpMax = 35,
+        Heart_AwakeChc = 40,
+        Heart_Dmg = 41,
+        Heart_CritDmg = 42,
+        Heart_InspireChc = 43,
+        Heart_InspireDmg = 44,
+        Heart_InitAtkLv = 45,
+        Skull_InitExp = 50,
+        Skull_ExpDef = 51,
+        Skull_InspireChc = 53,
+        Skull_InspireDmg = 54,
+        Crystal_Auto = 60,
+        Crystal_AutoSuper = 61,
+        Crystal_Dmg = 62,
+        Crystal_Move = 63,
+    }
+
+    public enum CamShakeTyp
+    {
+        dmg,
+        redDmg,
+        parry,
+        goodParry,
+        dizzy,
+    }
+
+    public enum CheckTyp
+    {
+        RH = 0,
+        LH = 1,
+        RHArm = 3,
+        LHArm = 4,
+        RF = 10,
+        LF = 11,
+        Impact = 20,
+    }
+
+    public enum ChrRecordTyp
+    {
+        explore,
+        fight,
+        win,
+        lose,
+        winHero,
+        saveBack,
+        notSafeBack,
+        winDemon,
+        lvMax,
+    }
+
+    /// <summary>
+    /// Holds a cooldown length together with its running timer. Both fields are plain floats with
+    /// no validation.
+    /// </summary>
+    public class ColdTime
+    {
+        internal float Cooldown;
+        internal float Timer;
+    }
+
+    public enum Element
+    {
+        Fire,
+        Freeze,
+        Lightning,
+        Corrosion,
+        /// <summary>
+        /// The numbering skips 4 after Corrosion, so Holy, Tear, Crazy and Decay take 6 to 9.
+        /// HolyAtk starts a separate range at 100, followed by SelfExplosion at 101.
+        /// </summary>
+        Curse = 5,
+        Holy,
+        Tear,
+        Crazy,
+        Decay,
+        HolyAtk = 100,
+        SelfExplosion,
+    }
+
+    public enum EquipTyp
+    {
+        lightPants,
+        heavyPants,
+        lightBoots,
+        heavyBoots,
+        heavyArmor,
+        lightArmor,
+        pauldron,
+        helmet,
+        hood,
+        cloak,
+        necklace,
+        ring,
+        lightGloves,
+        heavyGloves,
+        /// <summary>
+        /// Weapon is set to 20, away from the armour kinds numbered 0 to 13, which leaves room for
+        /// more armour kinds.
+        /// </summary>
+        Weapon = 20,
+    }
+}

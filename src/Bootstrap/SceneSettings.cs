@@ -1,0 +1,184 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using UnityEngine;
+using Microsoft.FSharp.Core;
+
+namespace Bootstrap
+{
+    internal static class SceneSettings
+    {
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly float[] OpacityLevels;
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static GameObject MarkerObject;
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static IDictionary<string, float> RoomWeights;
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static Tuple<string, float, int>[] RoomEntries;
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static Tuple<float, float>[] RangePairs;
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static Tuple<Transform, GameObject, Light>[] LightSetups;
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static GameObject[] Props;
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static GameObject EntranceObject;
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static GameObject ExitObject;
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static GameObject SpotObject;
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static GameObject GlowObject;
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly Color SafeColor;
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly Color DangerColor;
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly Color WarningColor;
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static Material OutlineMaterial;
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static Material GlowMaterial;
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static Material FadeMaterial;
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static Material MarkMaterial;
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static Material GhostMaterial;
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static int ActiveIndex;
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly FSharpFunc<Unit, string> NameProvider;
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static bool IsReady;
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly float[] DelayValues;
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly float[] ScaleFactors;
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly string[] SurfaceTags;
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly IDictionary<string, int> RoomIndexByName;
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static int CurrentStage;
+
+        /// <summary>
+        /// Readonly fields can only be assigned here, and all these values exist before any member
+        /// of SceneSettings is first used.
+        /// </summary>
+        static SceneSettings()
+        {
+            // The readonly modifier only fixes which array the field refers to; its elements can
+            // still be overwritten, and every reader sees the change.
+            SceneSettings.OpacityLevels = new float[]
+            {
+                0.8f
+            };
+            // Scene objects and materials start out null and must be assigned before use; reading
+            // them earlier gives null.
+            SceneSettings.MarkerObject = null;
+            SceneSettings.RoomWeights = null;
+            SceneSettings.RoomEntries = null;
+            SceneSettings.RangePairs = null;
+            SceneSettings.LightSetups = null;
+            SceneSettings.Props = null;
+            SceneSettings.EntranceObject = null;
+            SceneSettings.ExitObject = null;
+            SceneSettings.SpotObject = null;
+            SceneSettings.GlowObject = null;
+            // Only red, green and blue are given, so alpha defaults to 1 and the colour is fully
+            // opaque.
+            SceneSettings.SafeColor = new Color(0.3f, 1f, 0f);
+            SceneSettings.DangerColor = new Color(1f, 0f, 0f);
+            // A red of 1 with green at 0.769 gives a colour between DangerColor and yellow.
+            SceneSettings.WarningColor = new Color(1f, 0.769f, 0f);
+            SceneSettings.OutlineMaterial = null;
+            SceneSettings.GlowMaterial = null;
+            SceneSettings.FadeMaterial = null;
+            SceneSettings.MarkMaterial = null;
+            SceneSettings.GhostMaterial = null;
+            SceneSettings.ActiveIndex = 0;
+            // NameProvider is built from these two functions and is created once, so every caller
+            // shares the same composed instance.
+            FSharpFunc<Unit, string> fSharpFunc = new Pumpkin.OssuaryScene.NameFunction();
+            FSharpFunc<string, string> fSharpFunc2 = new Pumpkin.OssuaryScene.StringTransform();
+            SceneSettings.NameProvider = new Pumpkin.OssuaryScene.ComposedNameFunction(fSharpFunc, fSharpFunc2);
+            // Starts false; code that reads the objects above should check IsReady first.
+            SceneSettings.IsReady = false;
+            SceneSettings.DelayValues = new float[]
+            {
+                4f
+            };
+            // Nine entries with 1 as the neutral scale; an index past 8 throws
+            // IndexOutOfRangeException.
+            SceneSettings.ScaleFactors = new float[]
+            {
+                1f,
+                1f,
+                1f,
+                1f,
+                1.5f,
+                1f,
+                1.5f,
+                1.1f,
+                1.15f
+            };
+            // These strings are matched exactly and are case-sensitive, so spellings such as
+            // "concrete2" must stay as they are.
+            SceneSettings.SurfaceTags = new string[]
+            {
+                "concrete2",
+                "gravel",
+                "wood2",
+                "dirtyGround",
+                "tile",
+                "rock",
+                "carpet"
+            };
+            string[] roomNames = new string[]
+            {
+                "hall",
+                "prison",
+                "library",
+                "graveyard",
+                "court",
+                "caveRoom",
+                "hall2"
+            };
+            // Each room name is mapped together with its position, so a room's number depends on
+            // its place in roomNames; reordering or inserting names renumbers every room after
+            // that point.
+            Tuple<string, int>[] roomPairs = Pumpkin.Utils.mapi<string, Tuple<string, int>>().Invoke(new Pumpkin.OtherScene.RoomPairMapper()).Invoke(roomNames);
+            // The dictionary built here is read-only, so adding or removing rooms at run time
+            // throws; new rooms must go into roomNames above.
+            SceneSettings.RoomIndexByName = ExtraTopLevelOperators.CreateDictionary<string, int>(roomPairs);
+        }
+    }
+}

@@ -1,0 +1,47 @@
+using Microsoft.FSharp.Core;
+using Pumpkin;
+using Bootstrap;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace Bootstrap
+{
+    /// <summary>
+    /// Default values for the test session menu, plus handlers wired into the test panels when this
+    /// type is first touched.
+    /// </summary>
+    static class SessionState
+    {
+        internal static readonly List<string> PendingNames = new List<string>();
+        internal static string StartMapName = "hall";
+        internal static RoomObj EmptyRoom = RoomObj.RoomEmpty;
+        internal static readonly CrossIdx EmptyCrossIdx = CrossIdx.emp;
+        internal static int StartIndex = 0;
+        internal static readonly string[] TemplateNames = new string[2]
+        {
+      "",
+      "demon"
+        };
+        internal static readonly string[] EmptyNames = new string[1] { "" };
+        /// <summary>
+        /// The list of names built from the keys of DistanceLimits.GiftCntDict, with "demon"
+        /// appended at the end by Utils.addFoot.
+        /// </summary>
+        internal static readonly string[] FootNames = Utils.addFoot<string>("demon", Utils.toArray<string>().Invoke(DistanceLimits.GiftCntDict.Keys));
+        internal static FSharpFunc<Unit, Unit> UpdateHandler = new TestFightSelPannel.ed();
+        internal static bool IsReady = false;
+        internal static readonly LineIdx EmptyLineIdx = LineIdx.emp;
+        internal static bool IsStarted = false;
+        internal static int CurrentLevel;
+
+        /// <summary>
+        /// Runs once, before first use of any member, so the panel update hook and the menu index
+        /// setting are in place before the test menu reads them.
+        /// </summary>
+        static SessionState()
+        {
+            Pumpkin.TestFightSelPannel._Upd = new TestFightSelPannel.et();
+            Pumpkin.TestMenuPannel.Idx.setVerf(3);
+        }
+    }
+}

@@ -1,0 +1,154 @@
+namespace Bootstrap
+{
+    using Microsoft.FSharp.Collections;
+    using Microsoft.FSharp.Core;
+    using Pumpkin;
+    using System;
+    using System.Collections.Generic;
+    using System.Diagnostics;
+    using UnityEngine;
+
+    /// <summary>
+    /// Shared static state for the in-fight tutorial. The progress counters inside TutSteps are
+    /// mutable, so a lesson's progress lives as long as the application domain unless something
+    /// resets those counters.
+    /// </summary>
+    internal static class TutorialData
+    {
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static Pumpkin.Task FightTask;
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static Pumpkin.Task TutorialTask;
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly List<GameObject> Markers;
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static UnityEngine.Transform Anchor;
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static int SelectedIndex;
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly Pumpkin.ColdTime ShowDelay;
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static Pumpkin.Task HintTask;
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly Tuple<float, float>[] ScreenPositions;
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly IDictionary<Tuple<FightTutTyp, int>, Tuple<string, Tuple<GameInput.InputType, FSharpOption<GameInput.InputType>>, FSharpRef<int>, int>[]> TutSteps;
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly IDictionary<Tuple<FightTutTyp, int>, int> TutStepCounts;
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly Tuple<FightTutTyp, int>[] TutKeys;
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly IDictionary<Tuple<FightTutTyp, int>, int[]> TutIndices;
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly List<AniTyp> AnimationTypes;
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static int PendingStepIndex;
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static int ActiveStepIndex;
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static bool IsTutorialActive;
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static string CurrentHint;
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static float HintTimer;
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly Pumpkin.ColdTime BlinkDelay;
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static Pumpkin.Task ExitTask;
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static Pumpkin.Task ResetTask;
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static int ActionCount;
+
+        static TutorialData()
+        {
+            // The task fields start as empty tasks instead of null, so they can be cancelled or
+            // replaced without a null check.
+            FightTask = Utils.empTask();
+            TutorialTask = Utils.empTask();
+            Markers = new List<GameObject>();
+            Anchor = null;
+            SelectedIndex = 0;
+            // ShowDelay and BlinkDelay are created once and never replaced. Callers rely on
+            // resetting these instances rather than assigning new ones.
+            ShowDelay = new Pumpkin.ColdTime(300f);
+            Pumpkin.Element[] values = Pumpkin.Utils.enumVals<Pumpkin.Element>();
+            // Runs the element tutorial handler once for every Pumpkin.Element value, so adding an
+            // enum member registers it automatically.
+            Pumpkin.Utils.iter<Pumpkin.Element>().Invoke(new TutPannel.ElementTutorialHandler()).Invoke(values);
+            // These handlers are installed as a side effect of first touching TutorialData. They
+            // stay unset until some member of this class is accessed.
+            ChrTutPannelFunc.RunBoneBreak = new TutPannel.BoneBreakTutorialHandler();
+            ChrTutPannelFunc.RunFaint = new TutPannel.FaintTutorialHandler();
+            ChrTutPannelFunc.RunAwake = new TutPannel.AwakeTutorialHandler();
+            ChrTutPannelFunc.RunComboDamage = new TutPannel.ComboDamageTutorialHandler();
+            HintTask = Utils.empTask();
+            // Four fixed on-screen hint positions as (x, y) pairs. Any index into this array must
+            // stay in 0..3.
+            ScreenPositions = new Tuple<float, float>[] { new Tuple<float, float>(198.5f, 124.6f), new Tuple<float, float>(305.8f, 180.7f), new Tuple<float, float>(429.2f, 245.8f), new Tuple<float, float>(546.4f, 304.5f) };
+
+            Tuple<Tuple<FightTutTyp, int>, Tuple<GameInput.InputType, int>[]>[] basicInputs = new Tuple<Tuple<FightTutTyp, int>, Tuple<GameInput.InputType, int>[]>[]
+            {
+                new Tuple<Tuple<FightTutTyp, int>, Tuple<GameInput.InputType, int>[]>(new Tuple<FightTutTyp, int>(FightTutTyp.Free, 0), new Tuple<GameInput.InputType, int>[] { new Tuple<GameInput.InputType, int>(GameInput.InputType.Atk, 5) }),
+                new Tuple<Tuple<FightTutTyp, int>, Tuple<GameInput.InputType, int>[]>(new Tuple<FightTutTyp, int>(FightTutTyp.Roll, 0), new Tuple<GameInput.InputType, int>[] { new Tuple<GameInput.InputType, int>(GameInput.InputType.Roll, 3) }),
+                new Tuple<Tuple<FightTutTyp, int>, Tuple<GameInput.InputType, int>[]>(new Tuple<FightTutTyp, int>(FightTutTyp.Parry, 0), new Tuple<GameInput.InputType, int>[] { new Tuple<GameInput.InputType, int>(GameInput.InputType.Parry, 3) }),
+                new Tuple<Tuple<FightTutTyp, int>, Tuple<GameInput.InputType, int>[]>(new Tuple<FightTutTyp, int>(FightTutTyp.SoulAtk, 0), new Tuple<GameInput.InputType, int>[] { new Tuple<GameInput.InputType, int>(GameInput.InputType.SoulAtk, 1) }),
+                new Tuple<Tuple<FightTutTyp, int>, Tuple<GameInput.InputType, int>[]>(new Tuple<FightTutTyp, int>(FightTutTyp.All, 0), Utils.op_BarGreaterGreater<GameInput.InputType, Tuple<GameInput.InputType, int>>(new GameInput.InputType[] { GameInput.InputType.Atk, GameInput.InputType.Parry, GameInput.InputType.SoulAtk, GameInput.InputType.Roll, GameInput.InputType.Dge, GameInput.InputType.Step }, new TutInFightPannel.InputToStepMapper()))
+            };
+            // Converts each (input, count) list into full step tuples of label, input pair,
+            // progress counter and required count. The factory supplies the label and the counter.
+            Tuple<Tuple<FightTutTyp, int>, Tuple<string, Tuple<GameInput.InputType, FSharpOption<GameInput.InputType>>, FSharpRef<int>, int>[]>[] basicSteps = Utils.op_BarGreaterGreater<Tuple<Tuple<FightTutTyp, int>, Tuple<GameInput.InputType, int>[]>, Tuple<Tuple<FightTutTyp, int>, Tuple<string, Tuple<GameInput.InputType, FSharpOption<GameInput.InputType>>, FSharpRef<int>, int>[]>>(basicInputs, new TutInFightPannel.TutorialStepFactory());
+
+            Tuple<Tuple<FightTutTyp, int>, Tuple<string, Tuple<GameInput.InputType, FSharpOption<GameInput.InputType>>, FSharpRef<int>, int>[]>[] moveSteps = new Tuple<Tuple<FightTutTyp, int>, Tuple<string, Tuple<GameInput.InputType, FSharpOption<GameInput.InputType>>, FSharpRef<int>, int>[]>[]
+            {
+                new Tuple<Tuple<FightTutTyp, int>, Tuple<string, Tuple<GameInput.InputType, FSharpOption<GameInput.InputType>>, FSharpRef<int>, int>[]>(new Tuple<FightTutTyp, int>(FightTutTyp.Free, 1), new Tuple<string, Tuple<GameInput.InputType, FSharpOption<GameInput.InputType>>, FSharpRef<int>, int>[]
+                {
+                    new Tuple<string, Tuple<GameInput.InputType, FSharpOption<GameInput.InputType>>, FSharpRef<int>, int>("后撤", new Tuple<GameInput.InputType, FSharpOption<GameInput.InputType>>(GameInput.InputType.Step, null), Operators.Ref(0), 2),
+                    new Tuple<string, Tuple<GameInput.InputType, FSharpOption<GameInput.InputType>>, FSharpRef<int>, int>("前冲", new Tuple<GameInput.InputType, FSharpOption<GameInput.InputType>>(GameInput.InputType.WalkRight, FSharpOption<GameInput.InputType>.Some(GameInput.InputType.Step)), Operators.Ref(0), 2)
+                })
+            };
+
+            Tuple<Tuple<FightTutTyp, int>, Tuple<string, GameInput.InputType, int>[]>[] hintInputs = new Tuple<Tuple<FightTutTyp, int>, Tuple<string, GameInput.InputType, int>[]>[]
+            {
+                new Tuple<Tuple<FightTutTyp, int>, Tuple<string, GameInput.InputType, int>[]>(new Tuple<FightTutTyp, int>(FightTutTyp.GoodParry, 0), new Tuple<string, GameInput.InputType, int>[] { new Tuple<string, GameInput.InputType, int>("完美招架", GameInput.InputType.Parry, 3) }),
+                new Tuple<Tuple<FightTutTyp, int>, Tuple<string, GameInput.InputType, int>[]>(new Tuple<FightTutTyp, int>(FightTutTyp.StabAnswer, 0), new Tuple<string, GameInput.InputType, int>[] { new Tuple<string, GameInput.InputType, int>("教学翻滚", GameInput.InputType.Roll, 3) }),
+                new Tuple<Tuple<FightTutTyp, int>, Tuple<string, GameInput.InputType, int>[]>(new Tuple<FightTutTyp, int>(FightTutTyp.StabAnswer, 1), new Tuple<string, GameInput.InputType, int>[] { new Tuple<string, GameInput.InputType, int>("教学闪避", GameInput.InputType.Dge, 3) }),
+                new Tuple<Tuple<FightTutTyp, int>, Tuple<string, GameInput.InputType, int>[]>(new Tuple<FightTutTyp, int>(FightTutTyp.SkillAnswer, 0), new Tuple<string, GameInput.InputType, int>[] { new Tuple<string, GameInput.InputType, int>("教学闪避", GameInput.InputType.Dge, 2), new Tuple<string, GameInput.InputType, int>("教学翻滚", GameInput.InputType.Roll, 2) })
+            };
+            // Hint lessons carry their own label text. The factory turns each (label, input,
+            // count) into the same step shape as the basic lessons, so all groups can share one
+            // dictionary.
+            Tuple<Tuple<FightTutTyp, int>, Tuple<string, Tuple<GameInput.InputType, FSharpOption<GameInput.InputType>>, FSharpRef<int>, int>[]>[] hintSteps = Utils.op_BarGreaterGreater<Tuple<Tuple<FightTutTyp, int>, Tuple<string, GameInput.InputType, int>[]>, Tuple<Tuple<FightTutTyp, int>, Tuple<string, Tuple<GameInput.InputType, FSharpOption<GameInput.InputType>>, FSharpRef<int>, int>[]>>(hintInputs, new TutInFightPannel.TutorialHintFactory());
+
+            // Concatenation order is basic, then hint, then move lessons. Every key must be
+            // distinct across the three groups. Basic lessons use sub-index 0, the move lesson is
+            // (Free, 1), and the hint lessons use their own lesson types, so they currently do not
+            // collide.
+            Tuple<Tuple<FightTutTyp, int>, Tuple<string, Tuple<GameInput.InputType, FSharpOption<GameInput.InputType>>, FSharpRef<int>, int>[]>[] allSteps = Utils.op_PlusPlus<Tuple<Tuple<FightTutTyp, int>, Tuple<string, Tuple<GameInput.InputType, FSharpOption<GameInput.InputType>>, FSharpRef<int>, int>[]>>(Utils.op_PlusPlus<Tuple<Tuple<FightTutTyp, int>, Tuple<string, Tuple<GameInput.InputType, FSharpOption<GameInput.InputType>>, FSharpRef<int>, int>[]>>(basicSteps, hintSteps), moveSteps);
+            // The F# dict built here is read-only. Lessons can only be added by extending the
+            // arrays above, but the FSharpRef counters in its values can still be changed.
+            TutSteps = ExtraTopLevelOperators.CreateDictionary<Tuple<FightTutTyp, int>, Tuple<string, Tuple<GameInput.InputType, FSharpOption<GameInput.InputType>>, FSharpRef<int>, int>[]>(allSteps);
+
+            // The step counts come from TutInFightPannel.TutDict, not from TutSteps, so they only
+            // reflect lessons present in that dictionary.
+            TutStepCounts = ExtraTopLevelOperators.CreateDictionary<Tuple<FightTutTyp, int>, int>(Utils.toArray<Tuple<Tuple<FightTutTyp, int>, int>>().Invoke(SeqModule.Map<KeyValuePair<Tuple<FightTutTyp, int>, Tuple<string, Tuple<GameInput.InputType, FSharpOption<GameInput.InputType>>, FSharpRef<int>, int>[]>, Tuple<Tuple<FightTutTyp, int>, int>>(new TutInFightPannel.TutorialEntryToStepMapper(), TutInFightPannel.TutDict)));
+            // Key order follows TutDict's enumeration. Code that indexes lessons by position
+            // depends on that order staying stable.
+            TutKeys = Utils.toArray<Tuple<FightTutTyp, int>>().Invoke(TutInFightPannel.TutDict.Keys);
+            // Per-lesson index arrays are also derived from TutDict, one entry per key, in step
+            // with TutStepCounts.
+            TutIndices = ExtraTopLevelOperators.CreateDictionary<Tuple<FightTutTyp, int>, int[]>(Utils.toArray<Tuple<Tuple<FightTutTyp, int>, int[]>>().Invoke(SeqModule.Map<KeyValuePair<Tuple<FightTutTyp, int>, Tuple<string, Tuple<GameInput.InputType, FSharpOption<GameInput.InputType>>, FSharpRef<int>, int>[]>, Tuple<Tuple<FightTutTyp, int>, int[]>>(new TutInFightPannel.TutorialEntryToIndicesMapper(), TutInFightPannel.TutDict)));
+
+            AnimationTypes = new List<AniTyp>();
+            PendingStepIndex = 0;
+            ActiveStepIndex = 0;
+            IsTutorialActive = false;
+            // An empty hint string means no hint is currently shown.
+            CurrentHint = "";
+            HintTimer = 0f;
+            BlinkDelay = new Pumpkin.ColdTime(0.35f);
+            ExitTask = Utils.empTask();
+            ResetTask = Utils.empTask();
+        }
+    }
+}

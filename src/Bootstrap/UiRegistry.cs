@@ -1,0 +1,886 @@
+using Microsoft.FSharp.Core;
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Linq;
+using System.Threading.Tasks;
+using UnityEngine;
+using UnityEngine.UI;
+using Bootstrap;
+namespace Bootstrap {
+    static class UiRegistry {
+        // BottomBtn -------------------------
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static RectTransform TopPanelRect = null;
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static RectTransform BottomPanelRect = null;
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static Text[] LabelTexts = null;
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly Pumpkin.ColdTime FlashCooldown = new Pumpkin.ColdTime(0.5f);
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static bool IsFlashing = false;
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly Color ShadeColor = Pumpkin.Utils.alpha(0.8f, Color.black);
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly FSharpFunc<Tuple<bool, bool, bool, string>, Unit> BottomBtnToggleA
+            = new Pumpkin.BottomBtn.BtnOpenHandler(false);
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly FSharpFunc<string, Unit> BottomBtnToggleB
+            = new Pumpkin.BottomBtn.AlertOpenHandler(false);
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly FSharpFunc<string, Unit> BottomBtnToggleC
+            = new Pumpkin.BottomBtn.AlertOpenLtrtHandler(true);
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static Pumpkin.Task EmptyTaskOne = Pumpkin.Utils.empTask();
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static Pumpkin.Task EmptyTaskTwo = Pumpkin.Utils.empTask();
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static Pumpkin.Task EmptyTaskThree = Pumpkin.Utils.empTask();
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static Pumpkin.Task EmptyTaskFour = Pumpkin.Utils.empTask();
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static Pumpkin.Task EmptyTaskFive = Pumpkin.Utils.empTask();
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly Pumpkin.UnScaledColdTime ShortUnscaledTimer
+            = new Pumpkin.UnScaledColdTime(0.25f);
+        /// <summary>
+        /// One list shared by every caller. Entries stay until code elsewhere removes them.
+        /// </summary>
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static List<FSharpFunc<Unit, Unit>> PendingActions
+            = new List<FSharpFunc<Unit, Unit>>();
+
+        // EquipUiMod
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly string[] AlphabetLetters
+            = Pumpkin.Utils.op_BarGreaterGreater<char, string>(
+                "abcdefghijklmnopqrstuvwxyz".ToCharArray(), new Pumpkin.EquipUiMod.ahk());
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly Pumpkin.LineIdx EmptyLineIdx
+            = Pumpkin.LineIdx.emp;
+
+
+        // InputPannel
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static bool IsInputReady = false;
+
+        /// <summary>
+        /// Every InputType value is listed and then filtered through agt, which is built with
+        /// Explosion. A new enum member joins the list unless that filter drops it.
+        /// </summary>
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly Pumpkin.GameInput.InputType[] InputTypes
+            = Pumpkin.Utils.filter<Pumpkin.GameInput.InputType>()
+                .Invoke(new Pumpkin.InputPannel.agt(Pumpkin.GameInput.InputType.Explosion))
+                .Invoke(Pumpkin.Utils.enumVals<Pumpkin.GameInput.InputType>());
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static FSharpFunc<Unit, Unit> InputSelectHandler
+            = new Pumpkin.InputPannel.agu();
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static bool IsInputPanelOpen = false;
+
+        // helpPannel
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly FSharpChoice<Pumpkin.OtherTutTyp, Pumpkin.Element>[] TutorialEntries
+            = Pumpkin.Utils.op_PlusPlus(
+                Pumpkin.Utils.op_BarGreaterGreater<Pumpkin.OtherTutTyp
+                    , FSharpChoice<Pumpkin.OtherTutTyp, Pumpkin.Element>>(
+                        new[] { Pumpkin.OtherTutTyp.CrudChr
+                            , Pumpkin.OtherTutTyp.Bone
+                            , Pumpkin.OtherTutTyp.BoneMemory
+                            , Pumpkin.OtherTutTyp.Decay
+                            , Pumpkin.OtherTutTyp.Potion
+                            , Pumpkin.OtherTutTyp.FillMeat
+                            , Pumpkin.OtherTutTyp.RepairBone
+                            , Pumpkin.OtherTutTyp.HP
+                            , Pumpkin.OtherTutTyp.Level
+                            , Pumpkin.OtherTutTyp.AreaLevel
+                            , Pumpkin.OtherTutTyp.Equip
+                            , Pumpkin.OtherTutTyp.Atk
+                            , Pumpkin.OtherTutTyp.InpireAtk
+                            , Pumpkin.OtherTutTyp.SoulAtk
+                            , Pumpkin.OtherTutTyp.Faint
+                            , Pumpkin.OtherTutTyp.Awake
+                            , Pumpkin.OtherTutTyp.BoneBreak
+                            , Pumpkin.OtherTutTyp.ComboDamage
+                            , Pumpkin.OtherTutTyp.Teleport
+                            , Pumpkin.OtherTutTyp.Blood
+                        },
+                        new Pumpkin.HelpPannel.agp()),
+                Pumpkin.Utils.op_BarGreaterGreater<Pumpkin.Element
+                    , FSharpChoice<Pumpkin.OtherTutTyp, Pumpkin.Element>>(
+                        Pumpkin.Utils.filter<Pumpkin.Element>()
+                            .Invoke(new Pumpkin.HelpPannel.agq())
+                            .Invoke(Pumpkin.Utils.enumVals<Pumpkin.Element>()),
+                        new Pumpkin.HelpPannel.agr()));
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly Pumpkin.LineIdx TutorialEmptyIdx
+            = Pumpkin.LineIdx.emp;
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static bool IsHelpOpen = false;
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly Pumpkin.LineIdx HelpEmptyIdx = Pumpkin.LineIdx.emp;
+
+
+        /// <summary>
+        /// Each label string is also used as a key in OptionDefaults. Renaming a label here without
+        /// renaming it there loses its default. The array holds 11 rows.
+        /// </summary>
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly Tuple<string, FSharpFunc<int, int>>[] OptionEntries
+            = new[] {
+                new Tuple<string, FSharpFunc<int, int>>("主音量", new Pumpkin.OptionPannel.afo())
+                , new Tuple<string, FSharpFunc<int, int>>("音效音量", new Pumpkin.OptionPannel.afp())
+                , new Tuple<string, FSharpFunc<int, int>>("音乐音量", new Pumpkin.OptionPannel.afq())
+                , new Tuple<string, FSharpFunc<int, int>>("手柄震动", new Pumpkin.OptionPannel.afr())
+                , new Tuple<string, FSharpFunc<int, int>>("摄像机晃动", new Pumpkin.OptionPannel.afs())
+                , new Tuple<string, FSharpFunc<int, int>>("语言", new Pumpkin.OptionPannel.aft())
+                , new Tuple<string, FSharpFunc<int, int>>("显示模式", new Pumpkin.OptionPannel.afu())
+                , new Tuple<string, FSharpFunc<int, int>>("分辨率", new Pumpkin.OptionPannel.afv())
+                , new Tuple<string, FSharpFunc<int, int>>("动态模糊", new Pumpkin.OptionPannel.afw())
+                , new Tuple<string, FSharpFunc<int, int>>("饱和度", new Pumpkin.OptionPannel.afx())
+                , new Tuple<string, FSharpFunc<int, int>>("光晕强度", new Pumpkin.OptionPannel.afy())
+            };
+
+        /// <summary>
+        /// Only 8 of the 11 option labels in OptionEntries have a default here: "语言", "显示模式" and
+        /// "分辨率" are absent. Keys must match those labels character for character, or a lookup
+        /// finds nothing.
+        /// </summary>
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly IDictionary<string, Tuple<int, FSharpFunc<Unit, Unit>>> OptionDefaults
+            = ExtraTopLevelOperators.CreateDictionary(
+                    new[] {
+                            Tuple.Create("主音量", Tuple.Create<int, FSharpFunc<Unit, Unit>>(
+                                    Pumpkin.OptionValue.DefMainVolLv
+                                    , new Pumpkin.OptionPannel.afz()
+                                )
+                            )
+                            , Tuple.Create("音效音量", Tuple.Create<int, FSharpFunc<Unit, Unit>>(
+                                    Pumpkin.OptionValue.DefSfxLv
+                                    , new Pumpkin.OptionPannel.aga())
+                            )
+                            , Tuple.Create("音乐音量", Tuple.Create<int, FSharpFunc<Unit, Unit>>(
+                                    Pumpkin.OptionValue.DefMusicLv
+                                    , new Pumpkin.OptionPannel.agb())
+                            )
+                            , Tuple.Create("手柄震动", Tuple.Create<int, FSharpFunc<Unit, Unit>>(
+                                    Pumpkin.OptionValue.DefVibrateLv
+                                    , new Pumpkin.OptionPannel.agc())
+                            )
+                            , Tuple.Create("摄像机晃动", Tuple.Create<int, FSharpFunc<Unit, Unit>>(
+                                    Pumpkin.OptionValue.DefCamShakeLv
+                                    , new Pumpkin.OptionPannel.agd())
+                            )
+                            , Tuple.Create("动态模糊", Tuple.Create<int, FSharpFunc<Unit, Unit>>(
+                                    Pumpkin.OptionValue.DefMotionBlurLv
+                                    , new Pumpkin.OptionPannel.age())
+                                )
+                            , Tuple.Create("饱和度", Tuple.Create<int, FSharpFunc<Unit, Unit>>(
+                                    Pumpkin.OptionValue.DefSaturationLv
+                                    , new Pumpkin.OptionPannel.agf())
+                             )
+                            , Tuple.Create("光晕强度", Tuple.Create<int, FSharpFunc<Unit, Unit>>(
+                                    Pumpkin.OptionValue.DefFlareLv
+                                    , new Pumpkin.OptionPannel.agg())
+                             )
+                        }
+                );
+
+        /// <summary>
+        /// Built from OptionPannel.Funcs, not from OptionEntries. The two lists are separate, and
+        /// changing one does not change the other.
+        /// </summary>
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly IDictionary<string, FSharpFunc<int, int>> OptionHandlers
+            = ExtraTopLevelOperators.CreateDictionary(Pumpkin.OptionPannel.Funcs);
+        /// <summary>
+        /// Names are projected from the same Funcs array as OptionHandlers, so both keep one name
+        /// per handler.
+        /// </summary>
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly string[] OptionNames
+            = Pumpkin.Utils.op_BarGreaterGreater<Tuple<string, FSharpFunc<int, int>>, string>(
+                Pumpkin.OptionPannel.Funcs, new Pumpkin.OptionPannel.agh());
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static FSharpFunc<Unit, Unit> OptionSelectHandler
+            = new Pumpkin.OptionPannel.agi();
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static FSharpFunc<Unit, Unit> OptionChangeHandler
+            = new Pumpkin.OptionPannel.agj();
+
+
+        // FileInfoUi -------------------------
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static FSharpOption<string>[] FileNameOptions
+            = Microsoft.FSharp.Collections.ArrayModule.Empty<FSharpOption<string>>();
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static FSharpFunc<Unit, Unit> FileInfoHandler
+            = new Pumpkin.FileInfoUi.afj();
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly Pumpkin.LineIdx FileEmptyIdx
+            = Pumpkin.LineIdx.emp;
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly Pumpkin.LineIdx FileDeleteEmptyIdx
+            = Pumpkin.LineIdx.emp;
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static FSharpFunc<Unit, Unit> FileSelectHandler
+            = new Pumpkin.FilePannel.aet();
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static FSharpFunc<bool, Unit> FileDeleteHandler
+            = new Pumpkin.FilePannel.aeu();
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static Pumpkin.Task FileTask = Pumpkin.Utils.empTask();
+
+        /// <summary>
+        /// Six weights. Code indexing this array must stay within 0 to 5.
+        /// </summary>
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly float[] ResourceWeights
+            = new[] { 50f, 6, 1, 2, 4, 3 };
+
+        /// <summary>
+        /// Starts empty rather than null, so loops over it do nothing until it is filled.
+        /// </summary>
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static Image[] IconImages
+            = Microsoft.FSharp.Collections.ArrayModule.Empty<UnityEngine.UI.Image>();
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static Image SelectedIcon
+            = null;
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static string SelectedText
+            = "";
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static Pumpkin.Task IconTask = Pumpkin.Utils.empTask();
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static Color HighlightColorA = Color.black;
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static Color HighlightColorB = Color.black;
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static Color HighlightColorC = Color.black;
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static Color HighlightColorD = Color.black;
+
+        /// <summary>
+        /// Constructed with 0, unlike the other ColdTime fields.
+        /// </summary>
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static Pumpkin.ColdTime ShortCooldown = new Pumpkin.ColdTime(0f);
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static int SelectedIndex = 0;
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static float ElapsedTime = 0f;
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static bool IsConfirmed = false;
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static bool IsCancelled = false;
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static float HoldTimer = 0f;
+        /// <summary>
+        /// Keys 6 to 19 come from the explicit list. Keys 20 through 28, inclusive (RangeInt32(20,
+        /// 1, 28), 9 keys), are mapped by aei. Keys 9, 11, 13 and 18, and anything below 6 or above
+        /// 28, have no entry, so the indexer throws KeyNotFoundException for them. Use TryGetValue
+        /// for keys that may be absent.
+        /// </summary>
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly IDictionary<int, float> LevelBonusTable
+            = Microsoft.FSharp.Core.ExtraTopLevelOperators.CreateDictionary(
+                    Pumpkin.Utils.op_PlusPlus(new[] {
+                        Tuple.Create(6, 4f) ,
+                        Tuple.Create(7, 2.5f) ,
+                        Tuple.Create(8, 3f) ,
+                        Tuple.Create(10, 1f) ,
+                        Tuple.Create(12, 2f) ,
+                        Tuple.Create(14, 2f) ,
+                        Tuple.Create(15, 6.5f) ,
+                        Tuple.Create(16, 4f) ,
+                        Tuple.Create(17, 3.5f),
+                        Tuple.Create(19, 2f)
+                    },
+                    Pumpkin.Utils.op_BarGreaterGreater<int, Tuple<int, float>>(
+                        Microsoft.FSharp.Collections.SeqModule.ToArray(
+                            Microsoft.FSharp.Core.Operators.CreateSequence(
+                                Microsoft.FSharp.Core.Operators.OperatorIntrinsics.RangeInt32(20, 1, 28))),
+                        new Pumpkin.TrueEndPannel.aei()))
+            );
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly float[] BaseScaleValues = new[] { 50f };
+
+        // TitlePannel -------------------------
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static Pumpkin.Task PanelTask = Pumpkin.Utils.empTask();
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly Pumpkin.LineIdx PanelEmptyIdxA
+            = Pumpkin.LineIdx.emp;
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly Pumpkin.LineIdx PanelEmptyIdxB
+            = Pumpkin.LineIdx.emp;
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static FSharpFunc<Unit, Unit> TitleSelectHandler
+            = new Pumpkin.TitlePannel.adn();
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly float[] TitleAlphaValues
+            = new[] { 0.44f };
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static GameObject[] TitleObjects
+            = Microsoft.FSharp.Collections.ArrayModule.Empty<GameObject>();
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static float TitleOffset = 0f;
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static Pumpkin.Task TitleTask = Pumpkin.Utils.empTask();
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static int TitleIndex = 0;
+
+        // BoxPannel
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly Pumpkin.CrossIdx BoxEmptyIdxA
+            = Pumpkin.CrossIdx.emp;
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly Pumpkin.CrossIdx BoxEmptyIdxB
+            = Pumpkin.CrossIdx.emp;
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static bool IsBoxReady = true;
+
+        /// <summary>
+        /// Four resources, in this fixed order.
+        /// </summary>
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly Pumpkin.BaseRsc[] BoxResources
+            = new[] { Pumpkin.BaseRsc.Crystal
+                , Pumpkin.BaseRsc.Stone
+                , Pumpkin.BaseRsc.Pickaxe
+                , Pumpkin.BaseRsc.Key };
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static FSharpFunc<Tuple<bool, bool>, Unit> BoxToggleHandler
+            = new Pumpkin.BoxPannel.acq();
+
+        /// <summary>
+        /// Two values; readers index 0 and 1.
+        /// </summary>
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly float[] BoxScaleValues
+            = new[] { 1.7f
+                , 0.5f };
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly Pumpkin.ColdTime BoxCooldown
+            = new Pumpkin.ColdTime(0.6f);
+
+        // CrudChrPannel
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static int BoxCounter = 0;
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly Pumpkin.CrossIdx CrudEmptyIdx
+            = Pumpkin.CrossIdx.emp;
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly Pumpkin.LineIdx CrudEmptyIdxA
+            = Pumpkin.LineIdx.emp;
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly Pumpkin.LineIdx CrudEmptyIdxB
+            = Pumpkin.LineIdx.emp;
+
+        /// <summary>
+        /// The length equals BodyGiftMod.ExtraMats.Length at type initialization. Materials added
+        /// to ExtraMats later get no flag.
+        /// </summary>
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly bool[] CrudMatFlags = Pumpkin.Utils
+                .op_DotDotGreater<bool>(Pumpkin.BodyGiftMod.ExtraMats.Length
+                    , new Pumpkin.CrudChrPannel.aao());
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly Pumpkin.LineIdx CrudMatIdx = Pumpkin.LineIdx.emp;
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static FSharpFunc<Tuple<bool, bool>, Unit> CrudSelectHandler
+            = new Pumpkin.CrudChrPannel.aap();
+
+        // SkeletonPannel
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static int SkeletonIndex = 0;
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly Pumpkin.CrossIdx SkeletonEmptyIdx
+            = Pumpkin.CrossIdx.emp;
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly Pumpkin.LineIdx SkeletonEmptyIdxA
+            = Pumpkin.LineIdx.emp;
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly Pumpkin.LineIdx SkeletonEmptyIdxB
+            = Pumpkin.LineIdx.emp;
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly Pumpkin.LineIdx SkeletonEmptyIdxC
+            = Pumpkin.LineIdx.emp;
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static FSharpFunc<Tuple<bool, bool, bool>, Unit> SkeletonSelectHandler
+            = new Pumpkin.SkeletonPannel.zu();
+        
+        /// <summary>
+        /// Shared, mutable and initially empty. The readonly modifier fixes only the reference, not
+        /// the contents.
+        /// </summary>
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly List<Tuple<String, Int32, FSharpChoice<Pumpkin.BodyGift[], Int32, Int32>>>
+            SkeletonGifts = new List<Tuple<string, Int32, FSharpChoice<Pumpkin.BodyGift[], Int32, Int32>>>();
+
+        // BonFirePannel
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly Pumpkin.CrossIdx BonFireEmptyIdx
+            = Pumpkin.CrossIdx.emp;
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly Pumpkin.LineIdx BonFireLineIdx
+            = Pumpkin.LineIdx.emp;
+
+        /// <summary>
+        /// Both GiftNames and BloodNames copy GiftCntDict.Keys once, at initialization. Entries
+        /// added to the dictionary later are not reflected, and the order is the dictionary's
+        /// enumeration order.
+        /// </summary>
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly string[] GiftNames
+            = Pumpkin.Utils.toArray<string>().Invoke(Pumpkin.DistanceLimits.GiftCntDict.Keys);
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static string[] GiftNamesFiltered = Microsoft.FSharp.Collections.ArrayModule.Empty<string>();
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static FSharpFunc<Tuple<int, bool>, Unit> BonFireToggleHandler
+            = new Pumpkin.BonFirePannel.zn();
+
+        /// <summary>
+        /// Constructed with 0.02, against 0.18 for BonFireSlowTimer, a ratio of 9 to 1. This field
+        /// is reassignable; the slow one is readonly.
+        /// </summary>
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static Pumpkin.ColdTime BonFireFastTimer
+            = new Pumpkin.ColdTime(0.02f);
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly Pumpkin.ColdTime BonFireSlowTimer
+            = new Pumpkin.ColdTime(0.18f);
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static int BonFireCounterA = 0;
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static int BonFireCounterB = 0;
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly Pumpkin.CrossIdx BloodEmptyIdx
+            = Pumpkin.CrossIdx.emp;
+        /// <summary>
+        /// A separate copy of the same keys as GiftNames. Changing one array leaves the other as it
+        /// was.
+        /// </summary>
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly string[] BloodNames
+            = Pumpkin.Utils.toArray<string>().Invoke(Pumpkin.DistanceLimits.GiftCntDict.Keys);
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static FSharpFunc<int, Unit> BloodSelectHandler
+            = new Pumpkin.BloodAltarPannel.zg();
+
+        /// <summary>
+        /// A snapshot of BloodObjDict keys, in enumeration order, taken once.
+        /// </summary>
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly Pumpkin.BloodObj[] BloodObjects
+            = Pumpkin.Utils.toArray<Pumpkin.BloodObj>().Invoke(Pumpkin.DistanceLimits.BloodObjDict.Keys);
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly Pumpkin.CrossIdx BloodEmptyCrossIdx
+            = Pumpkin.CrossIdx.emp;
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly Pumpkin.LineIdx BloodEmptyLineIdxA
+            = Pumpkin.LineIdx.emp;
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly Pumpkin.LineIdx BloodEmptyLineIdxB
+            = Pumpkin.LineIdx.emp;
+
+        // ForgeEquipPannel ---------------
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static bool IsForgeReady = true;
+
+        /// <summary>
+        /// Three mode labels, in a fixed order.
+        /// </summary>
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly string[] ForgeModeNames = new[] { "重铸", "锻造强化", "锻造回收" };
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static FSharpFunc<Unit, Unit> ForgeSelectHandler
+            = new Pumpkin.ForgeEquipPannel.yu();
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly Pumpkin.CrossIdx ForgeEmptyIdxA
+            = Pumpkin.CrossIdx.emp;
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly Pumpkin.CrossIdx ForgeEmptyIdxB
+            = Pumpkin.CrossIdx.emp;
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly Pumpkin.LineIdx ForgeEmptyIdxC
+            = Pumpkin.LineIdx.emp;
+
+        // ChrEquipPannel
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static bool IsChrEquipReady = true;
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static FSharpFunc<Tuple<bool, bool>, FSharpFunc<Pumpkin.ChrPlus, Unit>> ChrEquipSelectHandler
+            = new Pumpkin.ChrEquipPannel.UpdateFactory();
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly float[] ChrEquipValues
+            = new[] { 0.05f };
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static Pumpkin.Task ChrEquipTask = Pumpkin.Utils.empTask();
+
+        // ChrPannel
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static bool IsChrReady = true;
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static int ChrIndex = 0;
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly Pumpkin.LineIdx ChrEmptyIdxA
+            = Pumpkin.LineIdx.emp;
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly Pumpkin.LineIdx ChrEmptyIdxB
+            = Pumpkin.LineIdx.emp;
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly Pumpkin.LineIdx ChrEmptyIdxC
+            = Pumpkin.LineIdx.emp;
+
+        /// <summary>
+        /// Starts empty and is reassignable. Holding an old reference misses a replacement list.
+        /// </summary>
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static List<Pumpkin.ChrPlus> ChrList
+            = new List<Pumpkin.ChrPlus>();
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static FSharpFunc<int, Unit> ChrSelectHandler
+            = new Pumpkin.ChrPannel.vs();
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static FSharpFunc<int, FSharpFunc<Tuple<bool, bool>, Unit>>
+            ChrDetailHandler
+            = new Pumpkin.ChrPannel.vt();
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static FSharpFunc<int, FSharpFunc<Tuple<bool, bool>, Unit>>
+            ChrSkillHandler
+            = new Pumpkin.ChrPannel.vu();
+
+        /// <summary>
+        /// Seven labels. ChrMaterialLabels repeats the last two and ChrAttackLabels repeats the
+        /// middle three, as separate arrays.
+        /// </summary>
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly string[] ChrStatLabels
+            = new[] { "腐败度", "骨骼损伤", "肉块填充", "装备", "攻击动作", "放入的素材", "回收" };
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly string[] ChrMaterialLabels
+            = new[] { "放入的素材", "回收" };
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly string[] ChrAttackLabels
+            = new[] { "装备", "攻击动作", "放入的素材" };
+        /// <summary>
+        /// Built by addHead from the three attack labels, so it differs from ChrAttackLabels only
+        /// at the front.
+        /// </summary>
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly string[] EnemyLabels
+            = Pumpkin.Utils.addHead("敌人", new[] { "装备", "攻击动作", "放入的素材" });
+        /// <summary>
+        /// The same labels as ChrStatLabels with one extra entry at index 3. Positions after it
+        /// shift by one, so an index valid in one array points elsewhere in the other.
+        /// </summary>
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly string[] ChrAllLabels
+            = new[] {
+                        "腐败度", "骨骼损伤", "肉块填充", "肉体活性", "装备", "攻击动作", "放入的素材", "回收"
+            };
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly string[] ChrAttackOnly = new[] { "攻击动作" };
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly string[] ChrEquipAttack = new[] { "装备", "攻击动作" };
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly string[] ChrAttackDecay = new[] { "攻击动作", "溶解" };
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly Pumpkin.LineIdx ChrEmptyIdxD
+            = Pumpkin.LineIdx.emp;
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly Pumpkin.LineIdx ChrEmptyIdxE
+            = Pumpkin.LineIdx.emp;
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly Pumpkin.LineIdx ChrEmptyIdxF
+            = Pumpkin.LineIdx.emp;
+
+        // MapPannel
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static int MapIndex = 0;
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static bool IsMapReady = false;
+
+        /// <summary>
+        /// Five tab labels. MapSubTabs shares the first label.
+        /// </summary>
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly string[] MapTabs
+            = new[] { "概览", "敌人", "装备", "资源", "事件" };
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly string[] MapSubTabs
+            = new[] { "概览", "英雄们的灵魂" };
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static FSharpFunc<bool, Unit> MapSelectHandler
+            = new Pumpkin.MapPannel.th();
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static FSharpFunc<Unit, Unit> MapToggleHandler
+            = new Pumpkin.MapPannel.tj();
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static bool IsMapOpen = false;
+
+        /// <summary>
+        /// Shares the DistanceLimits array itself rather than a copy.
+        /// </summary>
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly string[] MapScenes
+            = Pumpkin.DistanceLimits.ScenesNoLast;
+        /// <summary>
+        /// Empty until filled.
+        /// </summary>
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static string[] MapSceneNames
+            = Microsoft.FSharp.Collections.ArrayModule.Empty<string>();
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly Pumpkin.LineIdx MapEmptyIdxA
+            = Pumpkin.LineIdx.emp;
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly Pumpkin.LineIdx MapEmptyIdxB
+            = Pumpkin.LineIdx.emp;
+
+        // TowerMapSelPannel
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static FSharpFunc<Unit, Unit> TowerSelectHandler
+            = new Pumpkin.TowerMapSelPannel.sr();
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly Pumpkin.LineIdx TowerEmptyIdx
+            = Pumpkin.LineIdx.emp;
+
+        // ChrRecordPannel 
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly IDictionary<string, Pumpkin.ChrRecordTyp[]> ChrRecordMap
+            = Microsoft.FSharp.Core.ExtraTopLevelOperators.CreateDictionary(
+                new[] {
+                    Tuple.Create("稳定者", new[] { Pumpkin.ChrRecordTyp.explore })
+                    , Tuple.Create("幸运者", new[] { Pumpkin.ChrRecordTyp.saveBack, Pumpkin.ChrRecordTyp.explore })
+                    , Tuple.Create("不幸者", new[] { Pumpkin.ChrRecordTyp.notSafeBack, Pumpkin.ChrRecordTyp.explore })
+                    , Tuple.Create("中坚者", new[] { Pumpkin.ChrRecordTyp.fight })
+                    , Tuple.Create("常胜者", new[] { Pumpkin.ChrRecordTyp.win })
+                    , Tuple.Create("攻坚者", new[] { Pumpkin.ChrRecordTyp.win, Pumpkin.ChrRecordTyp.fight })
+                    , Tuple.Create("失败者", new[] { Pumpkin.ChrRecordTyp.lose, Pumpkin.ChrRecordTyp.fight })
+                    , Tuple.Create("极限者", new[] { Pumpkin.ChrRecordTyp.lvMax })
+                    , Tuple.Create("收割者", new[] { Pumpkin.ChrRecordTyp.winHero })
+                    , Tuple.Create("登顶者", new[] { Pumpkin.ChrRecordTyp.winDemon })
+                });
+
+        /// <summary>
+        /// Taken from ChrRecordPannel.InfoDict, not from ChrRecordMap. A label missing from
+        /// InfoDict does not appear here even if ChrRecordMap has it.
+        /// </summary>
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly string[] ChrRecordNames
+            = Pumpkin.Utils.toArray<string>()
+                .Invoke(Pumpkin.ChrRecordPannel.InfoDict.Keys);
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly Pumpkin.LineIdx ChrRecordEmptyIdx
+            = Pumpkin.LineIdx.emp;
+
+        // SystemPannel
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly string[] SettingsMenuItems
+            = new[] { "设置", "键盘&手柄", "帮助", "回到主菜单", "重新开始" };
+        /// <summary>
+        /// Starts with an item absent from SettingsMenuItems, and drops that array's last item.
+        /// </summary>
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly string[] SystemMenuItems
+            = new[] { "放弃挑战", "设置", "键盘&手柄", "帮助", "回到主菜单" };
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static FSharpFunc<bool, Unit> SystemSelectHandlerA
+            = new Pumpkin.SystemPannel.rp();
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static FSharpFunc<Unit, Unit> SystemSelectHandlerB
+            = new Pumpkin.SystemPannel.rq();
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static FSharpFunc<Unit, Unit> SystemSelectHandlerC
+            = new Pumpkin.SystemPannel.rr();
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static int SystemIndex = 0;
+
+        // StartStoryPannel
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static FSharpFunc<int, Unit> StoryHandler
+            = new Pumpkin.StartStoryPannel.ri();
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static string StoryText = "";
+
+        // BookPannel
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static FSharpFunc<Unit, Unit> BookHandler
+            = new Pumpkin.BookPannel.qz();
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly Pumpkin.LineIdx BookEmptyIdx
+            = Pumpkin.LineIdx.emp;
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static int BookPageIndex = 0;
+
+        /// <summary>
+        /// Starts as a zero-length array of six-part tuples.
+        /// </summary>
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static Tuple<int, Image, Image, GameObject, GameObject, GameObject>[]
+            BlinkEntries
+            = Microsoft.FSharp.Collections.ArrayModule.Empty<Tuple<int, Image, Image, GameObject, GameObject, GameObject>>();
+
+        /// <summary>
+        /// A readonly empty array. Since it has no elements, it can only be read as empty.
+        /// </summary>
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly int[] BlinkIndices
+            = Microsoft.FSharp.Collections.ArrayModule.Empty<int>();
+
+        // BlinkUi
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static string BlinkText = "";
+
+        /// <summary>
+        /// Nine labels, in a fixed order.
+        /// </summary>
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly string[] OssuaryNames
+            = new[] { "锻造台", "棺材", "选择区域", "书架", "骨架台", "篝火" , "干尸展示架", "血之祭坛", "挑战模式" };
+
+        // OssuaryPannel-------------------------
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static Pumpkin.Task OssuaryTask = Pumpkin.Utils.empTask();
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static FSharpFunc<Unit, Unit> OssuaryHandler
+            = new Pumpkin.OssuaryPannel.qm();
+
+        // TowerAccountPannel
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly Pumpkin.CrossIdx TowerAccountEmptyIdx
+            = Pumpkin.CrossIdx.emp;
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly Pumpkin.LineIdx TowerAccountLineIdx
+            = Pumpkin.LineIdx.emp;
+
+        /// <summary>
+        /// Each entry is one of three cases: a name with a count, an equipment item with an
+        /// optional string, or an event with a count. Readers must handle all three.
+        /// </summary>
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly List<FSharpChoice<Tuple<string, int>, Tuple<Pumpkin.EquipPlus, FSharpOption<string>>, Tuple<Pumpkin.GameEvent, int>>>
+            EquipEventList =
+                new List<FSharpChoice<Tuple<string, int>, Tuple<Pumpkin.EquipPlus, FSharpOption<string>>, Tuple<Pumpkin.GameEvent, int>>>();
+        /// <summary>
+        /// No initializer, so it starts at 0.
+        /// </summary>
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static int EquipEventCounter;
+
+        /// <summary>
+        /// Runs once, on first use of UiRegistry. C# runs every static field initializer above, in
+        /// order, before this body, so the handler and array fields already exist when the panels
+        /// are wired here. The panels' index sizes and update delegates are set here rather than at
+        /// their declarations.
+        /// </summary>
+        static UiRegistry() {
+            // Vertical navigation covers exactly the InpTyps entries. Its length comes from that
+            // array, not from InputTypes above.
+            Pumpkin.InputPannel.Idx.setVerf(Pumpkin.InputPannel.InpTyps.Length);
+            Pumpkin.InputPannel.Upd = new Pumpkin.InputPannel.ahg();
+            // Horizontal navigation length follows TutTyps.Length.
+            Pumpkin.HelpPannel.Idx.setLtrtf(Pumpkin.HelpPannel.TutTyps.Length);
+            // The option index length follows StrArr.Length. Adding or removing an option row
+            // resizes navigation with no change here.
+            Pumpkin.OptionPannel.Idx.setVerf(Pumpkin.OptionPannel.StrArr.Length);
+            Pumpkin.OptionPannel.Run = new Pumpkin.OptionPannel.agn();
+            Pumpkin.OptionPannel.Upd = new Pumpkin.OptionPannel.ago();
+            // The file list index is fixed at 3 vertical positions, independent of
+            // FileNameOptions.
+            Pumpkin.FilePannel.Idx.setVerf(3);
+            // The delete prompt index has exactly 2 horizontal positions.
+            Pumpkin.FilePannel.DeleteIdx.setLtrtf(2);
+            Pumpkin.FilePannel.Run = new Pumpkin.FilePannel.afh();
+            Pumpkin.FilePannel.Upd = new Pumpkin.FilePannel.afi();
+            Pumpkin.TitlePannel.Idx2.setLtrtf(2);
+            Pumpkin.TitlePannel.Run = new Pumpkin.TitlePannel.aed();
+            // The material index gets one more slot than there are put-in materials. For example,
+            // 3 materials give 4 positions. Dropping the +1 makes the last position unreachable.
+            Pumpkin.CrudChrPannel.MatIdx.setLtrtf(Pumpkin.CrudChrPannel.PutInMats.Length + 1);
+            Pumpkin.CrudChrPannel._Upd = new Pumpkin.CrudChrPannel.aca();
+            Pumpkin.SkeletonPannel.MatIdx.setLtrtf(2);
+            Pumpkin.SkeletonPannel._Upd = new Pumpkin.SkeletonPannel.aam();
+            Pumpkin.BonFirePannel._Upd = new Pumpkin.BonFirePannel.zr();
+            // Both dimensions are fixed numbers and are not taken from BloodObjects.Length.
+            // Resizing BloodObjDict does not resize this index.
+            Pumpkin.BloodAltarPannel.Idx.setf(21, 7);
+            Pumpkin.BloodAltarPannel._Upd = new Pumpkin.BloodAltarPannel.zl();
+            Pumpkin.ForgeEquipPannel._Upd = new Pumpkin.ForgeEquipPannel.zd();
+            Pumpkin.ChrEquipPannel.UpdateAction = new Pumpkin.ChrEquipPannel.UpdateInvoker();
+            Pumpkin.ChrPannel._UpdOnSelChr = new Pumpkin.ChrPannel.xq();
+            Pumpkin.ChrPannel._UpdOnDetail = new Pumpkin.ChrPannel.xr();
+            Pumpkin.ChrPannel._Back = new Pumpkin.ChrPannel.xu();
+            Pumpkin.MapPannel._Upd = new Pumpkin.MapPannel.vp();
+            Pumpkin.MapPannel._Back = new Pumpkin.MapPannel.vr();
+            Pumpkin.TowerMapSelPannel.Updf = new Pumpkin.TowerMapSelPannel.tb();
+            Pumpkin.SystemPannel.Run = new Pumpkin.SystemPannel.sf();
+            Pumpkin.StartStoryPannel._Upd = new Pumpkin.StartStoryPannel.rn();
+            // The battle flow's end-story hook is assigned from the story panel, so ending a
+            // battle reaches StartStoryPannel through this delegate.
+            Pumpkin.BtlFlow.ToEndStory = new Pumpkin.StartStoryPannel.ro();
+            Pumpkin.BookPannel.Idx.setHorf(4);
+            // The hero module's blink effect delegate is set from the blink panel here. Until this
+            // line runs it holds whatever HeroMod gave it.
+            Pumpkin.HeroMod.BlinkUiEft = new Pumpkin.BlinkPannel.qu();
+            Pumpkin.OssuaryPannel._Run = new Pumpkin.OssuaryPannel.qt();
+        }
+    }
+}

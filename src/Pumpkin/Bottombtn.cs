@@ -1,0 +1,226 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+
+using Microsoft.FSharp.Core;
+using Microsoft.FSharp.Collections;
+
+using Bootstrap;
+
+using static Pumpkin.CSharpFunc;
+using GInp = Pumpkin.GameInput;
+
+namespace Pumpkin
+{
+public static partial class BottomBtn {
+  internal static RectTransform BtnBgRect {
+    get { return UiRegistry.TopPanelRect; }
+    set { UiRegistry.TopPanelRect = value; }
+  }
+  internal static RectTransform EndRect {
+    get { return UiRegistry.BottomPanelRect; }
+    set { UiRegistry.BottomPanelRect = value; }
+  }
+  internal static Text[] InputTexts {
+    get { return UiRegistry.LabelTexts; }
+    set { UiRegistry.LabelTexts = value; }
+  }
+  internal static ColdTime TextCd {
+    get { return UiRegistry.FlashCooldown; }
+  }
+  internal static bool TextFlag {
+    get { return UiRegistry.IsFlashing; }
+    set { UiRegistry.IsFlashing = value; }
+  }
+
+  public static bool isPressACore(float spd) {
+    GInp.press(GInp.GamepadInputDict[GInp.InputType.Confirm],
+               GInp.KeyInputDict[GInp.InputType.Confirm], spd);
+    f("btnBar").img.fillAmount = GInp.PressValue;
+
+    if( GInp.PressValue > 0.01f ) {
+      EndRect.gameObject.SetActive(true);
+      EndRect.anchoredPosition = new Vector2(BtnBgRect.sizeDelta.x * GInp.PressValue, 0);
+    } else {
+      EndRect.gameObject.SetActive(false);
+    }
+
+    return GInp.isPressOver();
+  }
+
+  public static void setPosX(float x) {
+    var uiBottom = UiHelper.p("bottomBtn").drq.activeGo.GetComponent<RectTransform>();
+    uiBottom.anchoredPosition = new Vector2(x, uiBottom.anchoredPosition.y);
+    UiHelper.p("bottomBtn").run();
+  }
+
+  internal static Color Black {
+    get { return UiRegistry.ShadeColor; }
+  }
+
+  internal static void openCore(string x) {
+    setPosX(0);
+    UiHelper.closeInputIcon2();
+
+    f("btn").go.SetActive(false);
+    f("alert").go.SetActive(false);
+    f("line").go.SetActive(false);
+    f(x).go.SetActive(true);
+
+    if( BtnBgRect == null ) {
+      BtnBgRect = f("").go.GetComponent<RectTransform>();
+      EndRect = f("end").go.GetComponent<RectTransform>();
+      InputTexts = new [] {f("ltArrow"), f("rtArrow")}
+                    .Select(t => t.go.transform.GetChild(0).GetComponent<Text>())
+                    .ToArray();
+    }
+  }
+
+  internal static void openBtnCore(bool isChgColor, bool isLtrt, bool isA, bool isRed, string str)
+  {
+    openCore("btn");
+
+    if( isChgColor ) {
+      f("").img.color = UiHelper.c("blue");
+
+      if( TextCd.isOver ) {
+        TextFlag = !TextFlag;
+
+        TextCd.reset();
+        Utils.iter<Text>().Invoke(new TextColorizer()).Invoke(InputTexts);
+      }
+    } else {
+      f("").img.color = Black;
+      Utils.iter<Text>().Invoke(new LightTextColorizer()).Invoke(InputTexts);
+    }
+
+    if( isLtrt ) {
+      var lt = f("ltArrow").activeGo;
+      var rt = f("rtArrow").activeGo;
+
+      f("leftArrow").go.SetActive(false);
+      f("rightArrow").go.SetActive(false);
+    } else {
+      var lt = f("leftArrow").activeGo;
+      var rt = f("rightArrow").activeGo;
+
+      f("ltArrow").go.SetActive(false);
+      f("rtArrow").go.SetActive(false);
+    }
+
+
+    var bg    = f("").activeGo;
+    f("").img.enabled = !CamPaint.IsGrayOrBlack;
+
+    var btn   = f("btnBar").img;
+    var img   = f(         isRed ? "redImg" : "greenImg").activeGo;
+    var end   = f(isRed ? "redEnd" : "greenEnd").activeGo;
+    btn.fillAmount = 0;
+
+    showCircleBtn(isA);
+    CSharpFunc.setCenterText.Invoke(Tuple.Create(f("centerBtn").activeGo, str));
+
+    UiHelper.p("bottomBtn").run();
+  }
+
+  public static FSharpFunc<Tuple<bool,bool,bool,string>,Unit> openBtn {
+    get { return UiRegistry.BottomBtnToggleA; }
+  }
+
+  public static void openAlertCore(bool isLtrt, string str) {
+    openCore("alert");
+
+    if( !CamPaint.IsGrayOrBlack ) {
+      var bg = f("alertBg").activeGo;
+    }
+    CSharpFunc.setCenterText.Invoke(Tuple.Create(f("centerAlert").activeGo, str));
+
+    if( isLtrt ) {
+      var lt = f("ltArrowAlert").activeGo;
+      var rt = f("rtArrowAlert").activeGo;
+    } else {
+      var lt = f("leftArrowAlert").activeGo;
+      var rt = f("rightArrowAlert").activeGo;
+    }
+  }
+
+  public static FSharpFunc<string, Unit> openAlert     { get { return UiRegistry.BottomBtnToggleB; } }
+  public static FSharpFunc<string, Unit> openAlertLtrt { get { return UiRegistry.BottomBtnToggleC; } }
+
+  public static bool isBtnOn() {
+    bool ret = f("btn").go.activeInHierarchy;
+
+    if( !ret ) {
+      UiHelper.closeInputIcon2();
+    }
+
+    return ret;
+  }
+
+  internal sealed class TextColorizer : FSharpFunc<Text, Unit> {
+    internal TextColorizer() {
+    }
+
+    public override Unit Invoke(Text x) {
+      x.color = UiHelper.c(TextFlag ? "light" : "blue");
+      return null;
+    }
+  }
+
+  internal sealed class LightTextColorizer : FSharpFunc<Text, Unit> {
+    internal LightTextColorizer() {
+    }
+
+    public override Unit Invoke(Text x) {
+      x.color = UiHelper.c("light");
+      return null;
+    }
+  }
+
+  internal sealed class BtnOpenHandler : FSharpFunc<Tuple<bool,bool,bool,string>, Unit> {
+    public bool isChgColor;
+
+    internal BtnOpenHandler(bool isChgColor) {
+      this.isChgColor = isChgColor;
+    }
+
+    public override Unit Invoke(Tuple<bool,bool,bool,string> tuple) {
+      bool isLtrt  = tuple.Item1;
+      bool isA     = tuple.Item2;
+      bool isRed   = tuple.Item3;
+      string str   = tuple.Item4;
+
+      openBtnCore(isChgColor, isLtrt, isA, isRed, str);
+      return null;
+    }
+  }
+
+  internal sealed class AlertOpenHandler : FSharpFunc<string, Unit> {
+    public bool isLtrt;
+
+    internal AlertOpenHandler(bool isLtrt) {
+      this.isLtrt = isLtrt;
+    }
+
+    public override Unit Invoke(string str) {
+      openAlertCore(isLtrt, str);
+      return null;
+    }
+  }
+
+  internal sealed class AlertOpenLtrtHandler : FSharpFunc<string, Unit> {
+    public bool isLtrt;
+
+    internal AlertOpenLtrtHandler(bool isLtrt) {
+      this.isLtrt = isLtrt;
+    }
+
+    public override Unit Invoke(string str) {
+      openAlertCore(isLtrt, str);
+      return null;
+    }
+  }
+}
+
+}

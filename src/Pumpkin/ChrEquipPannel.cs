@@ -1,0 +1,182 @@
+using System;
+using System.Linq;
+using Microsoft.FSharp.Core;
+using Microsoft.FSharp.Collections;
+
+namespace Pumpkin {
+  public static partial class ChrEquipPannel {
+    public static CrossIdx StorageIdx => Bootstrap.UiRegistry.ForgeEmptyIdxA;
+    public static CrossIdx ChrEquipIdx => Bootstrap.UiRegistry.ForgeEmptyIdxB;
+    public static LineIdx PgeIdx => Bootstrap.UiRegistry.ForgeEmptyIdxC;
+    public static bool IsMain {
+      get { return Bootstrap.UiRegistry.IsChrEquipReady; }
+      set { Bootstrap.UiRegistry.IsChrEquipReady = value; }
+    }
+    public static void addEquip(ChrPlus chr, int idx) {
+      var xs = chr.equip;
+      var realIdx = EquipUiMod.curRealIdxInStorage(StorageIdx.value, PgeIdx.scriptIdx);
+      foreach (var x in SaveData.ChrPluss) {
+        var i = x.equip.FindIndex(y => y == realIdx);
+        if (i >= 0) {
+          x.equip.RemoveAt(i);
+        }
+      }
+      if (idx == xs.Count) {
+        //add
+        xs.Add(realIdx);
+      } else {
+        xs[idx] = realIdx;
+      }
+    }
+    public static void updSide(ChrPlus chr) {
+      ChrEquipIdx.setf(chr.equip.Count, Column.many);
+      var x0 = UiHelper.g("sideItems").activeArr;
+      for (int i = 0; i < x0.Length; i++) {
+        var img = x0[i].Item1;
+        var d = x0[i].Item2;
+        if (i < chr.equip.Count) {
+          BaseUiMod.equipObj(d, SaveData.Equips[chr.equip[i]], false);
+        } else {
+          UnityEngine.GameObject go = d[i <= chr.lv ? "empty" : "lock"].activeGo;
+        }
+      }
+    }
+    public static FSharpChoice<int,string>addEquipInfo(ChrPlus chr) {
+      if(SaveData.Equips.Count == 0) {
+        return FSharpChoice<int, string>.NewChoice2Of2("");
+      }
+      EquipPlus equip1 = SaveData.Equips[EquipUiMod.curRealIdxInStorage(StorageIdx.value, PgeIdx.scriptIdx)];
+      var x = equip1.equipInfo;
+      EquipBase equipBase = Icon.equipBase(x.Item1, x.Item2);
+      if(equipBase.equipTyp == EquipTyp.Weapon && !Array.Exists(((UnityEngine.Object)equipBase.spr).name.Split('_'), (string y) => string.Equals(chr.chrId, y))) {
+        return FSharpChoice<int, string>.NewChoice2Of2("仅限专属肉体");
+      }
+      if(equipBase.equipCond != -1 && equipBase.equipCond != ChrDataMod.chrBase(chr.chrId).chrQl) {
+        return FSharpChoice<int, string>.NewChoice2Of2(equipBase.equipCond == 0 ? "仅限重甲" : "仅限轻甲");
+      }
+      if(chr.equip.Contains(EquipUiMod.curRealIdxInStorage(StorageIdx.value, PgeIdx.scriptIdx))) {
+        return FSharpChoice<int, string>.NewChoice2Of2("已装备");
+      }
+      var xs = chr.equip.ToArray();
+      FSharpOption<int> o = Utils.tryFindIndexDescending<int>(FSharpFunc<int, bool>.FromConverter((int i) => SaveData.Equips[i].equipInfo.Item1 == equipBase.equipTyp), xs);
+      return o != null ?
+      (equipBase.canMultiple ?
+      (xs.Length < chr.lv + 1 ? FSharpChoice<int, string>.NewChoice1Of2(xs.Length) : FSharpChoice<int, string>.NewChoice1Of2(o.Value))
+      :
+      FSharpChoice<int, string>.NewChoice1Of2(o.Value))
+      :
+      (xs.Length < chr.lv + 1 ? FSharpChoice<int, string>.NewChoice1Of2(xs.Length) : FSharpChoice<int, string>.NewChoice2Of2("装备已满"));
+    }
+    internal static FSharpFunc<Tuple<bool, bool>, FSharpFunc<ChrPlus,Unit>> UpdateAction {
+      get { return Bootstrap.UiRegistry.ChrEquipSelectHandler; }
+      set { Bootstrap.UiRegistry.ChrEquipSelectHandler = value; }
+    }
+    public static void Update<a>(bool isLerpGray, a isLerpBlue, ChrPlus chr) {
+      UiHelper.setOfst("UP0", 1);
+      UiInputMod.stopAX();
+      UiHelper.closeOpened();
+      BaseUiMod.setBigChrSprite.Invoke(new Tuple<bool, bool, string>(false, true, chr.chrId));
+      PannelObj x0 = UiHelper.p("baseLine");
+      PannelObj x1 = UiHelper.p("frame");
+      PannelObj x2 = UiHelper.p("bigBorder");
+      if(IsMain && EquipUiMod.isShowPge()) {
+        PgeUiMod.run(EquipUiMod.StorageEachPgeCnt, PgeIdx.scriptIdx, SaveData.Equips.Count);
+      }
+      //禁止标记
+      PannelObj sideItemFlagGray = UiHelper.p("sideItemFlagGray");
+      UnityEngine.GameObject x3 = sideItemFlagGray.dic[IsMain ? "img4" : "img4Red"].activeGo;
+      UnityEngine.GameObject imgRed = x3;
+      UnityEngine.GameObject x4 = sideItemFlagGray.dic["frame4"].activeGo;
+      UnityEngine.GameObject frameRed = x4;
+      CSharpFunc.rectLerp.Invoke(Tuple.Create(sideItemFlagGray.root.activeGo, isLerpGray));
+      EquipUiMod.updStorage(PgeIdx.scriptIdx, StorageIdx, FSharpOption<string>.Some(chr.chrId));
+      updSide(chr);
+      EquipPlus eq1 = SaveData.Equips[IsMain ? EquipUiMod.curRealIdxInStorage(StorageIdx.value, PgeIdx.scriptIdx) : chr.equip[ChrEquipIdx.value]];
+      EquipUiMod.showInMiddleText(eq1);
+      UnityEngine.GameObject x5 = IsMain ? UiHelper.g("mainItems").activeArr[StorageIdx.value].Item1.go : UiHelper.g("sideItems").activeArr[ChrEquipIdx.value].Item1.go;
+      UnityEngine.GameObject selGo = x5;
+      UnityEngine.GameObject item;
+      BaseUiMod.setSelBox(selGo);
+      if (IsMain && (chr.equip.Count > 0)) {
+        item = (UiHelper.p("").dic)["toLeftArrow"].activeGo;
+      } else if (!IsMain && (SaveData.Equips.Count > 0)) {
+        item = (UiHelper.p("").dic)["toRightArrow"].activeGo;
+      }
+      if(IsMain) {
+        RedBg.up();
+        var x6 = addEquipInfo(chr);
+        if(x6 is FSharpChoice<int,string>.Choice1Of2 x7) {
+          BottomBtn.openBtnA(Lang.text("穿戴"));
+          BaseUiMod.setLockBox(UiHelper.g("sideItems").activeArr[x7.Item].Item1.go);
+          UiInputMod.setOnBtnASfx("equip", FSharpFunc<Unit, Unit>.FromConverter(_ => {
+            addEquip(chr, x7.Item);
+            return FSharpFunc<Tuple<bool, bool>, ChrPlus>.InvokeFast(UpdateAction, new Tuple<bool,bool>(false, false), chr);
+          }));
+        } else {
+          FSharpChoice<int, string>.Choice2Of2 y1 = x6 as FSharpChoice<int,string>.Choice2Of2;
+          string text = y1.Item;
+          BottomBtn.openAlert.Invoke(Lang.text(text));
+        }
+      } else {
+        //off equip
+        BottomBtn.openBtnA(Lang.text("卸下"));
+        UiInputMod.setOnBtnASfx("unEquip", FSharpFunc<Unit, Unit>.FromConverter(_ => {
+          bool onlyOne = chr.equip.Count == 1;
+          removeEquip(chr);
+          if(onlyOne) {
+            IsMain = true;
+          } else {
+            ChrEquipIdx.setIdx(Operators.Min(ChrEquipIdx.value, chr.equip.Count - 1), EquipUiMod.Column); 
+          }
+          return FSharpFunc<Tuple<bool, bool>, ChrPlus>.InvokeFast(UpdateAction, new Tuple<bool,bool>(false, false), chr);
+        }));
+      }
+    }
+    public static void run(ChrPlus chr) {
+      UiHelper.g("mainItems").setCnt(EquipUiMod.StorageEachPgeCnt);
+      UiHelper.g("sideItems").setCnt(4);
+      StorageIdx.zero();
+      ChrEquipIdx.zero();
+      PgeIdx.value = 0;
+      IsMain = true;
+      RedBg.lerp();
+      Update(true, false, chr);
+      EquipUiMod.setPgeIdxf(PgeIdx);
+      UiInputMod.setMainUpd(FSharpFunc<Unit, Unit>.FromConverter(_ => {
+        if (IsMain) {
+          //主菜单
+          if (EquipUiMod.isShowPge() && (PgeIdx.inputMove.Invoke(null))) {
+            StorageIdx.zero();
+            Update(false, false, chr);
+            return null;
+          }
+          if (StorageIdx.inputMove.Invoke(null)) {
+            Update(false, false, chr);
+            return null;
+          }
+          if (chr.equip.Count > 0 && InputResponse.btnDown("x")) {
+            //主菜单 -> 跳转
+            IsMain = false;
+            ChrEquipIdx.zero();
+            Update(false, true, chr);
+            return null;
+          }
+        } else {
+          //副菜单
+          if (ChrEquipIdx.inputMove.Invoke(null)) {
+            Update(false, false, chr);
+            return null;
+          }
+          if (InputResponse.btnDown("x")) {
+            //副菜单 -> 跳转
+            IsMain = true;
+            RedBg.lerp();
+            Update(false, false, chr);
+            return null;
+          }
+        }
+        return null;
+      }));
+    }
+  }
+}

@@ -1,0 +1,40 @@
+using System.Collections.Generic;
+using Pumpkin;
+using Microsoft.FSharp;
+using UnityEngine;
+using Microsoft.FSharp.Core;
+using Microsoft.FSharp.Collections;
+using StageModel;
+using GameSetting;
+using Status = GameSetting.Common.Status;
+using Player = GamePlayer.Player;
+using EnemySetting = EnemyExtend.EnemySetting;
+using GamePlayer;
+
+
+namespace Pumpkin
+{
+    /// <summary>
+    /// Tutorial hooks, each starting as a no-op that ignores its argument and returns null, so
+    /// callers can invoke them before the game assigns real handlers.
+    /// </summary>
+    public static class ChrTutPannelFunc
+    {
+        public static FSharpFunc<Unit, Unit> RunBoneBreak { get; set; } = FSharpFunc<Unit, Unit>.FromConverter(a => null);
+        public static FSharpFunc<Unit, Unit> RunFaint { get; set; } = FSharpFunc<Unit, Unit>.FromConverter(a => null);
+        public static FSharpFunc<Unit, Unit> RunAwake { get; set; } = FSharpFunc<Unit, Unit>.FromConverter(a => null);
+        public static FSharpFunc<Unit, Unit> RunComboDamage { get; set; } = FSharpFunc<Unit, Unit>.FromConverter(a => null);
+        /// <summary>
+        /// Holds one hook per element; the getter has no setter, so handlers are swapped by
+        /// replacing dictionary entries rather than the dictionary itself.
+        /// </summary>
+        public static Dictionary<Element, FSharpFunc<Unit, Unit>> EleDict { get; } = new Dictionary<Element, FSharpFunc<Unit, Unit>>
+         {
+             { Element.Fire, FSharpFunc<Unit, Unit>.FromConverter(a => null) },
+             { Element.Bleeding, FSharpFunc<Unit, Unit>.FromConverter(a => null) },
+             { Element.Poisoned, FSharpFunc<Unit, Unit>.FromConverter(a => null) },
+             { Element.Electricity, FSharpFunc<Unit, Unit>.FromConverter(a => null) },
+             { Element.Caustic, FSharpFunc<Unit, Unit>.FromConverter(a => null) }
+         };
+    }
+}

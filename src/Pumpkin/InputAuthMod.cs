@@ -1,0 +1,75 @@
+using System;
+using System.Diagnostics;
+using Microsoft.FSharp.Core;
+using UnityEngine;
+using UnityEngine.UI;
+
+
+namespace Pumpkin {
+  [CompilationMapping(SourceConstructFlags.Module)]
+  public static class InputAuthMod {
+    [CompilationMapping(SourceConstructFlags.Value)]
+    public static int NeedAuth {
+      // The required level is stored in the shared ComboIndex setting, so setting NeedAuth also
+      // overwrites that value.
+      get { return Bootstrap.InputConfig.ComboIndex; }
+      set { Bootstrap.InputConfig.ComboIndex = value; }
+    }
+    
+    [CompilationArgumentCounts(new int[] { 1, 1 })]
+    public static Task taskLate(int maxAuthority, FSharpFunc<Unit, Unit> f) {
+      return Utils.excuteLate<Task>(Utils.task(new AuthGatedLateAction(maxAuthority, f)));
+    }
+    
+    [Serializable]
+    internal sealed class AuthGatedLateAction : FSharpFunc<Unit, Unit> {
+      public int maxAuthority;
+      public FSharpFunc<Unit, Unit> f;
+      [DebuggerNonUserCode]
+      internal AuthGatedLateAction(int maxAuthority, FSharpFunc<Unit, Unit> f) {
+        this.maxAuthority = maxAuthority;
+        this.f = f;
+      }
+      
+      public override Unit Invoke(Unit unitVar0) {
+        // The required level is read when the action runs, not when it is wrapped, so a change
+        // made in between decides it. An equal level is enough; a lower one skips f without
+        // notice.
+        if (this.maxAuthority >= InputAuthMod.NeedAuth) {
+          return this.f.Invoke(null);
+        }
+        return null;
+      }
+    }
+    
+    [CompilationArgumentCounts(new int[] { 1, 1 })]
+    public static Task task(int maxAuthority, FSharpFunc<Unit, Unit> f) {
+      return Utils.excute<Task>(Utils.task(new AuthGatedAction(maxAuthority, f)));
+    }
+    
+    [CompilationMapping(SourceConstructFlags.Value)]
+    public static int PreNeedAuth {
+      // The previous level shares storage with the ComboCount setting.
+      get { return Bootstrap.InputConfig.ComboCount; }
+      set { Bootstrap.InputConfig.ComboCount = value; }
+    }
+    
+    [Serializable]
+    internal sealed class AuthGatedAction : FSharpFunc<Unit, Unit> {
+      public int maxAuthority;
+      public FSharpFunc<Unit, Unit> f;
+      [DebuggerNonUserCode]
+      internal AuthGatedAction(int maxAuthority, FSharpFunc<Unit, Unit> f) {
+        this.maxAuthority = maxAuthority;
+        this.f = f;
+      }
+      
+      public override Unit Invoke(Unit unitVar0) {
+        if (this.maxAuthority >= InputAuthMod.NeedAuth) {
+          return this.f.Invoke(null);
+        }
+        return null;
+      }
+    }
+  }
+}

@@ -1,0 +1,115 @@
+using System;
+using Bootstrap;
+using Microsoft.FSharp.Core;
+using UnityEngine;
+using static Pumpkin.Utils;
+
+namespace Pumpkin
+{
+    /// <summary>
+    /// Static facade over RoomState, so F# and C# callers share one copy of the room's arena
+    /// values, objects and handlers.
+    /// </summary>
+    public static class Room
+    {
+        public static float Distance
+        {
+            get => RoomState.Distance;
+            set => RoomState.Distance = value;
+        }
+
+        public static float MinDis
+        {
+            get => RoomState.MinDistance;
+            set => RoomState.MinDistance = value;
+        }
+
+        /// <summary>
+        /// Distance from the fighter to the arena edge it faces. When dpx.dlk is set the sense of
+        /// "forward" flips. Example: Distance 15, z 4: one direction gives 11, the other gives 4.
+        /// </summary>
+        public static float boardDis(bool isFwd, Character chr)
+        {
+            if (isFwd)
+                return chr.dpx.dlk ? Distance - chr.dpu.dno.position.z : chr.dpu.dno.position.z;
+            else
+                return chr.dpx.dlk ? chr.dpu.dno.position.z : Distance - chr.dpu.dno.position.z;
+        }
+
+        /// <summary>
+        /// Only the z axis counts, since fighters move along one line; the result is never
+        /// negative.
+        /// </summary>
+        public static float chrDis(Character chr0, Character chr1) => Math.Abs(chr0.dpu.dno.position.z - chr1.dpu.dno.position.z);
+
+        public static GameObject RoomBase
+        {
+            get => RoomState.RoomBaseObject;
+            set => RoomState.RoomBaseObject = value;
+        }
+
+        public static GameObject RoomProp
+        {
+            get => RoomState.RoomPropObject;
+            set => RoomState.RoomPropObject = value;
+        }
+
+        public static AssetBundle BundleAsset
+        {
+            get => RoomState.BundleAsset;
+            set => RoomState.BundleAsset = value;
+        }
+
+        public static string RoomName
+        {
+            get => RoomState.RoomNameValue;
+            set => RoomState.RoomNameValue = value;
+        }
+
+        public static FSharpFunc<bool, Unit> start
+        {
+            get => RoomState.StartHandler;
+            set => RoomState.StartHandler = value;
+        }
+
+        /// <summary>
+        /// Returns the shared array itself, so writing to an element changes it for every reader.
+        /// </summary>
+        public static float[] Params => RoomState.ParamValues;
+
+        public static Task FixAniTask
+        {
+            get => RoomState.FixAniTaskValue;
+            set => RoomState.FixAniTaskValue = value;
+        }
+
+        /// <summary>
+        /// Resets input type and the animation-fix flag first, then keeps the fighter's current z
+        /// as nextPos, so the idle animation starts at the present spot.
+        /// </summary>
+        public static void backRlx(Character chr)
+        {
+            DistanceLimits.InputTyp = 0;
+            FixAniTask.flag = false;
+            chr.dpx.nextPos = new Vector3(0f, 0f, chr.dpu.dno.position.z);
+            chr.dpy.dpr.Invoke(AniTyp.RlxIdle);
+        }
+
+        /// <summary>
+        /// Default start handler: takes the bool, ignores it and returns unit.
+        /// </summary>
+        [Serializable]
+        internal sealed class NoOpBoolFunc : FSharpFunc<bool, Unit>
+        {
+            internal NoOpBoolFunc()
+            {
+            }
+
+            public override Unit Invoke(bool a)
+            {
+                empf<bool>(a);
+                return null;
+            }
+        }
+    }
+}

@@ -1,0 +1,42 @@
+using System;
+using UnityEngine;
+using Microsoft.FSharp.Core;
+using Microsoft.FSharp.Collections;
+
+
+namespace Pumpkin {
+public static partial class TowerMapPannel {
+
+  /// <summary>
+  /// Kept in module data so the selection survives closing and reopening the panel.
+  /// </summary>
+  public static Tuple<int, int> CurSelIdx {
+    get => Bootstrap.ModuleData.DefaultPoint;
+    set => Bootstrap.ModuleData.DefaultPoint = value;
+  }
+
+  internal static FSharpFunc<Tuple<FSharpOption<Tuple<int, int>>, bool>, FSharpFunc<Tuple<int, int>, Unit>> Run {
+    get => Bootstrap.ModuleData.TowerMapPointHandler;
+    set => Bootstrap.ModuleData.TowerMapPointHandler = value;
+  }
+
+  /// <summary>
+  /// Wraps C# delegates as curried F# functions. The act helpers return null because F# represents
+  /// unit as null.
+  /// </summary>
+  static FSharpFunc<T, U> fn1<T, U>(Func<T, U> f) =>
+    FSharpFunc<T, U>.FromConverter(x => f(x));
+
+  static FSharpFunc<T1, FSharpFunc<T2, U>> fn2<T1, T2, U>(Func<T1, T2, U> f) =>
+    FSharpFunc<T1, FSharpFunc<T2, U>>.FromConverter(x => fn1<T2, U>(y => f(x, y)));
+
+  static FSharpFunc<Unit, Unit> act0(Action f) =>
+    fn1<Unit, Unit>(_ => { f(); return null; });
+
+  static FSharpFunc<T, Unit> act1<T>(Action<T> f) =>
+    fn1<T, Unit>(x => { f(x); return null; });
+
+  static FSharpFunc<T1, FSharpFunc<T2, Unit>> act2<T1, T2>(Action<T1, T2> f) =>
+    fn2<T1, T2, Unit>((x, y) => { f(x, y); return null; });
+}
+}
