@@ -12,12 +12,12 @@ namespace Pumpkin
     /// </summary>
     [global::System.Serializable] [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.RecordType)] public sealed class AniClips : global::System.IEquatable<AniClips>, IStructuralEquatable
     {
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)] internal IDictionary<global::Pumpkin.AnimationType,global::Pumpkin.AniObj[]> otherByType;
+        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)] internal IDictionary<global::Pumpkin.AniTyp,global::Pumpkin.AniObj[]> otherByType;
         /// <summary>
         /// The Field indices 0 to 6 give the record's field order to F# reflection and printing.
         /// They must follow the constructor's parameter order.
         /// </summary>
-        [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 0)] public IDictionary<global::Pumpkin.AnimationType,global::Pumpkin.AniObj[]> otherDict
+        [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 0)] public IDictionary<global::Pumpkin.AniTyp,global::Pumpkin.AniObj[]> otherDict
         {
             get
             {
@@ -91,7 +91,7 @@ namespace Pumpkin
         /// References are stored as given, with no copying and no null checks. The record is only
         /// as immutable as the arrays and dictionaries passed in.
         /// </summary>
-        public AniClips(IDictionary<global::Pumpkin.AnimationType,global::Pumpkin.AniObj[]> otherDict, IDictionary<global::System.Tuple<string,global::Microsoft.FSharp.Core.FSharpOption<string>>,global::Pumpkin.AniObj> atks, global::Pumpkin.AniObj[] hits, global::Pumpkin.AniObj[] lHandParryHits, global::Pumpkin.AniObj[] rHandParryHits, global::Pumpkin.AniObj[] heavyHits, global::Pumpkin.AniObj[] hitFwds)
+        public AniClips(IDictionary<global::Pumpkin.AniTyp,global::Pumpkin.AniObj[]> otherDict, IDictionary<global::System.Tuple<string,global::Microsoft.FSharp.Core.FSharpOption<string>>,global::Pumpkin.AniObj> atks, global::Pumpkin.AniObj[] hits, global::Pumpkin.AniObj[] lHandParryHits, global::Pumpkin.AniObj[] rHandParryHits, global::Pumpkin.AniObj[] heavyHits, global::Pumpkin.AniObj[] hitFwds)
         {
             this.otherByType = otherDict;
             this.attacksByName = atks;

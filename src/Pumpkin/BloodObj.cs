@@ -8,8 +8,6 @@ using UnityEngine;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
 
-using MO;
-using cs;
 
 
 namespace Pumpkin {

@@ -415,7 +415,7 @@ namespace Pumpkin
         };
         // With isStunOrParry, the root-to-rootPtY line is passed to Utils.addFoot together with
         // the list. Without it, the result has 4 lines, or 2 when dodging.
-        return isStunOrParry ? global::Utils.addFoot<global::System.Tuple<global::UnityEngine.Vector3, global::UnityEngine.Vector3>>(new global::System.Tuple<global::UnityEngine.Vector3, global::UnityEngine.Vector3>(this.rootTf.position, this.rootPtYTf.position), (isDge ? collider : global::Utils.op_PlusPlus<global::System.Tuple<global::UnityEngine.Vector3, global::UnityEngine.Vector3>>(collider, tupleVector3Array))) : (isDge ? collider : global::Utils.op_PlusPlus<global::System.Tuple<global::UnityEngine.Vector3, global::UnityEngine.Vector3>>(collider, tupleVector3Array));
+        return isStunOrParry ? global::Pumpkin.Utils.addFoot<global::System.Tuple<global::UnityEngine.Vector3, global::UnityEngine.Vector3>>(new global::System.Tuple<global::UnityEngine.Vector3, global::UnityEngine.Vector3>(this.rootTf.position, this.rootPtYTf.position), (isDge ? collider : global::Pumpkin.Utils.op_PlusPlus<global::System.Tuple<global::UnityEngine.Vector3, global::UnityEngine.Vector3>>(collider, tupleVector3Array))) : (isDge ? collider : global::Pumpkin.Utils.op_PlusPlus<global::System.Tuple<global::UnityEngine.Vector3, global::UnityEngine.Vector3>>(collider, tupleVector3Array));
       }
       // The 13 lines are:
       var collider1 = new global::System.Tuple<global::UnityEngine.Vector3, global::UnityEngine.Vector3>[13]
@@ -436,10 +436,10 @@ namespace Pumpkin
       };
       // Appending the legs gives 15 lines. When dodging, the count stays at 13.
       if (!isDge)
-        collider1 = global::Utils.op_PlusPlus<global::System.Tuple<global::UnityEngine.Vector3, global::UnityEngine.Vector3>>(collider1, tupleVector3Array);
+        collider1 = global::Pumpkin.Utils.op_PlusPlus<global::System.Tuple<global::UnityEngine.Vector3, global::UnityEngine.Vector3>>(collider1, tupleVector3Array);
       // Stun or parry appends the vertical root line and the two horizontal bars from the root
       // children. The non-stab total is therefore 13, 15, 16 or 18.
-      return isStunOrParry ? global::Utils.op_PlusPlus<global::System.Tuple<global::UnityEngine.Vector3, global::UnityEngine.Vector3>>(collider1, new global::System.Tuple<global::UnityEngine.Vector3, global::UnityEngine.Vector3>[3]
+      return isStunOrParry ? global::Pumpkin.Utils.op_PlusPlus<global::System.Tuple<global::UnityEngine.Vector3, global::UnityEngine.Vector3>>(collider1, new global::System.Tuple<global::UnityEngine.Vector3, global::UnityEngine.Vector3>[3]
       {
         new global::System.Tuple<global::UnityEngine.Vector3, global::UnityEngine.Vector3>(this.rootTf.position, this.rootPtYTf.position),
         new global::System.Tuple<global::UnityEngine.Vector3, global::UnityEngine.Vector3>(this.rootLeft0Tf.position, this.rootRight0Tf.position),
@@ -457,7 +457,7 @@ namespace Pumpkin
       bool isStunParry,
       bool isDge)
     {
-      return global::Utils.op_PlusPlus<global::System.Tuple<global::UnityEngine.Vector3, global::UnityEngine.Vector3>>(new global::System.Tuple<global::UnityEngine.Vector3, global::UnityEngine.Vector3>[1]
+      return global::Pumpkin.Utils.op_PlusPlus<global::System.Tuple<global::UnityEngine.Vector3, global::UnityEngine.Vector3>>(new global::System.Tuple<global::UnityEngine.Vector3, global::UnityEngine.Vector3>[1]
       {
         new global::System.Tuple<global::UnityEngine.Vector3, global::UnityEngine.Vector3>(this.guard0Tf.position, this.guard1Tf.position)
       }, this.segments(isStab, isStunParry, isDge));
@@ -465,8 +465,8 @@ namespace Pumpkin
 
     public static global::Pumpkin.BodyTfs FromAnimatorRoot(global::UnityEngine.Transform root)
     {
-      var dictionary = global::Utils.tfDict(root.gameObject);
-      var component = global::Utils.comp<global::UnityEngine.Animator>(root.gameObject);
+      var dictionary = global::Pumpkin.Utils.tfDict(root.gameObject);
+      var component = global::Pumpkin.Utils.comp<global::UnityEngine.Animator>(root.gameObject);
       global::UnityEngine.Transform transform1 = component.GetBoneTransform(global::UnityEngine.HumanBodyBones.UpperChest);
       global::UnityEngine.Transform upperChestBone;
       // A humanoid rig may leave UpperChest unmapped, so GetBoneTransform can return null. The
@@ -479,7 +479,7 @@ namespace Pumpkin
           upperChestBone = dictionary["__upperChest"];
         else
         {
-          global::Utils.dLog1(((global::UnityEngine.Object) root).name, "::::not ContainsKey __upperChest");
+          global::Pumpkin.Utils.dLog1(((global::UnityEngine.Object) root).name, "::::not ContainsKey __upperChest");
           upperChestBone = component.GetBoneTransform(global::UnityEngine.HumanBodyBones.Hips);
         }
       }
@@ -487,12 +487,12 @@ namespace Pumpkin
         upperChestBone = transform1;
       // The RH and LH triples pass through CheckTypeTransformsExist before lookup. A hand type
       // that fails that test is dropped, and its key never appears in segmentColliderDict.
-      var dict1 = global::Utils.op_BarGreaterGreater<global::Pumpkin.CheckTyp, global::System.Tuple<global::Pumpkin.CheckTyp, string, string>>(new global::Pumpkin.CheckTyp[2]
+      var dict1 = global::Pumpkin.Utils.op_BarGreaterGreater<global::Pumpkin.CheckTyp, global::System.Tuple<global::Pumpkin.CheckTyp, string, string>>(new global::Pumpkin.CheckTyp[2]
       {
         global::Pumpkin.CheckTyp.RH,
         global::Pumpkin.CheckTyp.LH
       }, (global::Microsoft.FSharp.Core.FSharpFunc<global::Pumpkin.CheckTyp, global::System.Tuple<global::Pumpkin.CheckTyp, string, string>>) new global::Bootstrap.SkillDelegates.CheckTypeNameBuilder());
-      var tupleArray = global::Utils.op_BarGreaterGreater<global::System.Tuple<global::Pumpkin.CheckTyp, string, string>, global::System.Tuple<global::Pumpkin.CheckTyp, global::UnityEngine.Transform, global::UnityEngine.Transform>>(global::Utils.filter<global::System.Tuple<global::Pumpkin.CheckTyp, string, string>>().Invoke((global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Pumpkin.CheckTyp, string, string>, bool>) new global::Bootstrap.SkillDelegates.CheckTypeTransformsExist(dictionary)).Invoke(dict1), (global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Pumpkin.CheckTyp, string, string>, global::System.Tuple<global::Pumpkin.CheckTyp, global::UnityEngine.Transform, global::UnityEngine.Transform>>) new global::Bootstrap.SkillDelegates.CheckTypeTransformLookup(dictionary));
+      var tupleArray = global::Pumpkin.Utils.op_BarGreaterGreater<global::System.Tuple<global::Pumpkin.CheckTyp, string, string>, global::System.Tuple<global::Pumpkin.CheckTyp, global::UnityEngine.Transform, global::UnityEngine.Transform>>(global::Pumpkin.Utils.filter<global::System.Tuple<global::Pumpkin.CheckTyp, string, string>>().Invoke((global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Pumpkin.CheckTyp, string, string>, bool>) new global::Bootstrap.SkillDelegates.CheckTypeTransformsExist(dictionary)).Invoke(dict1), (global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Pumpkin.CheckTyp, string, string>, global::System.Tuple<global::Pumpkin.CheckTyp, global::UnityEngine.Transform, global::UnityEngine.Transform>>) new global::Bootstrap.SkillDelegates.CheckTypeTransformLookup(dictionary));
       // Each foot segment runs from the lower leg to "__rFootEnd"/"__lFootEnd" when that point
       // exists, else to the toes bone. The toes bone is null when the rig maps no toes.
       var tupleArray1 = new global::System.Tuple<global::Pumpkin.CheckTyp, global::UnityEngine.Transform, global::UnityEngine.Transform>[2]
@@ -508,7 +508,7 @@ namespace Pumpkin
       // Entries are added in the order hands, feet, arms. RF, LF, RHArm and LHArm are always
       // present, so the dictionary holds 4 to 6 entries. The dictionary made by CreateDictionary
       // is read-only.
-      var dictionary1 = global::Microsoft.FSharp.Core.ExtraTopLevelOperators.CreateDictionary<global::Pumpkin.CheckTyp, global::Pumpkin.SegmentCollider>((global::System.Collections.Generic.IEnumerable<global::System.Tuple<global::Pumpkin.CheckTyp, global::Pumpkin.SegmentCollider>>) global::Utils.op_BarGreaterGreater<global::System.Tuple<global::Pumpkin.CheckTyp, global::UnityEngine.Transform, global::UnityEngine.Transform>, global::System.Tuple<global::Pumpkin.CheckTyp, global::Pumpkin.SegmentCollider>>(global::Utils.op_PlusPlus<global::System.Tuple<global::Pumpkin.CheckTyp, global::UnityEngine.Transform, global::UnityEngine.Transform>>(global::Utils.op_PlusPlus<global::System.Tuple<global::Pumpkin.CheckTyp, global::UnityEngine.Transform, global::UnityEngine.Transform>>(tupleArray, tupleArray1), tupleArray2), (global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Pumpkin.CheckTyp, global::UnityEngine.Transform, global::UnityEngine.Transform>, global::System.Tuple<global::Pumpkin.CheckTyp, global::Pumpkin.SegmentCollider>>) new global::Bootstrap.SkillDelegates.CheckTypeSegmentBuilder()));
+      var dictionary1 = global::Microsoft.FSharp.Core.ExtraTopLevelOperators.CreateDictionary<global::Pumpkin.CheckTyp, global::Pumpkin.SegmentCollider>((global::System.Collections.Generic.IEnumerable<global::System.Tuple<global::Pumpkin.CheckTyp, global::Pumpkin.SegmentCollider>>) global::Pumpkin.Utils.op_BarGreaterGreater<global::System.Tuple<global::Pumpkin.CheckTyp, global::UnityEngine.Transform, global::UnityEngine.Transform>, global::System.Tuple<global::Pumpkin.CheckTyp, global::Pumpkin.SegmentCollider>>(global::Pumpkin.Utils.op_PlusPlus<global::System.Tuple<global::Pumpkin.CheckTyp, global::UnityEngine.Transform, global::UnityEngine.Transform>>(global::Pumpkin.Utils.op_PlusPlus<global::System.Tuple<global::Pumpkin.CheckTyp, global::UnityEngine.Transform, global::UnityEngine.Transform>>(tupleArray, tupleArray1), tupleArray2), (global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Pumpkin.CheckTyp, global::UnityEngine.Transform, global::UnityEngine.Transform>, global::System.Tuple<global::Pumpkin.CheckTyp, global::Pumpkin.SegmentCollider>>) new global::Bootstrap.SkillDelegates.CheckTypeSegmentBuilder()));
       // Every call creates five new children under root. Calling this again on the same root adds
       // another five beside the earlier ones, and only the newest five are referenced by the
       // returned value.
@@ -534,7 +534,7 @@ namespace Pumpkin
       // The root's name selects the extra attachment points with an exact, case-sensitive match on
       // "gold1", "demon" or "goldBoss". Any other name yields null, so callers must check
       // otherTfDict for null before use.
-      var dictionary2 = string.Equals(((global::UnityEngine.Object) root).name, "gold1") ? global::Microsoft.FSharp.Core.ExtraTopLevelOperators.CreateDictionary<string, global::UnityEngine.Transform>((global::System.Collections.Generic.IEnumerable<global::System.Tuple<string, global::UnityEngine.Transform>>) global::Utils.op_BarGreaterGreater<string, global::System.Tuple<string, global::UnityEngine.Transform>>(new string[7]
+      var dictionary2 = string.Equals(((global::UnityEngine.Object) root).name, "gold1") ? global::Microsoft.FSharp.Core.ExtraTopLevelOperators.CreateDictionary<string, global::UnityEngine.Transform>((global::System.Collections.Generic.IEnumerable<global::System.Tuple<string, global::UnityEngine.Transform>>) global::Pumpkin.Utils.op_BarGreaterGreater<string, global::System.Tuple<string, global::UnityEngine.Transform>>(new string[7]
       {
         "__bowPt0",
         "__bowPt1",
@@ -543,7 +543,7 @@ namespace Pumpkin
         "__bowLineGo0",
         "__bowLineGo1",
         "__bowLinePos"
-      }, (global::Microsoft.FSharp.Core.FSharpFunc<string, global::System.Tuple<string, global::UnityEngine.Transform>>) new global::Bootstrap.SkillDelegates.TransformLookupByName(dictionary))) : (string.Equals(((global::UnityEngine.Object) root).name, "demon") ? global::Microsoft.FSharp.Core.ExtraTopLevelOperators.CreateDictionary<string, global::UnityEngine.Transform>((global::System.Collections.Generic.IEnumerable<global::System.Tuple<string, global::UnityEngine.Transform>>) global::Utils.op_BarGreaterGreater<string, global::System.Tuple<string, global::UnityEngine.Transform>>(new string[9]
+      }, (global::Microsoft.FSharp.Core.FSharpFunc<string, global::System.Tuple<string, global::UnityEngine.Transform>>) new global::Bootstrap.SkillDelegates.TransformLookupByName(dictionary))) : (string.Equals(((global::UnityEngine.Object) root).name, "demon") ? global::Microsoft.FSharp.Core.ExtraTopLevelOperators.CreateDictionary<string, global::UnityEngine.Transform>((global::System.Collections.Generic.IEnumerable<global::System.Tuple<string, global::UnityEngine.Transform>>) global::Pumpkin.Utils.op_BarGreaterGreater<string, global::System.Tuple<string, global::UnityEngine.Transform>>(new string[9]
       {
         "__rightSkeletonHand",
         "__rightClaw",
@@ -554,7 +554,7 @@ namespace Pumpkin
         "__eye",
         "__lDagger",
         "__rDagger"
-      }, (global::Microsoft.FSharp.Core.FSharpFunc<string, global::System.Tuple<string, global::UnityEngine.Transform>>) new global::Bootstrap.SkillDelegates.TransformLookupByNameB(dictionary))) : (string.Equals(((global::UnityEngine.Object) root).name, "goldBoss") ? global::Microsoft.FSharp.Core.ExtraTopLevelOperators.CreateDictionary<string, global::UnityEngine.Transform>((global::System.Collections.Generic.IEnumerable<global::System.Tuple<string, global::UnityEngine.Transform>>) global::Utils.op_BarGreaterGreater<string, global::System.Tuple<string, global::UnityEngine.Transform>>(new string[4]
+      }, (global::Microsoft.FSharp.Core.FSharpFunc<string, global::System.Tuple<string, global::UnityEngine.Transform>>) new global::Bootstrap.SkillDelegates.TransformLookupByNameB(dictionary))) : (string.Equals(((global::UnityEngine.Object) root).name, "goldBoss") ? global::Microsoft.FSharp.Core.ExtraTopLevelOperators.CreateDictionary<string, global::UnityEngine.Transform>((global::System.Collections.Generic.IEnumerable<global::System.Tuple<string, global::UnityEngine.Transform>>) global::Pumpkin.Utils.op_BarGreaterGreater<string, global::System.Tuple<string, global::UnityEngine.Transform>>(new string[4]
       {
         "__leftBlade",
         "__rightBlade",
@@ -576,7 +576,7 @@ namespace Pumpkin
         headTopBone = dictionary["__headTop"];
       else
       {
-        global::Utils.dLog1(((global::UnityEngine.Object) root).name, ":::not ContainsKey __headTop");
+        global::Pumpkin.Utils.dLog1(((global::UnityEngine.Object) root).name, ":::not ContainsKey __headTop");
         headTopBone = component.GetBoneTransform(global::UnityEngine.HumanBodyBones.Head);
       }
       global::UnityEngine.Transform boneTransform2 = component.GetBoneTransform(global::UnityEngine.HumanBodyBones.Head);
@@ -609,7 +609,7 @@ namespace Pumpkin
         guard0Key = "__rh0";
       else
       {
-        global::Utils.dLog<string>("not contains rh0");
+        global::Pumpkin.Utils.dLog<string>("not contains rh0");
         guard0Key = "__rWp";
       }
       var guard0 = dictionary[guard0Key];
@@ -620,7 +620,7 @@ namespace Pumpkin
         guard1Key = "__rh1";
       else
       {
-        global::Utils.dLog<string>("not contains rh1");
+        global::Pumpkin.Utils.dLog<string>("not contains rh1");
         guard1Key = "__rWp";
       }
       var guard1 = dictionary[guard1Key];

@@ -3,8 +3,6 @@ using Microsoft.FSharp;
 using UnityEngine;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
-using Player = GamePlayer.Player;
-using static GameSetting.Common;
 
 using static Pumpkin.Utils;
 using System;

@@ -4,12 +4,6 @@ using Microsoft.FSharp;
 using UnityEngine;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
-using StageModel;
-using GameSetting;
-using Status = GameSetting.Common.Status;
-using Player = GamePlayer.Player;
-using EnemySetting = EnemyExtend.EnemySetting;
-using GamePlayer;
 
 
 namespace Pumpkin

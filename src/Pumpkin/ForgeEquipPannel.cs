@@ -1,5 +1,4 @@
 namespace Pumpkin {
-using GameObj;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using Pumpkin;

@@ -2,12 +2,7 @@ using System;
 using Microsoft.FSharp.Core;
 using UnityEngine;
 using UnityEngine.UI;
-using _Lib.Proming;
-using Light;
-using d=Pumpkin.Data11;
-using i=Pumpkin.InputData;
 
-using static Pumpkin.MorHead;
 
 namespace Pumpkin {
 public static class HelpPannel {

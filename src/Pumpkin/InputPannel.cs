@@ -4,15 +4,10 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using Microsoft.FSharp.Core;
-using _Lib.Proming;
-using Light;
-using d=Pumpkin.Data11;
-using i=Pumpkin.InputData;
 
 using static Pumpkin.GameInput;
 using static Pumpkin.BaseUiMod;
 using static Pumpkin.UiInputMod;
-using static Pumpkin.BaseMod2;
 
 namespace Pumpkin {
 public static class InputPannel {
