@@ -13,6 +13,19 @@ namespace Pumpkin
             set => UiRegistry.PendingActions = value;
         }
 
+        /// <summary>
+        /// Pushes what the B button does next; the newest entry runs first.
+        /// </summary>
+        public static void add(FSharpFunc<Unit, Unit> f)
+        {
+            BackPrePannelFuncs.Add(f);
+        }
+
+        public static void clear()
+        {
+            BackPrePannelFuncs.Clear();
+        }
+
         public static void InvokeTopBackAction()
         {
             // The index is taken before invoking, so the entry removed is the one that ran even if

@@ -34,6 +34,21 @@ public static partial class BottomBtn {
     set { UiRegistry.IsFlashing = value; }
   }
 
+  /// <summary>
+  /// A named part of the bottom button panel.
+  /// </summary>
+  internal static TextImg f(string x) {
+    return UiHelper.OpenPannelObj("bottomBtn").TextByName[x];
+  }
+
+  /// <summary>
+  /// Shows or hides the A prompt with the circle behind it.
+  /// </summary>
+  internal static void showCircleBtn(bool isA) {
+    f("a").go.SetActive(isA);
+    f("circle").go.SetActive(isA);
+  }
+
   public static bool isPressACore(float spd) {
     GInp.press(GInp.GamepadInputDict[GInp.InputType.Confirm],
                GInp.KeyInputDict[GInp.InputType.Confirm], spd);
@@ -49,10 +64,31 @@ public static partial class BottomBtn {
     return GInp.isPressOver();
   }
 
+  /// <summary>
+  /// A short hold, about 0.8 s.
+  /// </summary>
+  public static bool isPressA() {
+    return isPressACore(1f);
+  }
+
+  /// <summary>
+  /// A long hold at half the speed, about 1.6 s.
+  /// </summary>
+  public static bool isPressALong() {
+    return isPressACore(0.5f);
+  }
+
+  /// <summary>
+  /// How far the current hold has filled the bar, 0 to 1.
+  /// </summary>
+  public static float btnBarValue() {
+    return GInp.PressValue;
+  }
+
   public static void setPosX(float x) {
-    var uiBottom = UiHelper.p("bottomBtn").drq.activeGo.GetComponent<RectTransform>();
+    var uiBottom = UiHelper.OpenPannelObj("bottomBtn").drq.activeGo.GetComponent<RectTransform>();
     uiBottom.anchoredPosition = new Vector2(x, uiBottom.anchoredPosition.y);
-    UiHelper.p("bottomBtn").run();
+    UiHelper.OpenPannelObj("bottomBtn").run();
   }
 
   internal static Color Black {
@@ -121,11 +157,31 @@ public static partial class BottomBtn {
     showCircleBtn(isA);
     CSharpFunc.setCenterText.Invoke(Tuple.Create(f("centerBtn").activeGo, str));
 
-    UiHelper.p("bottomBtn").run();
+    UiHelper.OpenPannelObj("bottomBtn").run();
   }
 
   public static FSharpFunc<Tuple<bool,bool,bool,string>,Unit> openBtn {
     get { return UiRegistry.BottomBtnToggleA; }
+  }
+
+  public static void openBtnA(string str)         { openBtn.Invoke(Tuple.Create(false, true, false, str)); }
+  public static void openBtnARed(string str)      { openBtn.Invoke(Tuple.Create(false, true, true, str)); }
+  public static void openLtrtBtnA(string str)     { openBtn.Invoke(Tuple.Create(true, true, false, str)); }
+  public static void openLtrtBtnARed(string str)  { openBtn.Invoke(Tuple.Create(true, true, true, str)); }
+  /// <summary>
+  /// The LT/RT prompts blink between two colours while the button shows.
+  /// </summary>
+  public static void openLtrtChgTextBtnA(string str) { openBtnCore(true, true, true, false, str); }
+
+  /// <summary>
+  /// Only the line shows: there is nothing to press.
+  /// </summary>
+  public static void openLine() {
+    openCore("line");
+  }
+
+  public static void close() {
+    UiHelper.closePannel("bottomBtn");
   }
 
   public static void openAlertCore(bool isLtrt, string str) {

@@ -54,6 +54,19 @@ namespace Pumpkin {
       set { Bootstrap.InputConfig.ComboCount = value; }
     }
     
+    /// <summary>
+    /// Blocks every input task, as an open tutorial tip does with 1000, and keeps the level to
+    /// hand back.
+    /// </summary>
+    public static void stopInput() {
+      PreNeedAuth = NeedAuth;
+      NeedAuth = 1000;
+    }
+    
+    public static void BackInput() {
+      NeedAuth = PreNeedAuth;
+    }
+    
     [Serializable]
     internal sealed class AuthGatedAction : FSharpFunc<Unit, Unit> {
       public int maxAuthority;

@@ -122,6 +122,56 @@ namespace Pumpkin
 			RedBg.IsLerp = false;
 		}
 
+		/// <summary>
+		/// The next run grows the panel instead of setting its height at once.
+		/// </summary>
+		public static void lerp()
+		{
+			RedBg.IsLerp = true;
+		}
+
+		/// <summary>
+		/// Top edge at posY, no lines.
+		/// </summary>
+		public static void run(float posY, float height)
+		{
+			RedBg.runCore(posY, height, false);
+		}
+
+		/// <summary>
+		/// Centred on the screen, with the two lines.
+		/// </summary>
+		public static void midCore(float height)
+		{
+			RedBg.runCore(0f, height, true);
+		}
+
+		/// <summary>
+		/// The upper and the lower half of the 900-high canvas.
+		/// </summary>
+		public static void up()
+		{
+			RedBg.run(450f, 450f);
+		}
+
+		public static void down()
+		{
+			RedBg.run(0f, 450f);
+		}
+
+		/// <summary>
+		/// The heights the settings and the help backgrounds use.
+		/// </summary>
+		public static void mid()
+		{
+			RedBg.midCore(492.58f);
+		}
+
+		public static void midSmall()
+		{
+			RedBg.midCore(367.3f);
+		}
+
 		public static void setBlueSel(Vector3 pos)
 		{
 			// Skipped when the panel is not on.

@@ -65,6 +65,29 @@ public static class UiInputMod
     }
   }
 
+  /// <summary>
+  /// The panel's per-frame update, replacing the previous one.
+  /// </summary>
+  public static void setMainUpd(FSharpFunc<Unit, Unit> f) {
+    MainUpd.flag = false;
+    MainUpd = InputAuthMod.task(100, f);
+  }
+
+  /// <summary>
+  /// Stops the A, long A and X handlers; the main update goes on.
+  /// </summary>
+  public static void stopAX() {
+    OnBtnA.flag = false;
+    OnPressA.flag = false;
+    OnButtonXTask.flag = false;
+  }
+
+  public static void stopAll() {
+    stopAX();
+    MainUpd.flag = false;
+    MainUpd2.flag = false;
+  }
+
   public static void setOnBtnA(FSharpFunc<Unit, Unit> f) {
     // Clearing the flag on the current A task first stops the old handler; OnBtnA then holds only
     // the newly built task.

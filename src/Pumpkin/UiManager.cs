@@ -141,6 +141,34 @@ namespace Pumpkin
             return d;
         }
 
+        public static Color c(string x)
+        {
+            return ColorDict[x];
+        }
+
+        /// <summary>
+        /// Wraps a string in a rich-text colour tag of the named colour.
+        /// </summary>
+        public static FSharpFunc<string, string> hexC(string x)
+        {
+            return new ColorTagFormatter(c(x));
+        }
+
+        /// <summary>
+        /// Hides the panel at once; a retained panel stays retained.
+        /// </summary>
+        public static void closePannel(string x)
+        {
+            PannelObjDict[x].TextImage.go.SetActive(false);
+            OpenedPannelObjNames.Remove(x);
+        }
+
+        public static void closeGrid(string x)
+        {
+            GridObjDict[x].RootObject.SetActive(false);
+            OpenedGridObjNames.Remove(x);
+        }
+
         /// <summary>
         /// A retained panel survives closeOpened. Names are kept without duplicates.
         /// </summary>
@@ -150,6 +178,21 @@ namespace Pumpkin
             {
                 RetainNames.Add(x);
             }
+        }
+
+        public static void removeRetain(string x)
+        {
+            RetainNames.Remove(x);
+        }
+
+        public static void clearRetain()
+        {
+            RetainNames.Clear();
+        }
+
+        public static void setRscSprite(BaseRsc x, Image img)
+        {
+            img.sprite = RscSpriteDict[x];
         }
 
         /// <summary>
@@ -296,6 +339,25 @@ namespace Pumpkin
             var uiCam = GameObject.Find("__UiCam").GetComponent<Camera>();
             uiCam.targetTexture = UiRenderTexture;
             Screen.SetResolution(width, height, OptionValue.isFull);
+        }
+
+        /// <summary>
+        /// Side of the square scene texture and of the attack photos read from it. 512 pixels: a
+        /// plain power of two.
+        /// </summary>
+        public static int RTexLen
+        {
+            get { return 512; }
+        }
+
+        /// <summary>
+        /// Turns the UI paint effect on at the normal paint level, the level CamPaint returns the
+        /// camera to.
+        /// </summary>
+        public static void setPaint()
+        {
+            CSharpFunc.switchUiPaint.Invoke(true);
+            CSharpFunc.setUiPaint.Invoke(DistanceLimits.PaintValue);
         }
 
         /// <summary>

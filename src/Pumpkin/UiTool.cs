@@ -11,6 +11,32 @@ namespace Pumpkin
     {
         public static string[] AtkLvStrs { get { return Bootstrap.UiResources.StarLabels; } }
 
+        // Plain glyphs for the separators and marks.
+        public static string Colon { get { return ": "; } }
+        public static string Dot { get { return "·"; } }
+        public static string Arrow { get { return "→"; } }
+        /// <summary>The cursor before a row.</summary>
+        public static string Mark1 { get { return "▶"; } }
+        /// <summary>Not held or not put in.</summary>
+        public static string Mark2 { get { return "×"; } }
+        /// <summary>Held, put in, cleared or done.</summary>
+        public static string Mark4 { get { return "√"; } }
+        /// <summary>A body left out of the challenge.</summary>
+        public static string Mark5 { get { return "-"; } }
+
+        /// <summary>
+        /// Weight of the main sort key, above the largest strSortValue (capped at 10000).
+        /// </summary>
+        public static int BaseSortValue { get { return 100000; } }
+
+        /// <summary>
+        /// Spaces become no-break spaces, so a line wraps only at a line break.
+        /// </summary>
+        public static string nonBreakSpace(string str)
+        {
+            return str.Replace(' ', '\u00A0');
+        }
+
         public static string bracketCore(string a, string b, string str)
         {
             return a + str + b;

@@ -9,5 +9,4 @@ public static partial class TutInFightPannel { internal sealed partial class Tra
  internal sealed partial class KeyTransformToPosition { public override Vector3 Invoke(Transform t) => throw null; } }
 public static partial class StartStoryText { internal sealed partial class DictionaryBuilder { public override IDictionary<string, Tuple<string, string>[]> Invoke(string s) => throw null; } }
 public static partial class BloodAltarPannel { internal sealed partial class BloodPourAction { public override Unit Invoke(Unit u) => throw null; } }
-public static partial class UiManager { internal sealed partial class ColorTagFormatter { public override string Invoke(string s) => throw null; } }
 }

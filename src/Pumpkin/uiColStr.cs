@@ -23,6 +23,33 @@ namespace Pumpkin
 		}
 
 		/// <summary>
+		/// Warnings: not enough of something, or a value gone bad.
+		/// </summary>
+		public static string Alert
+		{
+			get
+			{
+				return "red";
+			}
+		}
+
+		/// <summary>
+		/// stat is SaveData.heroStat, 0 (best) to 4 (worst); the worse two share the alert colours
+		/// of leftDay.
+		/// </summary>
+		public static string heroStat(int stat)
+		{
+			return new string[]
+			{
+				"blue",
+				"green",
+				"light",
+				"red",
+				"purple"
+			}[stat];
+		}
+
+		/// <summary>
 		/// 100 and above is purple, 70 to 99 is red, and anything lower, including negatives, is
 		/// light.
 		/// </summary>
