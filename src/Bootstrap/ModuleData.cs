@@ -151,7 +151,7 @@ namespace Bootstrap
             Pumpkin.EvtPannel.RunEvt = new Pumpkin.EvtPannel.EvtRunHandler();
             Pumpkin.ExplorationPannel.Idx.setLtrtf(4);
             Pumpkin.ExplorationPannel.MeatDoorIdx.setLtrtf(2);
-            Pumpkin.ExplorationPannel._Run = new Pumpkin.ExplorationPannel.ExplorationRunHandler();
+            Pumpkin.ExplorationPannel.RoomHandler = new Pumpkin.ExplorationPannel.ExplorationRunHandler();
             // Hero and battle flows reach exploration screens only through these callbacks, which
             // keeps those modules from referring to the exploration panel directly.
             Pumpkin.HeroMod.ClearUi = new Pumpkin.ExplorationPannel.ClearUiHandler();

@@ -40,7 +40,7 @@ namespace Bootstrap
         /// </summary>
         static SessionState()
         {
-            Pumpkin.TestFightSelPannel._Upd = new TestFightSelPannel.et();
+            Pumpkin.TestFightSelPannel.UpdAction = new TestFightSelPannel.et();
             Pumpkin.TestMenuPannel.Idx.setVerf(3);
         }
     }

@@ -842,37 +842,37 @@ namespace Bootstrap {
             // resizes navigation with no change here.
             Pumpkin.OptionPannel.Idx.setVerf(Pumpkin.OptionPannel.StrArr.Length);
             Pumpkin.OptionPannel.Run = new Pumpkin.OptionPannel.agn();
-            Pumpkin.OptionPannel.Upd = new Pumpkin.OptionPannel.ago();
+            Pumpkin.OptionPannel.RefreshHandler = new Pumpkin.OptionPannel.ago();
             // The file list index is fixed at 3 vertical positions, independent of
             // FileNameOptions.
             Pumpkin.FilePannel.Idx.setVerf(3);
             // The delete prompt index has exactly 2 horizontal positions.
             Pumpkin.FilePannel.DeleteIdx.setLtrtf(2);
             Pumpkin.FilePannel.Run = new Pumpkin.FilePannel.afh();
-            Pumpkin.FilePannel.Upd = new Pumpkin.FilePannel.afi();
+            Pumpkin.FilePannel.UpdateHandler = new Pumpkin.FilePannel.afi();
             Pumpkin.TitlePannel.Idx2.setLtrtf(2);
             Pumpkin.TitlePannel.Run = new Pumpkin.TitlePannel.aed();
             // The material index gets one more slot than there are put-in materials. For example,
             // 3 materials give 4 positions. Dropping the +1 makes the last position unreachable.
             Pumpkin.CrudChrPannel.MatIdx.setLtrtf(Pumpkin.CrudChrPannel.PutInMats.Length + 1);
-            Pumpkin.CrudChrPannel._Upd = new Pumpkin.CrudChrPannel.aca();
+            Pumpkin.CrudChrPannel.Updater = new Pumpkin.CrudChrPannel.aca();
             Pumpkin.SkeletonPannel.MatIdx.setLtrtf(2);
-            Pumpkin.SkeletonPannel._Upd = new Pumpkin.SkeletonPannel.aam();
-            Pumpkin.BonFirePannel._Upd = new Pumpkin.BonFirePannel.zr();
+            Pumpkin.SkeletonPannel.UpdateAction = new Pumpkin.SkeletonPannel.aam();
+            Pumpkin.BonFirePannel.UpdateAction = new Pumpkin.BonFirePannel.zr();
             // Both dimensions are fixed numbers and are not taken from BloodObjects.Length.
             // Resizing BloodObjDict does not resize this index.
             Pumpkin.BloodAltarPannel.Idx.setf(21, 7);
-            Pumpkin.BloodAltarPannel._Upd = new Pumpkin.BloodAltarPannel.zl();
-            Pumpkin.ForgeEquipPannel._Upd = new Pumpkin.ForgeEquipPannel.zd();
+            Pumpkin.BloodAltarPannel.UpdateHandler = new Pumpkin.BloodAltarPannel.zl();
+            Pumpkin.ForgeEquipPannel.UpdateCallback = new Pumpkin.ForgeEquipPannel.zd();
             Pumpkin.ChrEquipPannel.UpdateAction = new Pumpkin.ChrEquipPannel.UpdateInvoker();
-            Pumpkin.ChrPannel._UpdOnSelChr = new Pumpkin.ChrPannel.xq();
+            Pumpkin.ChrPannel.UpdOnSelChrHandler = new Pumpkin.ChrPannel.xq();
             Pumpkin.ChrPannel._UpdOnDetail = new Pumpkin.ChrPannel.xr();
             Pumpkin.ChrPannel._Back = new Pumpkin.ChrPannel.xu();
-            Pumpkin.MapPannel._Upd = new Pumpkin.MapPannel.vp();
+            Pumpkin.MapPannel.RefreshAction = new Pumpkin.MapPannel.vp();
             Pumpkin.MapPannel._Back = new Pumpkin.MapPannel.vr();
-            Pumpkin.TowerMapSelPannel.Updf = new Pumpkin.TowerMapSelPannel.tb();
+            Pumpkin.TowerMapSelPannel.UpdateCallback = new Pumpkin.TowerMapSelPannel.tb();
             Pumpkin.SystemPannel.Run = new Pumpkin.SystemPannel.sf();
-            Pumpkin.StartStoryPannel._Upd = new Pumpkin.StartStoryPannel.rn();
+            Pumpkin.StartStoryPannel.StoryUpdater = new Pumpkin.StartStoryPannel.rn();
             // The battle flow's end-story hook is assigned from the story panel, so ending a
             // battle reaches StartStoryPannel through this delegate.
             Pumpkin.BtlFlow.ToEndStory = new Pumpkin.StartStoryPannel.ro();
@@ -880,7 +880,7 @@ namespace Bootstrap {
             // The hero module's blink effect delegate is set from the blink panel here. Until this
             // line runs it holds whatever HeroMod gave it.
             Pumpkin.HeroMod.BlinkUiEft = new Pumpkin.BlinkPannel.qu();
-            Pumpkin.OssuaryPannel._Run = new Pumpkin.OssuaryPannel.qt();
+            Pumpkin.OssuaryPannel.RunCallback = new Pumpkin.OssuaryPannel.qt();
         }
     }
 }

@@ -190,6 +190,153 @@ public static partial class BaseUiMod
     ((Graphic) td["equipSprite"].img).color = isRed ? new Color(0.9f, 0.0f, 0.0f) : new Color(0.9f, 0.9f, 0.9f);
   }
 
+  // A grid entry's picture: its "chrSprite" image shows a character, event or box.
+  public static void chrObj(IDictionary<string, TextImg> td, string name)
+  {
+    UiManager.setSprite("chrSqSmall", name, td["chrSprite"].img);
+  }
+
+  /// <summary>
+  /// With the level frame, which the callers colour.
+  /// </summary>
+  public static void chrObj2(IDictionary<string, TextImg> td, string name)
+  {
+    BaseUiMod.chrObj(td, name);
+    GameObject statFrame = td["statFrame"].activeGo;
+  }
+
+  public static void eventObjCore(IDictionary<string, TextImg> td, string name)
+  {
+    UiManager.setSprite("eventSqSmall", name, td["chrSprite"].img);
+  }
+
+  public static void eventObj(IDictionary<string, TextImg> td, GameEvent evt)
+  {
+    BaseUiMod.eventObjCore(td, Utils.enumStr<GameEvent>(evt));
+  }
+
+  public static void sceneObj(IDictionary<string, TextImg> td, string scene)
+  {
+    UiManager.setSprite("sceneRect", scene, td["sprite"].img);
+  }
+
+  public static void skeletonObj(IDictionary<string, TextImg> td, string name)
+  {
+    BaseUiMod.chrObj(td, name);
+    GameObject skeleton = td["skeleton"].activeGo;
+  }
+
+  [CompilationArgumentCounts(new int[] {1, 1, 1})]
+  public static void boneObj(IDictionary<string, TextImg> td, string name, int num)
+  {
+    BaseUiMod.chrObj(td, name);
+    GameObject bone = td["bone"].activeGo;
+    BaseUiMod.numObj(td, num);
+  }
+
+  [CompilationArgumentCounts(new int[] {1, 1, 1})]
+  public static void skullObj(IDictionary<string, TextImg> td, string name, int num)
+  {
+    BaseUiMod.chrObj(td, name);
+    GameObject skull = td["skull"].activeGo;
+    BaseUiMod.numObj(td, num);
+  }
+
+  [CompilationArgumentCounts(new int[] {1, 1, 1})]
+  public static void baseRscObj(IDictionary<string, TextImg> td, BaseRsc rsc, int num)
+  {
+    UiManager.setRscSprite(rsc, td["rscSprite"].img);
+    BaseUiMod.numObj(td, num);
+  }
+
+  // The resource panels "rsc0" and "rsc1": what the ossuary holds, with what the action adds or
+  // takes.
+  internal static IDictionary<string, TextImg> rscTd(string name, bool isLeft)
+  {
+    PannelObj pannel = UiManager.OpenPannelObj(name);
+    BaseUiMod.setRect(isLeft, pannel.TextImage.go);
+    return pannel.TextByName;
+  }
+
+  internal static void setRscCore(string name, bool isLeft, BaseRsc rsc, int addCnt)
+  {
+    IDictionary<string, TextImg> td = BaseUiMod.rscTd(name, isLeft);
+    UiManager.setRscSprite(rsc, td["rscSprite"].img);
+    td["num"].text.text = BaseUiMod.rscStr(SaveData.BaseRscDict[rsc], addCnt);
+  }
+
+  [CompilationArgumentCounts(new int[] {1, 1, 1})]
+  public static void setRsc(bool isLeft, BaseRsc rsc, int addCnt)
+  {
+    BaseUiMod.setRscCore("rsc0", isLeft, rsc, addCnt);
+  }
+
+  public static void setRsc2(bool isLeft, BaseRsc rsc0, int addCnt0, BaseRsc rsc1, int addCnt1)
+  {
+    BaseUiMod.setRscCore("rsc0", isLeft, rsc0, addCnt0);
+    BaseUiMod.setRscCore("rsc1", isLeft, rsc1, addCnt1);
+  }
+
+  [CompilationArgumentCounts(new int[] {1, 1, 1})]
+  public static void setSkullRsc(bool isLeft, string name, int addCnt)
+  {
+    IDictionary<string, TextImg> td = BaseUiMod.rscTd("rsc0", isLeft);
+    BaseUiMod.chrObj(td, name);
+    GameObject skull = td["skull"].activeGo;
+    td["num"].text.text = BaseUiMod.rscStr(SaveData.skullCnt(name), addCnt);
+  }
+
+  [CompilationArgumentCounts(new int[] {1, 1, 1})]
+  public static void setBoneRsc(bool isLeft, string name, int addCnt)
+  {
+    IDictionary<string, TextImg> td = BaseUiMod.rscTd("rsc0", isLeft);
+    BaseUiMod.chrObj(td, name);
+    GameObject bone = td["bone"].activeGo;
+    td["num"].text.text = BaseUiMod.rscStr(SaveData.boneCnt(name), addCnt);
+  }
+
+  // Selection frames, each a panel placed over the chosen entry.
+  public static void setSelBox(GameObject go)
+  {
+    UiManager.OpenPannelObj("selBox").TextImage.go.transform.position = go.transform.position;
+  }
+
+  public static void setSelBoxBig(GameObject go)
+  {
+    UiManager.OpenPannelObj("selBoxBig").TextImage.go.transform.position = go.transform.position;
+  }
+
+  /// <summary>
+  /// The frame of a chosen entry that cannot be used.
+  /// </summary>
+  public static void setLockBox(GameObject go)
+  {
+    UiManager.OpenPannelObj("lockBox").TextImage.go.transform.position = go.transform.position;
+  }
+
+  public static void setCrossSelBox(GameObject go)
+  {
+    UiManager.OpenPannelObj("crossSelBox").TextImage.go.transform.position = go.transform.position;
+  }
+
+  /// <summary>
+  /// The title at the top of a station's screen.
+  /// </summary>
+  public static void setTopBtn3(string str)
+  {
+    UiManager.OpenPannelObj("topBtn3").TextImage.text.text = str;
+  }
+
+  /// <summary>
+  /// A short message in the middle of the screen; openAlertUiCore closes it after a second.
+  /// </summary>
+  internal static void setSmallMidInfo(string str)
+  {
+    PannelObj p = UiManager.OpenPannelObj("smallMidInfo");
+    p.TextByName["text"].text.text = str;
+    CSharpFunc.rectLerp.Invoke(new Tuple<GameObject, bool>(p.TextImage.go, true));
+  }
+
   public static void numObj(IDictionary<string, TextImg> td, int num)
   {
     td["num"].text.text = num.ToString(CultureInfo.InvariantCulture);

@@ -30,7 +30,7 @@ namespace Pumpkin {
     }
     public static void updSide(ChrPlus chr) {
       ChrEquipIdx.setf(chr.equip.Count, Column.many);
-      var x0 = UiHelper.g("sideItems").activeArr;
+      var x0 = UiHelper.OpenGridObj("sideItems").activeArr;
       for (int i = 0; i < x0.Length; i++) {
         var img = x0[i].Item1;
         var d = x0[i].Item2;
@@ -76,14 +76,14 @@ namespace Pumpkin {
       UiInputMod.stopAX();
       UiHelper.closeOpened();
       BaseUiMod.setBigChrSprite.Invoke(new Tuple<bool, bool, string>(false, true, chr.chrId));
-      PannelObj x0 = UiHelper.p("baseLine");
-      PannelObj x1 = UiHelper.p("frame");
-      PannelObj x2 = UiHelper.p("bigBorder");
+      PannelObj x0 = UiHelper.OpenPannelObj("baseLine");
+      PannelObj x1 = UiHelper.OpenPannelObj("frame");
+      PannelObj x2 = UiHelper.OpenPannelObj("bigBorder");
       if(IsMain && EquipUiMod.isShowPge()) {
         PgeUiMod.run(EquipUiMod.StorageEachPgeCnt, PgeIdx.scriptIdx, SaveData.Equips.Count);
       }
       //禁止标记
-      PannelObj sideItemFlagGray = UiHelper.p("sideItemFlagGray");
+      PannelObj sideItemFlagGray = UiHelper.OpenPannelObj("sideItemFlagGray");
       UnityEngine.GameObject x3 = sideItemFlagGray.dic[IsMain ? "img4" : "img4Red"].activeGo;
       UnityEngine.GameObject imgRed = x3;
       UnityEngine.GameObject x4 = sideItemFlagGray.dic["frame4"].activeGo;
@@ -93,21 +93,21 @@ namespace Pumpkin {
       updSide(chr);
       EquipPlus eq1 = SaveData.Equips[IsMain ? EquipUiMod.curRealIdxInStorage(StorageIdx.value, PgeIdx.scriptIdx) : chr.equip[ChrEquipIdx.value]];
       EquipUiMod.showInMiddleText(eq1);
-      UnityEngine.GameObject x5 = IsMain ? UiHelper.g("mainItems").activeArr[StorageIdx.value].Item1.go : UiHelper.g("sideItems").activeArr[ChrEquipIdx.value].Item1.go;
+      UnityEngine.GameObject x5 = IsMain ? UiHelper.OpenGridObj("mainItems").activeArr[StorageIdx.value].Item1.go : UiHelper.OpenGridObj("sideItems").activeArr[ChrEquipIdx.value].Item1.go;
       UnityEngine.GameObject selGo = x5;
       UnityEngine.GameObject item;
       BaseUiMod.setSelBox(selGo);
       if (IsMain && (chr.equip.Count > 0)) {
-        item = (UiHelper.p("").dic)["toLeftArrow"].activeGo;
+        item = (UiHelper.OpenPannelObj("").dic)["toLeftArrow"].activeGo;
       } else if (!IsMain && (SaveData.Equips.Count > 0)) {
-        item = (UiHelper.p("").dic)["toRightArrow"].activeGo;
+        item = (UiHelper.OpenPannelObj("").dic)["toRightArrow"].activeGo;
       }
       if(IsMain) {
         RedBg.up();
         var x6 = addEquipInfo(chr);
         if(x6 is FSharpChoice<int,string>.Choice1Of2 x7) {
           BottomBtn.openBtnA(Lang.text("穿戴"));
-          BaseUiMod.setLockBox(UiHelper.g("sideItems").activeArr[x7.Item].Item1.go);
+          BaseUiMod.setLockBox(UiHelper.OpenGridObj("sideItems").activeArr[x7.Item].Item1.go);
           UiInputMod.setOnBtnASfx("equip", FSharpFunc<Unit, Unit>.FromConverter(_ => {
             addEquip(chr, x7.Item);
             return FSharpFunc<Tuple<bool, bool>, ChrPlus>.InvokeFast(UpdateAction, new Tuple<bool,bool>(false, false), chr);
@@ -133,8 +133,8 @@ namespace Pumpkin {
       }
     }
     public static void run(ChrPlus chr) {
-      UiHelper.g("mainItems").setCnt(EquipUiMod.StorageEachPgeCnt);
-      UiHelper.g("sideItems").setCnt(4);
+      UiHelper.OpenGridObj("mainItems").setCnt(EquipUiMod.StorageEachPgeCnt);
+      UiHelper.OpenGridObj("sideItems").setCnt(4);
       StorageIdx.zero();
       ChrEquipIdx.zero();
       PgeIdx.value = 0;

@@ -27,6 +27,23 @@ namespace Pumpkin
         }
 
         /// <summary>
+        /// Stops what is still loading and runs tasks in order, one after another.
+        /// </summary>
+        internal static void setLoadTask(Task[] tasks)
+        {
+            LoadTaskArr.stop();
+            LoadTaskArr = Utils.excuteTaskArr<TaskArr>(new TaskArr(tasks));
+        }
+
+        /// <summary>
+        /// True until the last loading task has finished.
+        /// </summary>
+        internal static bool isLoading()
+        {
+            return LoadTaskArr.flag;
+        }
+
+        /// <summary>
         /// This tears down battle and hub state before a new start, a restart or the main menu.
         /// SelfChr and TarChr are hidden but left assigned.
         /// </summary>

@@ -29,7 +29,7 @@ namespace Pumpkin
             {
                 BottomBtn.openLine();
             }
-            IDictionary<string, TextImg> dict = UiHelper.p("towerObjInfoPhoto").drr;
+            IDictionary<string, TextImg> dict = UiHelper.OpenPannelObj("towerObjInfoPhoto").drr;
             string text;
             if (roomObj.Tag == RoomObj.Tags.RoomEvt)
             {
@@ -119,7 +119,7 @@ namespace Pumpkin
                 }
             }
             string txt = text;
-            UiHelper.p("towerObjInfoText").drq.text.text = txt;
+            UiHelper.OpenPannelObj("towerObjInfoText").drq.text.text = txt;
         }
 
         /// <summary>
