@@ -25,6 +25,29 @@ namespace Pumpkin
             openBottomBtn(new DayCountContinue(endf));
         }
 
+        /// <summary>
+        /// The continue button; A goes on to endf.
+        /// </summary>
+        internal static void openBottomBtn(FSharpFunc<Unit, Unit> endf)
+        {
+            BottomBtn.openBtnA(Lang.text("继续"));
+
+            UiInputMod.setOnBtnA(endf);
+        }
+
+        /// <summary>
+        /// Every boss of this difficulty is down, so the last area opens: its name is shown before
+        /// going on.
+        /// </summary>
+        internal static void runShowHall2(FSharpFunc<Unit, Unit> endf)
+        {
+            UiManager.OpenPannelObj("border");
+
+            UiManager.OpenPannelObj("story").TextImage.text.text = Lang.text("hall2");
+
+            openBottomBtn(endf);
+        }
+
         internal static void runGameOverExplain(string str)
         {
             UiManager.OpenPannelObj("border");

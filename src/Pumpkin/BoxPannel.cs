@@ -70,6 +70,56 @@ return Bootstrap.UiRegistry.BoxResources;
 }
 }
 
+  /// <summary>
+  /// The bag is one page of the "mainItems" grid, which the equipment screens share.
+  /// </summary>
+  public static int BagMax {
+get {
+return EquipUiMod.StorageEachPgeCnt;
+}
+}
+
+  public static int BoxColumCnt {
+get {
+return EquipUiMod.Column;
+}
+}
+
+  /// <summary>
+  /// The "sideItems" grid holds rows of four, as the four equipment slots of a body: two rows
+  /// outside, one when preparing in the ossuary.
+  /// </summary>
+  public static int OutBoxColumCnt {
+get {
+return 4;
+}
+}
+
+  public static int OutBoxMax {
+get {
+return 8;
+}
+}
+
+  public static int ReadyOutBoxMax {
+get {
+return 4;
+}
+}
+
+  /// <summary>
+  /// Bag slots open now: the blood altar's bag level opens them, and its top level opens the
+  /// whole bag.
+  /// </summary>
+  public static int canUseBag() {
+var bagAdds = DistanceLimits.BloodObjDict[BloodObj.Bag].Item2;
+return BagMax - bagAdds[bagAdds.Length - 1] + SaveData.bloodInfo(BloodObj.Bag).Item2;
+}
+
+  public static void run(BoxStat stat) {
+runCore(stat, true);
+}
+
   public static BaseRsc[] canOutOssRsc() {
 var baseRscs = BaseCanOutRsc;
 var withMeat = SaveData.Difficulty >= DistanceLimits.RottenMeatDiff ? Utils.addFoot<BaseRsc>(BaseRsc.RottenMeat, baseRscs) : baseRscs;

@@ -28,6 +28,12 @@ namespace Pumpkin {
         xs[idx] = realIdx;
       }
     }
+    /// <summary>
+    /// Takes off the equipment chosen on the body's side.
+    /// </summary>
+    public static void removeEquip(ChrPlus chr) {
+      chr.equip.RemoveAt(ChrEquipIdx.value);
+    }
     public static void updSide(ChrPlus chr) {
       ChrEquipIdx.setf(chr.equip.Count, Column.many);
       var x0 = UiHelper.OpenGridObj("sideItems").activeArr;
@@ -80,7 +86,7 @@ namespace Pumpkin {
       PannelObj x1 = UiHelper.OpenPannelObj("frame");
       PannelObj x2 = UiHelper.OpenPannelObj("bigBorder");
       if(IsMain && EquipUiMod.isShowPge()) {
-        PgeUiMod.run(EquipUiMod.StorageEachPgeCnt, PgeIdx.scriptIdx, SaveData.Equips.Count);
+        PgeUiMod.UpdatePageLabel(EquipUiMod.StorageEachPgeCnt, PgeIdx.scriptIdx, SaveData.Equips.Count);
       }
       //禁止标记
       PannelObj sideItemFlagGray = UiHelper.OpenPannelObj("sideItemFlagGray");

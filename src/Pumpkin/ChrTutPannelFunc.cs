@@ -14,21 +14,45 @@ namespace Pumpkin
     /// </summary>
     public static class ChrTutPannelFunc
     {
-        public static FSharpFunc<Unit, Unit> RunBoneBreak { get; set; } = FSharpFunc<Unit, Unit>.FromConverter(a => null);
-        public static FSharpFunc<Unit, Unit> RunFaint { get; set; } = FSharpFunc<Unit, Unit>.FromConverter(a => null);
-        public static FSharpFunc<Unit, Unit> RunAwake { get; set; } = FSharpFunc<Unit, Unit>.FromConverter(a => null);
-        public static FSharpFunc<Unit, Unit> RunComboDamage { get; set; } = FSharpFunc<Unit, Unit>.FromConverter(a => null);
+        public static FSharpFunc<Unit, Unit> RunBoneBreak { get => Bootstrap.SkillDelegates.TutPannelRunA; set => Bootstrap.SkillDelegates.TutPannelRunA = value; }
+        public static FSharpFunc<Unit, Unit> RunFaint { get => Bootstrap.SkillDelegates.TutPannelRunB; set => Bootstrap.SkillDelegates.TutPannelRunB = value; }
+        public static FSharpFunc<Unit, Unit> RunAwake { get => Bootstrap.SkillDelegates.TutPannelRunC; set => Bootstrap.SkillDelegates.TutPannelRunC = value; }
+        public static FSharpFunc<Unit, Unit> RunComboDamage { get => Bootstrap.SkillDelegates.TutPannelRunD; set => Bootstrap.SkillDelegates.TutPannelRunD = value; }
         /// <summary>
         /// Holds one hook per element; the getter has no setter, so handlers are swapped by
         /// replacing dictionary entries rather than the dictionary itself.
         /// </summary>
-        public static Dictionary<Element, FSharpFunc<Unit, Unit>> EleDict { get; } = new Dictionary<Element, FSharpFunc<Unit, Unit>>
-         {
-             { Element.Fire, FSharpFunc<Unit, Unit>.FromConverter(a => null) },
-             { Element.Bleeding, FSharpFunc<Unit, Unit>.FromConverter(a => null) },
-             { Element.Poisoned, FSharpFunc<Unit, Unit>.FromConverter(a => null) },
-             { Element.Electricity, FSharpFunc<Unit, Unit>.FromConverter(a => null) },
-             { Element.Caustic, FSharpFunc<Unit, Unit>.FromConverter(a => null) }
-         };
+        public static Dictionary<Element, FSharpFunc<Unit, Unit>> EleDict => Bootstrap.SkillDelegates.ElementActionMap;
+
+        internal sealed class BoneBreakStub : FSharpFunc<Unit, Unit>
+        {
+            public override Unit Invoke(Unit a) { Utils.empf<Unit>(a); return null; }
+        }
+
+        internal sealed class FaintStub : FSharpFunc<Unit, Unit>
+        {
+            public override Unit Invoke(Unit a) { Utils.empf<Unit>(a); return null; }
+        }
+
+        internal sealed class AwakeStub : FSharpFunc<Unit, Unit>
+        {
+            public override Unit Invoke(Unit a) { Utils.empf<Unit>(a); return null; }
+        }
+
+        internal sealed class ComboDamageStub : FSharpFunc<Unit, Unit>
+        {
+            public override Unit Invoke(Unit a) { Utils.empf<Unit>(a); return null; }
+        }
+
+        /// <summary>
+        /// Every element starts with a no-op tip.
+        /// </summary>
+        internal sealed class ElementTupleMapper : FSharpFunc<Element, System.Tuple<Element, FSharpFunc<Unit, Unit>>>
+        {
+            public override System.Tuple<Element, FSharpFunc<Unit, Unit>> Invoke(Element x)
+            {
+                return new System.Tuple<Element, FSharpFunc<Unit, Unit>>(x, FSharpFunc<Unit, Unit>.FromConverter(a => null));
+            }
+        }
     }
 }

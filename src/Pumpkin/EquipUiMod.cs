@@ -209,6 +209,27 @@ public static void showInMiddleText(EquipPlus equip)
   BaseUiMod.setMiddleText(false, string.Concat(string.Concat(Utils.LastElement<string>(lines), Utils.NewLine), buffText));
 }
 
+/// <summary>
+/// Index in SaveData.Equips of entry idx on storage page pgeIdx.
+/// </summary>
+public static int curRealIdxInStorage(int idx, int pgeIdx)
+{
+  return pgeIdx * EquipUiMod.StorageEachPgeCnt + idx;
+}
+
+/// <summary>
+/// The page number shows only when the storage fills more than one page.
+/// </summary>
+public static bool isShowPge()
+{
+  return SaveData.Equips.Count > EquipUiMod.StorageEachPgeCnt;
+}
+
+public static void setPgeIdxf(LineIdx pgeIdx)
+{
+  PgeUiMod.setLtrtf(EquipUiMod.StorageEachPgeCnt, SaveData.Equips.Count, pgeIdx);
+}
+
 public static void updStorage(int pgeIdx, CrossIdx idx, FSharpOption<string> chrName)
 {
   GridObj item = UiManager.OpenGridObj("mainItems");

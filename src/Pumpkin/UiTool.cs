@@ -11,9 +11,9 @@ namespace Pumpkin
     {
         public static string[] AtkLvStrs { get { return Bootstrap.UiResources.StarLabels; } }
 
-        // Plain glyphs for the separators and marks.
+        // Plain glyphs for the separators and marks; Dot is the separator Lang puts between parts.
         public static string Colon { get { return ": "; } }
-        public static string Dot { get { return "·"; } }
+        public static string Dot { get { return " · "; } }
         public static string Arrow { get { return "→"; } }
         /// <summary>The cursor before a row.</summary>
         public static string Mark1 { get { return "▶"; } }
