@@ -336,6 +336,17 @@ namespace Pumpkin
             });
         }
 
+        public static void stop() {
+            UpdTask.flag = false;
+        }
+
+        /// <summary>
+        /// The running time of this battle, in minutes and seconds.
+        /// </summary>
+        internal static void updTime() {
+            UiManager.OpenPannelObj("btlTime").TextImage.text.text = UiTool.secondStr((int)DistanceLimits.BtlTime);
+        }
+
         /// <summary>
         /// SelfChr and TarChr must both be Some here.
         /// </summary>

@@ -35,6 +35,21 @@ namespace Pumpkin
             var d = chrPlus.CrudDayCount > 0 ? chrPlus.CrudDayCount : chrPlus.RepairDayCount;
             td["day"].text.text = UiTool.dayLeftStr(d);
         }
+        /// <summary>
+        /// The card of a body seen in detail.
+        /// </summary>
+        internal static void updFlag2(FSharpOption<bool> blueInfo, IDictionary<string, TextImg> td, ChrPlus chrPlus) {
+            var flagGray2 = td["flagGray2"].activeGo; var _ = flagGray2;
+            OptionModule.Iterate(FSharpFunc<bool, Unit>.FromConverter(x => CSharpFunc.rectLerp.Invoke(new Tuple<GameObject,bool>(td["flagBlue2"].activeGo, x))), blueInfo);
+            td["name2"].text.text = UiTool.smallChrName(chrPlus.ChrName);
+        }
+        /// <summary>
+        /// The card of an empty slot.
+        /// </summary>
+        internal static void updFlag3<a>(a isLerpGray, FSharpOption<bool> blueInfo, IDictionary<string, TextImg> td) {
+            var flagGray3 = td["flagGray3"].activeGo; var _ = flagGray3;
+            OptionModule.Iterate(FSharpFunc<bool, Unit>.FromConverter(x => CSharpFunc.rectLerp.Invoke(new Tuple<GameObject,bool>(td["flagBlue3"].activeGo, x))), blueInfo);
+        }
         internal static Task GrayFlagTask {
             get { return Bootstrap.UiRegistry.ChrEquipTask; }
             set { Bootstrap.UiRegistry.ChrEquipTask = value; }

@@ -32,6 +32,10 @@ namespace Pumpkin
                 Bootstrap.UiRegistry.PanelTask = value;
             }
         }
+        public static void stopTask()
+        {
+            CreditsPannel.scroll.flag = false;
+        }
         public static void run(bool isBlack)
         {
             // This clears the flag on the task left from the previous run before that task is
@@ -319,6 +323,10 @@ namespace Pumpkin
             {
                 return Bootstrap.UiRegistry.LevelBonusTable;
             }
+        }
+        public static void stop()
+        {
+            TrueEndPannel.scroll.flag = false;
         }
         public static void run()
         {

@@ -55,6 +55,30 @@ public static partial class EvtPannel {
     );
   }
 
+  /// <summary>
+  /// Clears the event panel, retained or not, and its input before an event plays out in the
+  /// room.
+  /// </summary>
+  public static void closeUi() {
+    UiManager.clearRetain();
+    UiManager.closeOpened();
+    UiInputMod.stopAll();
+  }
+
+  /// <summary>
+  /// The chest is broken open, as with a key; SaveDataFunc.forceOpen has already dropped what
+  /// broke, and the box panel sounds the opening.
+  /// </summary>
+  public static void forceOpen(string boxName) {
+    CamPaint.toGray();
+    UiManager.closeOpened();
+    UiInputMod.stopAll();
+    InputAuthMod.stopInput();
+    MapMod.step(boxName, new int[]{0});
+    InputAuthMod.BackInput();
+    BoxPannel.runCore(BoxStat.NewOutOssuary(boxName), true);
+  }
+
   public static void updBox(bool isLerp, int boxLv) {
     UiInputMod.stopAX();
     UiManager.closeOpened();

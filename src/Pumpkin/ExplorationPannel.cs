@@ -85,6 +85,11 @@ namespace Pumpkin
     static public bool isLastRoom()
     {return (SaveData.RoomIdx)==((SaveData.Maps)[SaveData.MapIdx].roomList.Length-1);}
     /// <summary>
+    /// Leaving through the last room's door: back to the ossuary with the haul.
+    /// </summary>
+    static public void backSafe()
+    {BtlFlow.ToOssuary.Invoke(BackOssuaryStat.BackSafe);}
+    /// <summary>
     /// Saves only while the maximum difficulty exceeds the current one. The story starts 3 seconds
     /// after the fade to black begins.
     /// </summary>

@@ -34,6 +34,16 @@ namespace Pumpkin
             return EquipSkillMod.equip(s.equipCond, key, lv);
         }
 
+        /// <summary>
+        /// Every weapon can drop at every level, so the pick ignores lv.
+        /// </summary>
+        public static EquipPlus rdmWp(int lv)
+        {
+            var key = Utils.rdmEle(LvWpEquipKeys);
+            var s = WpEquipBaseDict[key];
+            return EquipSkillMod.equip(s.equipCond, key, lv);
+        }
+
         public static EquipPlus rdmEquip(int lv)
         {
             // With the default difficulty function, which returns 0, weapons are never picked

@@ -14,6 +14,15 @@ namespace Pumpkin
         public static int Idx { get { return Bootstrap.UiRegistry.TitleIndex; } set { Bootstrap.UiRegistry.TitleIndex = value; } }
         
         /// <summary>
+        /// True until the indicators have gone round once: before the first step, and while Idx
+        /// has not come back to 0. A loading screen therefore always ends on a whole cycle.
+        /// </summary>
+        internal static bool LoadingCondf()
+        {
+            return NextTime < 0f || Idx != 0;
+        }
+
+        /// <summary>
         /// Turns every indicator child back on once the cycle ends, so none stays hidden by the
         /// last step.
         /// </summary>

@@ -207,7 +207,7 @@ namespace Pumpkin
                             SkeletonPannel.run();
                             break;
                         case "篝火":
-                            BonFirePannel.run();
+                            BonFirePannel.Run();
                             break;
                         case "干尸展示架":
                             ChrRecordPannel.run();
@@ -239,7 +239,7 @@ namespace Pumpkin
                             BloodAltarPannel.run();
                             break;
                         case "恶魔祭坛":
-                            DemonAltarPannel.run();
+                            DemonAltarPannel.OpenAltar();
                             break;
                     }
                 }
@@ -277,6 +277,14 @@ namespace Pumpkin
                 var rscTyp = Utils.enumByStr<BaseRsc>(go.name);
                 num["text"].text.text = SaveData.BaseRscDict[rscTyp].ToString();
             }
+        }
+
+        /// <summary>
+        /// Stops the hub's per-frame prompt and input.
+        /// </summary>
+        static public void stop()
+        {
+            UpdTask.flag = false;
         }
 
         static public void run()

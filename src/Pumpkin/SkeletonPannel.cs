@@ -83,6 +83,30 @@ namespace Pumpkin
 
 
 
+        /// <summary>
+        /// Keeps the page and the cursor on entries that are still there after one is used up.
+        /// </summary>
+        public static void checkPge()
+        {
+            PgeUiMod.checkPge(EachPgeCnt, Column, TempArr.Count, PgeIdx, MainIdx);
+        }
+
+        /// <summary>
+        /// Bones are put together or taken apart.
+        /// </summary>
+        public static void playBoneSfx()
+        {
+            SoundEffects.playGo("bone");
+        }
+
+        /// <summary>
+        /// A bone or a skull is ground to dust.
+        /// </summary>
+        public static void playBoneBreakSfx()
+        {
+            SoundEffects.midBoneBreak();
+        }
+
         public static void upd<a>(bool isEft, bool isLerpGray, a isLerpBlue)
         {
             if (TempArr.Count > 0)

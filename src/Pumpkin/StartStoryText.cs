@@ -42,6 +42,12 @@ namespace Pumpkin
 			return xs[Utils.clamp(0, xs.Length - 1, idx)];
 		}
 
+		/// <summary>
+		/// True on the story's last page (or past it, as GetEntry clamps).
+		/// </summary>
+		public static bool isLast(int dictIdx, int idx)
+			=> idx >= GetLocalized(dictIdx).Length - 1;
+
 		internal sealed class FileExistsFilter : FSharpFunc<string, bool>{
 			public string rootPath;
 			public override bool Invoke(string x)

@@ -72,6 +72,26 @@ namespace Pumpkin {
                 Utils.op_PlusPlus(Utils.op_PlusPlus(a, b), c);
         }
 
+        /// <summary>
+        /// The room choices: an empty room, a fight with each character, each event, then the
+        /// three box sizes of roomBox.
+        /// </summary>
+        public static RoomObj[] roomObjs() {
+            var battles = Utils.op_BarGreaterGreater<string, RoomObj>(AllCanUseChrs, FSharpFunc<string, RoomObj>.FromConverter(RoomObj.NewRoomBattle));
+            var evts = Utils.op_BarGreaterGreater<GameEvent, RoomObj>(Utils.enumVals<GameEvent>(), FSharpFunc<GameEvent, RoomObj>.FromConverter(RoomObj.NewRoomEvt));
+            var boxes = Utils.op_DotDotGreater<RoomObj>(3, FSharpFunc<int, RoomObj>.FromConverter(i => RoomObj.NewRoomBox(roomBox(i))));
+            return Utils.addHead<RoomObj>(RoomObj.RoomEmpty, Utils.op_PlusPlus(Utils.op_PlusPlus(battles, evts), boxes));
+        }
+
+        /// <summary>
+        /// Goes d steps forward (or back) through characters, scene and room, and redraws.
+        /// </summary>
+        public static void moveStep(int d) {
+            Step = Step + d;
+            initStep();
+            UpdAction.Invoke(null);
+        }
+
         public static void initStep() {
             // The cursor is reset whenever the step changes, because each step has a different
             // number of entries.

@@ -37,6 +37,17 @@ namespace Pumpkin {
       BottomBtn.openBtnA(Lang.text("确定"));
     }
     
+    /// <summary>
+    /// Closes the menu and undoes what Open set: input, time and the black screen.
+    /// </summary>
+    public static void hide() {
+      IsOn = false;
+      UiManager.closeOpened();
+      InputAuthMod.NeedAuth = 0;
+      TimeScale.run();
+      CamPaint.toNormal();
+    }
+    
     public static void baseInit() {
       // The four bosses are reset to undefeated on the fixed highest difficulty, 3, before random
       // resources, equipment and bones are generated.

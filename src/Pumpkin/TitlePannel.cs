@@ -75,9 +75,9 @@ namespace Pumpkin {
             // Each label from strs needs a branch here. A label with no matching branch throws
             // MatchFailureException.
             if (string.Equals(asw, "继续"))
-                UiInputMod.setOnBtnASfx("startGame", FSharpFunc<Unit, Unit>.FromConverter((a) => { FileInfoUi.continueGame(SaveData.FileIdx); start(); return null; }));
+                UiInputMod.setOnBtnASfx("startGame", FSharpFunc<Unit, Unit>.FromConverter((a) => { FileInfoUi.continueGame(SaveData.FileIdx); FileInfoUi.Start.Invoke(null); return null; }));
             else if (string.Equals(asw, "开始游戏"))
-                UiInputMod.setOnBtnASfx("startGame", FSharpFunc<Unit, Unit>.FromConverter((a) => { FileInfoUi.crudNewFile(SaveData.FileIdx); start(); return null; }));
+                UiInputMod.setOnBtnASfx("startGame", FSharpFunc<Unit, Unit>.FromConverter((a) => { FileInfoUi.crudNewFile(SaveData.FileIdx); FileInfoUi.Start.Invoke(null); return null; }));
             else if (string.Equals(asw, "载入"))
                 UiInputMod.setOnBtnA(FSharpFunc<Unit, Unit>.FromConverter((a) => { FilePannel.Enter(); BackMod.add(Run); return null; }));
             else if (string.Equals(asw, "设置"))

@@ -35,6 +35,13 @@ namespace Pumpkin
             get { return UiRegistry.TowerSelectHandler; }
             set { UiRegistry.TowerSelectHandler = value; }
         }
+        /// <summary>
+        /// The selection screen is left.
+        /// </summary>
+        internal static void stop()
+        {
+            IsOn = false;
+        }
         public static void initSelMaps()
         {
             // Empty string marks a free slot. One slot per index from this range; level 0 gives 2

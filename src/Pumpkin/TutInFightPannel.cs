@@ -209,6 +209,16 @@ public static partial class TutInFightPannel {
     chr.bodyStatData.setHp(chr.bodyStatData.hpMax);
   }}
   /// <summary>
+  /// Like setHp for the bone: below half of its maximum it is made whole again.
+  /// </summary>
+  public static void setBone(Character chr) {if (chr.bodyStatData.bonePress / chr.attr(Attr.BonePressMax) < 0.5f) {
+    chr.bodyStatData.bonePress = (int)chr.attr(Attr.BonePressMax);
+  }}
+  public static void stop() {
+    LazyTask.flag = false;
+    Task.flag = false;
+  }
+  /// <summary>
   /// Checks are skipped while LazyTask.flag is set or while either fighter is absent.
   /// </summary>
   internal static void updCheck() {if (!LazyTask.flag && BtlMode.TarChr != null && BtlMode.SelfChr != null) {

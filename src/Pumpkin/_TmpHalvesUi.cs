@@ -7,6 +7,5 @@ public static partial class ChrPannel { internal sealed partial class StepAction
  internal sealed partial class AtkEntryKeySelector { public override Tuple<string, FSharpOption<string>> Invoke(Tuple<Tuple<string, FSharpOption<string>>, int> u) => throw null; } }
 public static partial class TutInFightPannel { internal sealed partial class TransformToPosition { public override Vector3 Invoke(Transform t) => throw null; }
  internal sealed partial class KeyTransformToPosition { public override Vector3 Invoke(Transform t) => throw null; } }
-public static partial class StartStoryText { internal sealed partial class DictionaryBuilder { public override IDictionary<string, Tuple<string, string>[]> Invoke(string s) => throw null; } }
 public static partial class BloodAltarPannel { internal sealed partial class BloodPourAction { public override Unit Invoke(Unit u) => throw null; } }
 }
