@@ -205,6 +205,213 @@ public static partial class ChrPannel {
         }
     }
     /// <summary>
+    /// Redraws the detail view of the body at ChrIdx: the left menu for the step and the mode,
+    /// then the chosen entry's view and its buttons. The menus are the label arrays above, so the
+    /// entries are told apart by label. Body activity is offered once any blood has been poured
+    /// at the altar. LT/RT change bodies, so with more than one body the button shows them.
+    /// </summary>
+    public static void updOnDetail(int step, bool isLerpGray, bool isLerpBlue) {
+        bool isInOssuary = step == StepIdx.InOssuary;
+        setChrIdxf(isInOssuary, true);
+        UiManager.closeOpened();
+        IsSelChr = false;
+        UiInputMod.stopAX();
+        ChrPhotoPannel.upd(isLerpGray, isLerpBlue, isInOssuary, true, ChrIdx.ValueStore, ChrPluss);
+        ChrPlus chrPlus = ChrPluss[ChrIdx.ValueStore];
+        bool isBloodActive = System.Linq.Enumerable.Sum(SeqModule.Map(new BloodValueSelector(), SaveData.BloodProcDict)) > 0;
+        string[] menu = isInOssuary
+            ? (SaveData.GameMode == 0
+                ? (chrPlus.CrudDayCount > 0 ? LeftMenu1 : (isBloodActive ? LeftMenu4 : LeftMenu0))
+                : (ChrIdx.ValueStore < SaveData.TowerCurSelChrIdxs.Length ? TowerCoffinMenu3 : TowerCoffinMenu))
+            : (SaveData.GameMode == 1 ? TowerCoffinMenu2 : (step == StepIdx.InFight ? LeftMenu3 : LeftMenu2));
+        MenuIdx.setVerf(menu.Length);
+        BaseUiMod.setMenu(Utils.op_BarGreaterGreater<string, string>(menu, new TranslateTextFunc()), true, FSharpOption<int>.Some(MenuIdx.ValueStore));
+        FSharpFunc<string, Unit> openBtn = ChrPluss.Count > 1 ? (FSharpFunc<string, Unit>)new OpenLeftTextButtonAction() : new OpenButtonAction();
+        switch (menu[MenuIdx.ValueStore]) {
+            case "腐败度":
+                BaseUiMod.setRsc(false, BaseRsc.Potion, -1);
+                BaseUiMod.setMiddleText(true, UiTool.describeStr("腐败度"));
+                if (SaveData.BaseRscDict[BaseRsc.Potion] > 0 && Utils.exists<int>().Invoke(new GreaterThanChrValuePredicate(chrPlus)).Invoke(DistanceLimits.PotionDecompDefs)) {
+                    openBtn.Invoke(Lang.text("使用"));
+                    UiInputMod.setOnBtnA(new ConsumePotionAction(step, chrPlus));
+                }
+                else {
+                    BottomBtn.openLine();
+                }
+                TutPannel.runPotion();
+                break;
+            case "骨骼损伤":
+                BaseUiMod.setMiddleText(true, UiTool.describeStr("骨骼损伤"));
+                if (chrPlus.RepairDayCount > 0) {
+                    openBtn.Invoke(Lang.text("取消"));
+                    UiInputMod.setOnBtnA(new CancelRepairAction(step, chrPlus));
+                }
+                else if (chrPlus.BoneDamageLevel > 0) {
+                    // Item1 is the bone dust the repair takes and Item2 its days.
+                    Tuple<int, int> repair = SaveDataFunc.boneRepairInfo(chrPlus.BoneDamageLevel);
+                    BaseUiMod.setRsc(false, BaseRsc.BoneDust, -repair.Item1);
+                    if (SaveData.BaseRscDict[BaseRsc.BoneDust] >= repair.Item1) {
+                        openBtn.Invoke(Lang.text("修复骨骼"));
+                        UiInputMod.setOnBtnA(new StartRepairAction(step, chrPlus, repair.Item2, repair.Item1));
+                    }
+                    else {
+                        BottomBtn.openLine();
+                    }
+                }
+                else {
+                    BottomBtn.openLine();
+                }
+                TutPannel.runRepairBone();
+                break;
+            case "肉块填充": {
+                // Each piece of meat brings back MeatHpRecoverRatio of the maximum HP; as many are
+                // eaten as fill the body, or as are held.
+                int lostHp = chrPlus.HpMaxValue - chrPlus.HpValue;
+                float hpByMeat = chrPlus.HpMaxValue * DistanceLimits.MeatHpRecoverRatio;
+                int meatConsume = Math.Min(SaveData.BaseRscDict[BaseRsc.Meat], (int)Math.Ceiling(lostHp / hpByMeat));
+                BaseUiMod.setRsc(false, BaseRsc.Meat, -meatConsume);
+                BaseUiMod.setMiddleText(true, UiTool.describeStr("肉块填充"));
+                if (meatConsume > 0) {
+                    openBtn.Invoke(Lang.text("修复血肉"));
+                    UiInputMod.setOnBtnA(new EatMeatAction(step, chrPlus, chrPlus.HpValue, Math.Min(lostHp, (int)(meatConsume * hpByMeat)), meatConsume));
+                }
+                else {
+                    BottomBtn.openLine();
+                }
+                TutPannel.runFillMeat();
+                break;
+            }
+            case "肉体活性":
+                BaseUiMod.setRsc(false, BaseRsc.Blood, -DistanceLimits.ChrBloodConsume);
+                BaseUiMod.setMiddleText(true, UiTool.describeStr("肉体活性"));
+                if (chrPlus.BloodAmount == 0 && SaveData.BaseRscDict[BaseRsc.Blood] >= DistanceLimits.ChrBloodConsume) {
+                    openBtn.Invoke(Lang.text("激活"));
+                    UiInputMod.setOnBtnA(new ConsumeBloodAction(step, chrPlus));
+                }
+                else {
+                    BottomBtn.openLine();
+                }
+                TutPannel.runBloodActive();
+                break;
+            case "装备": {
+                Tuple<TextImg, IDictionary<string, TextImg>>[] slots = UiManager.OpenGridObj("equip").activeArr;
+                Utils.forDo(slots.Length, new ChrEquipSlotUpdater(chrPlus, slots, chrPlus.EquipList));
+                // X switches the chosen equipment's text between its details and an overview.
+                MiddleIdx.setHorf(chrPlus.EquipList.Count);
+                if (chrPlus.EquipList.Count > 0) {
+                    BaseUiMod.setSelBox(slots[MiddleIdx.ValueStore].Item1.go);
+                    EquipUiMod.viewEquipOnRight(XBtnStat, SaveData.Equips[chrPlus.EquipList[MiddleIdx.ValueStore]]);
+                    UiInputMod.setOnBtnX(new ToggleXBtnAction(step));
+                }
+                if (SaveData.Equips.Count > 0) {
+                    openBtn.Invoke(Lang.text("装备"));
+                    UiInputMod.setOnBtnA(new OpenEquipPannelAction(step, chrPlus));
+                }
+                else {
+                    BottomBtn.openLine();
+                }
+                TutPannel.runEquip();
+                break;
+            }
+            case "攻击动作": {
+                // The attacks then the inspire attack, in the order of the photos AtkGrid made.
+                Tuple<Tuple<string, FSharpOption<string>>, int>[] atks = Utils.addFoot<Tuple<Tuple<string, FSharpOption<string>>, int>>(new Tuple<Tuple<string, FSharpOption<string>>, int>(new Tuple<string, FSharpOption<string>>(chrPlus.InspireAttack, null), 0), chrPlus.AttackList);
+                MiddleIdx.setHorf(atks.Length);
+                GridObj atkGrid = UiManager.OpenGridObj("atk");
+                atkGrid.setCnt(atks.Length);
+                IDictionary<string, TextImg>[] tds = Utils.op_BarGreaterGreater<Tuple<TextImg, IDictionary<string, TextImg>>, IDictionary<string, TextImg>>(atkGrid.activeArr, new SecondItemSelector());
+                Utils.iteri<IDictionary<string, TextImg>>().Invoke(new AtkLevelUpdater(atks)).Invoke(tds);
+                AtkGrid.play(chrPlus.ChrName, Utils.op_BarGreaterGreater<Tuple<Tuple<string, FSharpOption<string>>, int>, Tuple<string, FSharpOption<string>>>(atks, new AtkEntryKeySelector()), Utils.op_BarGreaterGreater<IDictionary<string, TextImg>, RawImage>(tds, new RawImageSelector()), MiddleIdx.ValueStore);
+                Tuple<Tuple<string, FSharpOption<string>>, int> atk = new AtkEntryGetter(atks).Invoke(MiddleIdx.ValueStore);
+                BaseUiMod.setRightText(Utils.op_BarGreaterGreater<string, string>(UiTool.atkInfoStrs(chrPlus.ChrName, new AtkEntryNameSelector().Invoke(atk), new CountSelector().Invoke(atk)), new NonBreakingTextFormatter()));
+                BottomBtn.openLine();
+                TutPannel.runAtk();
+                break;
+            }
+            case "放入的素材": {
+                // X goes through the body's gifts of the chosen material.
+                ExtraMat[] mats = BodyGiftMod.ExtraMats;
+                MiddleIdx.setVerf(mats.Length);
+                GridObj matGrid = UiManager.OpenGridObj("crudInfo");
+                matGrid.setCnt(mats.Length);
+                Utils.iteri<Tuple<TextImg, IDictionary<string, TextImg>>>().Invoke(new GiftMarkUpdater(chrPlus)).Invoke(matGrid.activeArr);
+                BodyGift[] giftsByCurMat = Utils.filter<BodyGift>().Invoke(new MatchesCurMatPredicate(mats[MiddleIdx.ValueStore])).Invoke(chrPlus.BodyGiftList);
+                if (giftsByCurMat.Length > 0) {
+                    BaseUiMod.setMiddleText(true, UiTool.giftDescribeStr(giftsByCurMat[XBtnStat]));
+                    if (giftsByCurMat.Length > 1) {
+                        UiInputMod.setOnBtnX(new CycleXBtnAction(step, giftsByCurMat));
+                    }
+                }
+                else {
+                    BaseUiMod.setMiddleText(false, Lang.text("空"));
+                }
+                BottomBtn.openLine();
+                break;
+            }
+            case "回收": {
+                // Item1 is the meat and Item2 the bone dust the body gives back.
+                Tuple<int, int> salvage = SaveDataFunc.bodySalvageInfo(chrPlus.DecompValue, chrPlus.BoneDamageLevel);
+                BaseRsc meat = SaveData.Difficulty < DistanceLimits.RottenMeatDiff ? BaseRsc.Meat : BaseRsc.RottenMeat;
+                BaseUiMod.setRsc2(false, meat, salvage.Item1, BaseRsc.BoneDust, salvage.Item2);
+                BaseUiMod.setMiddleText(true, UiTool.describeStr("回收"));
+                BottomBtn.openBtnARed(Lang.text("回收"));
+                UiInputMod.setOnPressALong(new SalvageChrAction());
+                break;
+            }
+            case "溶解":
+                BaseUiMod.setRsc(false, BaseRsc.Acid, -1);
+                BaseUiMod.setMiddleText(true, UiTool.describeStr("溶解"));
+                if (SaveData.BaseRscDict[BaseRsc.Acid] > 0) {
+                    BottomBtn.openBtnARed(Lang.text("溶解"));
+                    UiInputMod.setOnPressALong(new ApplyAcidAction(step, chrPlus));
+                }
+                else {
+                    BottomBtn.openLine();
+                }
+                break;
+            case "敌人": {
+                // The enemies this body has killed in this expedition.
+                string[] names = Utils.op_BarGreaterGreater<Tuple<string, int, int>, string>(SaveData.BodyStats[ChrIdx.ValueStore].KilledList.ToArray(), new FirstOfTripleSelector());
+                MiddleIdx.setHorf(names.Length);
+                GridObj chrGrid = UiManager.OpenGridObj("middleItemsBig");
+                chrGrid.setCnt(names.Length);
+                Utils.iteri<Tuple<TextImg, IDictionary<string, TextImg>>>().Invoke(new ChrNameLabelUpdater(names)).Invoke(chrGrid.activeArr);
+                if (names.Length > 0) {
+                    BaseUiMod.setRightText(UiTool.chrInfo(names[MiddleIdx.ValueStore]));
+                }
+                else {
+                    BaseUiMod.setMiddleText(false, Lang.text("空"));
+                }
+                BottomBtn.openLine();
+                break;
+            }
+        }
+    }
+    /// <summary>
+    /// X on a body: its detail view opens with the photos of its attacks, and B goes back to
+    /// choosing.
+    /// </summary>
+    public static void manageCorpse(int step) {
+        ChrPlus chrPlus = ChrPluss[ChrIdx.ValueStore];
+        MenuIdx.value = 0;
+        MiddleIdx.value = 0;
+        XBtnStat = 0;
+        Tuple<string, FSharpOption<string>>[] atkNames = Utils.op_BarGreaterGreater<Tuple<Tuple<string, FSharpOption<string>>, int>, Tuple<string, FSharpOption<string>>>(chrPlus.AttackList, new AtkEntryKeySelector());
+        AtkGrid.rfshTexs(chrPlus.ChrName, Utils.addFoot<Tuple<string, FSharpOption<string>>>(new Tuple<string, FSharpOption<string>>(chrPlus.InspireAttack, null), atkNames));
+        RedBg.lerp();
+        updOnDetail(step, false, true);
+        BackMod.add(new StepDefaultAction(step));
+    }
+    /// <summary>
+    /// Before another panel opens from this one; B comes back to this panel as it was.
+    /// </summary>
+    public static void toOtherPannel(int step) {
+        AtkGrid.stopAllTasks();
+        UiManager.closeOpened();
+        UiInputMod.stopAll();
+        BackMod.add(new StepAction(step));
+    }
+    /// <summary>
     /// Entry point for the panel. The body list must be chosen before the indices are set, because
     /// both updates below index into ChrPluss. The per-frame handler is installed last.
     /// </summary>

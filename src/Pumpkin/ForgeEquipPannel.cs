@@ -87,7 +87,7 @@ public static class ForgeEquipPannel
     PannelObj pannelObj1 = o;
     PannelObj o1 = UiManager.OpenPannelObj("border");
     PannelObj pannelObj2 = o1;
-    EquipUiMod.updStorage(ForgeEquipPannel.PgeIdx.ValueStore, ForgeEquipPannel.StorageIdx, (FSharpFunc<GameObject, Unit>) null);
+    EquipUiMod.updStorage(ForgeEquipPannel.PgeIdx.ValueStore, ForgeEquipPannel.StorageIdx, (FSharpOption<string>) null);
     (!ForgeEquipPannel.IsForge ? (FSharpFunc<GameObject, Unit>) new ForgeEquipPannel.SelectBoxHighlighter() : (FSharpFunc<GameObject, Unit>) new ForgeEquipPannel.LockBoxHighlighter()).Invoke(UiManager.OpenGridObj("mainItems").activeArr[ForgeEquipPannel.StorageIdx.value].Item1.go);
     // Turns page plus slot into the index in SaveData.Equips; the action objects below capture
     // this index, not the slot.
@@ -255,7 +255,7 @@ public static class ForgeEquipPannel
       SaveData.BaseRscDict[BaseRsc.Iron] = SaveData.BaseRscDict[BaseRsc.Iron] - this.IronCost;
       EquipPlus equipPlus = this.equip;
       int num = (int) this.equip.recastCount + 1;
-      equipPlus.recastTimes = (uint) num;
+      equipPlus.recastTimes = num;
       // The base is looked up from the stored entry, but the recast count is read from the
       // captured equip.
       EquipBase equip1 = Icon.equipBase(SaveData.Equips[this.realIdx].nameInfo.Item1, SaveData.Equips[this.realIdx].nameInfo.Item2);
@@ -293,11 +293,11 @@ public static class ForgeEquipPannel
       // quality and then gets its old recast count and skill back.
       if (this.equip.nameInfo.Item1 == EquipTyp.Weapon)
       {
-        equipPlus1 = new EquipPlus(this.equip.nameInfo, this.equip.level + 1U, 0U, this.equip.skillLevel + 1U, this.equip.skillData, this.equip.recastCount);
+        equipPlus1 = new EquipPlus(this.equip.nameInfo, this.equip.level + 1, 0, this.equip.skillLevel + 1, this.equip.skillData, this.equip.recastCount);
       }
       else
       {
-        equipPlus1 = EquipSkillMod.equip(equip1.equipCond, this.equip.nameInfo, (uint) ((int) this.equip.level + 1));
+        equipPlus1 = EquipSkillMod.equip(equip1.equipCond, this.equip.nameInfo, this.equip.level + 1);
         equipPlus1.recastTimes = this.equip.recastCount;
         equipPlus1.skillName = this.equip.skillData;
       }
