@@ -138,6 +138,23 @@ namespace Pumpkin {
         }));
       }
     }
+    /// <summary>
+    /// UpdateAction before UiRegistry sets it: draws nothing.
+    /// </summary>
+    internal sealed class UpdateFactory : OptimizedClosures.FSharpFunc<Tuple<bool, bool>, ChrPlus, Unit> {
+      public override Unit Invoke(Tuple<bool, bool> x, ChrPlus chr) {
+        return null;
+      }
+    }
+    /// <summary>
+    /// UpdateAction: (isLerpGray, isLerpBlue), then the body, into Update.
+    /// </summary>
+    internal sealed class UpdateInvoker : OptimizedClosures.FSharpFunc<Tuple<bool, bool>, ChrPlus, Unit> {
+      public override Unit Invoke(Tuple<bool, bool> x, ChrPlus chr) {
+        Update(x.Item1, x.Item2, chr);
+        return null;
+      }
+    }
     public static void run(ChrPlus chr) {
       UiHelper.OpenGridObj("mainItems").setCnt(EquipUiMod.StorageEachPgeCnt);
       UiHelper.OpenGridObj("sideItems").setCnt(4);

@@ -21,6 +21,40 @@ public static partial class TowerMapPannel {
   }
 
   /// <summary>
+  /// Run before ModuleData sets it: draws nothing.
+  /// </summary>
+  internal sealed class TowerMapPointHandler : OptimizedClosures.FSharpFunc<Tuple<FSharpOption<Tuple<int, int>>, bool>, Tuple<int, int>, Unit> {
+    public override Unit Invoke(Tuple<FSharpOption<Tuple<int, int>>, bool> x, Tuple<int, int> y) {
+      return null;
+    }
+  }
+
+  /// <summary>
+  /// Run: (selection, isLerp), then (map index, typ), into runCore.
+  /// </summary>
+  internal sealed class TowerMapRunHandler : OptimizedClosures.FSharpFunc<Tuple<FSharpOption<Tuple<int, int>>, bool>, Tuple<int, int>, Unit> {
+    public override Unit Invoke(Tuple<FSharpOption<Tuple<int, int>>, bool> x, Tuple<int, int> y) {
+      runCore(x.Item1, x.Item2, y.Item1, y.Item2);
+      return null;
+    }
+  }
+
+  /// <summary>
+  /// Run with the selection and lerp flag fixed, through whatever Run holds when called.
+  /// </summary>
+  internal sealed class TowerMapPointAction : FSharpFunc<Tuple<int, int>, Unit> {
+    public FSharpOption<Tuple<int, int>> curSelIdx;
+    public bool isLerp;
+    internal TowerMapPointAction(FSharpOption<Tuple<int, int>> curSelIdx, bool isLerp) {
+      this.curSelIdx = curSelIdx;
+      this.isLerp = isLerp;
+    }
+    public override Unit Invoke(Tuple<int, int> x) {
+      return FSharpFunc<Tuple<FSharpOption<Tuple<int, int>>, bool>, Tuple<int, int>>.InvokeFast(Run, new Tuple<FSharpOption<Tuple<int, int>>, bool>(curSelIdx, isLerp), x);
+    }
+  }
+
+  /// <summary>
   /// Wraps C# delegates as curried F# functions. The act helpers return null because F# represents
   /// unit as null.
   /// </summary>
