@@ -51,8 +51,8 @@ namespace UnityEngine
 
     public class AsyncOperation
     {
+        // The blank assets take no time to unload.
         public bool isDone => true;
-        public float progress => 1f;
     }
 
     internal static class Blank

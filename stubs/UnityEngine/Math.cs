@@ -125,7 +125,7 @@ namespace UnityEngine
             set { this = Euler(value); }
         }
 
-        static float Deg360(float d) { d %= 360f; return d < 0f ? d + 360f : d; }
+        static float Deg360(float d) { d = d % 360f + 0f; return d < 0f ? d + 360f : d; }
 
         public static float Dot(Quaternion a, Quaternion b) => a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
 

@@ -56,7 +56,7 @@ namespace UnityEngine
         // An asset (a loaded prefab) is not part of the scene.
         internal bool asset;
 
-        public GameObject() : this("") { }
+        public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, false, false) { Scene.roots.Add(this); }
 
         internal GameObject(string name, bool placeholder, bool asset)
@@ -231,7 +231,7 @@ namespace UnityEngine
         internal bool started;
     }
 
-    public class Transform : Component
+    public class Transform : Component, System.Collections.IEnumerable
     {
         internal Transform parent_;
         internal List<Transform> children = new List<Transform>();
@@ -272,6 +272,7 @@ namespace UnityEngine
         static float Div(float a, float b) => b == 0f ? 0f : a / b;
 
         public int childCount => children.Count;
+        public System.Collections.IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
 
         public Transform GetChild(int index)
         {
