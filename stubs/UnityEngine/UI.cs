@@ -3,14 +3,14 @@ namespace UnityEngine.UI
 {
     public class Graphic : Behaviour
     {
-        public virtual Color color { get; set; } = Color.white;
+        public Color color { get; set; } = Color.white;
     }
 
     public class MaskableGraphic : Graphic { }
 
     public class Text : MaskableGraphic
     {
-        public virtual string text { get; set; } = "";
+        public string text { get; set; } = "";
         public Font font { get; set; } = new Font();
         public int fontSize { get; set; } = 14;
         public FontStyle fontStyle { get; set; }
