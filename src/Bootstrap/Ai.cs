@@ -77,13 +77,13 @@ namespace Pumpkin {
     }
 
     public static float maxDis(string chrName, AtkPlus aiAtk) {
-      // An attack with a second name part (a special skill) uses its configured DisLimit as is;
+      // An attack with a second name part (a special skill) uses its configured disMaxValue as is;
       // only plain attacks are derived from swing data.
-      if (FSharpOption<String>.get_IsSome(aiAtk.Item.Item2))
-        return aiAtk.DisLimit;
+      if (FSharpOption<String>.get_IsSome(aiAtk.nameTuple.Item2))
+        return aiAtk.disMaxValue;
       else {
         FSharpOption<Tuple<float, Tuple<Vector3, Vector3>[][]>> oTpl_1 =
-            AtkVecDataMod.data(chrName, aiAtk.Item.Item1);
+            AtkVecDataMod.data(chrName, aiAtk.nameTuple.Item1);
         // Swing data length minus Params[10], or 1.6 when the character has no data for this
         // attack. Example: length 2.0 with Params[10] = 0.3 gives 1.7.
         var subable =
@@ -91,7 +91,7 @@ namespace Pumpkin {
         // The configured limit is an upper bound, and the result is never below Room.MinDis +
         // 0.05. Example: 1.7 capped by a limit of 1.5 gives 1.5, and with MinDis = 1.6 it is
         // raised to 1.65.
-        var extLen = Math.Min(subable, aiAtk.DisLimit);
+        var extLen = Math.Min(subable, aiAtk.disMaxValue);
         return Math.Max(extLen, Room.MinDis + 0.05f);
       }
     }
@@ -103,9 +103,9 @@ namespace Pumpkin {
     #endregion
 
     internal static FSharpOption<Tuple<Vector3, Vector3>> atkPts(Character tar) {
-      var aniObj = tar.Ctr.CurOgg;
-      if (aniObj.Typ == AniTyp.Atk) {
-        var aEvs = AniEvtMod.aniInfo(aniObj.Clip.name).AEvs;
+      var aniObj = tar.bodyStatData.CurrentAnimation;
+      if (aniObj.typeKind == AniTyp.Atk) {
+        var aEvs = AniEvtMod.aniInfo(aniObj.mainAnimClip.name).Events;
         // The index counts only CheckAll events, so it lines up with the per-check point lists in
         // the swing data, not with the full event array.
         var oIdx_1Tpl_2 = ArrayModule.TryFindIndex(
@@ -116,14 +116,14 @@ namespace Pumpkin {
           // An attacking clip without swing data yields no points, so the caller falls back to a
           // random side.
           if (AtkVecDataMod.Dict[tar.name]
-              .ContainsKey(aniObj.Clip.name)) {
-            var bList = AtkVecDataMod.data(tar.name, aniObj.Clip.name)
+              .ContainsKey(aniObj.mainAnimClip.name)) {
+            var bList = AtkVecDataMod.data(tar.name, aniObj.mainAnimClip.name)
                 .Value.Item2[idx_1Tpl_2];
             var pt0 = bList[0].Item2;
             var pt1 = Utils.foot(bList).Item2;
             // The stored points assume the forward-on-left facing; the other facing mirrors them
             // with Rot180.
-            var tpl_2 = tar.Ctr.IsFwdOnLeft
+            var tpl_2 = tar.bodyStatData.FwdRightFlag
               ? new Tuple<Vector3, Vector3>(pt0, pt1)
               : new Tuple<Vector3, Vector3>(Rot180 * pt0, Rot180 * pt1);
             return FSharpOption<Tuple<Vector3, Vector3>>.Some(tpl_2);
@@ -144,7 +144,7 @@ namespace Pumpkin {
       var oSwrd = atkPts(tar);
       if (oSwrd != null) {
         var swrd = oSwrd.Value;
-        return isRight(tar.Ctr.IsFwdOnLeft, swrd.Item1, swrd.Item2);
+        return isRight(tar.bodyStatData.FwdRightFlag, swrd.Item1, swrd.Item2);
       }
       // No readable swing (not attacking, no pending check, or no data): pick a side at 50/50.
       return Utils.chc(0.5f);
@@ -154,20 +154,20 @@ namespace Pumpkin {
     public static int playerAtkLv(ChrPlus chr, String atkName_0,
         FSharpOption<String> atkName_1) {
       // Asking with the character's own name and no second part gives the integer mean of all its
-      // attack levels. Example: levels 2, 3, 5 give 10 / 3 = 3. An empty AtkLvs array divides by
+      // attack levels. Example: levels 2, 3, 5 give 10 / 3 = 3. An empty AttackList array divides by
       // zero.
-      if (string.Equals(atkName_0, chr.Name) && atkName_1 == null) {
-        var sum = Utils.op_BarGreaterGreater(chr.AtkLvs,
+      if (string.Equals(atkName_0, chr.ChrName) && atkName_1 == null) {
+        var sum = Utils.op_BarGreaterGreater(chr.AttackList,
             new SecondItemSelector()).Sum();
-        return sum / chr.AtkLvs.Length;
+        return sum / chr.AttackList.Length;
       }
 
       // Looks for an exact match on name and second part. ArrayModule.Find throws when no entry
-      // matches, so every queried attack must be listed in AtkLvs.
+      // matches, so every queried attack must be listed in AttackList.
       var aLv =
         ArrayModule.Find(new ComposedPredicate(new FirstItemSelector(),
             new MatchNameAndArg(new Tuple<String, FSharpOption<String>>(
-                atkName_0, atkName_1))), chr.AtkLvs).Item2;
+                atkName_0, atkName_1))), chr.AttackList).Item2;
       return aLv;
     }
     public static int notPlayerAtkLv<T>(T atkName_0,
@@ -202,14 +202,14 @@ namespace Pumpkin {
       // In a cave room only a negative chance (below a small tolerance) rules the attack out;
       // elsewhere chances above 0.9 do.
       if (FSharpFunc.isCaveRoom.Invoke(null)) {
-        if (atkPlus.Chc < -0.0001f)
+        if (atkPlus.critValue < -0.0001f)
           return 0f;
-        return atkPlus.Score;
+        return atkPlus.critChanceValue;
       }
 
-      if (atkPlus.Chc > 0.9f)
+      if (atkPlus.critValue > 0.9f)
         return 0f;
-      return atkPlus.Score;
+      return atkPlus.critChanceValue;
     }
     #endregion
 
@@ -223,7 +223,7 @@ namespace Pumpkin {
         // Callers filter to CheckAll events first, so any other event type here means a broken
         // precondition.
         if (ca != null)
-          return Target.Ctr.AniProgress < ca.Item2;
+          return Target.bodyStatData.ProgressValue < ca.Item2;
         throw new MatchFailureException("E:\\VisualStudio\\Cyber\\Cyber\\AI.fs", 45, 131);
       }
     }

@@ -47,7 +47,7 @@ namespace Bootstrap
 
             public override bool Invoke(AtkPlus x)
             {
-                FSharpOption<string> item = x.djp.Item2;
+                FSharpOption<string> item = x.nameTuple.Item2;
                 FSharpOption<string> x2 = FSharpOption<string>.Some("坚韧");
                 return !LanguagePrimitives.HashCompare.GenericEqualityIntrinsic(item, x2);
             }
@@ -89,8 +89,8 @@ namespace Bootstrap
             }
         }
         /// <summary>
-        /// An attack passes if it carries any skill tag, whatever its dkb. Without a tag it needs a
-        /// dkb of at least 1.
+        /// An attack passes if it carries any skill tag, whatever its crystalValue. Without a tag it needs a
+        /// crystalValue of at least 1.
         /// </summary>
         [global::System.Serializable]
         internal sealed class IsFreeOrHarmful : FSharpFunc<AtkPlus, bool>
@@ -102,11 +102,11 @@ namespace Bootstrap
 
             public override bool Invoke(AtkPlus x)
             {
-                if (FSharpOption<string>.get_IsSome(x.djp.Item2))
+                if (FSharpOption<string>.get_IsSome(x.nameTuple.Item2))
                 {
                     return true;
                 }
-                return x.dkb > 0;
+                return x.crystalValue > 0;
             }
         }
         /// <summary>
@@ -123,11 +123,11 @@ namespace Bootstrap
 
             public override Tuple<Tuple<string, FSharpOption<string>>, Tuple<FSharpRef<int>, FSharpRef<float>>> Invoke(AtkPlus x)
             {
-                return new Tuple<Tuple<string, FSharpOption<string>>, Tuple<FSharpRef<int>, FSharpRef<float>>>(x.djp, new Tuple<FSharpRef<int>, FSharpRef<float>>(Operators.Ref(DistanceLimits.AiMaxSkillCnt), Operators.Ref(0f)));
+                return new Tuple<Tuple<string, FSharpOption<string>>, Tuple<FSharpRef<int>, FSharpRef<float>>>(x.nameTuple, new Tuple<FSharpRef<int>, FSharpRef<float>>(Operators.Ref(DistanceLimits.AiMaxSkillCnt), Operators.Ref(0f)));
             }
         }
         /// <summary>
-        /// The complement of the dkb test in IsFreeOrHarmful, without its skill-tag exemption.
+        /// The complement of the crystalValue test in IsFreeOrHarmful, without its skill-tag exemption.
         /// </summary>
         [global::System.Serializable]
         internal sealed class IsLowPriority : FSharpFunc<AtkPlus, bool>
@@ -139,7 +139,7 @@ namespace Bootstrap
 
             public override bool Invoke(AtkPlus x)
             {
-                return x.dkb < 1;
+                return x.crystalValue < 1;
             }
         }
         /// <summary>
@@ -158,15 +158,15 @@ namespace Bootstrap
 
             public override bool Invoke(AtkPlus x)
             {
-                bool notStab = !AniEvtMod.isStab(x.djp.Item1);
+                bool notStab = !AniEvtMod.isStab(x.nameTuple.Item1);
                 // Indexing by self.name throws if the character has no entry at all. A missing
                 // attack name inside that entry just yields false.
                 IDictionary<string, Tuple<AtkTag, float, float>> atkTagSpd = AtkPlusMod.AtkTagSpdDict[self.name];
-                if (!atkTagSpd.ContainsKey(x.djp.Item1))
+                if (!atkTagSpd.ContainsKey(x.nameTuple.Item1))
                 {
                     return false;
                 }
-                Tuple<AtkTag, float, float> tuple = atkTagSpd[x.djp.Item1];
+                Tuple<AtkTag, float, float> tuple = atkTagSpd[x.nameTuple.Item1];
                 // Compares the tag by value (object.Equals), not by reference, so a freshly built
                 // Spd 0 matches.
                 if (!object.Equals(new Tuple<AtkTag, float, float>(tuple.Item1, tuple.Item2, tuple.Item3).Item1, AtkTag.NewSpd(0)))
@@ -190,7 +190,7 @@ namespace Bootstrap
 
             public override bool Invoke(AtkPlus x)
             {
-                return AniEvtMod.isStab(x.djp.Item1);
+                return AniEvtMod.isStab(x.nameTuple.Item1);
             }
         }
         [global::System.Serializable]
@@ -240,7 +240,7 @@ namespace Bootstrap
 
             public override bool Invoke(AtkPlus x)
             {
-                Tuple<string, FSharpOption<string>> key = x.djp;
+                Tuple<string, FSharpOption<string>> key = x.nameTuple;
                 var genericEqualityComparer = LanguagePrimitives.GenericEqualityComparer;
                 if (String.Equals(key.Item1, name.Item1))
                 {
@@ -250,7 +250,7 @@ namespace Bootstrap
             }
         }
         /// <summary>
-        /// ArrayModule.Find throws KeyNotFoundException when no attack in Ai.dqw has this key, so
+        /// ArrayModule.Find throws KeyNotFoundException when no attack in Ai.AtkList has this key, so
         /// callers must pass keys taken from that array.
         /// </summary>
         [global::System.Serializable]
@@ -266,7 +266,7 @@ namespace Bootstrap
 
             public override AtkPlus Invoke(Tuple<string, FSharpOption<string>> name)
             {
-                return ArrayModule.Find(new MatchesKey(name), Ai.dqw);
+                return ArrayModule.Find(new MatchesKey(name), Ai.AtkList);
             }
         }
         /// <summary>
@@ -297,10 +297,10 @@ namespace Bootstrap
                 // The index argument is ignored; only realIdx chooses the attack. atks therefore
                 // needs at least AtkCnt+1 elements, or the extra slot goes out of range.
                 AtkPlus atkPlus = atks[realIdx.contents];
-                // Entry layout: key, min distance (djr), max distance, a random value in 0.3..0.8,
+                // Entry layout: key, min distance (disMinValue), max distance, a random value in 0.3..0.8,
                 // and a counter from Params[13]. BuildAtkEntry and ChooseAndQueueAtk build the
                 // same shape and must stay in step.
-                s.drf.Add(new Tuple<Tuple<string, FSharpOption<string>>, float, float, float, FSharpRef<int>>(atkPlus.djp, atkPlus.djr, AI.maxDis(self.name, atkPlus), Utils.rdm(0.3f, 0.8f), Operators.Ref((int)AI.Params[13])));
+                s.AtkResultList.Add(new Tuple<Tuple<string, FSharpOption<string>>, float, float, float, FSharpRef<int>>(atkPlus.nameTuple, atkPlus.disMinValue, AI.maxDis(self.name, atkPlus), Utils.rdm(0.3f, 0.8f), Operators.Ref((int)AI.Params[13])));
                 // This check must come before the AtkCnt-1 branch. Otherwise the extra slot would
                 // fall through to the increment and run past the end.
                 if (realIdx.contents == DistanceLimits.AtkCnt)
@@ -343,15 +343,15 @@ namespace Bootstrap
 
             public override bool Invoke(AtkPlus x)
             {
-                if (s.drk.ContainsKey(x.djp))
+                if (s.AtkCooldownMap.ContainsKey(x.nameTuple))
                 {
-                    return Time.time > s.drk[x.djp].Item2.Value;
+                    return Time.time > s.AtkCooldownMap[x.nameTuple].Item2.Value;
                 }
                 return true;
             }
         }
         /// <summary>
-        /// Attacks with a dkb above the saved difficulty are excluded. An attack with a dkb of 0 is
+        /// Attacks with a crystalValue above the saved difficulty are excluded. An attack with a crystalValue of 0 is
         /// allowed at every difficulty of 0 or more.
         /// </summary>
         [global::System.Serializable]
@@ -364,12 +364,12 @@ namespace Bootstrap
 
             public override bool Invoke(AtkPlus x)
             {
-                return x.dkb <= SaveData.Difficulty;
+                return x.crystalValue <= SaveData.Difficulty;
             }
         }
         /// <summary>
-        /// Scales the base chance by the difficulty multiplier for "strong" attacks (dkc above 0.5
-        /// or dkb above 0) and for any attack with a skill tag. Other attacks keep their plain
+        /// Scales the base chance by the difficulty multiplier for "strong" attacks (inspireChcValue above 0.5
+        /// or crystalValue above 0) and for any attack with a skill tag. Other attacks keep their plain
         /// chance.
         /// </summary>
         [global::System.Serializable]
@@ -382,8 +382,8 @@ namespace Bootstrap
 
             public override float Invoke(AtkPlus x)
             {
-                bool strong = x.dkc > 0.5f || x.dkb > 0;
-                bool weighted = strong || FSharpOption<string>.get_IsSome(x.djp.Item2);
+                bool strong = x.inspireChcValue > 0.5f || x.crystalValue > 0;
+                bool weighted = strong || FSharpOption<string>.get_IsSome(x.nameTuple.Item2);
                 if (weighted)
                 {
                     return AI.atkChc(x) * DistanceLimits.aiMagicChc(SaveData.Difficulty);
@@ -415,11 +415,11 @@ namespace Bootstrap
             {
                 int chosen = Utils.chcs(Utils.op_BarGreaterGreater(atks, new AtkChanceWeighted()));
                 AtkPlus atkPlus = atks[chosen];
-                bool hasSpecSkill = FSharpOption<string>.get_IsSome(atkPlus.djp.Item2) && SpecSkillMod.DataDict.ContainsKey(atkPlus.djp.Item2.Value);
-                bool usable = hasSpecSkill ? SpecSkillMod.DataDict[atkPlus.djp.Item2.Value].Item2.Invoke(self) : true;
+                bool hasSpecSkill = FSharpOption<string>.get_IsSome(atkPlus.nameTuple.Item2) && SpecSkillMod.DataDict.ContainsKey(atkPlus.nameTuple.Item2.Value);
+                bool usable = hasSpecSkill ? SpecSkillMod.DataDict[atkPlus.nameTuple.Item2.Value].Item2.Invoke(self) : true;
                 if (usable)
                 {
-                    s.drf.Add(new Tuple<Tuple<string, FSharpOption<string>>, float, float, float, FSharpRef<int>>(atkPlus.djp, atkPlus.djr, AI.maxDis(self.name, atkPlus), Utils.rdm(0.3f, 0.8f), Operators.Ref((int)AI.Params[13])));
+                    s.AtkResultList.Add(new Tuple<Tuple<string, FSharpOption<string>>, float, float, float, FSharpRef<int>>(atkPlus.nameTuple, atkPlus.disMinValue, AI.maxDis(self.name, atkPlus), Utils.rdm(0.3f, 0.8f), Operators.Ref((int)AI.Params[13])));
                 }
                 return null;
             }
@@ -576,7 +576,7 @@ namespace Bootstrap
 
             public override Tuple<Tuple<string, FSharpOption<string>>, AtkPlus> Invoke(AtkPlus x)
             {
-                return new Tuple<Tuple<string, FSharpOption<string>>, AtkPlus>(x.djp, x);
+                return new Tuple<Tuple<string, FSharpOption<string>>, AtkPlus>(x.nameTuple, x);
             }
         }
         /// <summary>
@@ -729,13 +729,13 @@ namespace Bootstrap
 
             public override Tuple<Tuple<string, FSharpOption<string>>, float, float, float, FSharpRef<int>> Invoke(AtkPlus x)
             {
-                return new Tuple<Tuple<string, FSharpOption<string>>, float, float, float, FSharpRef<int>>(x.djp, x.djr, AI.maxDis(self.name, x), Utils.rdm(0.3f, 0.8f), Operators.Ref((int)AI.Params[13]));
+                return new Tuple<Tuple<string, FSharpOption<string>>, float, float, float, FSharpRef<int>>(x.nameTuple, x.disMinValue, AI.maxDis(self.name, x), Utils.rdm(0.3f, 0.8f), Operators.Ref((int)AI.Params[13]));
             }
         }
         /// <summary>
         /// A plain attack's reach is capped by its vector data, minus Params[10], or by 1.6 when
-        /// there is no data. A skill attack uses djs alone. The distance must lie strictly between
-        /// djr and that reach. Example: djr 1, vector reach 3, Params[10] 0.5, djs 4 gives a reach
+        /// there is no data. A skill attack uses disMaxValue alone. The distance must lie strictly between
+        /// disMinValue and that reach. Example: disMinValue 1, vector reach 3, Params[10] 0.5, disMaxValue 4 gives a reach
         /// of 2.5, so only distances strictly between 1 and 2.5 pass.
         /// </summary>
         [global::System.Serializable]
@@ -754,21 +754,21 @@ namespace Bootstrap
 
             public override bool Invoke(AtkPlus x)
             {
-                Tuple<string, FSharpOption<string>> key = x.djp;
+                Tuple<string, FSharpOption<string>> key = x.nameTuple;
                 FSharpOption<string> skill = key.Item2;
                 string atkName = key.Item1;
                 float maxReach;
                 if (FSharpOption<string>.get_IsSome(skill))
                 {
-                    maxReach = x.djs;
+                    maxReach = x.disMaxValue;
                 }
                 else
                 {
                     FSharpOption<Tuple<float, Tuple<Vector3, Vector3>[][]>> vecData = AtkVecDataMod.data(self.name, atkName);
                     float vecReach = vecData != null ? vecData.Value.Item1 - AI.Params[10] : 1.6f;
-                    maxReach = Math.Min(vecReach, x.djs);
+                    maxReach = Math.Min(vecReach, x.disMaxValue);
                 }
-                if (dis.contents > x.djr)
+                if (dis.contents > x.disMinValue)
                 {
                     return dis.contents < maxReach;
                 }
@@ -798,7 +798,7 @@ namespace Bootstrap
 
             public override bool Invoke(SegmentCollider x)
             {
-                return !x.dlc;
+                return !x.Locked;
             }
         }
         [global::System.Serializable]
@@ -834,7 +834,7 @@ namespace Bootstrap
         }
         /// <summary>
         /// True once a check time is strictly later than the target's current animation position
-        /// dlv, i.e. that check still lies ahead.
+        /// ProgressValue, i.e. that check still lies ahead.
         /// </summary>
         [global::System.Serializable]
         internal sealed class ExceedsTargetLimit : FSharpFunc<float, bool>
@@ -849,7 +849,7 @@ namespace Bootstrap
 
             public override bool Invoke(float x)
             {
-                return x > tar.dpx.dlv;
+                return x > tar.bodyStatData.ProgressValue;
             }
         }
         /// <summary>
@@ -878,9 +878,9 @@ namespace Bootstrap
             public override Unit Invoke(int i)
             {
                 FSharpOption<Tuple<Tuple<string, FSharpOption<string>>, int>> atkStat = FSharpOption<Tuple<Tuple<string, FSharpOption<string>>, int>>.Some(new Tuple<Tuple<string, FSharpOption<string>>, int>(name, i));
-                // Skips the decision when (attack, i) equals s.drb, so each check of one attack is
+                // Skips the decision when (attack, i) equals s.TargetStatOpt, so each check of one attack is
                 // answered at most once.
-                if (LanguagePrimitives.HashCompare.GenericEqualityIntrinsic(atkStat, s.drb))
+                if (LanguagePrimitives.HashCompare.GenericEqualityIntrinsic(atkStat, s.TargetStatOpt))
                 {
                     return null;
                 }
@@ -890,11 +890,11 @@ namespace Bootstrap
                 bool nearEdge = (string.Equals(self.name, "gold1") && Room.boardDis(false, self) < 2f) || (string.Equals(self.name, "demon") && Room.boardDis(false, self) < 0.6f);
                 bool forceRoll = nearEdge && AniAction.canRoll(self, tar);
                 float ignoreChc;
-                // Order matters: dpt takes the profile chance as it is, a forced roll never
+                // Order matters: playerFlag takes the profile chance as it is, a forced roll never
                 // ignores, and only otherwise do the crystal rule and the equipment bonus apply.
-                if (self.dpt)
+                if (self.playerFlag)
                 {
-                    ignoreChc = s.dqv.dhj;
+                    ignoreChc = s.ChrAiSource.ignoreChc2;
                 }
                 else if (forceRoll)
                 {
@@ -903,16 +903,16 @@ namespace Bootstrap
                 else
                 {
                     float baseChc;
-                    if (tar.dpx.dml)
+                    if (tar.bodyStatData.CrystalFlag)
                     {
                         Utils.dLog("crystal");
                         // Against a crystal, demon never ignores. Others ignore with at least 0.6
                         // (boss) or 0.8, or with their profile chance if that is higher.
-                        baseChc = string.Equals(self.name, "demon") ? 0f : Math.Max(DistanceLimits.isBoss(self.name) ? 0.6f : 0.8f, s.dqv.dhj);
+                        baseChc = string.Equals(self.name, "demon") ? 0f : Math.Max(DistanceLimits.isBoss(self.name) ? 0.6f : 0.8f, s.ChrAiSource.ignoreChc2);
                     }
                     else
                     {
-                        baseChc = s.dqv.dhj;
+                        baseChc = s.ChrAiSource.ignoreChc2;
                     }
                     ignoreChc = baseChc + DistanceLimits.equipAttr(true, Attr.IgnoreAtkChc);
                 }
@@ -928,16 +928,16 @@ namespace Bootstrap
                     return null;
                 }
                 float startCheckTime = startCheckTimes[i];
-                AnimationClip clip = tar.dpx.dlt.dkh;
+                AnimationClip clip = tar.bodyStatData.CurrentAnimation.mainAnimClip;
                 // Time left until the hit, in real seconds. It is the animation distance to the
-                // check point divided by the value dkr returns for the clip. Example: check at
+                // check point divided by the value SpeedFunc returns for the clip. Example: check at
                 // 0.5, current at 0.2, value 1.5 gives 0.2 s.
-                float timeToHit = (startCheckTime - tar.dpx.dlv) / tar.dpw.dkr.Invoke(clip);
+                float timeToHit = (startCheckTime - tar.bodyStatData.ProgressValue) / tar.antrData.SpeedFunc.Invoke(clip);
                 bool isStab = AniEvtMod.isStab(clip.name);
                 // Stabs raise the dodge weight to 1.8 times the larger of the dodge and parry
                 // chances.
-                float dgeChc = isStab ? Math.Max(s.dqv.dhf * 1.8f, s.dqv.dhg * 1.8f) : s.dqv.dhf;
-                float finalDgeChc = (string.Equals(self.name, "demon") && tar.dpx.dmi) ? (dgeChc * 2f) : dgeChc;
+                float dgeChc = isStab ? Math.Max(s.ChrAiSource.dodgeChcFactor * 1.8f, s.ChrAiSource.parryChcFactor2 * 1.8f) : s.ChrAiSource.dodgeChcFactor;
+                float finalDgeChc = (string.Equals(self.name, "demon") && tar.bodyStatData.BashFlag) ? (dgeChc * 2f) : dgeChc;
                 Utils.forRecord("必定闪避");
                 Utils.forRecord("必定完美招架");
                 // Index 0 means dodge; index 1 means parry, which is later split into a good or
@@ -945,7 +945,7 @@ namespace Bootstrap
                 int choice = Utils.chcs(new float[2]
                 {
                     finalDgeChc * DistanceLimits.aiDgeChc(SaveData.Difficulty),
-                    s.dqv.dhg
+                    s.ChrAiSource.parryChcFactor2
                 });
                 string answer;
                 if (DistanceLimits.MustDge || forceRoll)
@@ -962,22 +962,22 @@ namespace Bootstrap
                 }
                 else
                 {
-                    answer = Utils.chc(s.dqv.dhh * DistanceLimits.aiGoodParryChc(SaveData.Difficulty) * ((isStab ? 1.5f : 1f) - DistanceLimits.equipAttr(!self.dpt, Attr.PerfectParryChcReduce))) ? "parryGood" : "parryBad";
+                    answer = Utils.chc(s.ChrAiSource.parrySuccessRate2 * DistanceLimits.aiGoodParryChc(SaveData.Difficulty) * ((isStab ? 1.5f : 1f) - DistanceLimits.equipAttr(!self.playerFlag, Attr.PerfectParryChcReduce))) ? "parryGood" : "parryBad";
                 }
                 Tuple<AniTyp, float> atkAnswer;
                 switch (answer)
                 {
                     case "dge":
-                        // This character stands idle instead of dodging while its dmw time is
+                        // This character stands idle instead of dodging while its InvincibleDuration time is
                         // still in the future.
-                        if (DistanceLimits.isGoldMan(self.name) && self.dpx.dmw > Time.time)
+                        if (DistanceLimits.isGoldMan(self.name) && self.bodyStatData.InvincibleDuration > Time.time)
                         {
                             atkAnswer = new Tuple<AniTyp, float>(AniTyp.Idle, 0f);
                         }
                         else
                         {
                             float rollSideChc = AniAction.canRoll(self, tar) ? 0.5f : 0f;
-                            float rollBwdChc = (self.dpv.dnh.ContainsKey(AniTyp.RollBwd) && Room.chrDis(self, tar) < 2f && Room.boardDis(false, self) > 1.5f) ? 3f : 0f;
+                            float rollBwdChc = (self.aniClipsData.otherByType.ContainsKey(AniTyp.RollBwd) && Room.chrDis(self, tar) < 2f && Room.boardDis(false, self) > 1.5f) ? 3f : 0f;
                             Utils.forRecord("必定翻滚");
                             // Weights for side roll, backward roll and the fallback. The backward
                             // roll (weight 3) is offered only when close to the target and away
@@ -998,7 +998,7 @@ namespace Bootstrap
                             {
                                 // A start offset of -100 puts the start time in the past, so the
                                 // step is carried out at the next apply.
-                                dge = new Tuple<AniTyp, float>(DistanceLimits.isDemonStepFwd(Vector3.Distance(self.dpu.dno.position, tar.dpu.dno.position)) ? AniTyp.DemonStepFwd : AniTyp.DemonStepBwd, -100f);
+                                dge = new Tuple<AniTyp, float>(DistanceLimits.isDemonStepFwd(Vector3.Distance(self.bodyTfsData.rootTf.position, tar.bodyTfsData.rootTf.position)) ? AniTyp.DemonStepFwd : AniTyp.DemonStepBwd, -100f);
                             }
                             else
                             {
@@ -1018,11 +1018,11 @@ namespace Bootstrap
                         }
                         else
                         {
-                            self.dpx.parryStat = 1;
-                            // The counter-attack is skipped if the target has dmi set, or if it
+                            self.bodyStatData.parryStat = 1;
+                            // The counter-attack is skipped if the target has BashFlag set, or if it
                             // passes a resistance roll at 0.6 times its resistance. Example:
                             // resistance 0.5 gives a 0.3 chance that no counter happens.
-                            if (!tar.dpx.dmi && !Utils.chc((tar.attr(Attr.Resis) + DistanceLimits.equipAttr(true, Attr.Resis)) * 0.6f))
+                            if (!tar.bodyStatData.BashFlag && !Utils.chc((tar.attr(Attr.Resis) + DistanceLimits.equipAttr(true, Attr.Resis)) * 0.6f))
                             {
                                 s.nextAtkTime = Time.time;
                                 s.crudAtk(self, tar);
@@ -1039,7 +1039,7 @@ namespace Bootstrap
                         }
                         else
                         {
-                            self.dpx.parryStat = 0;
+                            self.bodyStatData.parryStat = 0;
                             atkAnswer = new Tuple<AniTyp, float>(AniTyp.Parry, Time.time + timeToHit - AI.Params[0]);
                         }
                         break;
@@ -1082,35 +1082,35 @@ namespace Bootstrap
                 switch (ani)
                 {
                     case AniTyp.Atk:
-                        self.dpy.dpg.Invoke(null);
+                        self.bodyActionData.BlockCallback.Invoke(null);
                         // Locks the character for Params[11] seconds after the attack is started.
-                        self.dpx.lockTime = Time.time + AI.Params[11];
+                        self.bodyStatData.lockTime = Time.time + AI.Params[11];
                         break;
                     case AniTyp.DgeBwd:
-                        self.dpy.dpl.Invoke(null);
+                        self.bodyActionData.RollBwdCallback.Invoke(null);
                         break;
                     case AniTyp.Roll45R:
                     case AniTyp.Roll45L:
                         // A side roll falls back to a step for demon, or to an in-place roll to a
                         // random side, when the roll cooldown is not over or rolling is not
                         // possible.
-                        if (s.dqz.isOver && AniAction.canRoll(self, tar))
+                        if (s.RollCooldown.isOver && AniAction.canRoll(self, tar))
                         {
                             s.roll(self, tar);
                         }
                         else if (string.Equals(self.name, "demon"))
                         {
-                            self.dpy.dph.Invoke(false);
+                            self.bodyActionData.StepCallback.Invoke(false);
                         }
                         else
                         {
-                            self.dpy.dpi.Invoke(Utils.chc(0.5f));
+                            self.bodyActionData.StepHorCallback.Invoke(Utils.chc(0.5f));
                         }
                         break;
                     case AniTyp.DemonStepFwd:
                         if (string.Equals(self.name, "demon") && AniAction.DemonBlinkCd.isOver && Utils.chc(DistanceLimits.DemonBlinkChcAtkAnswer))
                         {
-                            float d = Vector3.Distance(self.dpu.dno.position, tar.dpu.dno.position);
+                            float d = Vector3.Distance(self.bodyTfsData.rootTf.position, tar.bodyTfsData.rootTf.position);
                             // The blink distance is drawn between the minimum step distance and
                             // the current distance less the blink offset, floored at that minimum.
                             float v = Math.Max(DistanceLimits.DemonStepDisMin, d - DistanceLimits.DemonBlinkDisAtkAnswer);
@@ -1118,13 +1118,13 @@ namespace Bootstrap
                         }
                         else
                         {
-                            self.dpy.dph.Invoke(true);
+                            self.bodyActionData.StepCallback.Invoke(true);
                         }
                         break;
                     case AniTyp.DemonStepBwd:
                         if (string.Equals(self.name, "demon") && AniAction.DemonBlinkCd.isOver && Utils.chc(DistanceLimits.DemonBlinkChcAtkAnswer))
                         {
-                            float d2 = Vector3.Distance(self.dpu.dno.position, tar.dpu.dno.position);
+                            float d2 = Vector3.Distance(self.bodyTfsData.rootTf.position, tar.bodyTfsData.rootTf.position);
                             // Mirror of the forward case: the draw lies between the maximum step
                             // distance and the current distance plus the offset, capped at that
                             // maximum.
@@ -1133,14 +1133,14 @@ namespace Bootstrap
                         }
                         else
                         {
-                            self.dpy.dph.Invoke(false);
+                            self.bodyActionData.StepCallback.Invoke(false);
                         }
                         break;
                     case AniTyp.RollInPlaceL:
-                        self.dpy.dpi.Invoke(false);
+                        self.bodyActionData.StepHorCallback.Invoke(false);
                         break;
                     case AniTyp.RollInPlaceR:
-                        self.dpy.dpi.Invoke(true);
+                        self.bodyActionData.StepHorCallback.Invoke(true);
                         break;
                     case AniTyp.AtkUpd:
                         Utils.dLog("atk");

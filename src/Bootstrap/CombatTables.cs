@@ -246,8 +246,8 @@ namespace Bootstrap {
 	}
 
 	/// <summary>
-	/// True only when x is strictly greater than the character's dih at the moment of the call;
-	/// equal values give false. The character is held by reference, so later changes to dih change
+	/// True only when x is strictly greater than the character's ExpValue at the moment of the call;
+	/// equal values give false. The character is held by reference, so later changes to ExpValue change
 	/// the result.
 	/// </summary>
 	[Serializable]
@@ -257,7 +257,7 @@ namespace Bootstrap {
                 this.Character = s;
             }
             public override bool Invoke(int x) {
-                return x > Character.dih;
+                return x > Character.ExpValue;
             }
         }
     }

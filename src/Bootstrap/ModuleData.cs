@@ -48,7 +48,7 @@ namespace Bootstrap
             3
         };
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly LineIdx EmptyLineIdx = LineIdx.emp;
+        internal static readonly LineIdx EmptyLineIdx = LineIdx.Empty;
         /// <summary>
         /// Events grouped as chest-like objects. Adding an event here changes which events fall in
         /// this group.
@@ -77,9 +77,9 @@ namespace Bootstrap
             GameEvent.Vase
         };
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly LineIdx BaseLineIdx = LineIdx.emp;
+        internal static readonly LineIdx BaseLineIdx = LineIdx.Empty;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly LineIdx ActiveLineIdx = LineIdx.emp;
+        internal static readonly LineIdx ActiveLineIdx = LineIdx.Empty;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static FSharpFunc<Tuple<GameEvent, FSharpFunc<Unit, Unit>>, Unit> EvtTriggerHandler = new Pumpkin.EvtPannel.EvtTriggerHandler();
         /// <summary>
@@ -96,11 +96,11 @@ namespace Bootstrap
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static int LoopCounter = 0;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly LineIdx HoverLineIdx = LineIdx.emp;
+        internal static readonly LineIdx HoverLineIdx = LineIdx.Empty;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static bool IsTriggered = false;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly LineIdx FocusLineIdx = LineIdx.emp;
+        internal static readonly LineIdx FocusLineIdx = LineIdx.Empty;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static Task PendingTask = Utils.empTask();
         /// <summary>

@@ -90,26 +90,26 @@ namespace Bootstrap
                 {
                     if (InputResponse.crossVer(true))
                     {
-                        // A vertical move writes rowIdx, then reads dqq and dqr; the column clamp
+                        // A vertical move writes rowIdx, then reads RowStore and ColumnStore; the column clamp
                         // and the value lookup rely on those reflecting the new row, so the new
                         // row must be written before the column is clamped.
-                        Position.rowIdx = Utils.loop(0, idxs.Length - 1, Position.dqq + 1);
+                        Position.rowIdx = Utils.loop(0, idxs.Length - 1, Position.RowStore + 1);
                         // Clamps the column to the last cell of the new row so a move from a long
                         // row into a shorter one stays in bounds; for example, column 4 moving
                         // into a row of 3 cells becomes column 2.
-                        Position.columnIdx = ((Position.dqr < idxs[Position.dqq].Length - 1) ? Position.dqr : (idxs[Position.dqq].Length - 1));
+                        Position.columnIdx = ((Position.ColumnStore < idxs[Position.RowStore].Length - 1) ? Position.ColumnStore : (idxs[Position.RowStore].Length - 1));
                         // The selected value is looked up after both indices are updated, so it
                         // always matches the final row and column.
-                        Position._value = idxs[Position.dqq][Position.dqr];
+                        Position._value = idxs[Position.RowStore][Position.ColumnStore];
                         num = true;
                     }
                     else
                     {
                         if (InputResponse.crossVer(false))
                         {
-                            Position.rowIdx = Utils.loop(0, idxs.Length - 1, Position.dqq - 1);
-                            Position.columnIdx = ((Position.dqr < idxs[Position.dqq].Length - 1) ? Position.dqr : (idxs[Position.dqq].Length - 1));
-                            Position._value = idxs[Position.dqq][Position.dqr];
+                            Position.rowIdx = Utils.loop(0, idxs.Length - 1, Position.RowStore - 1);
+                            Position.columnIdx = ((Position.ColumnStore < idxs[Position.RowStore].Length - 1) ? Position.ColumnStore : (idxs[Position.RowStore].Length - 1));
+                            Position._value = idxs[Position.RowStore][Position.ColumnStore];
                             num = true;
                         }
                         else
@@ -129,20 +129,20 @@ namespace Bootstrap
                 bool flag2;
                 // This uses the row after any vertical move, so the horizontal bounds come from
                 // the row the cursor now sits in. A single-cell row never moves horizontally.
-                if (idxs[Position.dqq].Length > 1)
+                if (idxs[Position.RowStore].Length > 1)
                 {
                     if (InputResponse.crossHor(true))
                     {
-                        Position.columnIdx = Utils.loop(0, idxs[Position.dqq].Length - 1, Position.dqr + 1);
-                        Position._value = idxs[Position.dqq][Position.dqr];
+                        Position.columnIdx = Utils.loop(0, idxs[Position.RowStore].Length - 1, Position.ColumnStore + 1);
+                        Position._value = idxs[Position.RowStore][Position.ColumnStore];
                         flag2 = true;
                     }
                     else
                     {
                         if (InputResponse.crossHor(false))
                         {
-                            Position.columnIdx = Utils.loop(0, idxs[Position.dqq].Length - 1, Position.dqr - 1);
-                            Position._value = idxs[Position.dqq][Position.dqr];
+                            Position.columnIdx = Utils.loop(0, idxs[Position.RowStore].Length - 1, Position.ColumnStore - 1);
+                            Position._value = idxs[Position.RowStore][Position.ColumnStore];
                             flag2 = true;
                         }
                         else
@@ -304,14 +304,14 @@ namespace Bootstrap
 
                 if (InputResponse.TriggerHandler.Invoke(true))
                 {
-                    Line.value = Utils.loop(0, total - 1, Line.dqt + 1);
+                    Line.value = Utils.loop(0, total - 1, Line.ValueStore + 1);
                     return true;
                 }
                 else
                 {
                     if (InputResponse.TriggerHandler.Invoke(false))
                     {
-                        Line.value = Utils.loop(0, total - 1, Line.dqt - 1);
+                        Line.value = Utils.loop(0, total - 1, Line.ValueStore - 1);
                         return true;
                     }
 
@@ -346,14 +346,14 @@ namespace Bootstrap
 
                 if (InputResponse.crossHor(true))
                 {
-                    Line.value = Utils.loop(0, total - 1, Line.dqt + 1);
+                    Line.value = Utils.loop(0, total - 1, Line.ValueStore + 1);
                     return true;
                 }
                 else
                 {
                     if (InputResponse.crossHor(false))
                     {
-                        Line.value = Utils.loop(0, total - 1, Line.dqt - 1);
+                        Line.value = Utils.loop(0, total - 1, Line.ValueStore - 1);
                         return true;
                     }
 
@@ -388,14 +388,14 @@ namespace Bootstrap
 
                 if (InputResponse.crossVer(true))
                 {
-                    Line.value = Utils.loop(0, total - 1, Line.dqt + 1);
+                    Line.value = Utils.loop(0, total - 1, Line.ValueStore + 1);
                     return true;
                 }
                 else
                 {
                     if (InputResponse.crossVer(false))
                     {
-                        Line.value = Utils.loop(0, total - 1, Line.dqt - 1);
+                        Line.value = Utils.loop(0, total - 1, Line.ValueStore - 1);
                         return true;
                     }
 

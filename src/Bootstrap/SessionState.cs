@@ -15,7 +15,7 @@ namespace Bootstrap
         internal static readonly List<string> PendingNames = new List<string>();
         internal static string StartMapName = "hall";
         internal static RoomObj EmptyRoom = RoomObj.RoomEmpty;
-        internal static readonly CrossIdx EmptyCrossIdx = CrossIdx.emp;
+        internal static readonly CrossIdx EmptyCrossIdx = CrossIdx.Empty;
         internal static int StartIndex = 0;
         internal static readonly string[] TemplateNames = new string[2]
         {
@@ -30,7 +30,7 @@ namespace Bootstrap
         internal static readonly string[] FootNames = Utils.addFoot<string>("demon", Utils.toArray<string>().Invoke(DistanceLimits.GiftCntDict.Keys));
         internal static FSharpFunc<Unit, Unit> UpdateHandler = new TestFightSelPannel.ed();
         internal static bool IsReady = false;
-        internal static readonly LineIdx EmptyLineIdx = LineIdx.emp;
+        internal static readonly LineIdx EmptyLineIdx = LineIdx.Empty;
         internal static bool IsStarted = false;
         internal static int CurrentLevel;
 

@@ -451,7 +451,7 @@ internal static class SkillDelegates
       // A clip whose type is None gets -1 rather than its enum integer, so it ranks below any type
       // with a non-negative enum value. The lookup goes through aniInfo by clip name, not the Dict
       // indexer used by the parry tests.
-      if ((a = AniEvtMod.aniInfo(((UnityEngine.Object)a0).name).djk) == AniTyp.None)
+      if ((a = AniEvtMod.aniInfo(((UnityEngine.Object)a0).name).Kind) == AniTyp.None)
       {
         return -1;
       }
@@ -645,7 +645,7 @@ internal static class SkillDelegates
       CheckTyp a = tupledArg.Item1;
       UnityEngine.Transform b = tupledArg.Item2;
       UnityEngine.Transform c = tupledArg.Item3;
-      return new Tuple<CheckTyp, SegmentCollider>(a, SegmentCollider.crud(b, c));
+      return new Tuple<CheckTyp, SegmentCollider>(a, SegmentCollider.Create(b, c));
     }
   }
 
@@ -723,41 +723,41 @@ internal static class SkillDelegates
 
     public override Unit Invoke(SkillCollider x)
     {
-      UnityEngine.GameObject p0 = x.dow;
+      UnityEngine.GameObject p0 = x.colliderObj;
       UnityEngine.GameObject p1 = null;
       // Unity's == on GameObject is also true for destroyed objects, so references that were
       // destroyed are skipped as well as null ones.
       if (!(p0 == p1))
       {
-        // On reset, dow is switched on and doy, doz and dpa are switched off.
-        x.dow.SetActive(true);
+        // On reset, colliderObj is switched on and bulletExplosionObj, chestExplosionObj and rootExplosionObj are switched off.
+        x.colliderObj.SetActive(true);
       }
 
-      UnityEngine.GameObject p2 = x.doy;
+      UnityEngine.GameObject p2 = x.bulletExplosionObj;
       UnityEngine.GameObject p3 = null;
       if (!(p2 == p3))
       {
-        x.doy.SetActive(false);
+        x.bulletExplosionObj.SetActive(false);
       }
 
-      UnityEngine.GameObject p4 = x.doz;
+      UnityEngine.GameObject p4 = x.chestExplosionObj;
       UnityEngine.GameObject p5 = null;
       if (!(p4 == p5))
       {
-        x.doz.SetActive(false);
+        x.chestExplosionObj.SetActive(false);
       }
 
-      UnityEngine.GameObject p6 = x.dpa;
+      UnityEngine.GameObject p6 = x.rootExplosionObj;
       UnityEngine.GameObject p7 = null;
       if (!(p6 == p7))
       {
-        x.dpa.SetActive(false);
+        x.rootExplosionObj.SetActive(false);
       }
 
       FSharpOption<FSharpChoice<SegmentCollider,UnityEngine.Transform,UnityEngine.Transform>> matchValue;
       // Only a segment-collider choice holds state to clear. The two Transform choices and a
       // missing value are left as they are.
-      if ((object)(matchValue = x.dov) != null)
+      if ((object)(matchValue = x.colliderOption) != null)
       {
         FSharpOption<FSharpChoice<SegmentCollider,UnityEngine.Transform,UnityEngine.Transform>> x0 = matchValue;
         if (x0.Value is FSharpChoice<SegmentCollider,UnityEngine.Transform,UnityEngine.Transform>.Choice1Of3)
@@ -797,7 +797,7 @@ internal static class SkillDelegates
 
     public override SkillCollider Invoke(UnityEngine.Transform arg00)
     {
-      return SkillCollider.crud(arg00);
+      return SkillCollider.FromSkillTransform(arg00);
     }
   }
 
@@ -871,9 +871,9 @@ internal static class SkillDelegates
       // The parent is cleared before the move so that HidePos is applied as a world position
       // rather than relative to the old parent. The Dictionary indexer throws if no charm is
       // registered for x, so callers must pass only registered elements.
-      Owner.dpz[x].transform.parent = (UnityEngine.Transform)null;
-      Owner.dpz[x].transform.position = Pumpkin.DistanceLimits.HidePos;
-      Owner.dpz.Remove(x);
+      Owner.buffGoMap[x].transform.parent = (UnityEngine.Transform)null;
+      Owner.buffGoMap[x].transform.position = Pumpkin.DistanceLimits.HidePos;
+      Owner.buffGoMap.Remove(x);
       return null;
     }
   }
@@ -933,7 +933,7 @@ internal static class SkillDelegates
       {
         // isInGoldMat is cleared on the frame the smoothness of material 0 drops under 0.05, and
         // the values are then zeroed outright so the lerp does not creep toward zero forever.
-        Owner.dpx.isInGoldMat = false;
+        Owner.bodyStatData.isInGoldMat = false;
         if (i == 0)
         {
           x.SetFloat("_FlatRimLightAlign", 0f);
@@ -1020,9 +1020,9 @@ internal static class SkillDelegates
 
     public override Unit Invoke(int i, AnimationClip x)
     {
-      // Clip i is paired with dnb[i], so dnb must have at least as many entries as clips are
+      // Clip i is paired with ClipSpeedArray[i], so ClipSpeedArray must have at least as many entries as clips are
       // passed.
-      return Owner.dpw.dks.Invoke(new Tuple<AnimationClip, float>(x, Owner.dpx.dnb[i]));
+      return Owner.antrData.SetSpeedAction.Invoke(new Tuple<AnimationClip, float>(x, Owner.bodyStatData.ClipSpeedArray[i]));
     }
   }
 
@@ -1043,7 +1043,7 @@ internal static class SkillDelegates
       float a = x.GetFloat("_FlatRimEdgeSmoothness");
       if (a < 0.05f)
       {
-        Owner.dpx.isInGoldMat = false;
+        Owner.bodyStatData.isInGoldMat = false;
         x.SetFloat("_FlatRimLightAlign", 0f);
         x.SetFloat("_FlatRimSize", 0f);
         x.SetFloat("_FlatRimEdgeSmoothness", 0f);
@@ -1092,16 +1092,16 @@ internal static class SkillDelegates
           // when no charm object is registered for the element.
           if (x.Key == Pumpkin.Element.Crazy)
           {
-            Pumpkin.FSharpFunc.setAiAndInput.Invoke(Owner.dpt);
+            Pumpkin.FSharpFunc.setAiAndInput.Invoke(Owner.playerFlag);
           }
 
           // A charm object is released only if one is registered, so an element with no visual
           // still expires cleanly.
-          if (Owner.dpz.ContainsKey(x.Key))
+          if (Owner.buffGoMap.ContainsKey(x.Key))
           {
-            Owner.dpz[x.Key].transform.parent = (UnityEngine.Transform)null;
-            Owner.dpz[x.Key].transform.position = Pumpkin.DistanceLimits.HidePos;
-            Owner.dpz.Remove(x.Key);
+            Owner.buffGoMap[x.Key].transform.parent = (UnityEngine.Transform)null;
+            Owner.buffGoMap[x.Key].transform.position = Pumpkin.DistanceLimits.HidePos;
+            Owner.buffGoMap.Remove(x.Key);
             return null;
           }
 
@@ -1144,32 +1144,32 @@ internal static class SkillDelegates
 
     public override Unit Invoke(float x)
     {
-      // Recovery needs all three conditions at once: dll at or below zero, the current time still
-      // before dmq, and the time already past x. Outside that window only the toughTime clearing
+      // Recovery needs all three conditions at once: BalCount at or below zero, the current time still
+      // before StunDuration, and the time already past x. Outside that window only the toughTime clearing
       // below can run.
-      if (Owner.dpx.dll <= 0 && UnityEngine.Time.time < Owner.dpx.dmq && UnityEngine.Time.time > x)
+      if (Owner.bodyStatData.BalCount <= 0 && UnityEngine.Time.time < Owner.bodyStatData.StunDuration && UnityEngine.Time.time > x)
       {
-        Owner.dpx.stunTime = 0f;
-        Pumpkin.FSharpFunc.showLoopFx.Invoke(new Tuple<string, UnityEngine.Transform, bool>("toughRing", Owner.dpu.dno, true));
+        Owner.bodyStatData.stunTime = 0f;
+        Pumpkin.FSharpFunc.showLoopFx.Invoke(new Tuple<string, UnityEngine.Transform, bool>("toughRing", Owner.bodyTfsData.rootTf, true));
         Pumpkin.FSharpFunc.endCamDark.Invoke((Unit)null);
-        // SeqModule.Find throws when no key has the matching option. The owner's dni keys must
+        // SeqModule.Find throws when no key has the matching option. The owner's attacksByName keys must
         // therefore contain an entry whose option equals the string in ToughSkillMatch whenever
         // this branch runs.
-        Owner.dpy.dpn.Invoke(new Tuple<Tuple<string, FSharpOption<string>>, int>(Microsoft.FSharp.Collections.SeqModule.Find<Tuple<string,FSharpOption<string>>>(new SkillDelegates.ToughSkillMatch(), Owner.dpv.dni.Keys), 0));
+        Owner.bodyActionData.AttackCallback.Invoke(new Tuple<Tuple<string, FSharpOption<string>>, int>(Microsoft.FSharp.Collections.SeqModule.Find<Tuple<string,FSharpOption<string>>>(new SkillDelegates.ToughSkillMatch(), Owner.aniClipsData.attacksByName.Keys), 0));
         Pumpkin.ChrTutPannelFunc.RunAwake.Invoke((Unit)null);
         // Locks further actions for one second from now, then switches to Idle and refills balance
         // to its maximum before clearing isLock.
-        Owner.dpx.lockTime = UnityEngine.Time.time + 1f;
-        Owner.dpy.dps.Invoke(Pumpkin.AniTyp.Idle);
-        Owner.dpx.bal = (int)Owner.attr(Pumpkin.Attr.BalMax);
-        Owner.dpx.isLock = false;
+        Owner.bodyStatData.lockTime = UnityEngine.Time.time + 1f;
+        Owner.bodyActionData.SetDefAnimationObjCallback.Invoke(Pumpkin.AniTyp.Idle);
+        Owner.bodyStatData.bal = (int)Owner.attr(Pumpkin.Attr.BalMax);
+        Owner.bodyStatData.isLock = false;
       }
 
       // Once time passes x, toughTime is cleared whether or not the recovery above ran, so this
       // delegate ends the window on its own.
       if (UnityEngine.Time.time > x)
       {
-        Owner.dpx.toughTime = FSharpOption<float>.None;
+        Owner.bodyStatData.toughTime = FSharpOption<float>.None;
         return null;
       }
 
@@ -1205,9 +1205,9 @@ internal static class SkillDelegates
 
     public override Unit Invoke(Element ele)
     {
-      // A missing skillData counts as not tough. Only a present skill whose dip matches the string
+      // A missing skillData counts as not tough. Only a present skill whose skillName matches the string
       // gets past the first block's exclusion.
-      bool isToughSkill = (object)skillData != null && string.Equals(skillData.Value.dip, "坚韧");
+      bool isToughSkill = (object)skillData != null && string.Equals(skillData.Value.skillName, "坚韧");
       // The first block only tags the element and plays Holy effects. It needs a hit that is not a
       // self-parry, more than 0.1 elemental HP damage, and a skill that is not tough. The buildup
       // itself is added in the second block.
@@ -1216,39 +1216,39 @@ internal static class SkillDelegates
         eleInfo.contents = FSharpOption<Pumpkin.Element>.Some(ele);
         if (ele == Pumpkin.Element.Holy)
         {
-          // The element count is reduced only when the attacker's dpt flag is false.
-          if (!Attacker.dpt)
+          // The element count is reduced only when the attacker's playerFlag flag is false.
+          if (!Attacker.playerFlag)
           {
             Pumpkin.FSharpFunc.ReduceEleCnt.Invoke(ele);
           }
 
-          Pumpkin.FSharpFunc.showLoopFx.Invoke(new Tuple<string, UnityEngine.Transform, bool>("holy", Owner.dpu.dns, true));
+          Pumpkin.FSharpFunc.showLoopFx.Invoke(new Tuple<string, UnityEngine.Transform, bool>("holy", Owner.bodyTfsData.chestTf, true));
         }
       }
 
       // A skillBuff of 0 means no override, and the attacker's own BuffValue attribute is used
       // instead. Any non-zero skillBuff replaces it.
       float v0 = skillBuff == 0 ? Attacker.attr(Pumpkin.Attr.BuffValue) : skillBuff;
-      float h = v0 * Pumpkin.DistanceLimits.equipAttr(Attacker.dpt, Pumpkin.Attr.BuffValue);
+      float h = v0 * Pumpkin.DistanceLimits.equipAttr(Attacker.playerFlag, Pumpkin.Attr.BuffValue);
       // Buildup at or below 0.01 is ignored, so a zero buff never tags the element or calls
       // setEle.
       if (h > 0.01f)
       {
         eleInfo.contents = FSharpOption<Pumpkin.Element>.Some(ele);
-        if (!Attacker.dpt)
+        if (!Attacker.playerFlag)
         {
           Pumpkin.FSharpFunc.ReduceEleCnt.Invoke(ele);
         }
 
-        Tuple<FSharpRef<float>,FSharpRef<float>> matchValue = Owner.dpx.dmd[ele];
+        Tuple<FSharpRef<float>,FSharpRef<float>> matchValue = Owner.bodyStatData.BuffMap[ele];
         FSharpRef<float> y = matchValue.Item1;
         FSharpRef<float> r = y;
         float ratio = isSelfParry ? Pumpkin.DistanceLimits.ElementRatioOnParryDict[ele] : 1f;
         // Buildup added to the first ref is h × ratio × (1 − owner BuffDef) × buffDef. For
         // example, h = 10, ratio 1, BuffDef 0.2 and buffDef 1 add 8. A self-parry scales by the
-        // per-element parry ratio instead of 1. The Dictionary indexers on dmd and
+        // per-element parry ratio instead of 1. The Dictionary indexers on BuffMap and
         // ElementRatioOnParryDict throw if ele has no entry.
-        Operators.op_ColonEquals<float>(r, Operators.op_Dereference<float>(y) + h * ratio * (1f - Pumpkin.DistanceLimits.equipAttr(Owner.dpt, Pumpkin.Attr.BuffDef)) * buffDef);
+        Operators.op_ColonEquals<float>(r, Operators.op_Dereference<float>(y) + h * ratio * (1f - Pumpkin.DistanceLimits.equipAttr(Owner.playerFlag, Pumpkin.Attr.BuffDef)) * buffDef);
         Owner.setEle(ele, isInFire, false);
       }
 
@@ -1284,7 +1284,7 @@ internal static class SkillDelegates
     public override bool Invoke(Pumpkin.ChrPlus x)
     {
       // The comparison is strict, so a member sitting exactly at the threshold is not counted.
-      return x.dic > Pumpkin.DistanceLimits.EvtDict[Pumpkin.GameEvent.ConnectAltar][0].intVal;
+      return x.HpValue > Pumpkin.DistanceLimits.EvtDict[Pumpkin.GameEvent.ConnectAltar][0].intVal;
     }
   }
 
@@ -1300,11 +1300,11 @@ internal static class SkillDelegates
 
     public override Unit Invoke(Pumpkin.ChrPlus x)
     {
-      // The linked HP becomes max(threshold, dic − HpDamage), so damage never drops it below the
-      // ConnectAltar threshold. For example, threshold 30, dic 100 and damage 80 give 20, which is
+      // The linked HP becomes max(threshold, HpValue − HpDamage), so damage never drops it below the
+      // ConnectAltar threshold. For example, threshold 30, HpValue 100 and damage 80 give 20, which is
       // clamped up to 30. On a tie the threshold is written, which is the same value.
       int x0 = Pumpkin.DistanceLimits.EvtDict[Pumpkin.GameEvent.ConnectAltar][0].intVal;
-      int c0 = x.dic - HpDamage;
+      int c0 = x.HpValue - HpDamage;
       if (x0 < c0)
       {
         x.hp = c0;
@@ -1367,7 +1367,7 @@ internal static class SkillDelegates
       // Slerp with t = 10 × deltaTime eases toward tarRot, covering about a sixth of the remaining
       // angle per frame at 60 fps. It never lands exactly, which is why RotationPending uses a
       // tolerance and SnapRotation exists.
-      Owner.dpu.dno.rotation = UnityEngine.Quaternion.Slerp(Owner.dpu.dno.rotation, tarRot, 10f * UnityEngine.Time.deltaTime);
+      Owner.bodyTfsData.rootTf.rotation = UnityEngine.Quaternion.Slerp(Owner.bodyTfsData.rootTf.rotation, tarRot, 10f * UnityEngine.Time.deltaTime);
       return null;
     }
   }
@@ -1387,7 +1387,7 @@ internal static class SkillDelegates
     public override bool Invoke(Unit unitVar0)
     {
       // The rotation counts as reached within 0.3 degrees.
-      return UnityEngine.Quaternion.Angle(Owner.dpu.dno.rotation, tarRot) > 0.3f;
+      return UnityEngine.Quaternion.Angle(Owner.bodyTfsData.rootTf.rotation, tarRot) > 0.3f;
     }
   }
 
@@ -1421,7 +1421,7 @@ internal static class SkillDelegates
     public override Unit Invoke(Unit unitVar0)
     {
       // Sets the rotation exactly, which removes the residue left by the Slerp easing.
-      Owner.dpu.dno.rotation = tarRot;
+      Owner.bodyTfsData.rootTf.rotation = tarRot;
       return null;
     }
   }
@@ -1438,7 +1438,7 @@ internal static class SkillDelegates
     {
       // The Dict indexer throws for a clip name that is not registered, unlike the aniInfo lookup
       // used for sorting.
-      return Pumpkin.AniEvtMod.Dict[((UnityEngine.Object)a).name].djk == AniTyp.ParryHitL;
+      return Pumpkin.AniEvtMod.Dict[((UnityEngine.Object)a).name].Kind == AniTyp.ParryHitL;
     }
   }
 
@@ -1452,7 +1452,7 @@ internal static class SkillDelegates
 
     public override bool Invoke(AnimationClip a)
     {
-      return Pumpkin.AniEvtMod.Dict[((UnityEngine.Object)a).name].djk == AniTyp.ParryHitR;
+      return Pumpkin.AniEvtMod.Dict[((UnityEngine.Object)a).name].Kind == AniTyp.ParryHitR;
     }
   }
 
@@ -1502,22 +1502,22 @@ internal static class SkillDelegates
 
     public override Unit Invoke(AniObj x)
     {
-      AniTyp a = x.dkk;
+      AniTyp a = x.typeKind;
       if (a == AniTyp.Hit)
       {
         List<AniObj> target;
         // The checks run in a fixed priority order. A hit clip is filed as a left-hand parry
         // first, then as a right-hand parry, then as a forward hit if it has a positive MoveFix,
         // and otherwise as a plain hit. A clip matching several rules lands only in the first.
-        if (Utils.exists<AnimationClip>().Invoke(new SkillDelegates.ParryLeftClipTest()).Invoke(x.dkd))
+        if (Utils.exists<AnimationClip>().Invoke(new SkillDelegates.ParryLeftClipTest()).Invoke(x.clipArray))
         {
           target = lHandParryHits;
         }
-        else if (Utils.exists<AnimationClip>().Invoke(new SkillDelegates.ParryRightClipTest()).Invoke(x.dkd))
+        else if (Utils.exists<AnimationClip>().Invoke(new SkillDelegates.ParryRightClipTest()).Invoke(x.clipArray))
         {
           target = rHandParryHits;
         }
-        else if (OptionModule.IsSome(Utils.tryFind<AniEvt>().Invoke(new SkillDelegates.MoveFixPositiveTest()).Invoke(x.dkj.djm)))
+        else if (OptionModule.IsSome(Utils.tryFind<AniEvt>().Invoke(new SkillDelegates.MoveFixPositiveTest()).Invoke(x.mainInfo.Events)))
         {
           target = hitFwds;
         }
@@ -1608,9 +1608,9 @@ internal static class SkillDelegates
     {
       AniObj a0 = tupledArg.Item1;
       FSharpOption<string> b = tupledArg.Item2;
-      // The key is the name of the dkh clip together with the option, so two animations with the
+      // The key is the name of the mainAnimClip clip together with the option, so two animations with the
       // same clip name and option produce the same key.
-      return new Tuple<Tuple<string,FSharpOption<string>>,AniObj>(new Tuple<string, Microsoft.FSharp.Core.FSharpOption<string>>(((UnityEngine.Object)a0.dkh).name, b), a0);
+      return new Tuple<Tuple<string,FSharpOption<string>>,AniObj>(new Tuple<string, Microsoft.FSharp.Core.FSharpOption<string>>(((UnityEngine.Object)a0.mainAnimClip).name, b), a0);
     }
   }
 

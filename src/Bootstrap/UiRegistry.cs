@@ -58,7 +58,7 @@ namespace Bootstrap {
                 "abcdefghijklmnopqrstuvwxyz".ToCharArray(), new Pumpkin.EquipUiMod.ahk());
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly Pumpkin.LineIdx EmptyLineIdx
-            = Pumpkin.LineIdx.emp;
+            = Pumpkin.LineIdx.Empty;
 
 
         // InputPannel
@@ -119,13 +119,13 @@ namespace Bootstrap {
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly Pumpkin.LineIdx TutorialEmptyIdx
-            = Pumpkin.LineIdx.emp;
+            = Pumpkin.LineIdx.Empty;
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static bool IsHelpOpen = false;
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly Pumpkin.LineIdx HelpEmptyIdx = Pumpkin.LineIdx.emp;
+        internal static readonly Pumpkin.LineIdx HelpEmptyIdx = Pumpkin.LineIdx.Empty;
 
 
         /// <summary>
@@ -229,10 +229,10 @@ namespace Bootstrap {
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly Pumpkin.LineIdx FileEmptyIdx
-            = Pumpkin.LineIdx.emp;
+            = Pumpkin.LineIdx.Empty;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly Pumpkin.LineIdx FileDeleteEmptyIdx
-            = Pumpkin.LineIdx.emp;
+            = Pumpkin.LineIdx.Empty;
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static FSharpFunc<Unit, Unit> FileSelectHandler
@@ -327,10 +327,10 @@ namespace Bootstrap {
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly Pumpkin.LineIdx PanelEmptyIdxA
-            = Pumpkin.LineIdx.emp;
+            = Pumpkin.LineIdx.Empty;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly Pumpkin.LineIdx PanelEmptyIdxB
-            = Pumpkin.LineIdx.emp;
+            = Pumpkin.LineIdx.Empty;
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static FSharpFunc<Unit, Unit> TitleSelectHandler
@@ -352,10 +352,10 @@ namespace Bootstrap {
         // BoxPannel
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly Pumpkin.CrossIdx BoxEmptyIdxA
-            = Pumpkin.CrossIdx.emp;
+            = Pumpkin.CrossIdx.Empty;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly Pumpkin.CrossIdx BoxEmptyIdxB
-            = Pumpkin.CrossIdx.emp;
+            = Pumpkin.CrossIdx.Empty;
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static bool IsBoxReady = true;
@@ -392,13 +392,13 @@ namespace Bootstrap {
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly Pumpkin.CrossIdx CrudEmptyIdx
-            = Pumpkin.CrossIdx.emp;
+            = Pumpkin.CrossIdx.Empty;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly Pumpkin.LineIdx CrudEmptyIdxA
-            = Pumpkin.LineIdx.emp;
+            = Pumpkin.LineIdx.Empty;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly Pumpkin.LineIdx CrudEmptyIdxB
-            = Pumpkin.LineIdx.emp;
+            = Pumpkin.LineIdx.Empty;
 
         /// <summary>
         /// The length equals BodyGiftMod.ExtraMats.Length at type initialization. Materials added
@@ -410,7 +410,7 @@ namespace Bootstrap {
                     , new Pumpkin.CrudChrPannel.aao());
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly Pumpkin.LineIdx CrudMatIdx = Pumpkin.LineIdx.emp;
+        internal static readonly Pumpkin.LineIdx CrudMatIdx = Pumpkin.LineIdx.Empty;
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static FSharpFunc<Tuple<bool, bool>, Unit> CrudSelectHandler
@@ -422,16 +422,16 @@ namespace Bootstrap {
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly Pumpkin.CrossIdx SkeletonEmptyIdx
-            = Pumpkin.CrossIdx.emp;
+            = Pumpkin.CrossIdx.Empty;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly Pumpkin.LineIdx SkeletonEmptyIdxA
-            = Pumpkin.LineIdx.emp;
+            = Pumpkin.LineIdx.Empty;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly Pumpkin.LineIdx SkeletonEmptyIdxB
-            = Pumpkin.LineIdx.emp;
+            = Pumpkin.LineIdx.Empty;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly Pumpkin.LineIdx SkeletonEmptyIdxC
-            = Pumpkin.LineIdx.emp;
+            = Pumpkin.LineIdx.Empty;
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static FSharpFunc<Tuple<bool, bool, bool>, Unit> SkeletonSelectHandler
@@ -448,10 +448,10 @@ namespace Bootstrap {
         // BonFirePannel
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly Pumpkin.CrossIdx BonFireEmptyIdx
-            = Pumpkin.CrossIdx.emp;
+            = Pumpkin.CrossIdx.Empty;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly Pumpkin.LineIdx BonFireLineIdx
-            = Pumpkin.LineIdx.emp;
+            = Pumpkin.LineIdx.Empty;
 
         /// <summary>
         /// Both GiftNames and BloodNames copy GiftCntDict.Keys once, at initialization. Entries
@@ -486,7 +486,7 @@ namespace Bootstrap {
         internal static int BonFireCounterB = 0;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly Pumpkin.CrossIdx BloodEmptyIdx
-            = Pumpkin.CrossIdx.emp;
+            = Pumpkin.CrossIdx.Empty;
         /// <summary>
         /// A separate copy of the same keys as GiftNames. Changing one array leaves the other as it
         /// was.
@@ -507,13 +507,13 @@ namespace Bootstrap {
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly Pumpkin.CrossIdx BloodEmptyCrossIdx
-            = Pumpkin.CrossIdx.emp;
+            = Pumpkin.CrossIdx.Empty;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly Pumpkin.LineIdx BloodEmptyLineIdxA
-            = Pumpkin.LineIdx.emp;
+            = Pumpkin.LineIdx.Empty;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly Pumpkin.LineIdx BloodEmptyLineIdxB
-            = Pumpkin.LineIdx.emp;
+            = Pumpkin.LineIdx.Empty;
 
         // ForgeEquipPannel ---------------
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -531,13 +531,13 @@ namespace Bootstrap {
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly Pumpkin.CrossIdx ForgeEmptyIdxA
-            = Pumpkin.CrossIdx.emp;
+            = Pumpkin.CrossIdx.Empty;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly Pumpkin.CrossIdx ForgeEmptyIdxB
-            = Pumpkin.CrossIdx.emp;
+            = Pumpkin.CrossIdx.Empty;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly Pumpkin.LineIdx ForgeEmptyIdxC
-            = Pumpkin.LineIdx.emp;
+            = Pumpkin.LineIdx.Empty;
 
         // ChrEquipPannel
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -561,13 +561,13 @@ namespace Bootstrap {
         internal static int ChrIndex = 0;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly Pumpkin.LineIdx ChrEmptyIdxA
-            = Pumpkin.LineIdx.emp;
+            = Pumpkin.LineIdx.Empty;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly Pumpkin.LineIdx ChrEmptyIdxB
-            = Pumpkin.LineIdx.emp;
+            = Pumpkin.LineIdx.Empty;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly Pumpkin.LineIdx ChrEmptyIdxC
-            = Pumpkin.LineIdx.emp;
+            = Pumpkin.LineIdx.Empty;
 
         /// <summary>
         /// Starts empty and is reassignable. Holding an old reference misses a replacement list.
@@ -630,13 +630,13 @@ namespace Bootstrap {
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly Pumpkin.LineIdx ChrEmptyIdxD
-            = Pumpkin.LineIdx.emp;
+            = Pumpkin.LineIdx.Empty;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly Pumpkin.LineIdx ChrEmptyIdxE
-            = Pumpkin.LineIdx.emp;
+            = Pumpkin.LineIdx.Empty;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly Pumpkin.LineIdx ChrEmptyIdxF
-            = Pumpkin.LineIdx.emp;
+            = Pumpkin.LineIdx.Empty;
 
         // MapPannel
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -681,10 +681,10 @@ namespace Bootstrap {
             = Microsoft.FSharp.Collections.ArrayModule.Empty<string>();
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly Pumpkin.LineIdx MapEmptyIdxA
-            = Pumpkin.LineIdx.emp;
+            = Pumpkin.LineIdx.Empty;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly Pumpkin.LineIdx MapEmptyIdxB
-            = Pumpkin.LineIdx.emp;
+            = Pumpkin.LineIdx.Empty;
 
         // TowerMapSelPannel
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -693,7 +693,7 @@ namespace Bootstrap {
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly Pumpkin.LineIdx TowerEmptyIdx
-            = Pumpkin.LineIdx.emp;
+            = Pumpkin.LineIdx.Empty;
 
         // ChrRecordPannel 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -723,7 +723,7 @@ namespace Bootstrap {
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly Pumpkin.LineIdx ChrRecordEmptyIdx
-            = Pumpkin.LineIdx.emp;
+            = Pumpkin.LineIdx.Empty;
 
         // SystemPannel
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -765,7 +765,7 @@ namespace Bootstrap {
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly Pumpkin.LineIdx BookEmptyIdx
-            = Pumpkin.LineIdx.emp;
+            = Pumpkin.LineIdx.Empty;
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static int BookPageIndex = 0;
@@ -806,10 +806,10 @@ namespace Bootstrap {
         // TowerAccountPannel
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly Pumpkin.CrossIdx TowerAccountEmptyIdx
-            = Pumpkin.CrossIdx.emp;
+            = Pumpkin.CrossIdx.Empty;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly Pumpkin.LineIdx TowerAccountLineIdx
-            = Pumpkin.LineIdx.emp;
+            = Pumpkin.LineIdx.Empty;
 
         /// <summary>
         /// Each entry is one of three cases: a name with a count, an equipment item with an
@@ -861,7 +861,7 @@ namespace Bootstrap {
             Pumpkin.BonFirePannel._Upd = new Pumpkin.BonFirePannel.zr();
             // Both dimensions are fixed numbers and are not taken from BloodObjects.Length.
             // Resizing BloodObjDict does not resize this index.
-            Pumpkin.BloodAltarPannel.Idx.setf(21, 7);
+            Pumpkin.BloodAltarPannel.Idx.SetFilter(21, 7);
             Pumpkin.BloodAltarPannel._Upd = new Pumpkin.BloodAltarPannel.zl();
             Pumpkin.ForgeEquipPannel._Upd = new Pumpkin.ForgeEquipPannel.zd();
             Pumpkin.ChrEquipPannel.UpdateAction = new Pumpkin.ChrEquipPannel.UpdateInvoker();

@@ -96,8 +96,8 @@ namespace Pumpkin
             }
 
             // Base decay gain for this expedition, derived from the map level and the current
-            // map's dqd. It is passed to every row.
-            int baseDecompAdd = DistanceLimits.decompAdd(DistanceLimits.MapLv, SaveData.Maps[SaveData.MapIdx].dqd);
+            // map's mapName. It is passed to every row.
+            int baseDecompAdd = DistanceLimits.decompAdd(DistanceLimits.MapLv, SaveData.Maps[SaveData.MapIdx].mapName);
 
             OptimizedClosures.FSharpFunc<int, Tuple<TextImg, IDictionary<string, TextImg>>, Unit> g = new DecompRowUpdater(btlChrs, oldInfos, newInfos, baseDecompAdd);
 

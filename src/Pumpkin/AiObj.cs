@@ -396,7 +396,7 @@ namespace Pumpkin
 
         public void turn(Character self)
         {
-            self.bodyActionData.dpj.Invoke(null);
+            self.bodyActionData.TurnCallback.Invoke(null);
             // Every turn and roll resets its own cooldown; callers gate on isOver.
             this.TurnCooldown.reset();
         }
@@ -404,7 +404,7 @@ namespace Pumpkin
         public void roll(Character self, Character tar)
         {
             bool rollRight;
-            switch (tar.bodyStatData.dlt.dkk)
+            switch (tar.bodyStatData.CurrentAnimation.typeKind)
             {
             case AnimationType.RollRight:
                 rollRight = true;
@@ -416,23 +416,23 @@ namespace Pumpkin
                 rollRight = EnemyAI.rollDgeRight(tar);
                 break;
             }
-            self.bodyActionData.dpk.Invoke(rollRight);
+            self.bodyActionData.RollCallback.Invoke(rollRight);
             this.RollCooldown.reset();
         }
 
         public void tutRollUpd(Character self, Character tar)
         {
-            // When facing the target but unable to roll, this calls dph(true), the same call
+            // When facing the target but unable to roll, this calls StepCallback(true), the same call
             // atkUpd makes when too far away, unless already stepping forward or rolling.
             if ((AniAction.isFaceToTar(self, tar) && !AniAction.canRoll(self, tar)) &&
-                (self.bodyStatData.dlt.dkk != AnimationType.StepFwd && self.bodyStatData.dlt.dkk != AnimationType.RollRight) &&
-                self.bodyStatData.dlt.dkk != AnimationType.RollLeft)
+                (self.bodyStatData.CurrentAnimation.typeKind != AnimationType.StepFwd && self.bodyStatData.CurrentAnimation.typeKind != AnimationType.RollRight) &&
+                self.bodyStatData.CurrentAnimation.typeKind != AnimationType.RollLeft)
             {
-                self.bodyActionData.dph.Invoke(true);
+                self.bodyActionData.StepCallback.Invoke(true);
             }
 
-            // Rolls only when the roll cooldown is over and the two characters' dlk values differ.
-            if (this.rollCd.isOver && AniAction.canRoll(self, tar) && self.bodyStatData.dlk != tar.bodyStatData.dlk)
+            // Rolls only when the roll cooldown is over and the two characters' FwdRightFlag values differ.
+            if (this.rollCd.isOver && AniAction.canRoll(self, tar) && self.bodyStatData.FwdRightFlag != tar.bodyStatData.FwdRightFlag)
             {
                 this.roll(self, tar);
             }
@@ -492,10 +492,10 @@ namespace Pumpkin
             this.atkRsts.Clear();
             if (self.playerFlag)
             {
-                // For a player-flag character, the queue is built from the keys in dmf.dia and
-                // dmf.dib, resolved with FindAtkByName. The cooldown filter is not used here.
-                Tuple<string, FSharpOption<string>>[] comboKeys = Utils.op_BarGreaterGreater<Tuple<Tuple<string, FSharpOption<string>>, int>, Tuple<string, FSharpOption<string>>>(Utils.removeFoot<Tuple<Tuple<string, FSharpOption<string>>, int>>(self.bodyStatData.dmf.dia), new AiTables.TakeKey());
-                AtkPlus[] playerAtks = Utils.op_BarGreaterGreater<Tuple<string, FSharpOption<string>>, AtkPlus>(Utils.addFoot<Tuple<string, FSharpOption<string>>>(new Tuple<string, FSharpOption<string>>(self.bodyStatData.dmf.dib, null), comboKeys), new AiTables.FindAtkByName(this));
+                // For a player-flag character, the queue is built from the keys in ChrPlusData.AttackList and
+                // ChrPlusData.InspireAttack, resolved with FindAtkByName. The cooldown filter is not used here.
+                Tuple<string, FSharpOption<string>>[] comboKeys = Utils.op_BarGreaterGreater<Tuple<Tuple<string, FSharpOption<string>>, int>, Tuple<string, FSharpOption<string>>>(Utils.removeFoot<Tuple<Tuple<string, FSharpOption<string>>, int>>(self.bodyStatData.ChrPlusData.AttackList), new AiTables.TakeKey());
+                AtkPlus[] playerAtks = Utils.op_BarGreaterGreater<Tuple<string, FSharpOption<string>>, AtkPlus>(Utils.addFoot<Tuple<string, FSharpOption<string>>>(new Tuple<string, FSharpOption<string>>(self.bodyStatData.ChrPlusData.InspireAttack, null), comboKeys), new AiTables.FindAtkByName(this));
                 // There is never fewer than one attack, even when attackCount is 0 or 1.
                 int atkCount = Math.Max(1, Utils.rdmInt(this.ChrAiSource.attackCount - 1, this.ChrAiSource.attackCount + 1));
                 FSharpRef<int> idx = new FSharpRef<int>(0);
@@ -571,7 +571,7 @@ namespace Pumpkin
                     Tuple<Tuple<string, FSharpOption<string>>, float, float, float, FSharpRef<int>>[] orderedAtks;
                     // When the first attack cannot reach the current gap, the queue is sorted with
                     // SelectDis, so order follows distance instead of the choice order.
-                    if (firstMaxDis < Math.Abs(self.bodyTfsData.dno.position.z - tar.bodyTfsData.dno.position.z))
+                    if (firstMaxDis < Math.Abs(self.bodyTfsData.rootTf.position.z - tar.bodyTfsData.rootTf.position.z))
                     {
                         orderedAtks = ArrayModule.SortWith<Tuple<Tuple<string, FSharpOption<string>>, float, float, float, FSharpRef<int>>>(
                             new AiTables.AtkComparer(new AiTables.SelectDis()), flatAtks);
@@ -860,7 +860,7 @@ namespace Pumpkin
 
         public void walk(Character self, Character tar)
         {
-            switch (tar.bodyStatData.dlt.dkk)
+            switch (tar.bodyStatData.CurrentAnimation.typeKind)
             {
             case AnimationType.Idle:
                 // Only these target animations pull the next attack closer; otherwise Time.time
@@ -880,40 +880,40 @@ namespace Pumpkin
                 break;
             }
 
-            AnimationType selfAni = self.bodyStatData.dlt.dkk;
+            AnimationType selfAni = self.bodyStatData.CurrentAnimation.typeKind;
             // Walk choices are made only when the walk cooldown has ended and the character is
             // walking or idle, so they never interrupt a step, roll or attack.
             if (this.WalkCooldown.isOver && (selfAni == AnimationType.WalkFwd || selfAni == AnimationType.WalkBwd || selfAni == AnimationType.Idle))
             {
-                float dis = Math.Abs(self.bodyTfsData.dno.position.z - tar.bodyTfsData.dno.position.z);
+                float dis = Math.Abs(self.bodyTfsData.rootTf.position.z - tar.bodyTfsData.rootTf.position.z);
                 if (dis < this.MaxDisAvg)
                 {
-                    // Near the board on the side given by dlk: with dlk set, z is below CamDis;
+                    // Near the board on the side given by FwdRightFlag: with FwdRightFlag set, z is below CamDis;
                     // otherwise z is above Room.Distance − CamDis.
-                    bool nearBoard = (self.bodyStatData.dlk && self.bodyTfsData.dno.position.z < GameCam.CamDis)
-                        || (!self.bodyStatData.dlk && self.bodyTfsData.dno.position.z > Room.Distance - GameCam.CamDis);
-                    if (nearBoard && self.bodyStatData.dlt.dkk != AnimationType.Idle)
+                    bool nearBoard = (self.bodyStatData.FwdRightFlag && self.bodyTfsData.rootTf.position.z < GameCam.CamDis)
+                        || (!self.bodyStatData.FwdRightFlag && self.bodyTfsData.rootTf.position.z > Room.Distance - GameCam.CamDis);
+                    if (nearBoard && self.bodyStatData.CurrentAnimation.typeKind != AnimationType.Idle)
                     {
-                        self.bodyActionData.dpe.Invoke(null);
+                        self.bodyActionData.IdleCallback.Invoke(null);
                         // walkCd is replaced with a fresh random duration rather than reset, so
                         // each choice waits 0.5 to 1 s before the next one.
                         this.walkCd = new ColdTime(Utils.rdm(0.8f, 1f));
                         return;
                     }
-                    // Inside average reach, the enemy calls dph(false) 10% of the time, the same
+                    // Inside average reach, the enemy calls StepCallback(false) 10% of the time, the same
                     // call atkUpd uses when the target is too close; otherwise it calls
-                    // dpf(false). Beyond average reach it calls dpf(true).
+                    // WalkCallback(false). Beyond average reach it calls WalkCallback(true).
                     if (Utils.chc(0.1f))
                     {
-                        self.bodyActionData.dph.Invoke(false);
+                        self.bodyActionData.StepCallback.Invoke(false);
                         this.walkCd = new ColdTime(Utils.rdm(0.8f, 1f));
                         return;
                     }
-                    self.bodyActionData.dpf.Invoke(false);
+                    self.bodyActionData.WalkCallback.Invoke(false);
                     this.walkCd = new ColdTime(Utils.rdm(0.5f, 1f));
                     return;
                 }
-                self.bodyActionData.dpf.Invoke(true);
+                self.bodyActionData.WalkCallback.Invoke(true);
                 this.walkCd = new ColdTime(Utils.rdm(0.8f, 1f));
             }
         }
@@ -934,26 +934,26 @@ namespace Pumpkin
             // atkDis) can still be met by attacks whose max distance is smaller. With MinDis 1.0
             // and akiMax 0.8, atkDis becomes 1.02.
             float atkDis = Math.Max(Room.MinDis + 0.02f, akiMax);
-            bool isAtk = self.bodyStatData.dlt.dkk == AnimationType.Atk;
-            AnimationClip clip = self.bodyStatData.dlt.dkh;
+            bool isAtk = self.bodyStatData.CurrentAnimation.typeKind == AnimationType.Atk;
+            AnimationClip clip = self.bodyStatData.CurrentAnimation.mainAnimClip;
             FSharpRef<float> currDis = new FSharpRef<float>(Room.chrDis(self, tar));
 
             bool afterLastCheck = false;
             float fstCheckTime = 0f;
             if (isAtk)
             {
-                AniInfo informationClip = self.bodyStatData.dlt.dkj;
+                AniInfo informationClip = self.bodyStatData.CurrentAnimation.mainInfo;
                 float lastCheckEnd = AniUtils.lastCheck(informationClip.Events).Item2;
                 float fstCheckStart = AniUtils.fstCheck(informationClip.Events).Item1;
                 // This is the time into the clip where the first check event starts, less a lead
                 // scaled by the clip speed. It stays 0 when the character is not attacking, so a
                 // feint armed from a non-attack state fires at once.
                 fstCheckTime = fstCheckStart * clip.length - AniAction.Params2[17] * informationClip.Speed;
-                // The next attack may start once dlv passes a point between the end of the last
+                // The next attack may start once ProgressValue passes a point between the end of the last
                 // check event and the clip's duration, set by the entry's risk. With lastCheckEnd
                 // 0.5, Duration 1.0 and risk 0.6, that point is 0.8. A lower risk lets the next
                 // attack cut in earlier.
-                afterLastCheck = self.bodyStatData.dlv > Mathf.Lerp(lastCheckEnd, informationClip.Duration, akiRisk);
+                afterLastCheck = self.bodyStatData.ProgressValue > Mathf.Lerp(lastCheckEnd, informationClip.Duration, akiRisk);
             }
 
             if (!isAtk || afterLastCheck)
@@ -1000,8 +1000,8 @@ namespace Pumpkin
                         }
                     }
 
-                    self.bodyActionData.dpn.Invoke(new Tuple<Tuple<string, FSharpOption<string>>, int>(aki,
-                        self.playerFlag ? EnemyAI.playerAtkLv(self.bodyStatData.dmf, aki.Item1, aki.Item2) :
+                    self.bodyActionData.AttackCallback.Invoke(new Tuple<Tuple<string, FSharpOption<string>>, int>(aki,
+                        self.playerFlag ? EnemyAI.playerAtkLv(self.bodyStatData.ChrPlusData, aki.Item1, aki.Item2) :
                         //如果是敌人的，就用这个 
                         EnemyAI.notPlayerAtkLv<string>(aki.Item1, aki.Item2)));
 
@@ -1009,7 +1009,7 @@ namespace Pumpkin
                     {
                         // The short-circuit gives two chances when the target is attacking: 0.75 +
                         // 0.25 × 0.25 = 0.8125, against 0.25 otherwise.
-                        if ((tar.bodyStatData.dlt.dkk == AnimationType.Atk && Utils.chc(0.75f)) || Utils.chc(0.25f))
+                        if ((tar.bodyStatData.CurrentAnimation.typeKind == AnimationType.Atk && Utils.chc(0.75f)) || Utils.chc(0.25f))
                         {
                             self.bodyStatData.isStartGold = true;
                         }
@@ -1041,8 +1041,8 @@ namespace Pumpkin
                 // while the character is not stepping, and the entry is removed when it reaches
                 // zero. The step checks below then see zero and do nothing this call.
                 if (akiSeconds.contents > 0
-                    && self.bodyStatData.dlt.dkk != AnimationType.StepBwd
-                    && self.bodyStatData.dlt.dkk != AnimationType.StepFwd)
+                    && self.bodyStatData.CurrentAnimation.typeKind != AnimationType.StepBwd
+                    && self.bodyStatData.CurrentAnimation.typeKind != AnimationType.StepFwd)
                 {
                     akiSeconds.contents = akiSeconds.contents - 1;
                     if (akiSeconds.contents == 0)
@@ -1051,9 +1051,9 @@ namespace Pumpkin
                     }
                 }
 
-                if (currDis.contents > atkDis && akiSeconds.contents > 0 && self.bodyStatData.dlt.dkk != AnimationType.StepFwd)
+                if (currDis.contents > atkDis && akiSeconds.contents > 0 && self.bodyStatData.CurrentAnimation.typeKind != AnimationType.StepFwd)
                 {
-                    self.bodyActionData.dph.Invoke(true);
+                    self.bodyActionData.StepCallback.Invoke(true);
                 }
 
                 if (currDis.contents < akiMin && akiSeconds.contents > 0)
@@ -1065,9 +1065,9 @@ namespace Pumpkin
                         this.AtkResultList.RemoveAt(0);
                         return;
                     }
-                    if (self.bodyStatData.dlt.dkk != AnimationType.StepBwd)
+                    if (self.bodyStatData.CurrentAnimation.typeKind != AnimationType.StepBwd)
                     {
-                        self.bodyActionData.dph.Invoke(false);
+                        self.bodyActionData.StepCallback.Invoke(false);
                     }
                 }
                 return;
@@ -1079,13 +1079,13 @@ namespace Pumpkin
             if (this.FakeEnabled && Time.time > this.FakeStart)
             {
                 this.fakeFlag = false;
-                if (tar.bodyStatData.dlt.dkk != AnimationType.Atk)
+                if (tar.bodyStatData.CurrentAnimation.typeKind != AnimationType.Atk)
                 {
                     AtkPlus[] reachableAtks = Utils.filter<AtkPlus>().Invoke(new AiTables.IsWithinReach(self, currDis)).Invoke(this.AtkList);
                     if (reachableAtks.Length != 0)
                     {
-                        self.bodyActionData.dpn.Invoke(new Tuple<Tuple<string, FSharpOption<string>>, int>(aki, self.playerFlag ?
-                            EnemyAI.playerAtkLv(self.bodyStatData.dmf, aki.Item1, aki.Item2) : EnemyAI.notPlayerAtkLv<string>(aki.Item1, aki.Item2)));
+                        self.bodyActionData.AttackCallback.Invoke(new Tuple<Tuple<string, FSharpOption<string>>, int>(aki, self.playerFlag ?
+                            EnemyAI.playerAtkLv(self.bodyStatData.ChrPlusData, aki.Item1, aki.Item2) : EnemyAI.notPlayerAtkLv<string>(aki.Item1, aki.Item2)));
                     }
                 }
             }
@@ -1093,13 +1093,13 @@ namespace Pumpkin
 
         public void updStepHorAnswer(Character self, Character tar)
         {
-            bool tarRolling = tar.bodyStatData.dlt.dkk == AnimationType.RollLeft || tar.bodyStatData.dlt.dkk == AnimationType.RollRight;
-            bool selfNotRolling = self.bodyStatData.dlt.dkk != AnimationType.RollLeft && self.bodyStatData.dlt.dkk != AnimationType.RollRight;
+            bool tarRolling = tar.bodyStatData.CurrentAnimation.typeKind == AnimationType.RollLeft || tar.bodyStatData.CurrentAnimation.typeKind == AnimationType.RollRight;
+            bool selfNotRolling = self.bodyStatData.CurrentAnimation.typeKind != AnimationType.RollLeft && self.bodyStatData.CurrentAnimation.typeKind != AnimationType.RollRight;
 
             // This fires only on the frame the target starts a side roll, because TarRollHorFlag
             // still holds last frame's value and is updated below.
             if (selfNotRolling && tarRolling && tarRolling != this.TarRollHorFlag
-                && self.bodyStatData.dlt.dkk != AnimationType.Atk
+                && self.bodyStatData.CurrentAnimation.typeKind != AnimationType.Atk
                 && AniAction.isFaceToTar(self, tar)
                 && this.RollCooldown.isOver)
             {
@@ -1123,16 +1123,16 @@ namespace Pumpkin
             }
 
             this.isTarRollHor = tarRolling;
-            AnimationType aniType = self.bodyStatData.dlt.dkk;
+            AnimationType aniType = self.bodyStatData.CurrentAnimation.typeKind;
             if (!AniAction.isFaceToTar(self, tar)
                 && aniType != AnimationType.StepBwd && aniType != AnimationType.RollRight && aniType != AnimationType.RollLeft)
             {
                 // A non-parry attack is not turned out of before its last check ends.
                 if (aniType == AnimationType.Atk && this.NotParryFlag)
                 {
-                    AniInfo informationClip = self.bodyStatData.dlt.dkj;
+                    AniInfo informationClip = self.bodyStatData.CurrentAnimation.mainInfo;
                     float lastCheckEnd = AniUtils.lastCheck(informationClip.Events).Item2;
-                    if (self.bodyStatData.dlv < lastCheckEnd)
+                    if (self.bodyStatData.ProgressValue < lastCheckEnd)
                     {
                         return;
                     }
@@ -1146,16 +1146,16 @@ namespace Pumpkin
 
         public void updAtkAnswer(Character self, Character tar)
         {
-            switch (tar.bodyStatData.dlt.dkk)
+            switch (tar.bodyStatData.CurrentAnimation.typeKind)
             {
             case AnimationType.Atk:
                 bool hasCheck;
                 // With one or no check-all events, the target's attack counts only while some
                 // collider is enabled. With more events it always counts.
-                if (Utils.filter<AnimationEvent>().Invoke(new AiTables.IsCheckAll()).Invoke(tar.bodyStatData.dlt.dkj.Events).Length <= 1)
+                if (Utils.filter<AnimationEvent>().Invoke(new AiTables.IsCheckAll()).Invoke(tar.bodyStatData.CurrentAnimation.mainInfo.Events).Length <= 1)
                 {
                     hasCheck = SeqModule.Exists<SegmentCollider>(new AiTables.IsNotDisabled(),
-                        tar.bodyTfsData.dot.Values);
+                        tar.bodyTfsData.segmentCollidersByType.Values);
                 }
                 else
                 {
@@ -1163,10 +1163,10 @@ namespace Pumpkin
                 }
                 if (hasCheck)
                 {
-                    Tuple<string, FSharpOption<string>> tarAtk = tar.bodyStatData.dmp;
+                    Tuple<string, FSharpOption<string>> tarAtk = tar.bodyStatData.AtkNameTuple;
                     float[] items =
                         Utils.op_BarGreaterGreater<AnimationEvent, float>(
-                            Utils.filter<AnimationEvent>().Invoke(new AiTables.IsCheckAllB()).Invoke(tar.bodyStatData.dlt.dkj.Events),
+                            Utils.filter<AnimationEvent>().Invoke(new AiTables.IsCheckAllB()).Invoke(tar.bodyStatData.CurrentAnimation.mainInfo.Events),
                             new AiTables.CheckAllItem());
 
                     // DecideAtkAnswer runs only when some check item passes ExceedsTargetLimit.
@@ -1201,7 +1201,7 @@ namespace Pumpkin
             }
 
             // No AI step runs during Explosion.
-            if (self.bodyStatData.dlt.dkk == AnimationType.Explosion)
+            if (self.bodyStatData.CurrentAnimation.typeKind == AnimationType.Explosion)
             {
                 return;
             }
@@ -1220,15 +1220,15 @@ namespace Pumpkin
             // Answers to the target's attacks are only considered within 3 units while facing it,
             // and never during the character's own non-parry attack.
             if (self.bodyStatData.canAction && AniAction.isFaceToTar(self, tar) && Room.chrDis(self, tar) < 3f
-                && !(self.bodyStatData.dlt.dkk == AnimationType.Atk && this.NotParryFlag))
+                && !(self.bodyStatData.CurrentAnimation.typeKind == AnimationType.Atk && this.NotParryFlag))
             {
                 this.updAtkAnswer(self, tar);
             }
-            // Attack scheduling needs x within 0.05 of zero and Params[3] seconds past dlz.
-            if (Math.Abs(self.bodyTfsData.dno.position.x) < 0.05f && self.bodyStatData.canAction
-                && self.bodyStatData.dlz + EnemyAI.Params[3] < Time.time)
+            // Attack scheduling needs x within 0.05 of zero and Params[3] seconds past LockUntil.
+            if (Math.Abs(self.bodyTfsData.rootTf.position.x) < 0.05f && self.bodyStatData.canAction
+                && self.bodyStatData.LockUntil + EnemyAI.Params[3] < Time.time)
             {
-                AnimationType aniType = self.bodyStatData.dlt.dkk;
+                AnimationType aniType = self.bodyStatData.CurrentAnimation.typeKind;
                 if (this.atkRsts.Count == 0)
                 {
                     Utils.forRecord("不间断攻击");
@@ -1250,7 +1250,7 @@ namespace Pumpkin
         /// <summary>
         /// This is the tutorial loop. It has no Explosion check and no answers to the target's
         /// attacks. It attacks only in the Parry, GoodParry and StabAnswer tutorials, after a fixed
-        /// 4.5 s wait, and it requires differing dlk values instead of facing the target.
+        /// 4.5 s wait, and it requires differing FwdRightFlag values instead of facing the target.
         /// </summary>
         public void tutUpd(Character self, Character tar)
         {
@@ -1272,9 +1272,9 @@ namespace Pumpkin
             if (fightTut != null && (fightTut.Value == FightTutTyp.Parry || fightTut.Value == FightTutTyp.GoodParry || fightTut.Value == FightTutTyp.StabAnswer))
             {
                 bool readyToAct;
-                if (Math.Abs(self.bodyTfsData.dno.position.x) < 0.05f && self.bodyStatData.canAction)
+                if (Math.Abs(self.bodyTfsData.rootTf.position.x) < 0.05f && self.bodyStatData.canAction)
                 {
-                    readyToAct = self.bodyStatData.dlz + EnemyAI.Params[3] < Time.time;
+                    readyToAct = self.bodyStatData.LockUntil + EnemyAI.Params[3] < Time.time;
                 }
                 else
                 {
@@ -1282,7 +1282,7 @@ namespace Pumpkin
                 }
                 if (readyToAct)
                 {
-                    AnimationType dkk = self.bodyStatData.dlt.dkk;
+                    AnimationType dkk = self.bodyStatData.CurrentAnimation.typeKind;
                     if (this.atkRsts.Count == 0)
                     {
                         this.nextAtkTime = Time.time + 4.5f;
@@ -1291,7 +1291,7 @@ namespace Pumpkin
                     }
                     bool flag;
 
-                    if (Time.time > this.NextAttackTime && dkk != AnimationType.StepLeft && dkk != AnimationType.StepRight && self.bodyStatData.dlk != tar.bodyStatData.dlk)
+                    if (Time.time > this.NextAttackTime && dkk != AnimationType.StepLeft && dkk != AnimationType.StepRight && self.bodyStatData.FwdRightFlag != tar.bodyStatData.FwdRightFlag)
                     {
                         flag = true;
                     }

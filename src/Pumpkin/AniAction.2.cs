@@ -90,7 +90,7 @@ namespace Pumpkin
 
       // The target must lie ahead in the facing direction. Equal z never allows a roll.
       bool isRollPreCond =
-        self.bodyStatData.isFacingFwd
+        self.bodyStatData.FwdRightFlag
           ? tarZ > selfZ
           : tarZ < selfZ;
       if (isRollPreCond)
@@ -108,7 +108,7 @@ namespace Pumpkin
 
     public static bool isFaceToTar(Character self, Character tar)
     {
-      if (self.bodyStatData.isFacingFwd)
+      if (self.bodyStatData.FwdRightFlag)
       {
         return
           (self.bodyTfsData.root.position.z <
@@ -130,8 +130,8 @@ namespace Pumpkin
       // Preserve only when leaving a looping clip for a one-shot clip. The length check skips the
       // case where no clip has played yet.
       bool needPreserve =
-        (chr.bodyStatData.activeAniObj.clipArray.Length != 0) &&
-        chr.bodyStatData.activeAniObj.mainAnimClip.isLooping &&
+        (chr.bodyStatData.CurrentAnimation.clipArray.Length != 0) &&
+        chr.bodyStatData.CurrentAnimation.mainAnimClip.isLooping &&
         !aniObj.mainAnimClip.isLooping;
 
       // Layers come from the outgoing mask array, so layers the old animation used but the new one
@@ -139,10 +139,10 @@ namespace Pumpkin
       int[] filteredLayers =
         filter<int>()
           .Invoke(new ClipFilter(aniObj))
-          .Invoke(chr.bodyStatData.activeAniObj.maskArray);
+          .Invoke(chr.bodyStatData.CurrentAnimation.maskArray);
 
       iter<int>()
-        .Invoke(chr.antrData.stopLayer)
+        .Invoke(chr.antrData.FadeZeroAction)
         .Invoke(filteredLayers);
 
       FSharpFunc<AnimationClip[], int[]>.InvokeFast(
@@ -183,9 +183,9 @@ namespace Pumpkin
 
       // The running IK task is cancelled before a new one starts, so two blends never drive the
       // same limbs. Characters without IK layers skip it.
-      if (chr.antrData.ikLayers.Length > 0)
+      if (chr.antrData.IkObjectData.Length > 0)
       {
-        chr.antrData.ikTask.flag = false;
+        chr.antrData.LimbIkTask.flag = false;
         chr.antrData.limbIk =
           excute<Task>(task(
             new IkBlendAll(ikSpd, chr, aniObj, clipLen)
@@ -194,7 +194,7 @@ namespace Pumpkin
 
       // The sign follows adjustFoot, so the interpolant rises (+) or falls (-) by Params1[12] per
       // second of frame time.
-      chr.antrData.setInterpolant.Invoke(
+      chr.antrData.AdjustFootAction.Invoke(
         (aniObj.adjustFoot
           ? 1f
           : -1f) *
@@ -203,8 +203,7 @@ namespace Pumpkin
       );
 
       // sync pre and current aniObj
-      chr.bodyStatData.preAniObj = chr.bodyStatData.activeAniObj;
-      // preAniObj takes activeAniObj, not the previous curAniObj.
+      chr.bodyStatData.preAniObj = chr.bodyStatData.CurrentAnimation;
       chr.bodyStatData.curAniObj = aniObj;
     }
 
@@ -230,7 +229,7 @@ namespace Pumpkin
       Character chr, AniObj aniObj
     )
     {
-      var s = chr.bodyStatData.isFacingFwd
+      var s = chr.bodyStatData.FwdRightFlag
         ? Vector3.forward
         : Vector3.back;
 
@@ -242,9 +241,9 @@ namespace Pumpkin
 
         // A footstep plays only once the timer has run out, and restarting the cooldown sets the
         // gap to the next one.
-        if (chr.bodyStatData.stepTimer.isOver)
+        if (chr.bodyStatData.StepCooldown.isOver)
         {
-          SoundEffects.walk(chr.chrBase.footstepSource);
+          SoundEffects.walk(chr.chrBase.stepName);
           chr.bodyStatData.stepCd = walkFwdCd();
         }
       }
@@ -255,9 +254,9 @@ namespace Pumpkin
         chr.bodyStatData.nextPos =
           chr.bodyTfsData.root.position - s * AttrDfn.WalkBwdSpd * Time.deltaTime;
 
-        if (chr.bodyStatData.stepTimer.isOver)
+        if (chr.bodyStatData.StepCooldown.isOver)
         {
-          SoundEffects.walk(chr.chrBase.footstepSource);
+          SoundEffects.walk(chr.chrBase.stepName);
           chr.bodyStatData.stepCd = walkBwdCd();
         }
       }
@@ -266,21 +265,21 @@ namespace Pumpkin
         chr.bodyStatData.nextPos =
           chr.bodyTfsData.root.position + s * Params1[16] * Time.deltaTime;
 
-        if (chr.bodyStatData.stepTimer.isOver)
+        if (chr.bodyStatData.StepCooldown.isOver)
         {
-          SoundEffects.walk(chr.chrBase.footstepSource);
+          SoundEffects.walk(chr.chrBase.stepName);
           chr.bodyStatData.stepCd = rlxWalkCd();
         }
       }
 
       // apply offset...
-      chr.bodyTfsData.rightHand.localPosition =
-        Vector3.Lerp(chr.bodyTfsData.rightHand.localPosition, aniObj.rightPoseData.Item1, Params1[9] * Time.deltaTime);
-      chr.bodyTfsData.rightHand.localRotation =
-        Quaternion.Slerp(chr.bodyTfsData.rightHand.localRotation, aniObj.rightPoseData.Item2, Params1[9] * Time.deltaTime);
+      chr.bodyTfsData.rWpTf.localPosition =
+        Vector3.Lerp(chr.bodyTfsData.rWpTf.localPosition, aniObj.rightPoseData.Item1, Params1[9] * Time.deltaTime);
+      chr.bodyTfsData.rWpTf.localRotation =
+        Quaternion.Slerp(chr.bodyTfsData.rWpTf.localRotation, aniObj.rightPoseData.Item2, Params1[9] * Time.deltaTime);
 
       // update wp transform when left hand != null
-      if (!Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityIntrinsic(chr.bodyTfsData.leftHand, null))
+      if (!Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityIntrinsic(chr.bodyTfsData.lWpTf, null))
       {
         OptionModule.Iterate(new BoneTransformApplier(chr), aniObj.leftPoseData);
       }
@@ -292,7 +291,7 @@ namespace Pumpkin
     /// </summary>
     public static void playAniUi(Character self, AniObj aniObj)
     {
-      self.antrData.uiTask.flag = false;
+      self.antrData.NormalTaskSlot.flag = false;
       AniInfo aniInfo = aniObj.mainInfo;
 
       playClipCore(self, aniObj, Params1[2], Params1[0]);
@@ -306,15 +305,15 @@ namespace Pumpkin
           ? curList[new Tuple<string, FSharpOption<string>>(aniObj.mainAnimClip.name, null)].speedValue
           : 0f;
 
-      self.antrData.setClipSpeed.Invoke(
+      self.antrData.SetSpeedAction.Invoke(
         Tuple.Create(aniObj.mainAnimClip, aniInfo.Speed * (1f + curAtkSpd))
       );
 
       // #poseprocess
-      self.bodyTfsData.rightHand.localPosition = aniObj.rightPoseData.Item1;
-      self.bodyTfsData.rightHand.localRotation = aniObj.rightPoseData.Item2;
+      self.bodyTfsData.rWpTf.localPosition = aniObj.rightPoseData.Item1;
+      self.bodyTfsData.rWpTf.localRotation = aniObj.rightPoseData.Item2;
 
-      if (!Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityIntrinsic(self.bodyTfsData.leftHand, null))
+      if (!Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityIntrinsic(self.bodyTfsData.lWpTf, null))
       {
         OptionModule.Iterate(new BoneTransformUiApplier(self), aniObj.leftPoseData);
       }

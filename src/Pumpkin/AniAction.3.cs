@@ -14,8 +14,8 @@ namespace Pumpkin
         {
             if (string.Equals(self.name, "gold1"))
             {
-                self.bodyTfsData.namedTfs["__bowLine0"].gameObject.SetActive(false);
-                self.bodyTfsData.namedTfs["__bowLine1"].gameObject.SetActive(false);
+                self.bodyTfsData.otherTfsByName["__bowLine0"].gameObject.SetActive(false);
+                self.bodyTfsData.otherTfsByName["__bowLine1"].gameObject.SetActive(false);
             }
             else if (string.Equals(self.name, "demon"))
             {
@@ -89,12 +89,12 @@ namespace Pumpkin
             // Balance at or below zero always locks. Otherwise a looping clip never locks, and a
             // non-looping clip locks only while rotating.
             self.bodyStatData.isLock = (self.bodyStatData.BalCount <= 0) ? true : (clip.isLooping ? false : self.bodyStatData.RotatingFlag);
-            self.antrData.moveSignal.flag = false;
+            self.antrData.NormalTaskSlot.flag = false;
             self.bodyStatData.proc = 0f;
             self.bodyStatData.isEnd = false;
-            ICollection<SegmentCollider> values = self.bodyTfsData.segColliders.Values;
+            ICollection<SegmentCollider> values = self.bodyTfsData.segmentCollidersByType.Values;
             SeqModule.Iterate<SegmentCollider>(new SegmentClearer(skill), values);
-            ICollection<FSharpFunc<Tuple<bool, int, bool>, Unit>> callbacks = self.antrData.checkCallbacks.Values;
+            ICollection<FSharpFunc<Tuple<bool, int, bool>, Unit>> callbacks = self.antrData.ContactEffectMap.Values;
             SeqModule.Iterate<FSharpFunc<Tuple<bool, int, bool>, Unit>>(new InvokeDefaultCallback(), callbacks);
             // The move distance comes from the attribute that matches the clip kind. Only a
             // backward dash is scaled by equipment, and any other kind uses 1.
@@ -111,7 +111,7 @@ namespace Pumpkin
             // Only attack clips carry hit checks, and every other kind gets an empty array.
             Tuple<float, float, CheckTyp, FSharpRef<bool>, FSharpRef<bool>, FSharpRef<bool>, FSharpRef<int>>[] checks = (kind == AnimationType.Atk) ? Utils.op_BarGreaterGreater<AnimationEvent, Tuple<float, float, CheckTyp, FSharpRef<bool>, FSharpRef<bool>, FSharpRef<bool>, FSharpRef<int>>>(Utils.filter<AnimationEvent>().Invoke(new IsCheckAllEvent2()).Invoke(info.Events), new CheckAllToChecks()) : new Tuple<float, float, CheckTyp, FSharpRef<bool>, FSharpRef<bool>, FSharpRef<bool>, FSharpRef<int>>[0];
             bool isRoll = (aniObj.typeKind == AnimationType.RollLeft) || (aniObj.typeKind == AnimationType.RollRight);
-            self.antrData.rotSignal.flag = false;
+            self.antrData.RotTaskSlot.flag = false;
             if (self.bodyStatData.RotatingFlag)
             {
                 bool turnsOutward = self.bodyStatData.FwdRightFlag ? (aniObj.typeKind == AnimationType.RollRight) : (aniObj.typeKind == AnimationType.RollLeft);
@@ -185,12 +185,12 @@ namespace Pumpkin
             }
             if (self.bodyStatData.BashFlag && self.bodyStatData.AtkFlag)
             {
-                EffectPlayer.showLoopObj("redReady", self.bodyTfsData.effectAnchor.position);
+                EffectPlayer.showLoopObj("redReady", self.bodyTfsData.upperChestTf.position);
                 CamFlare.redReady();
             }
             if (self.playerFlag && (self.bodyStatData.InspireFlag && self.bodyStatData.AtkFlag))
             {
-                EffectPlayer.showLoopObj("blueReady", self.bodyTfsData.effectAnchor.position);
+                EffectPlayer.showLoopObj("blueReady", self.bodyTfsData.upperChestTf.position);
                 SoundEffects.playSingle("inspireAlert");
                 if (self.playerFlag)
                 {
@@ -203,7 +203,7 @@ namespace Pumpkin
                 {
                     SoundEffects.stabAlert();
                     CamFlare.stab();
-                    IDictionary<CheckTyp, SegmentCollider> colliders = self.bodyTfsData.segColliders;
+                    IDictionary<CheckTyp, SegmentCollider> colliders = self.bodyTfsData.segmentCollidersByType;
                     Tuple<float, float, CheckTyp> firstCheck = AniUtils.fstCheck(self.bodyStatData.CurrentAnimation.mainInfo.Events);
                     SegmentCollider collider = colliders[firstCheck.Item3];
                     GameObject stabLight = EffectPlayer.getLoopObj("stabLight");
@@ -217,7 +217,7 @@ namespace Pumpkin
                 }
             }
             float trailTime = Params2[17] / clipSpeed;
-            FSharpOption<Element> elementOpt = self.bodyStatData.EleFlag ? self.chrBase.element : null;
+            FSharpOption<Element> elementOpt = self.bodyStatData.EleFlag ? self.chrBase.elementOption : null;
             FSharpFunc<Unit, Unit> func = new AniActionStep(self, skill, aniObj, clip, info, kind, clipSpeed, moveDir, duration, scaledMoves, checks, isRoll, startX, startZ, endZ, rollPath, trailTime, elementOpt, elapsed);
             self.antrData.normalTask = Utils.excute<Task>(new Task(new IsNotLockedPredicate(self), func, new NoOpUnitAction(), new NoOpUnitCallback()));
         }
@@ -301,9 +301,9 @@ namespace Pumpkin
             // fighters.
             chr0.bodyStatData.nextPos = chr0.bodyTfsData.root.position;
             chr1.bodyStatData.nextPos = chr1.bodyTfsData.root.position;
-            ICollection<SegmentCollider> values = chr0.bodyTfsData.segColliders.Values;
+            ICollection<SegmentCollider> values = chr0.bodyTfsData.segmentCollidersByType.Values;
             SeqModule.Iterate<SegmentCollider>(new ChrZeroColliderUpdater(chr0), values);
-            ICollection<SegmentCollider> collection2 = chr1.bodyTfsData.segColliders.Values;
+            ICollection<SegmentCollider> collection2 = chr1.bodyTfsData.segmentCollidersByType.Values;
             SeqModule.Iterate<SegmentCollider>(new ChrOneColliderUpdater(chr1), collection2);
         }
 

@@ -27,12 +27,12 @@ namespace Pumpkin
     /// </summary>
     public static void checkAtk2(Character chr1, Character chr2)
     {
-      Tuple<AnimationType, AnimationType> tuple = new Tuple<AnimationType, AnimationType>(chr1.bodyStatData.CurrentAnimation.AniType, chr2.bodyStatData.CurrentAnimation.AniType);
+      Tuple<AnimationType, AnimationType> tuple = new Tuple<AnimationType, AnimationType>(chr1.bodyStatData.CurrentAnimation.typeKind, chr2.bodyStatData.CurrentAnimation.typeKind);
       if (tuple.Item1 == AnimationType.AtkLf && tuple.Item2 == AnimationType.AtkLf)
       {
         if (chr1.bodyStatData.FwdRightFlag != chr2.bodyStatData.FwdRightFlag)
         {
-          IDictionary<CheckTyp, SegmentCollider> colliders = chr1.bodyTfsData.Colliders;
+          IDictionary<CheckTyp, SegmentCollider> colliders = chr1.bodyTfsData.segmentCollidersByType;
           SeqModule.Iterate<KeyValuePair<CheckTyp, SegmentCollider>>(new CheckColliderIterationAction(chr2, chr1), colliders);
         }
       }
@@ -50,9 +50,9 @@ namespace Pumpkin
       else
         GameInput.atkedVib();
       // The first check event of the attack clip picks the limb, and through it the weapon.
-      // Colliders must hold an entry for that check type.
-      CheckTyp checkTyp1 = AniUtils.fstCheck(atkChr.bodyStatData.CurrentAnimation.Info.Events).Item3;
-      Transform endTfs = atkChr.bodyTfsData.Colliders[checkTyp1].EndTransform;
+      // segmentCollidersByType must hold an entry for that check type.
+      CheckTyp checkTyp1 = AniUtils.fstCheck(atkChr.bodyStatData.CurrentAnimation.mainInfo.Events).Item3;
+      Transform endTfs = atkChr.bodyTfsData.segmentCollidersByType[checkTyp1].EndTransform;
       // Taken before onAtked runs, so the effects and sounds below use the stun state from before
       // this hit.
       bool flag1 = defChr.bodyStatData.StunDuration > Time.time;
@@ -72,7 +72,7 @@ namespace Pumpkin
       else
       {
         // Any check type other than RH uses the left weapon.
-        WeaponType wpTyp = checkTyp1 == CheckTyp.RH ? atkChr.chrBase.RightWeapon : atkChr.chrBase.LeftWeapon;
+        WeaponType wpTyp = checkTyp1 == CheckTyp.RH ? atkChr.chrBase.rightWeaponType : atkChr.chrBase.leftWeaponType;
         switch (wpTyp)
         {
           // Fists get a shockwave but no blood effect.
@@ -92,7 +92,7 @@ namespace Pumpkin
             break;
           default:
             // Stab clips burst as Explosion; other weapons bleed Normal.
-            BloodTyp bloodTyp = AniEvtMod.isStab(atkChr.bodyStatData.CurrentAnimation.Clip.name) ? BloodTyp.Explosion : BloodTyp.Normal;
+            BloodTyp bloodTyp = AniEvtMod.isStab(atkChr.bodyStatData.CurrentAnimation.mainAnimClip.name) ? BloodTyp.Explosion : BloodTyp.Normal;
             EffectPlayer.showBloodEft(defChr, hitPt, endTfs.rotation, flag1, bloodTyp);
             SoundEffects.blood(wpTyp, false, isStab, flag1);
             break;
@@ -116,7 +116,7 @@ namespace Pumpkin
     /// </summary>
     public static void checkParry(Character atkChr, Character defChr, bool isStab)
     {
-      KeyValuePair<CheckTyp, SegmentCollider>[] colliders = Utils.toArray<KeyValuePair<CheckTyp, SegmentCollider>>().Invoke(atkChr.bodyTfsData.Colliders);
+      KeyValuePair<CheckTyp, SegmentCollider>[] colliders = Utils.toArray<KeyValuePair<CheckTyp, SegmentCollider>>().Invoke(atkChr.bodyTfsData.segmentCollidersByType);
       Utils.iter<KeyValuePair<CheckTyp, SegmentCollider>>().Invoke(new ParryCheckAction(isStab, defChr, atkChr)).Invoke(colliders);
     }
 
@@ -126,8 +126,8 @@ namespace Pumpkin
     /// </summary>
     public static void chekAtk(Character atkChr, Character defChr)
     {
-      bool isStab = AniEvtMod.isStab(atkChr.bodyStatData.CurrentAnimation.Clip.name);
-      Tuple<AnimationType, AnimationType> tuple2 = new Tuple<AnimationType, AnimationType>(atkChr.bodyStatData.CurrentAnimation.AniType, defChr.bodyStatData.CurrentAnimation.AniType);
+      bool isStab = AniEvtMod.isStab(atkChr.bodyStatData.CurrentAnimation.mainAnimClip.name);
+      Tuple<AnimationType, AnimationType> tuple2 = new Tuple<AnimationType, AnimationType>(atkChr.bodyStatData.CurrentAnimation.typeKind, defChr.bodyStatData.CurrentAnimation.typeKind);
       // A defender in Def stance who faces the other way from the attacker gets a parry check
       // instead of a hit.
       if (tuple2.Item1 == AnimationType.AtkLf && tuple2.Item2 == AnimationType.Def && atkChr.bodyStatData.FwdRightFlag != defChr.bodyStatData.FwdRightFlag)
@@ -153,8 +153,8 @@ namespace Pumpkin
         return;
       if (tuple2.Item1 == AnimationType.AtkLf)
       {
-        Vector3 defPos = defChr.bodyTfsData.Root.position;
-        Vector3 atkPos = atkChr.bodyTfsData.Root.position;
+        Vector3 defPos = defChr.bodyTfsData.rootTf.position;
+        Vector3 atkPos = atkChr.bodyTfsData.rootTf.position;
         // Counts as in front only if the two roots are at least a fifth of Room.MinDis apart on z
         // (MinDis 5 gives 1.0) and the attacker faces toward the defender: facing right needs a
         // smaller z than the defender.
@@ -165,7 +165,7 @@ namespace Pumpkin
           int num;
           // Reads the same value as tuple2.Item2. Jump and Flip both count as airborne for the hit
           // handler.
-          switch (defChr.bodyStatData.CurrentAnimation.AniType)
+          switch (defChr.bodyStatData.CurrentAnimation.typeKind)
           {
             case AnimationType.Jump:
             case AnimationType.Flip:
@@ -179,7 +179,7 @@ namespace Pumpkin
           bool tarStn = item2 == AnimationType.Stun;
           // The colliders are turned into an array first, then each one is tested against the
           // defender.
-          KeyValuePair<CheckTyp, SegmentCollider>[] colliders = Utils.toArray<KeyValuePair<CheckTyp, SegmentCollider>>().Invoke(atkChr.bodyTfsData.Colliders);
+          KeyValuePair<CheckTyp, SegmentCollider>[] colliders = Utils.toArray<KeyValuePair<CheckTyp, SegmentCollider>>().Invoke(atkChr.bodyTfsData.segmentCollidersByType);
           Utils.iter<KeyValuePair<CheckTyp, SegmentCollider>>().Invoke(new IntersectionHandler(defChr, atkChr, isStab, defJp, tarStn)).Invoke(colliders);
         }
       }

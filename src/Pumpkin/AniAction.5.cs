@@ -382,13 +382,13 @@ namespace Pumpkin {
         /// </summary>
         public override Unit Invoke(UnityEngine.AnimationClip clip, int layer) {
           Tuple<UnityEngine.AnimationClip,int>[] a;
-          var b = this.@chr.bodyStatData.currentAniObj.clipArray;
-          var c = this.@chr.bodyStatData.currentAniObj.maskArray;
+          var b = this.@chr.bodyStatData.CurrentAnimation.clipArray;
+          var c = this.@chr.bodyStatData.CurrentAnimation.maskArray;
           a = Utils.zip<UnityEngine.AnimationClip, int>().Invoke(b).Invoke(c);
           if (Utils.exists<Tuple<UnityEngine.AnimationClip,int>>().Invoke(new ClipLayerMatcher(clip, layer)).Invoke(a)) {
-            return this.@chr.antrData.crossFadeExisting.Invoke(new Tuple<UnityEngine.AnimationClip,float,int>(clip, this.crossfade, layer));
+            return this.@chr.antrData.FadeSelfAction.Invoke(new Tuple<UnityEngine.AnimationClip,float,int>(clip, this.crossfade, layer));
           }
-          return this.@chr.antrData.crossFadeNew.Invoke(new Tuple<UnityEngine.AnimationClip,float,int,bool>(clip, this.crossfade, layer, this.isZeroCurStat));
+          return this.@chr.antrData.CrossfadeAction.Invoke(new Tuple<UnityEngine.AnimationClip,float,int,bool>(clip, this.crossfade, layer, this.isZeroCurStat));
         }
       }
       
@@ -399,11 +399,11 @@ namespace Pumpkin {
         }
         
         /// <summary>
-        /// Looks up the animation info by clip name and tests for typeId 0. The copies below repeat
+        /// Looks up the animation info by clip name and tests for IkKind 0. The copies below repeat
         /// this same test.
         /// </summary>
         public override bool Invoke(UnityEngine.AnimationClip x) {
-          return (AniEvtMod.@aniInfo(x.name).typeId == 0);
+          return (AniEvtMod.@aniInfo(x.name).IkKind == 0);
         }
       }
       
@@ -424,7 +424,7 @@ namespace Pumpkin {
         }
         
         public override bool Invoke(UnityEngine.AnimationClip x) {
-          return (AniEvtMod.@aniInfo(x.name).typeId == 0);
+          return (AniEvtMod.@aniInfo(x.name).IkKind == 0);
         }
       }
       
@@ -445,7 +445,7 @@ namespace Pumpkin {
         }
         
         public override bool Invoke(UnityEngine.AnimationClip x) {
-          return (AniEvtMod.@aniInfo(x.name).typeId == 0);
+          return (AniEvtMod.@aniInfo(x.name).IkKind == 0);
         }
       }
       
@@ -466,7 +466,7 @@ namespace Pumpkin {
         }
         
         public override bool Invoke(UnityEngine.AnimationClip x) {
-          return (AniEvtMod.@aniInfo(x.name).typeId == 0);
+          return (AniEvtMod.@aniInfo(x.name).IkKind == 0);
         }
       }
       
@@ -487,7 +487,7 @@ namespace Pumpkin {
         }
         
         public override bool Invoke(UnityEngine.AnimationClip x) {
-          return (AniEvtMod.@aniInfo(x.name).typeId == 0);
+          return (AniEvtMod.@aniInfo(x.name).IkKind == 0);
         }
       }
       
@@ -508,7 +508,7 @@ namespace Pumpkin {
         }
         
         public override bool Invoke(UnityEngine.AnimationClip x) {
-          return (AniEvtMod.@aniInfo(x.name).typeId == 0);
+          return (AniEvtMod.@aniInfo(x.name).IkKind == 0);
         }
       }
       
@@ -567,7 +567,7 @@ namespace Pumpkin {
           float delta;
           // unscaledDeltaTime keeps the blend moving when Time.timeScale is slowed or zero. With
           // deltaTime at timeScale 0 the weights would freeze.
-          if (this.@chr.antrData.unscaledTime) {
+          if (this.@chr.antrData.UnscaledTimeFlag) {
             delta = UnityEngine.Time.unscaledDeltaTime;
           } else {
             delta = UnityEngine.Time.deltaTime;
@@ -594,10 +594,10 @@ namespace Pumpkin {
         }
         
         /// <summary>
-        /// Runs IkBlendStep over every entry in the character's ikWeights each time it is invoked.
+        /// Runs IkBlendStep over every entry in the character's IkObjectData each time it is invoked.
         /// </summary>
         public override Unit Invoke(Unit unitVar0) {
-          var funcs = this.@chr.antrData.ikWeights;
+          var funcs = this.@chr.antrData.IkObjectData;
           return Utils.iter<Tuple<int,FSharpFunc<Unit,Tuple<float,float>>,FSharpFunc<Tuple<float,float>,Unit>>>().Invoke(new IkBlendStep(this.ikSpd, this.chr, this.aniObj, this.ikTyp)).Invoke(funcs);
         }
       }
@@ -618,8 +618,8 @@ namespace Pumpkin {
         public override Unit Invoke(Tuple<UnityEngine.Vector3,UnityEngine.Quaternion> tupledArg) {
           UnityEngine.Vector3 pos = tupledArg.Item1;
           UnityEngine.Quaternion rot = tupledArg.Item2;
-          this.@chr.bodyTfsData.modelTransform.localPosition = UnityEngine.Vector3.Lerp(this.@chr.bodyTfsData.modelTransform.localPosition, pos, (AniAction.@Params1[9] * UnityEngine.Time.deltaTime));
-          this.@chr.bodyTfsData.modelTransform.localRotation = UnityEngine.Quaternion.Slerp(this.@chr.bodyTfsData.modelTransform.localRotation, rot, (AniAction.@Params1[9] * UnityEngine.Time.deltaTime));
+          this.@chr.bodyTfsData.lWpTf.localPosition = UnityEngine.Vector3.Lerp(this.@chr.bodyTfsData.lWpTf.localPosition, pos, (AniAction.@Params1[9] * UnityEngine.Time.deltaTime));
+          this.@chr.bodyTfsData.lWpTf.localRotation = UnityEngine.Quaternion.Slerp(this.@chr.bodyTfsData.lWpTf.localRotation, rot, (AniAction.@Params1[9] * UnityEngine.Time.deltaTime));
           return null;
         }
       }
@@ -638,8 +638,8 @@ namespace Pumpkin {
         public override Unit Invoke(Tuple<UnityEngine.Vector3,UnityEngine.Quaternion> tupledArg) {
           UnityEngine.Vector3 pos = tupledArg.Item1;
           UnityEngine.Quaternion rot = tupledArg.Item2;
-          this.@self.bodyTfsData.modelTransform.localPosition = pos;
-          this.@self.bodyTfsData.modelTransform.localRotation = rot;
+          this.@self.bodyTfsData.lWpTf.localPosition = pos;
+          this.@self.bodyTfsData.lWpTf.localRotation = rot;
           return null;
         }
       }

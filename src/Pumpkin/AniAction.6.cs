@@ -43,9 +43,9 @@ namespace Pumpkin
                 // check wind
                 if (isFstCheck.Value && self.bodyStatData.ProgressValue >= sT*0.2f) {
                     // The wind-up call fires once, at a fifth of the start time. With sT 0.5 it
-                    // fires when progress reaches 0.1. dkv needs an entry for every CheckTyp this
+                    // fires when progress reaches 0.1. ContactEffectMap needs an entry for every CheckTyp this
                     // reaches.
-                    self.antrData.dkv [checkTyp].Invoke(new Tuple<bool, int, bool> (true, 0, false));
+                    self.antrData.ContactEffectMap [checkTyp].Invoke(new Tuple<bool, int, bool> (true, 0, false));
 
                     isFstCheck.Value = false;
                 }
@@ -63,7 +63,7 @@ namespace Pumpkin
                     // with 0.05 ahead opens at 0.25. This test runs before the end test, so an
                     // entry whose whole window passes in one frame still gets this call before
                     // moving to 2.
-                    self.antrData.dks.Invoke(new Tuple<AnimationClip, float>(aniObj.mainAnimClip, info.Speed));
+                    self.antrData.SetSpeedAction.Invoke(new Tuple<AnimationClip, float>(aniObj.mainAnimClip, info.Speed));
 
                     hitIdx.Value = 1;
                 }
@@ -72,11 +72,11 @@ namespace Pumpkin
                 if (self.bodyStatData.ProgressValue >= eT && hitIdx.Value != 2) {
                     hitIdx.Value = 2;
 
-                    // Only the end of the last entry runs InvokeWithDefaultArgs over every dkv
+                    // Only the end of the last entry runs InvokeWithDefaultArgs over every ContactEffectMap
                     // callback. If an earlier entry ends later than the last one, this happens
                     // while that entry is still open.
                     if (i == checks.Length - 1) {
-                        SeqModule.Iterate(new InvokeWithDefaultArgs(), self.antrData.dkv.Values);
+                        SeqModule.Iterate(new InvokeWithDefaultArgs(), self.antrData.ContactEffectMap.Values);
                     }
                 }
 
@@ -86,7 +86,7 @@ namespace Pumpkin
         }
 
         /// <summary>
-        /// This is one frame of the check pass. It stores the dkq value for the main layer into
+        /// This is one frame of the check pass. It stores the CurTimeFunc value for the main layer into
         /// proc, then walks every entry with its index.
         /// </summary>
         internal sealed class AniUiStep : FSharpFunc<Unit, Unit> {
@@ -107,7 +107,7 @@ namespace Pumpkin
             }
 
             public override Unit Invoke(Unit unitVar) {
-                self.bodyStatData.proc = self.antrData.dkq.Invoke(aniObj.mainLayerIndex);
+                self.bodyStatData.proc = self.antrData.CurTimeFunc.Invoke(aniObj.mainLayerIndex);
 
                 return Utils.iteri<Tuple<float, float, CheckTyp, FSharpRef<bool>, FSharpRef<bool>, FSharpRef<int>>>()
                     .Invoke(new ApplyCheckAction(self, aniObj, info, checks, fstCheckAheadTime))
@@ -185,7 +185,7 @@ namespace Pumpkin
                 // spd 1.2 on a clip with Speed 0.5 gives 0.6.
                 var clipSpd = spd * AniEvtMod.aniInfo(x.name).Speed;
 
-                return self.antrData.dks.Invoke(new Tuple<AnimationClip, float>(x, clipSpd));
+                return self.antrData.SetSpeedAction.Invoke(new Tuple<AnimationClip, float>(x, clipSpd));
             }
         }
 
@@ -362,8 +362,8 @@ namespace Pumpkin
                 // This is recomputed every frame from the remaining angle and the x position, so
                 // the lock can clear again partway through the turn.
                 self.bodyStatData.isLock = ang > Params2[14]
-                    || Math.Abs(self.bodyTfsData.dno.position.x) > Params2[25];
-                self.bodyTfsData.dno.rotation = rot;
+                    || Math.Abs(self.bodyTfsData.rootTf.position.x) > Params2[25];
+                self.bodyTfsData.rootTf.rotation = rot;
 
                 return null;
             }
@@ -444,7 +444,7 @@ namespace Pumpkin
                         case AnimationType.RollBwd:
                         case AnimationType.DashFwd:
                         case AnimationType.DashBwd:
-                            EffectPlayer.showLoopObj("groundDust", self.bodyTfsData.dno.position);
+                            EffectPlayer.showLoopObj("groundDust", self.bodyTfsData.rootTf.position);
                             break;
                     }
 
@@ -452,15 +452,15 @@ namespace Pumpkin
                         case AnimationType.Roll:
                         case AnimationType.RollFwd:
                         case AnimationType.RollBwd:
-                            SoundEffects.roll(self.chrBase.dgw);
+                            SoundEffects.roll(self.chrBase.stepName);
                             break;
                         case AnimationType.DashFwd:
-                            SoundEffects.dashFwd(self.chrBase.dgw);
+                            SoundEffects.dashFwd(self.chrBase.stepName);
                             break;
                         case AnimationType.DashBwd:
                         case AnimationType.BackStep:
                         case AnimationType.BackStepLong:
-                            SoundEffects.dashBwd(self.chrBase.dgw);
+                            SoundEffects.dashBwd(self.chrBase.stepName);
                             break;
                     }
                 }
@@ -492,7 +492,7 @@ namespace Pumpkin
 
                     // Other moves keep the transform's current x. Their z advances by dir.z times
                     // spd per second, scaled by the frame time.
-                    self.bodyStatData.nextPos = new Vector3(self.bodyTfsData.dno.position.x
+                    self.bodyStatData.nextPos = new Vector3(self.bodyTfsData.rootTf.position.x
                         , 0f, self.bodyStatData.NextPosition.z + dir.z * spd * Time.deltaTime);
                 }
 

@@ -66,8 +66,8 @@ namespace Pumpkin
           && stat.StartGoldFlag
           && stat.ProgressValue <= startTime * 0.9f
           && stat.ProgressValue >= startTime * (string.Equals(self.name, "gold1") ? 0.5f : 0.2f)
-          && self.bodyTfsData.dor.position.y < 0.05f
-          && self.bodyTfsData.dos.position.y < 0.1f)
+          && self.bodyTfsData.lToesTf.position.y < 0.05f
+          && self.bodyTfsData.rToesTf.position.y < 0.1f)
         {
           // Cleared before inGold so the trigger cannot repeat on later frames.
           isGoldOn.Value = false;
@@ -93,8 +93,8 @@ namespace Pumpkin
             }
             if (string.Equals(self.name, "gold1"))
             {
-              self.bodyTfsData.dou["__bowLine0"].gameObject.SetActive(false);
-              self.bodyTfsData.dou["__bowLine1"].gameObject.SetActive(false);
+              self.bodyTfsData.otherTfsByName["__bowLine0"].gameObject.SetActive(false);
+              self.bodyTfsData.otherTfsByName["__bowLine1"].gameObject.SetActive(false);
             }
             isSkillOn.Value = false;
           }
@@ -102,24 +102,24 @@ namespace Pumpkin
           // startTime.
           if (string.Equals(self.name, "gold1") && isTrailOn.Value && stat.ProgressValue >= startTime * 0.1f)
           {
-            self.bodyTfsData.dou["__bowLine0"].localScale = new UnityEngine.Vector3(1f, 1f, 0f);
-            self.bodyTfsData.dou["__bowLine1"].localScale = new UnityEngine.Vector3(1f, 1f, 0f);
-            self.bodyTfsData.dou["__bowLine0"].gameObject.SetActive(true);
-            self.bodyTfsData.dou["__bowLine1"].gameObject.SetActive(true);
+            self.bodyTfsData.otherTfsByName["__bowLine0"].localScale = new UnityEngine.Vector3(1f, 1f, 0f);
+            self.bodyTfsData.otherTfsByName["__bowLine1"].localScale = new UnityEngine.Vector3(1f, 1f, 0f);
+            self.bodyTfsData.otherTfsByName["__bowLine0"].gameObject.SetActive(true);
+            self.bodyTfsData.otherTfsByName["__bowLine1"].gameObject.SetActive(true);
             isTrailOn.Value = false;
           }
           // With a skill, the trail starts at 10% of startTime and only if an element is set.
           // Without a skill it starts at 20%, e.g. startTime 0.5 gives 0.05 versus 0.1.
           if (isTrailOn.Value && Opt.IsSome(element) && stat.ProgressValue >= startTime * 0.1f)
           {
-            self.antrData.dkv[checkTyp].Invoke(new Tuple<bool, int, bool>(true, stat.wpTrailIdx, Opt.IsSome(element)));
+            self.antrData.ContactEffectMap[checkTyp].Invoke(new Tuple<bool, int, bool>(true, stat.wpTrailIdx, Opt.IsSome(element)));
             isTrailOn.Value = false;
           }
           return null;
         }
         if (isTrailOn.Value && stat.ProgressValue >= startTime * 0.2f)
         {
-          self.antrData.dkv[checkTyp].Invoke(new Tuple<bool, int, bool>(true, stat.wpTrailIdx, Opt.IsSome(element)));
+          self.antrData.ContactEffectMap[checkTyp].Invoke(new Tuple<bool, int, bool>(true, stat.wpTrailIdx, Opt.IsSome(element)));
           isTrailOn.Value = false;
         }
         // The stab effect only plays for hand checks. For other check types, isSkillOn stays set.
@@ -128,7 +128,7 @@ namespace Pumpkin
         {
           if (isStab)
           {
-            SegmentCollider segment = self.bodyTfsData.dot[checkTyp];
+            SegmentCollider segment = self.bodyTfsData.segmentCollidersByType[checkTyp];
             GameObject stabFx = EffectPlayer.getLoopObj("stab");
             stabFx.transform.position = segment.StartTransform.position;
             stabFx.transform.rotation = segment.StartTransform.rotation;
@@ -160,42 +160,42 @@ namespace Pumpkin
           }
           if (stat.BashFlag)
           {
-            EffectPlayer.showLoopObj("redAtk", self.bodyTfsData.dnr.position);
+            EffectPlayer.showLoopObj("redAtk", self.bodyTfsData.upperChestTf.position);
           }
           stat.isLock = true;
           stat.checkInfo = new Tuple<int, float, float>(i, startTime, endTime);
           // A hand segment is unlocked together with its arm segment. Closing relocks both.
-          self.bodyTfsData.dot[checkTyp].isLock = false;
+          self.bodyTfsData.segmentCollidersByType[checkTyp].isLock = false;
           if (checkTyp == CheckTyp.RH)
           {
-            self.bodyTfsData.dot[CheckTyp.RHArm].isLock = false;
+            self.bodyTfsData.segmentCollidersByType[CheckTyp.RHArm].isLock = false;
           }
           else if (checkTyp == CheckTyp.LH)
           {
-            self.bodyTfsData.dot[CheckTyp.LHArm].isLock = false;
+            self.bodyTfsData.segmentCollidersByType[CheckTyp.LHArm].isLock = false;
           }
           // Reapplies the main clip's speed from its AniInfo when the window opens.
-          self.antrData.dks.Invoke(new Tuple<AnimationClip, float>(aniObj.mainAnimClip, mainInfo.Speed));
+          self.antrData.SetSpeedAction.Invoke(new Tuple<AnimationClip, float>(aniObj.mainAnimClip, mainInfo.Speed));
           switch (checkTyp)
           {
             case CheckTyp.RH:
-              if (self.chrBase.dhd == WeaponType.Fist)
+              if (self.chrBase.rightWeaponType == WeaponType.Fist)
               {
                 SoundEffects.swingFoot(stat.BashFlag, element);
               }
               else
               {
-                SoundEffects.swingWp(self.chrBase.dgx, isStab, stat.BashFlag, stat.BashFlag, element);
+                SoundEffects.swingWp(self.chrBase.rightWeaponSound, isStab, stat.BashFlag, stat.BashFlag, element);
               }
               break;
             case CheckTyp.LH:
-              if (self.chrBase.dhe == WeaponType.Fist)
+              if (self.chrBase.leftWeaponType == WeaponType.Fist)
               {
                 SoundEffects.swingFoot(stat.BashFlag, element);
               }
               else
               {
-                Opt.Iterate(new SwingEffectPlayer(self, element, isStab), self.chrBase.dgy);
+                Opt.Iterate(new SwingEffectPlayer(self, element, isStab), self.chrBase.leftWeaponSound);
               }
               break;
             case CheckTyp.RF:
@@ -224,19 +224,19 @@ namespace Pumpkin
             }
           }
           stat.isLock = false;
-          self.bodyTfsData.dot[checkTyp].isLock = true;
+          self.bodyTfsData.segmentCollidersByType[checkTyp].isLock = true;
           if (checkTyp == CheckTyp.RH)
           {
-            self.bodyTfsData.dot[CheckTyp.RHArm].isLock = true;
+            self.bodyTfsData.segmentCollidersByType[CheckTyp.RHArm].isLock = true;
           }
           else if (checkTyp == CheckTyp.LH)
           {
-            self.bodyTfsData.dot[CheckTyp.LHArm].isLock = true;
+            self.bodyTfsData.segmentCollidersByType[CheckTyp.LHArm].isLock = true;
           }
-          // The trail entries in dkv are only all visited once the last check closes.
+          // The trail entries in ContactEffectMap are only all visited once the last check closes.
           if (i == checks.Length - 1)
           {
-            Seq.Iterate(new TrailStateInvoker(self, element), self.antrData.dkv.Values);
+            Seq.Iterate(new TrailStateInvoker(self, element), self.antrData.ContactEffectMap.Values);
           }
         }
         return null;
@@ -257,7 +257,7 @@ namespace Pumpkin
         // The clip's own AniInfo speed scales the shared speed, e.g. spd 0.8 and clip speed 1.25
         // give 1.0.
         float clipSpd = spd * AniEvtMod.aniInfo(clip.name).Speed;
-        return self.antrData.dks.Invoke(new Tuple<AnimationClip, float>(clip, clipSpd));
+        return self.antrData.SetSpeedAction.Invoke(new Tuple<AnimationClip, float>(clip, clipSpd));
       }
     }
     [Serializable]
@@ -324,21 +324,21 @@ namespace Pumpkin
       public override Unit Invoke(Unit unitVar0)
       {
         // proc is refreshed from the main layer before any step of this frame runs.
-        self.bodyStatData.proc = self.antrData.dkq.Invoke(aniObj.mainLayerIndex);
+        self.bodyStatData.proc = self.antrData.CurTimeFunc.Invoke(aniObj.mainLayerIndex);
         if (aniObj.typeKind == AnimationType.RollLeft || aniObj.typeKind == AnimationType.RollRight)
         {
           // The roll speed eases toward mainSpd. It is stored back in curSpd so the next frame
           // continues from the blended value rather than restarting.
           float rollSpd = Mathf.Lerp(curSpd.Value, mainSpd, UnityEngine.Time.deltaTime * AniAction.Params2[2]);
-          self.antrData.dks.Invoke(new Tuple<AnimationClip, float>(aniObj.mainAnimClip, rollSpd));
+          self.antrData.SetSpeedAction.Invoke(new Tuple<AnimationClip, float>(aniObj.mainAnimClip, rollSpd));
           curSpd.Value = rollSpd;
         }
         Utils.iteri<Move>().Invoke(new MoveStepHandler(self, aniTyp, dir, isRoll, curPosX, curPosZ, tarPosZ, posXs)).Invoke(moveFixs);
         // Rolls keep the x offset produced by the move step. Other animations pull x back toward 0
-        // from dno's current position.
+        // from rootTf's current position.
         if (!isRoll)
         {
-          UnityEngine.Vector3 position = self.bodyTfsData.dno.position;
+          UnityEngine.Vector3 position = self.bodyTfsData.rootTf.position;
           self.bodyStatData.nextPos = new UnityEngine.Vector3(Mathf.Lerp(position.x, 0f, AniAction.Params1[8] * UnityEngine.Time.deltaTime), 0f, self.bodyStatData.NextPosition.z);
         }
         AniAction.updPosAndWpTf(self, aniObj);
@@ -352,7 +352,7 @@ namespace Pumpkin
         {
           // State is reset before playClipCore so the default clip starts with proc 0 and
           // unlocked.
-          self.antrData.dla.flag = false;
+          self.antrData.NormalTaskSlot.flag = false;
           self.bodyStatData.proc = 0f;
           self.bodyStatData.isEnd = true;
           self.bodyStatData.isLock = false;
@@ -431,7 +431,7 @@ namespace Pumpkin
       public override Unit Invoke(SegmentCollider x)
       {
         // The segment is extended from 0 to the current value read from chr0's main layer.
-        x.ExtendSegment(0f, chr0.antrData.dkq.Invoke(chr0.bodyStatData.CurrentAnimation.mainLayerIndex));
+        x.ExtendSegment(0f, chr0.antrData.CurTimeFunc.Invoke(chr0.bodyStatData.CurrentAnimation.mainLayerIndex));
         return null;
       }
     }
@@ -446,7 +446,7 @@ namespace Pumpkin
       public override Unit Invoke(SegmentCollider x)
       {
         // The segment is extended from 0 to the current value read from chr1's main layer.
-        x.ExtendSegment(0f, chr1.antrData.dkq.Invoke(chr1.bodyStatData.CurrentAnimation.mainLayerIndex));
+        x.ExtendSegment(0f, chr1.antrData.CurTimeFunc.Invoke(chr1.bodyStatData.CurrentAnimation.mainLayerIndex));
         return null;
       }
     }

@@ -16,14 +16,14 @@ namespace Pumpkin{
                 // Locked segments never register again.
                 if (atkCol.Locked) return null;
                 var hitTyp = new FSharpRef<FSharpOption<CheckTyp>>(null);
-                var guardStart = new FSharpRef<Vector3>(Attacker.bodyTfsData.dok.position);
-                var guardEnd = new FSharpRef<Vector3>(Attacker.bodyTfsData.dol.position);
+                var guardStart = new FSharpRef<Vector3>(Attacker.bodyTfsData.guard0Tf.position);
+                var guardEnd = new FSharpRef<Vector3>(Attacker.bodyTfsData.guard1Tf.position);
                 // The mapped sequence is lazy, and toArray forces it here. Any value the selector
                 // leaves in hitTyp, guardStart or guardEnd is in place before they are read below.
                 var activeSegments = Utils.toArray<Tuple<Vector3, Vector3>>().Invoke(
                     SeqModule.Map<KeyValuePair<CheckTyp, SegmentCollider>, Tuple<Vector3, Vector3>>(
                         new SegmentPointSelector(hitTyp, guardStart, guardEnd),
-                        SeqModule.Filter<KeyValuePair<CheckTyp, SegmentCollider>>(new ActiveSegmentPredicate(), Attacker.bodyTfsData.dot)));
+                        SeqModule.Filter<KeyValuePair<CheckTyp, SegmentCollider>>(new ActiveSegmentPredicate(), Attacker.bodyTfsData.segmentCollidersByType)));
                 // With no active segment the array stays empty instead of getting the attacker's
                 // regular segments, so intersection is tested only while at least one guard
                 // segment is active.
@@ -50,9 +50,9 @@ namespace Pumpkin{
                 Attacker.onGoodParried(Defender, SaveData.btlChrs()[SaveData.BtlChrIdx], atkHand);
                 BadParryOrGoodParriedTime = Time.time + DmgedDuring;
                 GameInput.goodParriedVib();
-                // If either fighter's dmq is still in the future, this triggers a slowdown and
+                // If either fighter's StunDuration is still in the future, this triggers a slowdown and
                 // balZero. Otherwise time stops for the good parry.
-                if (Defender.bodyStatData.dmq > Time.time || Attacker.bodyStatData.dmq > Time.time){
+                if (Defender.bodyStatData.StunDuration > Time.time || Attacker.bodyStatData.StunDuration > Time.time){
                     TimeScale.slowOnBalZero();
                     balZero<bool>(false);
                 }
@@ -61,8 +61,8 @@ namespace Pumpkin{
                 }
                 OnGoodParried.Invoke(Defender.playerFlag);
                 OnGoodParried.Invoke(Attacker.playerFlag);
-                SeqModule.Iterate<SegmentCollider>(new LockSegmentAction(), Defender.bodyTfsData.dot.Values);
-                SeqModule.Iterate<SegmentCollider>(new LockSegmentAlt(), Attacker.bodyTfsData.dot.Values);
+                SeqModule.Iterate<SegmentCollider>(new LockSegmentAction(), Defender.bodyTfsData.segmentCollidersByType.Values);
+                SeqModule.Iterate<SegmentCollider>(new LockSegmentAlt(), Attacker.bodyTfsData.segmentCollidersByType.Values);
                 return null;
             }
         }
@@ -74,10 +74,10 @@ namespace Pumpkin{
                 this.atkChr = atkChr;
             }
             /// <summary>
-            /// Expects y to be a key of the attacker's dot.
+            /// Expects y to be a key of the attacker's segmentCollidersByType.
             /// </summary>
             public override Unit Invoke(CheckTyp y){
-                atkChr.bodyTfsData.dot[y].isLock = true;
+                atkChr.bodyTfsData.segmentCollidersByType[y].isLock = true;
                 return null;
             }
         }
@@ -112,8 +112,8 @@ namespace Pumpkin{
                     parryPt = pt;
                 }
                 else{
-                    Vector3 pt1 = Vector3.Lerp(defChr.bodyTfsData.dok.position, defChr.bodyTfsData.dol.position, 0.3f);
-                    Vector3 pt2 = Vector3.Lerp(defChr.bodyTfsData.dok.position, defChr.bodyTfsData.dol.position, 0.7f);
+                    Vector3 pt1 = Vector3.Lerp(defChr.bodyTfsData.guard0Tf.position, defChr.bodyTfsData.guard1Tf.position, 0.3f);
+                    Vector3 pt2 = Vector3.Lerp(defChr.bodyTfsData.guard0Tf.position, defChr.bodyTfsData.guard1Tf.position, 0.7f);
                     parryPt = Geometry.projPtOnSegment(pt1, pt2, pt);
                 }
                 // Locks the hit segment and its hand or arm partner: RH with RHArm, LH with LHArm
@@ -138,11 +138,11 @@ namespace Pumpkin{
                         break;
                 }
                 OptionModule.Iterate<CheckTyp>(new SegmentLocker(atkChr), linkedTyp);
-                // An attacker with dmi set is good-parried only by an isGoldMan defender whose dms
+                // An attacker with BashFlag set is good-parried only by an isGoldMan defender whose ParryStatValue
                 // is not 1. Otherwise the defender's isGoodParry decides, using Params1[14] for
                 // stabs and 1 for anything else.
-                bool b = atkChr.bodyStatData.dmi
-                    ? defChr.bodyStatData.dms != 1 && DistanceLimits.isGoldMan(defChr.name)
+                bool b = atkChr.bodyStatData.BashFlag
+                    ? defChr.bodyStatData.ParryStatValue != 1 && DistanceLimits.isGoldMan(defChr.name)
                     : defChr.isGoodParry(isStab ? Params1[14] : 1f);
                 // A player defender gets cooldowns refreshed on every intersection, whether or not
                 // the parry is good.
@@ -159,14 +159,14 @@ namespace Pumpkin{
                     else
                         BadParryOrGoodParriedTime = Time.time + DmgedDuring;
                     if (atkChr.playerFlag){
-                        // The darkening strength is 0.5 while the defender's dmq is in the future,
+                        // The darkening strength is 0.5 while the defender's StunDuration is in the future,
                         // else 1.
-                        darkCam(0.1f, defChr.bodyStatData.dmq > Time.time ? 0.5f : 1f);
+                        darkCam(0.1f, defChr.bodyStatData.StunDuration > Time.time ? 0.5f : 1f);
                         GameInput.goodParriedVib();
                     }
                     if (defChr.playerFlag) GameInput.goodParryVib();
                     // Slowing for balZero here also requires the defender to have hp above 0.
-                    if (atkChr.bodyStatData.dmq > Time.time && defChr.bodyStatData.hp > 0){
+                    if (atkChr.bodyStatData.StunDuration > Time.time && defChr.bodyStatData.hp > 0){
                         TimeScale.slowOnBalZero();
                         balZero<bool>(false);
                     }
@@ -196,13 +196,13 @@ namespace Pumpkin{
                 }
                 atkChr.bodyStatData.isLock = false;
                 if (defChr.playerFlag){
-                    darkCam(0.2f, defChr.bodyStatData.dmq > Time.time ? 0.5f : 1f);
+                    darkCam(0.2f, defChr.bodyStatData.StunDuration > Time.time ? 0.5f : 1f);
                     GameInput.notGoodParryVib();
                 }
                 if (atkChr.playerFlag) GameInput.goodParryVib();
-                // The slowdown follows the defender's dmq after a failed parry, and only while the
+                // The slowdown follows the defender's StunDuration after a failed parry, and only while the
                 // defender is alive.
-                if (defChr.bodyStatData.dmq > Time.time && defChr.bodyStatData.hp > 0){
+                if (defChr.bodyStatData.StunDuration > Time.time && defChr.bodyStatData.hp > 0){
                     TimeScale.slowOnBalZero();
                     balZero<bool>(false);
                 }
@@ -217,7 +217,7 @@ namespace Pumpkin{
                 this.atkChr = atkChr;
             }
             public override Unit Invoke(CheckTyp y){
-                atkChr.bodyTfsData.dot[y].isLock = true;
+                atkChr.bodyTfsData.segmentCollidersByType[y].isLock = true;
                 return null;
             }
         }
@@ -237,8 +237,8 @@ namespace Pumpkin{
                 this.segment = segment;
             }
             public override Unit Invoke(Vector3 pt){
-                // Takes x from the defender's dno and keeps y and z from the intersection.
-                Vector3 hitPt = new Vector3(defChr.bodyTfsData.dno.position.x, pt.y, pt.z);
+                // Takes x from the defender's rootTf and keeps y and z from the intersection.
+                Vector3 hitPt = new Vector3(defChr.bodyTfsData.rootTf.position.x, pt.y, pt.z);
                 dmgedFxSfx(atkChr, defChr, isStab, hitPt);
                 segment.isLock = true;
                 FSharpOption<CheckTyp> linkedTyp;

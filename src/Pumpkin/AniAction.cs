@@ -82,12 +82,12 @@ public static partial class AniAction {
 				var ce = a.item1;
 				return Utils.filter<BodyStat>().Invoke(new HpAtLeastPredicate(cd)).Invoke(SaveData.BodyStats).Length >= ce;
 	    case BuffCond _ when cond.IsSolo: return SaveData.btlChrs().Length == 1;
-	    case BuffCond.MapName                  a: return string.Equals(SaveData.Maps[SaveData.MapIdx].Name, a.item);
+	    case BuffCond.MapName                  a: return string.Equals(SaveData.Maps[SaveData.MapIdx].mapName, a.item);
 	    // Battle time is truncated before comparing. At 9.9 seconds it counts as 9, so TimeLess 9
 	    // still holds.
 	    case BuffCond.TimeLess                 a: return (int)DistanceLimits.BtlTime <= a.item;
 	    case BuffCond.TimeOver                 a: return (int)DistanceLimits.BtlTime >= a.item;
-	    case BuffCond.OnRoomObj              a: return string.Equals(SaveData.curRoomObj().str, a.item);
+	    case BuffCond.OnRoomObj              a: return string.Equals(SaveData.curRoomObj().Description, a.item);
 	}
 	return false;
     }
@@ -95,17 +95,17 @@ public static partial class AniAction {
     public static bool isCond1(Character selfChr,BuffCond cond) {
 	switch (cond) {
 	    // Holds only while the character's level is strictly below the current map's Lv.
-	    case BuffCond _ when cond.IsStageLv:  return selfChr.bodyStatData.ChrPlusData.Level < SaveData.Maps[SaveData.MapIdx].Lv;
+	    case BuffCond _ when cond.IsStageLv:  return selfChr.bodyStatData.ChrPlusData.Level < SaveData.Maps[SaveData.MapIdx].level;
 	    case BuffCond.DecompOver      a:  return selfChr.bodyStatData.ChrPlusData.DecompValue >= a.item;
 	    case BuffCond.DecompLess        a:  return selfChr.bodyStatData.ChrPlusData.DecompValue <= a.item;
 	    case BuffCond.BoneLvOver         a:  return selfChr.bodyStatData.ChrPlusData.BoneDamageLevel >= a.item;
 	    case BuffCond.BoneLvLess        a:  return selfChr.bodyStatData.ChrPlusData.BoneDamageLevel <= a.item;
 	    case BuffCond _ when cond.IsSelfInRing:  return selfChr.bodyStatData.ChrPlusData.DecompDefValue == 0;
-	    case BuffCond _ when cond.IsSelfStunning:  return selfChr.bodyStatData.CurrentAnimation.AnimType == AnimationType.Stun;
+	    case BuffCond _ when cond.IsSelfStunning:  return selfChr.bodyStatData.CurrentAnimation.typeKind == AnimationType.Stun;
 	    // The weapon is read only during an attack. The hand named by the first check event picks
 	    // left or right. No check event, or another hand type, gives false.
-	    case BuffCond.SelfWp         a:  if (selfChr.bodyStatData.CurrentAnimation.AnimType == AnimationType.Atk) {
-						var fo = AniUtils.tryFstCheck(selfChr.bodyStatData.CurrentAnimation.Clip.Events);
+	    case BuffCond.SelfWp         a:  if (selfChr.bodyStatData.CurrentAnimation.typeKind == AnimationType.Atk) {
+						var fo = AniUtils.tryFstCheck(selfChr.bodyStatData.CurrentAnimation.mainInfo.Events);
 						if (fo != null) {
 						    var fo_3 = fo.Value.Item3;
 						    if (fo_3 == CheckTyp.RH) 
@@ -123,7 +123,7 @@ public static partial class AniAction {
 	    case BuffCond.AtkLvOver       a: {
 		var bodyStat = selfChr.bodyStatData;
 		// The inner null test matches the outer IsNone test, because F# represents None as null.
-		if (bodyStat.CurrentAnimation.AnimType == AnimationType.Atk && FSharpOption<string>.get_IsNone(bodyStat.AtkNameTuple.Item2)) {
+		if (bodyStat.CurrentAnimation.typeKind == AnimationType.Atk && FSharpOption<string>.get_IsNone(bodyStat.AtkNameTuple.Item2)) {
 		    int atkLv;
 		    var atkName = bodyStat.AtkNameTuple;
 		    if (string.Equals(atkName.Item1, bodyStat.ChrPlusData.InspireAttack) && atkName.Item2 == null) {
@@ -151,7 +151,7 @@ public static partial class AniAction {
 	    // Same steps as AtkLvOver, with the comparison reversed.
 	    case BuffCond.AtkLvLess        a: {
 		var bodyStat = selfChr.bodyStatData;
-		if (bodyStat.CurrentAnimation.AnimType == AnimationType.Atk && FSharpOption<string>.get_IsNone(bodyStat.AtkNameTuple.Item2)) {
+		if (bodyStat.CurrentAnimation.typeKind == AnimationType.Atk && FSharpOption<string>.get_IsNone(bodyStat.AtkNameTuple.Item2)) {
 		    int atkLv;
 		    var atkName = bodyStat.AtkNameTuple;
 		    if (string.Equals(atkName.Item1, bodyStat.ChrPlusData.InspireAttack) && atkName.Item2 == null) {
@@ -177,12 +177,12 @@ public static partial class AniAction {
 		// Both the current and previous animations must be attacks. Sound values are built from
 		// the weapon type name plus "left" or "right", and empty strings are dropped before
 		// matching.
-		if (selfChr.bodyStatData.CurrentAnimation.AnimType == AnimationType.Atk && selfChr.bodyStatData.PreviousAnimation.AnimType == AnimationType.Atk) {
+		if (selfChr.bodyStatData.CurrentAnimation.typeKind == AnimationType.Atk && selfChr.bodyStatData.PreviousAnimation.typeKind == AnimationType.Atk) {
 		    ChrBase chrBase = ChrDataMod.chrBase(selfChr.name);
 		    string left  = string.Concat(Utils.enumStr<WeaponType>(chrBase.leftWeaponType), "left");
 		    string right = string.Concat(Utils.enumStr<WeaponType>(chrBase.rightWeaponType), "right");
-		    string[] curSounds  = Utils.op_BarGreaterGreater<AnimationEvent,string>(selfChr.bodyStatData.CurrentAnimation.Clip.Events, new FootSoundSelector(left, right));
-		    string[] prevSounds = Utils.op_BarGreaterGreater<AnimationEvent,string>(selfChr.bodyStatData.PreviousAnimation.Clip.Events, new FootSoundResolver(left, right));
+		    string[] curSounds  = Utils.op_BarGreaterGreater<AnimationEvent,string>(selfChr.bodyStatData.CurrentAnimation.mainInfo.Events, new FootSoundSelector(left, right));
+		    string[] prevSounds = Utils.op_BarGreaterGreater<AnimationEvent,string>(selfChr.bodyStatData.PreviousAnimation.mainInfo.Events, new FootSoundResolver(left, right));
 		    string[] curFiltered  = Utils.filter<string>().Invoke(new NotEqualsStringPredicate("")).Invoke(curSounds);
 		    string[] prevFiltered = Utils.filter<string>().Invoke(new NotEqualsNameFilter("")).Invoke(prevSounds);
 		    bool[] matches = Utils.op_BarGreaterGreater<string,bool>(curFiltered, new MatchesAnyPrefix(prevFiltered));
@@ -226,9 +226,9 @@ public static partial class AniAction {
     /// </summary>
     public static bool isCond2(Character tarChr,BuffCond cond) {
 	switch (cond) {
-	    case BuffCond _ when cond.IsTarStunning:  return tarChr.bodyStatData.CurrentAnimation.AnimType == AnimationType.Stun;
-	    case BuffCond.TarWp          a:  if (tarChr.bodyStatData.CurrentAnimation.AnimType == AnimationType.Atk) {
-						var fo = AniUtils.tryFstCheck(tarChr.bodyStatData.CurrentAnimation.Clip.Events);
+	    case BuffCond _ when cond.IsTarStunning:  return tarChr.bodyStatData.CurrentAnimation.typeKind == AnimationType.Stun;
+	    case BuffCond.TarWp          a:  if (tarChr.bodyStatData.CurrentAnimation.typeKind == AnimationType.Atk) {
+						var fo = AniUtils.tryFstCheck(tarChr.bodyStatData.CurrentAnimation.mainInfo.Events);
 						if (fo != null) {
 						    var fo_3 = fo.Value.Item3;
 						    if (fo_3 == CheckTyp.RH) 

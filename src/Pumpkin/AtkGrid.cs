@@ -36,35 +36,35 @@ namespace Pumpkin {
 			// The loop restarts before the clip ends, at a point between the last check's second
 			// value and the clip length: 0.8 and 1.2 with Params[1] = 0.5 give 1.0.
 			float endTime = Mathf.Lerp(
-				AniUtils.lastCheck(aniObj.mainInfo.Checks).Item2, aniObj.mainInfo.Length, Params[1]);
+				AniUtils.lastCheck(aniObj.mainInfo.Events).Item2, aniObj.mainInfo.Duration, Params[1]);
 			AniAction.playAniUi(chr, aniObj);
 			AniTask = excute<Task>(task(new AniFinishCheckStep(chr, aniObj, endTime)));
 		}
 
 		public static void freezeAni(Character chr, AniObj aniObj) {
-			var extremes = AniUtils.fstCheck(aniObj.mainInfo.Checks);
+			var extremes = AniUtils.fstCheck(aniObj.mainInfo.Events);
 			var firstT = extremes.Item1;
 			var firstV = extremes.Item2;
 			// animation start pos is the anime model file original's.
-			chr.bodyTfsData.Mdl.localPosition = aniObj.rightPoseData.Item1;
-			chr.bodyTfsData.Mdl.localRotation = aniObj.rightPoseData.Item2;
+			chr.bodyTfsData.rWpTf.localPosition = aniObj.rightPoseData.Item1;
+			chr.bodyTfsData.rWpTf.localRotation = aniObj.rightPoseData.Item2;
 			// With no weapon transform the left pose is skipped. An empty option sets nothing
 			// either way.
-			if (chr.bodyTfsData.Weapon != null) {
+			if (chr.bodyTfsData.lWpTf != null) {
 				OptionModule.Iterate(new SetPoseStep(chr), aniObj.leftPoseData);
 			}
 
-			iter<int>().Invoke(chr.antrData.resetBoneRot).Invoke(aniObj.maskArray);
+			iter<int>().Invoke(chr.antrData.FadeZeroAction).Invoke(aniObj.maskArray);
 			// The frozen time sits between the two values of the first check, by fraction
 			// Params[1]: 0.2 and 0.4 with 0.5 give 0.3.
 			var frozenTime = Mathf.Lerp(firstT, firstV, Params[1]);
-			chr.antrData.freezeUpdate.Invoke(null);
-			chr.antrData.setupFreeze.Invoke(
+			chr.antrData.CloseAllMasksAction.Invoke(null);
+			chr.antrData.EvaluateAction.Invoke(
 				new Tuple<AnimationClip, int, float>(aniObj.mainAnimClip, aniObj.mainLayerIndex, frozenTime));
 
 			// raise camera.
 			UiManager.RenderTexCamTf.position =
-				new Vector3(0, Mathf.Lerp(chr.bodyTfsData.Capsule.position.y, chr.bodyTfsData.Center.position.y, Params[0]), 0);
+				new Vector3(0, Mathf.Lerp(chr.bodyTfsData.rootTf.position.y, chr.bodyTfsData.hipsTf.position.y, Params[0]), 0);
 		}
 
 		public static Task[] crudTexTasks(
@@ -73,7 +73,7 @@ namespace Pumpkin {
 
 			// The preview loop's flag is cleared and the animator frozen before capturing, so only
 			// freezeAni moves the pose between captures.
-			chr.antrData.freezeUpdate.Invoke(null);
+			chr.antrData.CloseAllMasksAction.Invoke(null);
 			AniTask.flag = false;
 			var funcs = new List<FSharpFunc<Unit, Unit>>();
 
@@ -101,7 +101,7 @@ namespace Pumpkin {
 
             // create atk grid textures func tasks, and clean-up tasks.
 			Task[] texTasks = crudTexTasks(chr, atkNames);
-			// The batch runs an empty step first and a freezeUpdate step last, around the
+			// The batch runs an empty step first and a CloseAllMasksAction step last, around the
 			// captures.
 			Task[] tasks = addHead<Task>(funcTask(new RunEmptyFunc()), texTasks);
 			TexProcTasks = excuteTaskArr<TaskArr>(new TaskArr(
@@ -148,11 +148,11 @@ namespace Pumpkin {
 			public override Unit Invoke(Unit dummy) {
 				// Replays the clip once the layer passes endTime, and keeps the camera on the
 				// character every step.
-				if (chr.antrData.getCurTime.Invoke(aniObj.mainLayerIndex) > endTime) {
+				if (chr.antrData.CurTimeFunc.Invoke(aniObj.mainLayerIndex) > endTime) {
 					AniAction.playAniUi(chr, aniObj);
 				}
 				UiManager.RenderTexCamTf.position =
-					new Vector3(0, Mathf.Lerp(chr.bodyTfsData.Capsule.position.y, chr.bodyTfsData.Center.position.y, Params[0]), 0);
+					new Vector3(0, Mathf.Lerp(chr.bodyTfsData.rootTf.position.y, chr.bodyTfsData.hipsTf.position.y, Params[0]), 0);
 				return null;
 			}
 		}
@@ -165,8 +165,8 @@ namespace Pumpkin {
 			}
 
 			public override Unit Invoke(Tuple<Vector3, Quaternion> x) {
-				chr.bodyTfsData.Weapon.localPosition = x.Item1;
-				chr.bodyTfsData.Weapon.localRotation = x.Item2;
+				chr.bodyTfsData.lWpTf.localPosition = x.Item1;
+				chr.bodyTfsData.lWpTf.localRotation = x.Item2;
 				return null;
 			}
 		}
@@ -193,8 +193,8 @@ namespace Pumpkin {
 				// If names[i] has no clip, no pose is set, but the next step still reads whatever
 				// the camera then shows into that slot.
 				if (i == names.Length) return null;
-				if (chr.aniClipsData.xs.ContainsKey(names[i])) {
-					freezeAni(chr, chr.aniClipsData.xs[names[i]]);
+				if (chr.aniClipsData.attacksByName.ContainsKey(names[i])) {
+					freezeAni(chr, chr.aniClipsData.attacksByName[names[i]]);
 				}
 				return null;
 			}
@@ -252,7 +252,7 @@ namespace Pumpkin {
 			}
 
 			public override Unit Invoke(Unit dummy) {
-				return chr.antrData.freezeUpdate.Invoke(null);
+				return chr.antrData.CloseAllMasksAction.Invoke(null);
 			}
 		}
 
@@ -290,7 +290,7 @@ namespace Pumpkin {
 				currentPhoto.texture = UiManager.SceneRenderTexture;
 				// atkNames[idx] must be a key of xs here; unlike the capture step, nothing checks
 				// it.
-				playAni(chr, chr.aniClipsData.xs[atkNames[idx]]);
+				playAni(chr, chr.aniClipsData.attacksByName[atkNames[idx]]);
 				return null;
 			}
 		}

@@ -182,7 +182,7 @@ namespace Pumpkin
                     return new Tuple<string, AtkTag[]>(x, tmp_2.ToArray());
                 }).ToArray());
 
-                // This must run after AtkTagDict is set. Attacks with no tag entry, such as diw
+                // This must run after AtkTagDict is set. Attacks with no tag entry, such as magicOnlyFlag
                 // skills, get no speed entry, so resisPlus throws for them.
                 AtkTagSpdDict = ExtraTopLevelOperators.CreateDictionary(timeDict.Select(x => {
                     IDictionary<string, Tuple<AtkTag, float, float>> spdDict = ExtraTopLevelOperators.CreateDictionary(x.Value
@@ -217,7 +217,7 @@ namespace Pumpkin
         {
             string aniKey = aniName.Item1;
             FSharpOption<string> id = aniName.Item2;
-            // Skills whose diw flag is set never carry any tag.
+            // Skills whose magicOnlyFlag flag is set never carry any tag.
             if (id != null && DistanceLimits.SkillDataDict[id.Value].diw) {
                 return false;
             }

@@ -185,7 +185,7 @@ public static partial class BaseUiMod
     EquipTyp equipTyp = tuple.Item1;
     tuple = equip.nameInfo;
     int num = tuple.Item2;
-    Sprite sprite = Icon.equipBase(equipTyp, num).dhq;
+    Sprite sprite = Icon.equipBase(equipTyp, num).icon;
     img.sprite = sprite;
     ((Graphic) td["equipSprite"].img).color = isRed ? new Color(0.9f, 0.0f, 0.0f) : new Color(0.9f, 0.9f, 0.9f);
   }

@@ -97,13 +97,13 @@ namespace Pumpkin
                         middleText = Lang.texts.Invoke(new[] { Lang.textNoUpper("增加初始资源"), UiManager.hexC(uiColStr.ColorForLevel(level)).Invoke(equipText) });
                     }
                     break;
-                case BloodObj.Tags.Body:
+                case BloodObj.Tags.ChrCnt:
                     middleText = Lang.textNoUpper("增加肉体数量");
                     break;
                 case BloodObj.Tags.Day:
                     middleText = Lang.textNoUpper("增加天数");
                     break;
-                case BloodObj.Tags.State:
+                case BloodObj.Tags.Stat:
                     middleText = Lang.textNoUpper("增加状态");
                     break;
                 case BloodObj.Tags.Bag:
@@ -242,7 +242,7 @@ namespace Pumpkin
                 // as a "+" bonus. Other values are shown as plain numbers.
                 switch (key.Tag)
                 {
-                    case BloodObj.Tags.State:
+                    case BloodObj.Tags.Stat:
                         label = value.ToString(CultureInfo.InvariantCulture) + "%";
                         break;
                     case BloodObj.Tags.Day:

@@ -22,6 +22,16 @@ namespace Pumpkin {
 [DebuggerDisplay("{__DebugDisplay(),nq}")]
 [CompilationMapping(SourceConstructFlags.SumType)]
 public class BloodObj : IEquatable<BloodObj>, IStructuralEquatable, IComparable<BloodObj>, IComparable, IStructuralComparable {
+  public static class Tags {
+    public const int Rsc = 0;
+    public const int Bone = 1;
+    public const int Skeleton = 2;
+    public const int Equip = 3;
+    public const int ChrCnt = 4;
+    public const int Day = 5;
+    public const int Bag = 6;
+    public const int Stat = 7;
+  }
   /// <summary>
   /// Tag 0 must only belong to a Rsc and tag 3 only to an Equip. The switches below cast on those
   /// tags and would throw InvalidCastException for a plain BloodObj built with either value.

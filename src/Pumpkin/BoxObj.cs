@@ -16,6 +16,12 @@ namespace Pumpkin {
 [DebuggerDisplay("{__DebugDisplay(),nq}")]
 [CompilationMapping(SourceConstructFlags.SumType)]
 public abstract class BoxObj : IEquatable<BoxObj>, IStructuralEquatable, IComparable<BoxObj>, IComparable, IStructuralComparable {
+  public static class Tags {
+    public const int Equip = 0;
+    public const int Bone = 1;
+    public const int Skull = 2;
+    public const int BaseRscBox = 3;
+  }
 
   /// <summary>
   /// This constructor is internal and only the four nested cases call it, so every switch over the

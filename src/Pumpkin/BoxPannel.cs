@@ -347,7 +347,7 @@ switch (stat.Tag) {
 case BoxStat.Tags.ItemBack:
 updNoSwap(true);
 return;
-case BoxStat.Tags.Safe:
+case BoxStat.Tags.Backpack:
 IsMain = true;
 MainIdx.SetFilter(SaveData.BoxObjs.Count, BoxPannel.BoxColumCnt);
 updNoSwap(false);

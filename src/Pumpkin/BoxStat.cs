@@ -8,6 +8,13 @@ namespace Pumpkin
     [Serializable]
     public class BoxStat : IEquatable<BoxStat>, IStructuralEquatable, IComparable<BoxStat>, IComparable, IStructuralComparable
     {
+        public static class Tags
+        {
+            public const int InOssuary = 0;
+            public const int OutOssuary = 1;
+            public const int Backpack = 2;
+            public const int ItemBack = 3;
+        }
         internal BoxStat(Int32 _tag) { tag = _tag; }
         internal readonly Int32 tag;
 

@@ -269,10 +269,10 @@ public static class BtlFlow
         // The self body is put to sleep only when it is not dead.
         if (!hasDead)
         {
-            BtlMode.SelfChr.Value.bodyActionData.dpr.Invoke(AnimationType.Sleep);
+            BtlMode.SelfChr.Value.bodyActionData.RelaxCallback.Invoke(AnimationType.Sleep);
         }
         InputAuthMod.stopInput();
-        BtlMode.TarChr.Value.bodyActionData.dps.Invoke(AnimationType.RlxIdle);
+        BtlMode.TarChr.Value.bodyActionData.SetDefAnimationObjCallback.Invoke(AnimationType.RlxIdle);
         BtlMode.IsAi = false;
         // The update task's flag is cleared here, but the late task's flag is cleared only in
         // TeleportAfterFight, so position checks continue through the wait.
@@ -301,18 +301,18 @@ public static class BtlFlow
         SaveData.BtlChrIdx = idx;
         BtlMode.setSelfChr();
         BtlMode.setSelfTar();
-        BtlMode.SelfChr.Value.bodyTfsData.dno.position = pos;
+        BtlMode.SelfChr.Value.bodyTfsData.rootTf.position = pos;
         BtlMode.SelfChr.Value.bodyStatData.nextPos = pos;
         BtlMode.SelfChr.Value.bodyStatData.isFwdRight = isFwdRight;
         // Facing right uses the identity rotation; facing left turns the body 180 degrees around
         // y.
-        BtlMode.SelfChr.Value.bodyTfsData.dno.rotation = isFwdRight ? Quaternion.identity : Quaternion.Euler(0f, 180f, 0f);
+        BtlMode.SelfChr.Value.bodyTfsData.rootTf.rotation = isFwdRight ? Quaternion.identity : Quaternion.Euler(0f, 180f, 0f);
         BtlMode.SelfChr.Value.show();
-        EffectPlayer.showOneObj("swapBody", BtlMode.SelfChr.Value.bodyTfsData.dno.position);
+        EffectPlayer.showOneObj("swapBody", BtlMode.SelfChr.Value.bodyTfsData.rootTf.position);
         EffectPlayer.getOneObj("meats0").SetActive(false);
-        BtlMode.SelfChr.Value.bodyActionData.dpe.Invoke(null);
-        BtlMode.TarChr.Value.bodyActionData.dpe.Invoke(null);
-        GameCam.updPos2(BtlMode.SelfChr.Value.bodyTfsData.dno, BtlMode.TarChr.Value.bodyTfsData.dno);
+        BtlMode.SelfChr.Value.bodyActionData.IdleCallback.Invoke(null);
+        BtlMode.TarChr.Value.bodyActionData.IdleCallback.Invoke(null);
+        GameCam.updPos2(BtlMode.SelfChr.Value.bodyTfsData.rootTf, BtlMode.TarChr.Value.bodyTfsData.rootTf);
         // After 0.3 seconds ResumeFight gives input back, turns AI on and sets InFight.
         var t = Utils.excute<Task>(Utils.waitTask(0.3f, new BtlFlow.ResumeFight()));
     }
@@ -330,27 +330,27 @@ public static class BtlFlow
         // a right-facing target, smaller z otherwise.
         if (crr2.bodyStatData.FwdRightFlag)
         {
-            hasOnRight = (crr.bodyTfsData.dno.position.z > crr2.bodyTfsData.dno.position.z);
+            hasOnRight = (crr.bodyTfsData.rootTf.position.z > crr2.bodyTfsData.rootTf.position.z);
         }
         else
         {
             bool fwdRight = crr2.bodyStatData.FwdRightFlag;
-            hasOnRight = (!fwdRight && crr.bodyTfsData.dno.position.z < crr2.bodyTfsData.dno.position.z);
+            hasOnRight = (!fwdRight && crr.bodyTfsData.rootTf.position.z < crr2.bodyTfsData.rootTf.position.z);
         }
         bool col = hasOnRight;
-        if (Math.Abs(crr.bodyTfsData.dno.position.z - crr2.bodyTfsData.dno.position.z) < DistanceLimits.CorpseExplosionRge)
+        if (Math.Abs(crr.bodyTfsData.rootTf.position.z - crr2.bodyTfsData.rootTf.position.z) < DistanceLimits.CorpseExplosionRge)
         {
             EffectPlayer.bloodExplosionBig(crr2);
             // The target is stunned until one second from now.
             crr2.bodyStatData.stunTime = Time.time + 1f;
-            crr2.bodyActionData.dpo.Invoke(new Tuple<bool, bool>(col, false));
+            crr2.bodyActionData.HitCallback.Invoke(new Tuple<bool, bool>(col, false));
             // Damage is the ratio for the self level times CorpseExplosionDmg, truncated to int; a
             // ratio of 1.5 and a damage of 30 take 45 hp. The level indexes AiHpMaxRatios, so it
             // must be within that array.
             crr2.bodyStatData.setHp(crr2.bodyStatData.hp - (int)(DistanceLimits.AiHpMaxRatios[crr.bodyStatData.ChrPlusData.Level] * DistanceLimits.CorpseExplosionDmg));
         }
         CSharpFunc.shakeCam.Invoke(CamShakeTyp.dizzy);
-        EffectPlayer.showOneObj("corpseExplosion", crr.bodyTfsData.dno.position);
+        EffectPlayer.showOneObj("corpseExplosion", crr.bodyTfsData.rootTf.position);
         SoundEffects.playGo("corpseExplosion");
     }
 
@@ -429,37 +429,37 @@ public static class BtlFlow
             // Goat, demon and gold man start at y 99, out of view. Their intro steps later place
             // them at y 0: WeightedStepA for the goat, SpawnStepB for the demon and RewardStepB
             // for the gold man.
-            BtlMode.TarChr.Value.bodyTfsData.dno.position = new Vector3(0f, 99f, tarInitPos);
+            BtlMode.TarChr.Value.bodyTfsData.rootTf.position = new Vector3(0f, 99f, tarInitPos);
         }
         else
         {
-            BtlMode.TarChr.Value.bodyTfsData.dno.position = Vector3.forward * tarInitPos;
+            BtlMode.TarChr.Value.bodyTfsData.rootTf.position = Vector3.forward * tarInitPos;
         }
         if (string.Equals(BtlMode.TarChr.Value.name, "demon"))
         {
-            ((Component)BtlMode.TarChr.Value.bodyTfsData.dou["__eye"]).gameObject.SetActive(false);
+            ((Component)BtlMode.TarChr.Value.bodyTfsData.otherTfsByName["__eye"]).gameObject.SetActive(false);
             // PrinceChr is set only here. SpawnStepB reads PrinceChr.Value, so the demon timeline
             // depends on this having run first.
             BtlFlow.PrinceChr = FSharpOption<Character>.Some(Character.crud(EffectPlayer.getOneObj("prince"), false, false));
             BtlFlow.PrinceChr.Value.show();
-            BtlFlow.PrinceChr.Value.bodyTfsData.dno.position = Vector3.forward * 10f;
-            BtlFlow.PrinceChr.Value.bodyTfsData.dno.eulerAngles = new Vector3(0f, 180f, 0f);
-            BtlFlow.PrinceChr.Value.bodyActionData.dpr.Invoke(AnimationType.Sleep);
-            AniObj aniObj = BtlFlow.PrinceChr.Value.aniClipsData.dnh[AnimationType.Sleep][0];
+            BtlFlow.PrinceChr.Value.bodyTfsData.rootTf.position = Vector3.forward * 10f;
+            BtlFlow.PrinceChr.Value.bodyTfsData.rootTf.eulerAngles = new Vector3(0f, 180f, 0f);
+            BtlFlow.PrinceChr.Value.bodyActionData.RelaxCallback.Invoke(AnimationType.Sleep);
+            AniObj aniObj = BtlFlow.PrinceChr.Value.aniClipsData.otherByType[AnimationType.Sleep][0];
             AniAction.playAni(BtlFlow.PrinceChr.Value, aniObj, null);
             Material[][] array = BtlMode.TarChr.Value.matsArray;
             // Only material 0 of each inner material array on the demon is tinted.
             FSharpFunc<Material[], Unit> tintFunc = Utils.iteri<Material>().Invoke(new BtlFlow.TintFirstMaterial());
             Utils.iter<Material[]>().Invoke(tintFunc).Invoke(array);
-            ((Component)BtlMode.TarChr.Value.bodyTfsData.dou["__lDagger"]).gameObject.SetActive(false);
-            ((Component)BtlMode.TarChr.Value.bodyTfsData.dou["__rDagger"]).gameObject.SetActive(false);
+            ((Component)BtlMode.TarChr.Value.bodyTfsData.otherTfsByName["__lDagger"]).gameObject.SetActive(false);
+            ((Component)BtlMode.TarChr.Value.bodyTfsData.otherTfsByName["__rDagger"]).gameObject.SetActive(false);
         }
         // The target starts facing backwards, with isFwdRight false and nextPos equal to the
         // position just set.
-        BtlMode.TarChr.Value.bodyTfsData.dno.rotation = AniUtils.BwdRot;
+        BtlMode.TarChr.Value.bodyTfsData.rootTf.rotation = AniUtils.BwdRot;
         BtlMode.TarChr.Value.bodyStatData.isFwdRight = false;
-        BtlMode.TarChr.Value.bodyStatData.nextPos = BtlMode.TarChr.Value.bodyTfsData.dno.position;
-        BtlMode.TarChr.Value.bodyActionData.dpr.Invoke(AnimationType.Sleep);
+        BtlMode.TarChr.Value.bodyStatData.nextPos = BtlMode.TarChr.Value.bodyTfsData.rootTf.position;
+        BtlMode.TarChr.Value.bodyActionData.RelaxCallback.Invoke(AnimationType.Sleep);
         // This is the trigger point in front of the target. For example, tarInitPos 20, triggerDis
         // 5 and a CheckDis of 1 give 13.9, so the hero must pass z 13.9 to start the fight.
         float triggerZ = tarInitPos - triggerDis - DistanceLimits.CheckDis - 0.1f;
@@ -717,7 +717,7 @@ public static class BtlFlow
         public override Unit Invoke(Unit unitVar0)
         {
             BtlFlow.LateUpdTask.flag = false;
-            BtlMode.TarChr.Value.bodyActionData.dpe.Invoke(null);
+            BtlMode.TarChr.Value.bodyActionData.IdleCallback.Invoke(null);
             // The death path has already called brownMeats0(true) before teleportInBtl.
             if (!hasDead)
             {
@@ -769,9 +769,9 @@ public static class BtlFlow
 
         public override Unit Invoke(Unit unitVar0)
         {
-            BtlMode.TarChr.Value.antrData.dkt.Invoke(null);
-            BtlMode.TarChr.Value.bodyTfsData.dno.position = new Vector3(0f, 0f, 8.25f);
-            AniObj aniObj = BtlMode.TarChr.Value.aniClipsData.dnh[AnimationType.Action0][0];
+            BtlMode.TarChr.Value.antrData.CloseAllMasksAction.Invoke(null);
+            BtlMode.TarChr.Value.bodyTfsData.rootTf.position = new Vector3(0f, 0f, 8.25f);
+            AniObj aniObj = BtlMode.TarChr.Value.aniClipsData.otherByType[AnimationType.Action0][0];
             AniAction.playClipCore(BtlMode.TarChr.Value, aniObj, 0f, 0f);
             return null;
         }
@@ -802,7 +802,7 @@ public static class BtlFlow
 
         public override Unit Invoke(Unit unitVar0)
         {
-            EffectPlayer.showOneObj("goatDust", BtlMode.TarChr.Value.bodyTfsData.dno.position + new Vector3(0f, 0.1f, 0f));
+            EffectPlayer.showOneObj("goatDust", BtlMode.TarChr.Value.bodyTfsData.rootTf.position + new Vector3(0f, 0.1f, 0f));
             return null;
         }
     }
@@ -832,7 +832,7 @@ public static class BtlFlow
 
         public override Unit Invoke(Unit unitVar0)
         {
-            return BtlMode.TarChr.Value.bodyActionData.dpr.Invoke(AnimationType.RlxIdle);
+            return BtlMode.TarChr.Value.bodyActionData.RelaxCallback.Invoke(AnimationType.RlxIdle);
         }
     }
 
@@ -848,7 +848,7 @@ public static class BtlFlow
         {
             float x = 0f;
             float y = 0f;
-            Transform no = BtlMode.TarChr.Value.bodyTfsData.dno;
+            Transform no = BtlMode.TarChr.Value.bodyTfsData.rootTf;
             Vector3 position = no.position;
             EffectPlayer.showOneObj("redRing", new Vector3(x, y, position.z));
             return null;
@@ -867,7 +867,7 @@ public static class BtlFlow
         {
             // This relies on PrinceChr having been set by startFightStepCheck.
             BtlFlow.PrinceChr.Value.hide();
-            Transform no = BtlMode.TarChr.Value.bodyTfsData.dno;
+            Transform no = BtlMode.TarChr.Value.bodyTfsData.rootTf;
             // The demon is invincible for 0.35 seconds after it appears.
             BtlMode.TarChr.Value.bodyStatData.invincibleTime = Time.time + 0.35f;
             float x = 0f;
@@ -891,8 +891,8 @@ public static class BtlFlow
 
         public override Unit Invoke(Unit unitVar0)
         {
-            ((Component)BtlMode.TarChr.Value.bodyTfsData.dou["__eye"]).gameObject.SetActive(true);
-            return BtlMode.TarChr.Value.bodyActionData.dpr.Invoke(AnimationType.RlxIdle);
+            ((Component)BtlMode.TarChr.Value.bodyTfsData.otherTfsByName["__eye"]).gameObject.SetActive(true);
+            return BtlMode.TarChr.Value.bodyActionData.RelaxCallback.Invoke(AnimationType.RlxIdle);
         }
     }
 
@@ -907,7 +907,7 @@ public static class BtlFlow
         public override Unit Invoke(Unit unitVar0)
         {
             SoundEffects.playGo("teleport");
-            var no0 = BtlMode.TarChr.Value.bodyTfsData.dno.position.z;
+            var no0 = BtlMode.TarChr.Value.bodyTfsData.rootTf.position.z;
             EffectPlayer.showOneObj("teleportGoldShow", new Vector3(0f, 0f, no0));
             return null;
         }
@@ -925,8 +925,8 @@ public static class BtlFlow
         {
             float num = 0f;
             float num2 = 0f;
-            Vector3 position = BtlMode.TarChr.Value.bodyTfsData.dno.position;
-            BtlMode.TarChr.Value.bodyTfsData.dno.position = new Vector3(num, num2, position.z);
+            Vector3 position = BtlMode.TarChr.Value.bodyTfsData.rootTf.position;
+            BtlMode.TarChr.Value.bodyTfsData.rootTf.position = new Vector3(num, num2, position.z);
             AniAction.inGoldMute(BtlMode.TarChr.Value);
             BtlMode.TarChr.Value.bodyStatData.invincibleTime = 100f;
             return null;
@@ -1009,11 +1009,11 @@ public static class BtlFlow
             BtlFlow.Step = StepIdx.InFight;
             BtlMode.CrystalCd.reset();
             DistanceLimits.BtlTime = 0f;
-            BtlMode.TarChr.Value.bodyActionData.dpe.Invoke(null);
-            BtlMode.SelfChr.Value.bodyActionData.dpe.Invoke(null);
+            BtlMode.TarChr.Value.bodyActionData.IdleCallback.Invoke(null);
+            BtlMode.SelfChr.Value.bodyActionData.IdleCallback.Invoke(null);
             BtlMode.IsAi = true;
             BtlMode.setSelfTar();
-            GameCam.updPos2(BtlMode.SelfChr.Value.bodyTfsData.dno, BtlMode.TarChr.Value.bodyTfsData.dno);
+            GameCam.updPos2(BtlMode.SelfChr.Value.bodyTfsData.rootTf, BtlMode.TarChr.Value.bodyTfsData.rootTf);
             return null;
         }
     }
@@ -1067,7 +1067,7 @@ public static class BtlFlow
         public override Unit Invoke(Unit unitVar0)
         {
             Music.play();
-            EffectPlayer.showOneObj("goldRing", BtlMode.TarChr.Value.bodyTfsData.dno.position);
+            EffectPlayer.showOneObj("goldRing", BtlMode.TarChr.Value.bodyTfsData.rootTf.position);
             // A value of -1 lifts the invincibility time of 100 that RewardStepB set during the
             // intro.
             BtlMode.TarChr.Value.bodyStatData.invincibleTime = -1f;
@@ -1595,7 +1595,7 @@ public static class BtlFlow
                             float amount = buffRange.Value.Item2;
                             float range = buffRange.Value.Item1;
                             // This is a 3D distance, unlike the z-only range used in explosion.
-                            if (Vector3.Distance(BtlMode.TarChr.Value.bodyTfsData.dno.position, BtlMode.SelfChr.Value.bodyTfsData.dno.position) < range)
+                            if (Vector3.Distance(BtlMode.TarChr.Value.bodyTfsData.rootTf.position, BtlMode.SelfChr.Value.bodyTfsData.rootTf.position) < range)
                             {
                                 Tuple<FSharpRef<float>, FSharpRef<float>> buffRefs = BtlMode.SelfChr.Value.bodyStatData.BuffMap[element];
                                 FSharpRef<float> buffValue = buffRefs.Item1;
@@ -1692,21 +1692,21 @@ public static class BtlFlow
                     AnimationType selfKind = BtlMode.SelfChr.Value.bodyStatData.CurrentAnimation.typeKind;
                     if (selfKind == AnimationType.Idle || selfKind == AnimationType.Idle1 || selfKind == AnimationType.Idle2)
                     {
-                        BtlMode.SelfChr.Value.bodyActionData.dpr.Invoke(AnimationType.RlxIdle);
+                        BtlMode.SelfChr.Value.bodyActionData.RelaxCallback.Invoke(AnimationType.RlxIdle);
                     }
                     else
                     {
-                        BtlMode.SelfChr.Value.bodyActionData.dps.Invoke(AnimationType.RlxIdle);
+                        BtlMode.SelfChr.Value.bodyActionData.SetDefAnimationObjCallback.Invoke(AnimationType.RlxIdle);
                     }
                     if (string.Equals(BtlMode.TarChr.Value.name, "demon"))
                     {
                         // The demon keeps an Action1 clip as its default pose, index 1 when facing
                         // right and 0 otherwise, instead of being put to sleep like other targets.
-                        BtlMode.TarChr.Value.bodyStatData.defAniObj = BtlMode.TarChr.Value.aniClipsData.dnh[AnimationType.Action1][(BtlMode.TarChr.Value.bodyStatData.FwdRightFlag ? 1 : 0)];
+                        BtlMode.TarChr.Value.bodyStatData.defAniObj = BtlMode.TarChr.Value.aniClipsData.otherByType[AnimationType.Action1][(BtlMode.TarChr.Value.bodyStatData.FwdRightFlag ? 1 : 0)];
                     }
                     else
                     {
-                        BtlMode.TarChr.Value.bodyActionData.dps.Invoke(AnimationType.Sleep);
+                        BtlMode.TarChr.Value.bodyActionData.SetDefAnimationObjCallback.Invoke(AnimationType.Sleep);
                     }
                     bool isBoss = DistanceLimits.isBoss(BtlMode.TarChr.Value.name);
                     bool isTrue = string.Equals(BtlMode.TarChr.Value.name, "goat");
@@ -1754,7 +1754,7 @@ public static class BtlFlow
                     }
                     if (isBoss)
                     {
-                        EffectPlayer.showOneObj("greenRing", BtlMode.TarChr.Value.bodyTfsData.dno.position);
+                        EffectPlayer.showOneObj("greenRing", BtlMode.TarChr.Value.bodyTfsData.rootTf.position);
                         SaveData.BossDefeatedDict[BtlMode.TarChr.Value.name] = true;
                         // This maps each boss listed for the current difficulty to its defeated
                         // flag, including the one written just above. The hall flag is raised only
@@ -1767,7 +1767,7 @@ public static class BtlFlow
                     }
                     else if (isTrue)
                     {
-                        EffectPlayer.showOneObj("redRing", BtlMode.TarChr.Value.bodyTfsData.dno.position);
+                        EffectPlayer.showOneObj("redRing", BtlMode.TarChr.Value.bodyTfsData.rootTf.position);
                         // IsShowEaEnd is assigned and read in the same statement. The unlocked
                         // difficulty advances only when the win is at the current maximum and that
                         // maximum is not EaMaxDiff. For example, with EaMaxDiff 3, a win at max 2
@@ -1879,7 +1879,7 @@ public static class BtlFlow
                             }
                             // The target is also at 0 hp, so only its sleep pose is played; Step
                             // is not changed here.
-                            return BtlMode.TarChr.Value.bodyActionData.dpr.Invoke(AnimationType.Sleep);
+                            return BtlMode.TarChr.Value.bodyActionData.RelaxCallback.Invoke(AnimationType.Sleep);
                         }
                     }
                     // Second death branch: the self body is dead but another body is alive, so the
@@ -1906,11 +1906,11 @@ public static class BtlFlow
                                 AnimationType tarKind = BtlMode.TarChr.Value.bodyStatData.CurrentAnimation.typeKind;
                                 if (tarKind == AnimationType.Idle || tarKind == AnimationType.Idle1 || tarKind == AnimationType.Idle2)
                                 {
-                                    BtlMode.TarChr.Value.bodyActionData.dpr.Invoke(AnimationType.RlxIdle);
+                                    BtlMode.TarChr.Value.bodyActionData.RelaxCallback.Invoke(AnimationType.RlxIdle);
                                 }
                                 else
                                 {
-                                    BtlMode.TarChr.Value.bodyActionData.dps.Invoke(AnimationType.RlxIdle);
+                                    BtlMode.TarChr.Value.bodyActionData.SetDefAnimationObjCallback.Invoke(AnimationType.RlxIdle);
                                 }
                                 BtlMode.IsAi = false;
                                 EffectPlayer.HeartBeat.SetActive(true);
@@ -1923,7 +1923,7 @@ public static class BtlFlow
                             }
                             else
                             {
-                                return BtlMode.TarChr.Value.bodyActionData.dpr.Invoke(AnimationType.Sleep);
+                                return BtlMode.TarChr.Value.bodyActionData.RelaxCallback.Invoke(AnimationType.Sleep);
                             }
                         }
                     }
@@ -1993,7 +1993,7 @@ public static class BtlFlow
                             else
                             {
                                 Music.play();
-                                EffectPlayer.showOneObj("greenRing", BtlMode.TarChr.Value.bodyTfsData.dno.position);
+                                EffectPlayer.showOneObj("greenRing", BtlMode.TarChr.Value.bodyTfsData.rootTf.position);
                                 HeroFightAniMod.showBody(0.5f, f2);
                             }
                         }

@@ -393,10 +393,10 @@ namespace Pumpkin
       global::Pumpkin.BodyStat bodyStat2 = SaveData.BodyStats[SaveData.BtlChrIdx];
       bodyStat2.nextPos = vector;
       bodyStat2.isFwdRight = flag;
-      SelfChr.Value.bodyTfsData.rootTransform.position = bodyStat2.NextPosition;
+      SelfChr.Value.bodyTfsData.rootTf.position = bodyStat2.NextPosition;
       // Facing right uses no rotation; facing left turns the character 180 degrees about the
       // vertical axis.
-      SelfChr.Value.bodyTfsData.rootTransform.rotation = (bodyStat2.FwdRightFlag ? global::UnityEngine.Quaternion.identity : global::UnityEngine.Quaternion.Euler(0.0f, 180.0f, 0.0f));
+      SelfChr.Value.bodyTfsData.rootTf.rotation = (bodyStat2.FwdRightFlag ? global::UnityEngine.Quaternion.identity : global::UnityEngine.Quaternion.Euler(0.0f, 180.0f, 0.0f));
     }
 
     /// <summary>
@@ -491,7 +491,7 @@ namespace Pumpkin
       FSharpFunc<global::System.Tuple<string, FSharpOption<string>>[], string[]> skillNameMap = Utils.map<global::System.Tuple<string, FSharpOption<string>>, string>().Invoke(new global::Pumpkin.BtlMode.ComposedAtkNameSelector(new global::Pumpkin.BtlMode.AtkOptionGetter(), new global::Pumpkin.BtlMode.StringOptionValueGetter()));
       FSharpFunc<global::System.Tuple<string, FSharpOption<string>>[], string[]> func = new global::Pumpkin.BtlMode.ComposedAtkArrayMapper(magicFilter, skillNameMap);
       string[] selfSkills = func.Invoke(Utils.op_BarGreaterGreater<global::System.Tuple<global::System.Tuple<string, FSharpOption<string>>, int>, global::System.Tuple<string, FSharpOption<string>>>(SelfAtks, new global::Pumpkin.BtlMode.AtkTupleNameSelector()));
-      string[] skills = Utils.op_PlusPlus<string>(selfSkills, func.Invoke(Utils.toArray<global::System.Tuple<string, FSharpOption<string>>>().Invoke(TarChr.Value.aniClipsData.atkAniDict.Keys)));
+      string[] skills = Utils.op_PlusPlus<string>(selfSkills, func.Invoke(Utils.toArray<global::System.Tuple<string, FSharpOption<string>>>().Invoke(TarChr.Value.aniClipsData.attacksByName.Keys)));
       Microsoft.FSharp.Core.FSharpOption<Pumpkin.Element> enemyEleBuff = DistanceLimits.TarChrBuff;
       FSharpFunc<string[], string[]> func2;
       // A target buff whose element has the numeric value 100 adds one more skill to the list.
@@ -556,12 +556,12 @@ namespace Pumpkin
         // can be drawn needs matching "buff" and "light" effects. The light sits one unit above
         // the character's root.
         UnityEngine.GameObject gameObject = EffectPlayer.getOneObj("buff" + buffName);
-        gameObject.transform.SetParent(chr.bodyTfsData.buffTransform);
+        gameObject.transform.SetParent(chr.bodyTfsData.upperChestTf);
         gameObject.transform.localPosition = UnityEngine.Vector3.zero;
         gameObject.transform.localEulerAngles = UnityEngine.Vector3.zero;
         gameObject.gameObject.SetActive(true);
         UnityEngine.GameObject gameObject2 = EffectPlayer.getOneObj("light" + buffName);
-        gameObject2.transform.SetParent(chr.bodyTfsData.rootTransform);
+        gameObject2.transform.SetParent(chr.bodyTfsData.rootTf);
         gameObject2.transform.localPosition = UnityEngine.Vector3.up;
         gameObject2.gameObject.SetActive(true);
       }
@@ -828,7 +828,7 @@ namespace Pumpkin
       {
         chr.bodyStatData.isRot = false;
         // The first idle clip is also stored as the default animation.
-        AniObj aniObj = chr.aniClipsData.aniDict[AnimationType.Idle][0];
+        AniObj aniObj = chr.aniClipsData.otherByType[AnimationType.Idle][0];
         chr.bodyStatData.defAniObj = aniObj;
         return notAtkPlayf.Invoke(aniObj);
       }
@@ -855,7 +855,7 @@ namespace Pumpkin
       public override Unit Invoke(bool isFwd)
       {
         chr.bodyStatData.isRot = false;
-        IDictionary<AnimationType, AniObj[]> aniDict = chr.aniClipsData.aniDict;
+        IDictionary<AnimationType, AniObj[]> aniDict = chr.aniClipsData.otherByType;
         int value = isFwd ? 10 : 13;
         AniObj aniObj = aniDict[(AnimationType)value][0];
         chr.bodyStatData.defAniObj = aniObj;
@@ -882,7 +882,7 @@ namespace Pumpkin
         chr.bodyStatData.isRot = false;
         // The parry animation starts before checkParry runs. The check looks at the opponent's
         // animation, not this one.
-        notAtkPlayf.Invoke(Utils.rdmEle<AniObj>(chr.aniClipsData.aniDict[AnimationType.Parry]));
+        notAtkPlayf.Invoke(Utils.rdmEle<AniObj>(chr.aniClipsData.otherByType[AnimationType.Parry]));
         BtlMode.checkParry(chr.playerFlag);
         return null;
       }
@@ -905,7 +905,7 @@ namespace Pumpkin
       public override Unit Invoke(bool isFwd)
       {
         chr.bodyStatData.isRot = false;
-        IDictionary<AnimationType, AniObj[]> aniDict = chr.aniClipsData.aniDict;
+        IDictionary<AnimationType, AniObj[]> aniDict = chr.aniClipsData.otherByType;
         int value = isFwd ? 70 : 71;
         notAtkPlayf.Invoke(aniDict[(AnimationType)value][0]);
         // The demon character goes into shadow after blocks, dodges, step backs and rolls.
@@ -935,7 +935,7 @@ namespace Pumpkin
       public override Unit Invoke(bool isRight)
       {
         chr.bodyStatData.isRot = false;
-        IDictionary<AnimationType, AniObj[]> aniDict = chr.aniClipsData.aniDict;
+        IDictionary<AnimationType, AniObj[]> aniDict = chr.aniClipsData.otherByType;
         int value = isRight ? 73 : 72;
         notAtkPlayf.Invoke(aniDict[(AnimationType)value][0]);
         if (string.Equals(chr.name, "demon"))
@@ -965,7 +965,7 @@ namespace Pumpkin
       public override Unit Invoke(Microsoft.FSharp.Core.Unit unitVar0)
       {
         chr.bodyStatData.isRot = true;
-        notAtkPlayf.Invoke(chr.aniClipsData.aniDict[AnimationType.StepBwd][0]);
+        notAtkPlayf.Invoke(chr.aniClipsData.otherByType[AnimationType.StepBwd][0]);
         if (string.Equals(chr.name, "demon"))
         {
           AniAction.inShadow(chr);
@@ -1001,7 +1001,7 @@ namespace Pumpkin
         }
 
         chr.bodyStatData.isRot = true;
-        IDictionary<AnimationType, AniObj[]> aniDict = chr.aniClipsData.aniDict;
+        IDictionary<AnimationType, AniObj[]> aniDict = chr.aniClipsData.otherByType;
         int value = isRight ? 63 : 62;
         notAtkPlayf.Invoke(aniDict[(AnimationType)value][0]);
         if (string.Equals(chr.name, "demon"))
@@ -1031,7 +1031,7 @@ namespace Pumpkin
       public override Unit Invoke(Microsoft.FSharp.Core.Unit unitVar0)
       {
         chr.bodyStatData.isRot = false;
-        notAtkPlayf.Invoke(chr.aniClipsData.aniDict[AnimationType.RollBwd][0]);
+        notAtkPlayf.Invoke(chr.aniClipsData.otherByType[AnimationType.RollBwd][0]);
         if (string.Equals(chr.name, "demon"))
         {
           AniAction.inShadow(chr);
@@ -1059,7 +1059,7 @@ namespace Pumpkin
       public override Unit Invoke(Microsoft.FSharp.Core.Unit unitVar0)
       {
         chr.bodyStatData.isRot = false;
-        notAtkPlayf.Invoke(chr.aniClipsData.aniDict[AnimationType.Explosion][0]);
+        notAtkPlayf.Invoke(chr.aniClipsData.otherByType[AnimationType.Explosion][0]);
         Utils.forRecord("肉体爆炸");
         return null;
       }
@@ -1084,13 +1084,13 @@ namespace Pumpkin
       {
         global::System.Tuple<string, FSharpOption<string>> atkName = tupledArg.Item1;
         int atkLv = tupledArg.Item2;
-        if (!chr.aniClipsData.atkAniDict.ContainsKey(atkName))
+        if (!chr.aniClipsData.attacksByName.ContainsKey(atkName))
         {
           Utils.dLogEr<global::System.Tuple<string, FSharpOption<string>>>(atkName);
           return null;
         }
 
-        AniObj ani = chr.aniClipsData.atkAniDict[atkName];
+        AniObj ani = chr.aniClipsData.attacksByName[atkName];
         chr.bodyStatData.isAtk = true;
         chr.bodyStatData.atkName = atkName;
         // The 0.01 threshold keeps tiny float values of Element or BuffValue from counting as an
@@ -1224,18 +1224,18 @@ namespace Pumpkin
       {
         bool isFiltered = tupledArg.Item1;
         chr.bodyStatData.isRot = false;
-        string[] playingNames = chr.antrData.playingClipNames.Invoke(null);
+        string[] playingNames = chr.antrData.ActiveClipNameFunc.Invoke(null);
         AniObj[] array;
         if (isFiltered)
         {
-          array = Utils.filter<AniObj>().Invoke(new BtlMode.NotMatchingClipPredicate(playingNames)).Invoke(chr.aniClipsData.moveAnis);
+          array = Utils.filter<AniObj>().Invoke(new BtlMode.NotMatchingClipPredicate(playingNames)).Invoke(chr.aniClipsData.hitObjects);
         }
         else
         {
-          array = chr.aniClipsData.altMoveAnis;
+          array = chr.aniClipsData.hitFwdObjects;
         }
 
-        AniObj[] anis = (array.Length == 0) ? chr.aniClipsData.moveAnis : array;
+        AniObj[] anis = (array.Length == 0) ? chr.aniClipsData.hitObjects : array;
         return notAtkPlayf.Invoke(Utils.rdmEle<AniObj>(anis));
       }
     }
@@ -1333,12 +1333,12 @@ namespace Pumpkin
       /// </summary>
       public override Unit Invoke(bool isL)
       {
-        AniObj[] anis = isL ? chr.aniClipsData.leftMoveAnis : chr.aniClipsData.rightMoveAnis;
+        AniObj[] anis = isL ? chr.aniClipsData.lHandParryObjects : chr.aniClipsData.rHandParryObjects;
         if (anis.Length == 0)
         {
-          anis = chr.aniClipsData.moveAnis;
+          anis = chr.aniClipsData.hitObjects;
         }
-        string[] playingNames = chr.antrData.playingClipNames.Invoke(null);
+        string[] playingNames = chr.antrData.ActiveClipNameFunc.Invoke(null);
         AniObj[] array = Utils.filter<AniObj>().Invoke(new BtlMode.NotMatchingClipSecondPredicate(playingNames)).Invoke(anis);
         if (array.Length > 0)
         {
@@ -1366,7 +1366,7 @@ namespace Pumpkin
       public override Unit Invoke(Microsoft.FSharp.Core.Unit unitVar0)
       {
         chr.bodyStatData.isRot = false;
-        AniObj aniObj = chr.aniClipsData.aniDict[AnimationType.Stun][0];
+        AniObj aniObj = chr.aniClipsData.otherByType[AnimationType.Stun][0];
         chr.bodyStatData.defAniObj = aniObj;
         return notAtkPlayf.Invoke(aniObj);
       }
@@ -1393,12 +1393,12 @@ namespace Pumpkin
       public override Unit Invoke(AnimationType aniTyp)
       {
         Utils.dLog<AnimationType>(aniTyp);
-        global::System.Collections.Generic.ICollection<AnimationType> key = chr.aniClipsData.aniDict.Keys;
+        global::System.Collections.Generic.ICollection<AnimationType> key = chr.aniClipsData.otherByType.Keys;
         Utils.dLogs<AnimationType>(key);
         chr.bodyStatData.isRot = false;
-        AniObj aniObj = chr.aniClipsData.aniDict[aniTyp][0];
+        AniObj aniObj = chr.aniClipsData.otherByType[aniTyp][0];
         Utils.dLog<int>(0);
-        chr.bodyStatData.defAniObj = chr.aniClipsData.aniDict[AnimationType.RlxIdle][0];
+        chr.bodyStatData.defAniObj = chr.aniClipsData.otherByType[AnimationType.RlxIdle][0];
         Utils.dLog<int>(1);
         return notAtkPlayf.Invoke(aniObj);
       }
@@ -1421,7 +1421,7 @@ namespace Pumpkin
       public override Unit Invoke(AnimationType aniTyp)
       {
         chr.bodyStatData.isRot = false;
-        chr.bodyStatData.defAniObj = chr.aniClipsData.aniDict[aniTyp][0];
+        chr.bodyStatData.defAniObj = chr.aniClipsData.otherByType[aniTyp][0];
         return null;
       }
     }
@@ -1658,7 +1658,7 @@ namespace Pumpkin
               // progress passes a fraction of its length. That fraction is 0.55 for ordinary
               // attacks and 0.7 for crystal or inspire attacks. Example: on a 1.0 clip at progress
               // 0.6, an ordinary attack accepts the press but a crystal attack rejects it.
-              float cur = selfChr.bodyStatData.ProgressValue / aniObj.mainInfo.length;
+              float cur = selfChr.bodyStatData.ProgressValue / aniObj.mainInfo.Duration;
               float def = (selfChr.bodyStatData.CrystalFlag || selfChr.bodyStatData.InspireFlag) ? 0.7f : 0.55f;
               if (cur < def)
               {
@@ -1720,7 +1720,7 @@ namespace Pumpkin
 
           if (selfChr.bodyStatData.canAction && GameInput.CheckInput(GameInput.InputType.Dge))
           {
-            return selfChr.bodyActionData.DodgeCallback.Invoke(EnemyAI.rollDgeRight(tarChr));
+            return selfChr.bodyActionData.StepHorCallback.Invoke(EnemyAI.rollDgeRight(tarChr));
           }
 
           // Holding the walk key on the side the character faces, together with Step, steps
@@ -1739,7 +1739,7 @@ namespace Pumpkin
           {
             // A step pressed while a backward step is already playing chains into a backward roll,
             // but only when the character has a RollBwd clip.
-            if (selfChr.bodyStatData.CurrentAnimation.typeKind == AnimationType.StepBwd && selfChr.aniClipsData.aniDict.ContainsKey(AnimationType.RollBwd))
+            if (selfChr.bodyStatData.CurrentAnimation.typeKind == AnimationType.StepBwd && selfChr.aniClipsData.otherByType.ContainsKey(AnimationType.RollBwd))
             {
               return selfChr.bodyActionData.RollBwdCallback.Invoke(null);
             }
@@ -1749,7 +1749,7 @@ namespace Pumpkin
 
           // Position z is kept inside 0 to Room.Distance with a 0.001 margin. Walking is refused
           // at either edge, and the idle check below then stops the walk.
-          if (GameInput.CheckInput(GameInput.InputType.WalkRight) && selfChr.bodyTfsData.rootTransform.position.z < global::Pumpkin.Room.Distance - 0.001f)
+          if (GameInput.CheckInput(GameInput.InputType.WalkRight) && selfChr.bodyTfsData.rootTf.position.z < global::Pumpkin.Room.Distance - 0.001f)
           {
             // Facing right, the right key walks forward. Facing left, the right key walks
             // backward.
@@ -1770,7 +1770,7 @@ namespace Pumpkin
             return null;
           }
 
-          if (GameInput.CheckInput(GameInput.InputType.WalkLeft) && selfChr.bodyTfsData.rootTransform.position.z > 0.001f)
+          if (GameInput.CheckInput(GameInput.InputType.WalkLeft) && selfChr.bodyTfsData.rootTf.position.z > 0.001f)
           {
             Tuple<AnimationType, AnimationType> value2 = selfChr.bodyStatData.FwdRightFlag ?
                                            new Tuple<AnimationType, AnimationType>(AnimationType.WalkBwd, AnimationType.WalkFwd) :
@@ -1788,8 +1788,8 @@ namespace Pumpkin
 
           // Walking counts as stopped when no walk key is held or the held key points into an
           // edge. In either case a running walk animation is replaced by idle.
-          bool walkingRight = GameInput.CheckInput(GameInput.InputType.WalkRight) && selfChr.bodyTfsData.rootTransform.position.z < global::Pumpkin.Room.Distance - 0.001f;
-          bool notWalking = !walkingRight && !(GameInput.CheckInput(GameInput.InputType.WalkLeft) && selfChr.bodyTfsData.rootTransform.position.z > 0.001f);
+          bool walkingRight = GameInput.CheckInput(GameInput.InputType.WalkRight) && selfChr.bodyTfsData.rootTf.position.z < global::Pumpkin.Room.Distance - 0.001f;
+          bool notWalking = !walkingRight && !(GameInput.CheckInput(GameInput.InputType.WalkLeft) && selfChr.bodyTfsData.rootTf.position.z > 0.001f);
           if (notWalking && (selfChr.bodyStatData.CurrentAnimation.typeKind == AnimationType.WalkFwd || selfChr.bodyStatData.CurrentAnimation.typeKind == AnimationType.WalkBwd))
           {
             return selfChr.bodyActionData.IdleCallback.Invoke(null);

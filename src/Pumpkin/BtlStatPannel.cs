@@ -72,7 +72,7 @@ namespace Pumpkin
                     }
                     // Effects whose HP and balance values are both at or below 0.001 count as
                     // expired and are not listed.
-                    var eles = chr.bodyStatData.dmd.Where(e => e.Value.Item1.contents > 0.001f || e.Value.Item2.contents > 0.001f)
+                    var eles = chr.bodyStatData.BuffMap.Where(e => e.Value.Item1.contents > 0.001f || e.Value.Item2.contents > 0.001f)
                         .ToArray();
                     var entries = g.Entries;
                     for (int i = 0; i < entries.Length; i++) {
@@ -183,18 +183,18 @@ namespace Pumpkin
 
         public static FSharpFunc<Unit, Unit> bonePressUpdf(Character chr) {
             var td = UiManager.OpenPannelObj("bonePress").TextByName;
-            var uiBone = new FSharpRef<int>(chr.bodyStatData.dln);
+            var uiBone = new FSharpRef<int>(chr.bodyStatData.BonePressCount);
             var boneMax = chr.attr(Attr.BonePressMax);
             var lvOutline = td["lv"].go.GetComponent<Outline>();
             var cd = new FSharpRef<ColdTime>(new ColdTime(Params[2]));
             var isGray = new FSharpRef<bool>(false);
             var rect = td["pressImg"].activeGo.GetComponent<RectTransform>();
             return FSharpFunc<Unit, Unit>.FromConverter(x => {
-                var lv = chr.bodyStatData.dmf.BoneDamageLevel;
+                var lv = chr.bodyStatData.ChrPlusData.BoneDamageLevel;
                 var col = UiManager.c(uiColStr.boneDmgedCol(lv));
                 td["lv"].text.text = lv == 0 ? "" : $"{lv}";
                 lvOutline.effectColor = col;
-                uiBone.contents = chr.bodyStatData.dln;
+                uiBone.contents = chr.bodyStatData.BonePressCount;
                 var rate = Mathf.Clamp01((float)uiBone.contents / boneMax);
                 // Rates above 0.99 collapse the bar to zero width instead of leaving a sliver.
                 if (rate > 0.99f) {
@@ -205,10 +205,10 @@ namespace Pumpkin
                     // 0.75 * 364.6 = 273.45.
                     rect.sizeDelta = new Vector2((1f - rate) * 364.6f, rect.sizeDelta.y);
                 }
-                // dlq is a deadline on scaled Time.time. Until it passes, the pressure bar is
+                // BonePressProtectTimer is a deadline on scaled Time.time. Until it passes, the pressure bar is
                 // collapsed and the bone image and level outline alternate between red and the
                 // level color every Params[2].
-                if (Time.time > chr.bodyStatData.dlq) {
+                if (Time.time > chr.bodyStatData.BonePressProtectTimer) {
                     td["boneImg"].img.color = col;
                     return null;
                 }
@@ -231,13 +231,13 @@ namespace Pumpkin
         /// the HP before the first hit.
         /// </summary>
         public static FSharpFunc<Unit, Unit> hpBalUpdf(IDictionary<string, TextImg> td, Character chr) {
-            var lv = chr.playerFlag ? chr.bodyStatData.dmf.Level : DistanceLimits.MapLv;
+            var lv = chr.playerFlag ? chr.bodyStatData.ChrPlusData.Level : DistanceLimits.MapLv;
             // The level shows for the player, or for the target only in GameMode 1. The player
             // uses its own level and the target uses the map level, displayed as lv + 1. The aura
             // suffix appears only on the target, when TarChrBuff is Some.
             td["name"].text.text = Lang.text(chr.name) + (chr.playerFlag || SaveData.GameMode == 1 ? " " + UiManager.hexC(uiColStr.ColorForLevel(lv)).Invoke(UiTool.lvStr(lv + 1)) : "") + (!chr.playerFlag && OptionModule.IsSome(DistanceLimits.TarChrBuff) ? UiTool.Dot + Lang.text($"Aura_{Utils.enumStr(DistanceLimits.TarChrBuff.Value)}") : "");
             var preHp = new FSharpRef<int>(chr.bodyStatData.hp);
-            var uiBal = new FSharpRef<int>(chr.bodyStatData.dll);
+            var uiBal = new FSharpRef<int>(chr.bodyStatData.BalCount);
             var balMax = chr.attr(Attr.BalMax);
             // Only some panels have an hpText field.
             if (td.ContainsKey("hpText")) {
@@ -263,7 +263,7 @@ namespace Pumpkin
                 if (oldHp.contents != cur && Time.unscaledTime > oldHpShowEndTime.contents) {
                     oldHp.contents = toTarValue(oldHp.contents, cur);
                 }
-                uiBal.contents = toTarValue(uiBal.contents, chr.bodyStatData.dll);
+                uiBal.contents = toTarValue(uiBal.contents, chr.bodyStatData.BalCount);
                 var rate = Mathf.Clamp01((float)uiBal.contents / balMax);
                 var img = td["balImg"].img;
                 // At 20% balance or less, the bar alternates red and dark every Params[2]; above
@@ -283,8 +283,8 @@ namespace Pumpkin
                 if (scale < 0.05f) { scale = 0f; }
                 var scale0 = Mathf.Clamp01(scale);
                 td["balImg"].activeGo.transform.localScale = new Vector3(scale0, 1, 1);
-                td["hpImg"].img.fillAmount = (float)chr.bodyStatData.hp / (float)chr.bodyStatData.dmf.HpMaxValue;
-                td["oldHpImg"].img.fillAmount = (float)oldHp.contents / (float)chr.bodyStatData.dmf.HpMaxValue;
+                td["hpImg"].img.fillAmount = (float)chr.bodyStatData.hp / (float)chr.bodyStatData.ChrPlusData.HpMaxValue;
+                td["oldHpImg"].img.fillAmount = (float)oldHp.contents / (float)chr.bodyStatData.ChrPlusData.HpMaxValue;
                 return null;
             });
         }
@@ -344,7 +344,7 @@ namespace Pumpkin
             var g3 = UiManager.OpenPannelObj("selfHp");
 
             var td = g3.TextByName;
-            var nowHpGo = td[chr.bodyStatData.dmf.DecompValue >= 100 ? "purpleHp" : "redHp"].activeGo;
+            var nowHpGo = td[chr.bodyStatData.ChrPlusData.DecompValue >= 100 ? "purpleHp" : "redHp"].activeGo;
 
             var tar = BtlMode.TarChr.Value;
             var btlTarHp = UiManager.OpenPannelObj("tarHp").TextByName;

@@ -718,7 +718,7 @@ namespace Pumpkin
         public void setEle(Element ele, FSharpRef<bool> isInFire, bool isSmall)
         {
             var core = bodyTfs.rootTf;
-            var mid = bodyTfs.midTf;
+            var mid = bodyTfs.upperChestTf;
 
             var __buff = bodyStat.BuffMap[ele];
             var atk = __buff.Item1;

@@ -41,6 +41,11 @@ namespace Pumpkin
         internal WeaponType leftWeaponType;
 
         /// <summary>
+        /// The values stored in armorType.
+        /// </summary>
+        public enum Armor { Heavy = 0, Light = 1 }
+
+        /// <summary>
         /// The field indices 0 to 9 follow the constructor parameter order; keep them aligned when
         /// adding or reordering fields.
         /// </summary>

@@ -13,12 +13,12 @@ namespace Pumpkin {
       set { Bootstrap.UiRegistry.IsChrEquipReady = value; }
     }
     public static void addEquip(ChrPlus chr, int idx) {
-      var xs = chr.equip;
-      var realIdx = EquipUiMod.curRealIdxInStorage(StorageIdx.value, PgeIdx.scriptIdx);
+      var xs = chr.EquipList;
+      var realIdx = EquipUiMod.curRealIdxInStorage(StorageIdx.value, PgeIdx.value);
       foreach (var x in SaveData.ChrPluss) {
-        var i = x.equip.FindIndex(y => y == realIdx);
+        var i = x.EquipList.FindIndex(y => y == realIdx);
         if (i >= 0) {
-          x.equip.RemoveAt(i);
+          x.EquipList.RemoveAt(i);
         }
       }
       if (idx == xs.Count) {
@@ -29,15 +29,15 @@ namespace Pumpkin {
       }
     }
     public static void updSide(ChrPlus chr) {
-      ChrEquipIdx.setf(chr.equip.Count, Column.many);
+      ChrEquipIdx.SetFilter(chr.EquipList.Count, Column.many);
       var x0 = UiHelper.g("sideItems").activeArr;
       for (int i = 0; i < x0.Length; i++) {
         var img = x0[i].Item1;
         var d = x0[i].Item2;
-        if (i < chr.equip.Count) {
-          BaseUiMod.equipObj(d, SaveData.Equips[chr.equip[i]], false);
+        if (i < chr.EquipList.Count) {
+          BaseUiMod.equipObj(d, SaveData.Equips[chr.EquipList[i]], false);
         } else {
-          UnityEngine.GameObject go = d[i <= chr.lv ? "empty" : "lock"].activeGo;
+          UnityEngine.GameObject go = d[i <= chr.Level ? "empty" : "lock"].activeGo;
         }
       }
     }
@@ -45,27 +45,27 @@ namespace Pumpkin {
       if(SaveData.Equips.Count == 0) {
         return FSharpChoice<int, string>.NewChoice2Of2("");
       }
-      EquipPlus equip1 = SaveData.Equips[EquipUiMod.curRealIdxInStorage(StorageIdx.value, PgeIdx.scriptIdx)];
-      var x = equip1.equipInfo;
+      EquipPlus equip1 = SaveData.Equips[EquipUiMod.curRealIdxInStorage(StorageIdx.value, PgeIdx.value)];
+      var x = equip1.nameInfo;
       EquipBase equipBase = Icon.equipBase(x.Item1, x.Item2);
-      if(equipBase.equipTyp == EquipTyp.Weapon && !Array.Exists(((UnityEngine.Object)equipBase.spr).name.Split('_'), (string y) => string.Equals(chr.chrId, y))) {
+      if(equipBase.equipType == EquipTyp.Weapon && !Array.Exists(((UnityEngine.Object)equipBase.icon).name.Split('_'), (string y) => string.Equals(chr.ChrName, y))) {
         return FSharpChoice<int, string>.NewChoice2Of2("仅限专属肉体");
       }
-      if(equipBase.equipCond != -1 && equipBase.equipCond != ChrDataMod.chrBase(chr.chrId).chrQl) {
+      if(equipBase.equipCond != -1 && equipBase.equipCond != ChrDataMod.chrBase(chr.ChrName).armorType) {
         return FSharpChoice<int, string>.NewChoice2Of2(equipBase.equipCond == 0 ? "仅限重甲" : "仅限轻甲");
       }
-      if(chr.equip.Contains(EquipUiMod.curRealIdxInStorage(StorageIdx.value, PgeIdx.scriptIdx))) {
+      if(chr.EquipList.Contains(EquipUiMod.curRealIdxInStorage(StorageIdx.value, PgeIdx.value))) {
         return FSharpChoice<int, string>.NewChoice2Of2("已装备");
       }
-      var xs = chr.equip.ToArray();
-      FSharpOption<int> o = Utils.tryFindIndexDescending<int>(FSharpFunc<int, bool>.FromConverter((int i) => SaveData.Equips[i].equipInfo.Item1 == equipBase.equipTyp), xs);
+      var xs = chr.EquipList.ToArray();
+      FSharpOption<int> o = Utils.tryFindIndexDescending<int>(FSharpFunc<int, bool>.FromConverter((int i) => SaveData.Equips[i].nameInfo.Item1 == equipBase.equipType), xs);
       return o != null ?
       (equipBase.canMultiple ?
-      (xs.Length < chr.lv + 1 ? FSharpChoice<int, string>.NewChoice1Of2(xs.Length) : FSharpChoice<int, string>.NewChoice1Of2(o.Value))
+      (xs.Length < chr.Level + 1 ? FSharpChoice<int, string>.NewChoice1Of2(xs.Length) : FSharpChoice<int, string>.NewChoice1Of2(o.Value))
       :
       FSharpChoice<int, string>.NewChoice1Of2(o.Value))
       :
-      (xs.Length < chr.lv + 1 ? FSharpChoice<int, string>.NewChoice1Of2(xs.Length) : FSharpChoice<int, string>.NewChoice2Of2("装备已满"));
+      (xs.Length < chr.Level + 1 ? FSharpChoice<int, string>.NewChoice1Of2(xs.Length) : FSharpChoice<int, string>.NewChoice2Of2("装备已满"));
     }
     internal static FSharpFunc<Tuple<bool, bool>, FSharpFunc<ChrPlus,Unit>> UpdateAction {
       get { return Bootstrap.UiRegistry.ChrEquipSelectHandler; }
@@ -75,29 +75,29 @@ namespace Pumpkin {
       UiHelper.setOfst("UP0", 1);
       UiInputMod.stopAX();
       UiHelper.closeOpened();
-      BaseUiMod.setBigChrSprite.Invoke(new Tuple<bool, bool, string>(false, true, chr.chrId));
+      BaseUiMod.setBigChrSprite.Invoke(new Tuple<bool, bool, string>(false, true, chr.ChrName));
       PannelObj x0 = UiHelper.p("baseLine");
       PannelObj x1 = UiHelper.p("frame");
       PannelObj x2 = UiHelper.p("bigBorder");
       if(IsMain && EquipUiMod.isShowPge()) {
-        PgeUiMod.run(EquipUiMod.StorageEachPgeCnt, PgeIdx.scriptIdx, SaveData.Equips.Count);
+        PgeUiMod.run(EquipUiMod.StorageEachPgeCnt, PgeIdx.value, SaveData.Equips.Count);
       }
       //禁止标记
       PannelObj sideItemFlagGray = UiHelper.p("sideItemFlagGray");
-      UnityEngine.GameObject x3 = sideItemFlagGray.dic[IsMain ? "img4" : "img4Red"].activeGo;
+      UnityEngine.GameObject x3 = sideItemFlagGray.TextByName[IsMain ? "img4" : "img4Red"].activeGo;
       UnityEngine.GameObject imgRed = x3;
-      UnityEngine.GameObject x4 = sideItemFlagGray.dic["frame4"].activeGo;
+      UnityEngine.GameObject x4 = sideItemFlagGray.TextByName["frame4"].activeGo;
       UnityEngine.GameObject frameRed = x4;
-      CSharpFunc.rectLerp.Invoke(Tuple.Create(sideItemFlagGray.root.activeGo, isLerpGray));
-      EquipUiMod.updStorage(PgeIdx.scriptIdx, StorageIdx, FSharpOption<string>.Some(chr.chrId));
+      CSharpFunc.rectLerp.Invoke(Tuple.Create(sideItemFlagGray.TextImage.activeGo, isLerpGray));
+      EquipUiMod.updStorage(PgeIdx.value, StorageIdx, FSharpOption<string>.Some(chr.ChrName));
       updSide(chr);
-      EquipPlus eq1 = SaveData.Equips[IsMain ? EquipUiMod.curRealIdxInStorage(StorageIdx.value, PgeIdx.scriptIdx) : chr.equip[ChrEquipIdx.value]];
+      EquipPlus eq1 = SaveData.Equips[IsMain ? EquipUiMod.curRealIdxInStorage(StorageIdx.value, PgeIdx.value) : chr.EquipList[ChrEquipIdx.value]];
       EquipUiMod.showInMiddleText(eq1);
       UnityEngine.GameObject x5 = IsMain ? UiHelper.g("mainItems").activeArr[StorageIdx.value].Item1.go : UiHelper.g("sideItems").activeArr[ChrEquipIdx.value].Item1.go;
       UnityEngine.GameObject selGo = x5;
       UnityEngine.GameObject item;
       BaseUiMod.setSelBox(selGo);
-      if (IsMain && (chr.equip.Count > 0)) {
+      if (IsMain && (chr.EquipList.Count > 0)) {
         item = (UiHelper.p("").dic)["toLeftArrow"].activeGo;
       } else if (!IsMain && (SaveData.Equips.Count > 0)) {
         item = (UiHelper.p("").dic)["toRightArrow"].activeGo;
@@ -121,12 +121,12 @@ namespace Pumpkin {
         //off equip
         BottomBtn.openBtnA(Lang.text("卸下"));
         UiInputMod.setOnBtnASfx("unEquip", FSharpFunc<Unit, Unit>.FromConverter(_ => {
-          bool onlyOne = chr.equip.Count == 1;
+          bool onlyOne = chr.EquipList.Count == 1;
           removeEquip(chr);
           if(onlyOne) {
             IsMain = true;
           } else {
-            ChrEquipIdx.setIdx(Operators.Min(ChrEquipIdx.value, chr.equip.Count - 1), EquipUiMod.Column); 
+            ChrEquipIdx.setIdx(Operators.Min(ChrEquipIdx.value, chr.EquipList.Count - 1), EquipUiMod.Column); 
           }
           return FSharpFunc<Tuple<bool, bool>, ChrPlus>.InvokeFast(UpdateAction, new Tuple<bool,bool>(false, false), chr);
         }));
@@ -135,8 +135,8 @@ namespace Pumpkin {
     public static void run(ChrPlus chr) {
       UiHelper.g("mainItems").setCnt(EquipUiMod.StorageEachPgeCnt);
       UiHelper.g("sideItems").setCnt(4);
-      StorageIdx.zero();
-      ChrEquipIdx.zero();
+      StorageIdx.Reset();
+      ChrEquipIdx.Reset();
       PgeIdx.value = 0;
       IsMain = true;
       RedBg.lerp();
@@ -145,25 +145,25 @@ namespace Pumpkin {
       UiInputMod.setMainUpd(FSharpFunc<Unit, Unit>.FromConverter(_ => {
         if (IsMain) {
           //主菜单
-          if (EquipUiMod.isShowPge() && (PgeIdx.inputMove.Invoke(null))) {
-            StorageIdx.zero();
+          if (EquipUiMod.isShowPge() && (PgeIdx.Filter.Invoke(null))) {
+            StorageIdx.Reset();
             Update(false, false, chr);
             return null;
           }
-          if (StorageIdx.inputMove.Invoke(null)) {
+          if (StorageIdx.Filter.Invoke(null)) {
             Update(false, false, chr);
             return null;
           }
-          if (chr.equip.Count > 0 && InputResponse.btnDown("x")) {
+          if (chr.EquipList.Count > 0 && InputResponse.btnDown("x")) {
             //主菜单 -> 跳转
             IsMain = false;
-            ChrEquipIdx.zero();
+            ChrEquipIdx.Reset();
             Update(false, true, chr);
             return null;
           }
         } else {
           //副菜单
-          if (ChrEquipIdx.inputMove.Invoke(null)) {
+          if (ChrEquipIdx.Filter.Invoke(null)) {
             Update(false, false, chr);
             return null;
           }

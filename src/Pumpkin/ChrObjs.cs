@@ -75,8 +75,8 @@ namespace Pumpkin
             chrGo.GetComponent<Animator>().updateMode = AnimatorUpdateMode.UnscaledTime;
             Character character = Character.crud(chrGo, true, true);
             character.antrData.isUnscaledTime = true;
-            character.bodyTfsData.go.transform.position = DistanceLimits.ChrRenderCamPos;
-            character.bodyTfsData.go.transform.rotation = Quaternion.identity;
+            character.bodyTfsData.rootTf.transform.position = DistanceLimits.ChrRenderCamPos;
+            character.bodyTfsData.rootTf.transform.rotation = Quaternion.identity;
             character.hide();
             ChrTmplts.Add(name, character);
         }

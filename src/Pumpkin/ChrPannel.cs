@@ -157,7 +157,7 @@ public static partial class ChrPannel {
                         UiInputMod.setOnBtnASfx(chrPlus.IsBattle ? ("cancelRun") : ("readyRun"), func);
                     }
                 }
-                CSharpFunc.setCenterText.Invoke(new Tuple<GameObject, string>(UiManager.OpenPannelObj("bottomBtn2").drr["centerBtn"].activeGo, Lang.text("操作肉体")));
+                CSharpFunc.setCenterText.Invoke(new Tuple<GameObject, string>(UiManager.OpenPannelObj("bottomBtn2").TextByName["centerBtn"].activeGo, Lang.text("操作肉体")));
                 FSharpFunc<Unit, Unit> func2 = new ManageCorpseAction(step);
                 if (SaveData.GameMode == 0 && SaveData.OtherTutDict[OtherTutTyp.ManageCorpse]) {
                     TutPannel.runManageCorpse(func2);

@@ -63,7 +63,7 @@ namespace Pumpkin {
       RedBg.down();
       string a = ChrRecordPannel.Menu[ChrRecordPannel.MenuIdx.ValueStore];
       BaseUiMod.setTopBtn3(Lang.text("干尸展示架"));
-      Text cd = UiManager.OpenPannelObj("bottomLtrt2").drr["text"].text;
+      Text cd = UiManager.OpenPannelObj("bottomLtrt2").TextByName["text"].text;
       // The page label is one-based: index 2 of 5 menus shows "3/5".
       int b = ChrRecordPannel.MenuIdx.ValueStore + 1;
       string fs = b.ToString(CultureInfo.InvariantCulture) + "/";

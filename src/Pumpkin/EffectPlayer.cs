@@ -161,16 +161,16 @@ namespace Pumpkin {
             // flat on the ground.
             var rotHori = bloodTyp == BloodTyp.Explosion ? Quaternion.Euler(0, Utils.rdm(0f, 360f), 0) : Quaternion.Euler(0, rot.eulerAngles.y, 0);
             var rndSca = new Vector3(Utils.rdm(0.5f, 0.6f), 1, Utils.rdm(1f, 1.3f));
-            // The decal goes at dno, not at the hit point.
-            blood.transform.position = defChr.bodyTfsData.dno.position; blood.transform.rotation = rotHori; blood.transform.localScale = rndSca;
+            // The decal goes at rootTf, not at the hit point.
+            blood.transform.position = defChr.bodyTfsData.rootTf.position; blood.transform.rotation = rotHori; blood.transform.localScale = rndSca;
             blood.SetActive(true);
             // Params[3] applies to big hits and Params[6] to the rest, times Params[7] for stabs.
             // With 2 and 0.5, a big stab gives 1.0.
             var sca = Params[(isBig ? 3 : 6)] * (bloodTyp == BloodTyp.Stab ? Params[7] : 1);
-            // Picks whichever of dnq, dnr and dnt is nearest the hit point. The spray then follows
+            // Picks whichever of headTf, upperChestTf and hipsTf is nearest the hit point. The spray then follows
             // that transform at a fixed world-space offset, which ignores the part's rotation. A
-            // hit 0.2 above dnr stays 0.2 above it as it moves.
-            var distances = Utils.op_BarGreaterGreater(new[] { defChr.bodyTfsData.dnq, defChr.bodyTfsData.dnr, defChr.bodyTfsData.dnt }, FSharpFunc<Transform, Tuple<Transform, float>>.FromConverter(x => Tuple.Create(x, Vector3.Distance(x.position, pos))));
+            // hit 0.2 above upperChestTf stays 0.2 above it as it moves.
+            var distances = Utils.op_BarGreaterGreater(new[] { defChr.bodyTfsData.headTf, defChr.bodyTfsData.upperChestTf, defChr.bodyTfsData.hipsTf }, FSharpFunc<Transform, Tuple<Transform, float>>.FromConverter(x => Tuple.Create(x, Vector3.Distance(x.position, pos))));
             var closest = ArrayModule.MinBy(FSharpFunc<Tuple<Transform, float>, float>.FromConverter(x => x.Item2), distances);
             var foot = closest.Item1;
             var posDif = pos - foot.position;
@@ -193,10 +193,10 @@ namespace Pumpkin {
             var tarPos = OneDict["absorbSoul"].transform.Find("TarPosPar/TarPos");
             tarPos.gameObject.SetActive(true);
 
-            showOneObj("absorbSoul", tar.bodyTfsData.dnr.position);
+            showOneObj("absorbSoul", tar.bodyTfsData.upperChestTf.position);
             FSharpFunc<Unit, Unit> updf = FSharpFunc<Unit, Unit>.FromConverter(delegate (Unit a) {
-                // TarPos tracks a point 1.2 units above self's dno for the whole duration.
-                tarPos.position = self.bodyTfsData.dno.position + Vector3.up * 1.2f;
+                // TarPos tracks a point 1.2 units above self's rootTf for the whole duration.
+                tarPos.position = self.bodyTfsData.rootTf.position + Vector3.up * 1.2f;
                 return null;
             });
             // Running once here places TarPos before the first task update.
@@ -214,10 +214,10 @@ namespace Pumpkin {
             var tarPos = OneDict["absorbMeat"].transform.Find("TarPosPar/TarPos");
             tarPos.gameObject.SetActive(true);
 
-            // Meat starts from the target's dno, where soul uses dnr. The target is also hidden.
-            showOneObj("absorbMeat", tar.bodyTfsData.dno.position);
+            // Meat starts from the target's rootTf, where soul uses upperChestTf. The target is also hidden.
+            showOneObj("absorbMeat", tar.bodyTfsData.rootTf.position);
             FSharpFunc<Unit, Unit> updf = FSharpFunc<Unit, Unit>.FromConverter(delegate (Unit a) {
-                tarPos.position = self.bodyTfsData.dno.position + Vector3.up * 1.2f;
+                tarPos.position = self.bodyTfsData.rootTf.position + Vector3.up * 1.2f;
                 return null;
             });
             updf.Invoke(null);

@@ -133,7 +133,7 @@ namespace Pumpkin
                 Attr attr;
                 // Only the first alias decides the bonus, so the alias array must not be empty.
                 // Sword and Staff bases get Atk, and every other weapon type gets Def.
-                switch (ChrDataMod.chrBase(attrs[0]).dhd)
+                switch (ChrDataMod.chrBase(attrs[0]).rightWeaponType)
                 {
                     case WeaponType.Sword:
                     case WeaponType.Staff:

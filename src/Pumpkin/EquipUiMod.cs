@@ -417,13 +417,13 @@ internal sealed class EquipSlotUpdater : OptimizedClosures.FSharpFunc<int, Tuple
       {
         string name = chrName.Value;
         int equipCond = Icon.equipBase(equip.nameInfo.Item1, equip.nameInfo.Item2).equipCond;
-        // A heavy-only item is disabled for a character whose dhc is 1, and a light-only item for
-        // one whose dhc is 0.
-        if (equipCond == 0 && ChrDataMod.chrBase(name).dhc == 1)
+        // A heavy-only item is disabled for a character whose armorType is 1, and a light-only item for
+        // one whose armorType is 0.
+        if (equipCond == 0 && ChrDataMod.chrBase(name).armorType == 1)
         {
           disabled = true;
         }
-        else if (equipCond == 1 && ChrDataMod.chrBase(name).dhc == 0)
+        else if (equipCond == 1 && ChrDataMod.chrBase(name).armorType == 0)
         {
           disabled = true;
         }

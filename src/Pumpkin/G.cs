@@ -65,8 +65,8 @@ using System;
         var collider = ((Microsoft.FSharp.Core.FSharpChoice<SegmentCollider, UnityEngine.Transform, UnityEngine.Transform>.Choice1Of3)choice).Item;
         // Guard, stun and parry states change which defender segments are offered to the line
         // test.
-        var isGuard = ((defChr.bodyStatData.dlt.dkk == AnimationType.Guard) || (defChr.bodyStatData.dlt.dkk == AnimationType.GuardNormal));
-        var isStunOrParry = ((defChr.bodyStatData.dlt.dkk == AnimationType.Stun) || (defChr.bodyStatData.dlt.dkk == AnimationType.Parry));
+        var isGuard = ((defChr.bodyStatData.CurrentAnimation.typeKind == AnimationType.Guard) || (defChr.bodyStatData.CurrentAnimation.typeKind == AnimationType.GuardNormal));
+        var isStunOrParry = ((defChr.bodyStatData.CurrentAnimation.typeKind == AnimationType.Stun) || (defChr.bodyStatData.CurrentAnimation.typeKind == AnimationType.Parry));
         Microsoft.FSharp.Core.FSharpOption<UnityEngine.Vector3> obj_1 = collider.intxn(false, defChr.bodyTfsData.segments(false, isStunOrParry, isGuard));
         bool hit;
         if (obj_1 != null)
@@ -79,7 +79,7 @@ using System;
         hit = false;
         }
         // The segment is extended on every check, hit or miss.
-        collider.ExtendSegment(0f, atkChr.antrData.dkq.Invoke(atkChr.bodyStatData.dlt.dki));
+        collider.ExtendSegment(0f, atkChr.antrData.CurTimeFunc.Invoke(atkChr.bodyStatData.CurrentAnimation.mainLayerIndex));
         isHit = hit;
         }
         else if (choice.IsChoice2Of3)
@@ -160,16 +160,16 @@ using System;
         // Indexing the dictionary throws if the skill key has no entry.
         SkillData sd = DistanceLimits.SkillDataDict[SkillEntry.Key];
         // The demon reacts before the outcome is settled, and the hit still resolves below. It
-        // needs the cooldown over, the demon able to act, the dmw time already passed and a 50%
+        // needs the cooldown over, the demon able to act, the InvincibleDuration time already passed and a 50%
         // roll. The cooldown resets even if neither a roll nor a blink follows.
-        if (((string.Equals(defChr.name, "demon")) && (((AniAction.DemonSkillDgeCd.isOver == true)) && (((((defChr.bodyStatData.canAction == true)) && (((defChr.bodyStatData.dmw < UnityEngine.Time.time)))) && (Utils.chc(0.5f))))))) {
+        if (((string.Equals(defChr.name, "demon")) && (((AniAction.DemonSkillDgeCd.isOver == true)) && (((((defChr.bodyStatData.canAction == true)) && (((defChr.bodyStatData.InvincibleDuration < UnityEngine.Time.time)))) && (Utils.chc(0.5f))))))) {
         AniAction.DemonSkillDgeCd.reset();
         // A roll is tried only when the board distance is under 0.6 and canRoll allows it.
         var nearBoard = ((Room.boardDis(false, defChr)) < 0.6f);
         bool canRollNow;
         if (nearBoard == true) { canRollNow = AniAction.canRoll(defChr, atkChr); } else { canRollNow = false; }
         if (canRollNow) {
-        defChr.bodyActionData.dpk.Invoke(Utils.chc(0.5f));
+        defChr.bodyActionData.RollCallback.Invoke(Utils.chc(0.5f));
         } else {
         var disBetweenChrs = UnityEngine.Vector3.Distance(defChr.bodyTfsData.rootTf.position, atkChr.bodyTfsData.rootTf.position);
         var isStbFwd = DistanceLimits.isDemonStepFwd(disBetweenChrs);
@@ -194,28 +194,28 @@ using System;
         // side.
         AniAction.demonBlink(defChr, atkChr, Utils.rdm(blinkDis, disLimit));
         } else {
-        defChr.bodyActionData.dph.Invoke(isStbFwd);
+        defChr.bodyActionData.StepCallback.Invoke(isStbFwd);
         }
-        defChr.bodyActionData.dph.Invoke(false);
+        defChr.bodyActionData.StepCallback.Invoke(false);
         }
         }
         int hitCase;
         // Outcome codes: 0 means no effect, 1 a parry that still calls onAtked, 2 a good parry and
-        // 3 full damage. While dmw lies ahead, a gold man always gets a good parry and the demon
+        // 3 full damage. While InvincibleDuration lies ahead, a gold man always gets a good parry and the demon
         // always gets 0.
-        if (((DistanceLimits.isGoldMan(defChr.name)) && ((defChr.bodyStatData.dmw > UnityEngine.Time.time)))) {
+        if (((DistanceLimits.isGoldMan(defChr.name)) && ((defChr.bodyStatData.InvincibleDuration > UnityEngine.Time.time)))) {
         hitCase = 2;
         }
-        else if (((string.Equals(defChr.name, "demon")) && ((defChr.bodyStatData.dmw > UnityEngine.Time.time)))) {
+        else if (((string.Equals(defChr.name, "demon")) && ((defChr.bodyStatData.InvincibleDuration > UnityEngine.Time.time)))) {
         hitCase = 0;
         }
         else {
-        switch (defChr.bodyStatData.dlt.dkk) {
+        switch (defChr.bodyStatData.CurrentAnimation.typeKind) {
         case AnimationType.Guard:
         case AnimationType.GuardNormal:
         {
-        var dgeTime = sd.div;
-        // A guard avoids the hit only if the skill defines div and isDge accepts it. Otherwise the
+        var dgeTime = sd.dodgeChance;
+        // A guard avoids the hit only if the skill defines dodgeChance and isDge accepts it. Otherwise the
         // hit lands in full.
         if ((dgeTime != null) && defChr.isDge(dgeTime.Value)) { hitCase = 0; } else { hitCase = 3; }
         }
@@ -247,9 +247,9 @@ using System;
         if (defChr.playerFlag)
         {
         // The timers, darkening and vibration apply only when the player is the defender. The
-        // darkening lasts 0.5 while dmq lies ahead and 1 otherwise.
+        // darkening lasts 0.5 while StunDuration lies ahead and 1 otherwise.
         AniAction.BadParryOrGoodParriedTime = UnityEngine.Time.time + AniAction.DmgedDuring;
-        AniAction.darkCam(0.2f, (((defChr.bodyStatData.dmq > UnityEngine.Time.time)) ? 0.5f : 1f));
+        AniAction.darkCam(0.2f, (((defChr.bodyStatData.StunDuration > UnityEngine.Time.time)) ? 0.5f : 1f));
         GameInput.notGoodParryVib();
         }
         // Blood is shown only for damage above 0.01, so a parry that deals nothing stays clean.
@@ -258,9 +258,9 @@ using System;
         EffectPlayer.bloodExplosion(defChr);
         SoundEffects.blood(WeaponType.Magic, false, false, false);
         }
-        // A dmq time still ahead with hp above 0 slows time and breaks balance. A defender at 0 hp
+        // A StunDuration time still ahead with hp above 0 slows time and breaks balance. A defender at 0 hp
         // is skipped.
-        if (((defChr.bodyStatData.dmq > UnityEngine.Time.time) && ((defChr.bodyStatData.hp > 0))))
+        if (((defChr.bodyStatData.StunDuration > UnityEngine.Time.time) && ((defChr.bodyStatData.hp > 0))))
         {
         TimeScale.slowOnBalZero();
         AniAction.balZero<bool>(false);
@@ -294,7 +294,7 @@ using System;
         {
         CSharpFunc.shakeCam.Invoke(CamShakeTyp.redDmg);
         var totalDmg = defChr.onAtked(atkChr, Microsoft.FSharp.Core.FSharpOption<SkillData>.Some(sd), false, SaveData.connectAltarInfo(), DistanceLimits.TarChrBuff);
-        if (((defChr.bodyStatData.dmq > UnityEngine.Time.time) && ((defChr.bodyStatData.hp > 0))))
+        if (((defChr.bodyStatData.StunDuration > UnityEngine.Time.time) && ((defChr.bodyStatData.hp > 0))))
         {
         TimeScale.slowOnBalZero();
         AniAction.balZero<bool>(false);

@@ -1201,6 +1201,10 @@ public static partial class GameSerDer
     public partial class IdxHelper
     {
         internal int Index;
+        /// <summary>
+        /// The next position: each read gives Index and moves it on by one, from 0.
+        /// </summary>
+        public int value { get { return Index++; } }
     }
 
 }

@@ -14,14 +14,14 @@ public static void RefreshText() {
     // Idx.ValueStore must stay within 0..TutTyps.Length-1, or this lookup throws.
     var curTutTyp=TutTyps[Idx.ValueStore];
     RedBg.midCore(367.3f);
-    var title=UiManager.OpenPannelObj("story").drq.text;
+    var title=UiManager.OpenPannelObj("story").TextImage.text;
     // Tutorial entries get their own title text; elements get the blue, localized name under the
     // "T_" key.
     title.text=Lang.textNoUpper(curTutTyp switch {
         FSharpChoice<OtherTutTyp, Element>.Choice1Of2 x=>TutPannel.ossTutstr(x.Item),
         FSharpChoice<OtherTutTyp, Element>.Choice2Of2 x=>UiTool.blueStr(Lang.textNoUpper("T_"+Utils.enumStr(x.Item))),
         _=>throw new Exception()});
-    var LineInfo=UiManager.OpenPannelObj("bottomLtrt2").drr["text"].text;
+    var LineInfo=UiManager.OpenPannelObj("bottomLtrt2").TextByName["text"].text;
     // Shows a 1-based position: index 0 of 5 entries reads "1/5".
     LineInfo.text=(Idx.ValueStore+1).ToString()+"/"+TutTyps.Length.ToString();
     // The top button uses the "TT_" key for tutorial entries and the bare enum name for elements.

@@ -100,7 +100,7 @@ public static partial class HeroEvtAniMod
   public static void runIronMaiden(string chrName, FSharpFunc<Unit,Unit> endf)
   {
     var chr = ChrObjs.SelfChrDict[chrName];
-    // This runs at once, before the turn and before the steps that call chr.bodyActionData.dpr are
+    // This runs at once, before the turn and before the steps that call chr.bodyActionData.RelaxCallback are
     // built.
     BtlMode.setBodyAction(chr);
     // The steps are built here, before the turn, so chr and the event name are captured now.
@@ -139,13 +139,13 @@ public static partial class HeroEvtAniMod
       FSharpFunc<Unit,Unit>.FromConverter(_ => {
         // The body is shown and posed before it is moved and rotated.
         chr.show();
-        chr.bodyActionData.dpr.Invoke(AnimationType.Sleep);
-        chr.antrData.dlb.flag = false;
+        chr.bodyActionData.RelaxCallback.Invoke(AnimationType.Sleep);
+        chr.antrData.RotTaskSlot.flag = false;
         // The body is placed at IronMaidenParams[0] on X and at half of Room.Distance on Z, the
         // same depth the back-portal walk uses. So IronMaidenParams needs at least one entry.
         var p = new Vector3(IronMaidenParams[0], 0f, Room.Distance * 0.5f);
-        chr.bodyTfsData.dno.position = p;
-        chr.bodyTfsData.dno.rotation = AniUtils.MiddleRotInv;
+        chr.bodyTfsData.rootTf.position = p;
+        chr.bodyTfsData.rootTf.rotation = AniUtils.MiddleRotInv;
         // The effect is spawned at p, the point the body was just moved to.
         EffectPlayer.showOneObj("swapBody", p);
         return null;
@@ -156,7 +156,7 @@ public static partial class HeroEvtAniMod
       FSharpFunc<Unit,Unit>.FromConverter(_ => HeroMod.PlayAnimation.Invoke(HeroAniTyp.RaiseHandSmall)),
       FSharpFunc<Unit,Unit>.FromConverter(_ => {
         // The position is read before chr.hide(), so the effect appears where the body stood.
-        EffectPlayer.showOneObj("absorbBloodBig", chr.bodyTfsData.dno.position);
+        EffectPlayer.showOneObj("absorbBloodBig", chr.bodyTfsData.rootTf.position);
         SoundEffects.playGo("absorbBlood");
         chr.hide();
         return null;

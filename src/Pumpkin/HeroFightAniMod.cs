@@ -29,12 +29,12 @@ public static class HeroFightAniMod {
     readonly Vector3 pos;
     internal MoveToSpotAndSleep(Vector3 pos) {this.pos = pos;}
     public override Unit Invoke(Character x) {
-      x.bodyTfsData.dno.position = pos;
+      x.bodyTfsData.rootTf.position = pos;
       x.bodyStatData.nextPos = pos;
-      x.bodyTfsData.dno.rotation = AniUtils.FwdRot;
+      x.bodyTfsData.rootTf.rotation = AniUtils.FwdRot;
       x.bodyStatData.isFwdRight = true;
       x.show();
-      return x.bodyActionData.dpr.Invoke(AnimationType.Sleep);
+      return x.bodyActionData.RelaxCallback.Invoke(AnimationType.Sleep);
     }
   }
 
@@ -42,7 +42,7 @@ public static class HeroFightAniMod {
     readonly Character hero;
     internal SwapBodyEffect(Character hero) {this.hero = hero;}
     public override Unit Invoke(Unit _) {
-      float x = 0, y = 0; Vector3 pos = hero.bodyTfsData.dno.position;
+      float x = 0, y = 0; Vector3 pos = hero.bodyTfsData.rootTf.position;
       // Scene x and y are reset to 0; only z follows the hero, one unit beyond it. For example, a
       // hero at z 5 gives (0, 0, 6).
       pos = new Vector3(x, y, pos.z + 1);
@@ -59,7 +59,7 @@ public static class HeroFightAniMod {
     internal HideWithBlinkEffect(Character hero) {this.hero = hero;}
     public override Unit Invoke(Unit _) {
       hero.hide();
-      EffectPlayer.showOneObj("blinkLine", hero.bodyTfsData.dno.position);
+      EffectPlayer.showOneObj("blinkLine", hero.bodyTfsData.rootTf.position);
       SoundEffects.playGo("blink1");
       return null;
     }

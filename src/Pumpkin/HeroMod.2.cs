@@ -25,7 +25,7 @@ namespace Pumpkin
         FSharpOption<Character> fSharpOption = selfChr;
 
         Character c = fSharpOption.Value;
-        selfPos = c.bodyTfsData.dnr.position;
+        selfPos = c.bodyTfsData.upperChestTf.position;
       }
       else
       {
@@ -40,19 +40,19 @@ namespace Pumpkin
       // The hero goes to x = 0, y = 0 at the self character's depth. Self at (2, 1, 5) puts the
       // hero at (0, 0, 5).
       Vector3 arg00 = new Vector3(0, 0, sPos.z);
-      HeroChr.Value.bodyTfsData.dno.position = arg00;
-      HeroChr.Value.bodyTfsData.dno.rotation = Quaternion.Euler(0, 90, 0);
+      HeroChr.Value.bodyTfsData.rootTf.position = arg00;
+      HeroChr.Value.bodyTfsData.rootTf.rotation = Quaternion.Euler(0, 90, 0);
       // The camera is moved after the hero is placed, so it frames the new position.
-      GameCam.updPos1(HeroChr.Value.bodyTfsData.dno);
+      GameCam.updPos1(HeroChr.Value.bodyTfsData.rootTf);
       PlayAnimation.Invoke(HeroAniTyp.TeleportReady);
 
 
-      AniObj lightAction = h.bodyStatData.dlt;
-      h.antrData.dkn.Invoke(new Tuple<AnimationClip, int, float>(lightAction.mainAnimClip, lightAction.mainLayerIndex, 0.0271f));
+      AniObj lightAction = h.bodyStatData.CurrentAnimation;
+      h.antrData.EvaluateAction.Invoke(new Tuple<AnimationClip, int, float>(lightAction.mainAnimClip, lightAction.mainLayerIndex, 0.0271f));
 
 
       EffectPlayer.showOneObj("blinkCircle",
-        new Vector3(0, 0, HeroChr.Value.bodyTfsData.dno.position.z));
+        new Vector3(0, 0, HeroChr.Value.bodyTfsData.rootTf.position.z));
       SoundEffects.playGo("blink1");
 
       EffectPlayer.showOneObj("meats0", new Vector3(0, sPos.y, sPos.z));
@@ -93,7 +93,7 @@ namespace Pumpkin
         FSharpOption<Character> a = selfChr;
 
         Character c = a.Value;
-        selfPos = c.bodyTfsData.dnr.position;
+        selfPos = c.bodyTfsData.upperChestTf.position;
       }
       else
       {
@@ -108,16 +108,16 @@ namespace Pumpkin
       Vector3 arg00 = new Vector3(0, 0, sPos.z);
       // Unlike teleportInBattle, nextPos is also set, so it matches the placed position.
       HeroChr.Value.bodyStatData.nextPos = arg00;
-      HeroChr.Value.bodyTfsData.dno.position = arg00;
-      HeroChr.Value.bodyTfsData.dno.rotation = Quaternion.Euler(0, 90, 0);
-      GameCam.updPos1(HeroChr.Value.bodyTfsData.dno);
+      HeroChr.Value.bodyTfsData.rootTf.position = arg00;
+      HeroChr.Value.bodyTfsData.rootTf.rotation = Quaternion.Euler(0, 90, 0);
+      GameCam.updPos1(HeroChr.Value.bodyTfsData.rootTf);
       PlayAnimation.Invoke(HeroAniTyp.TeleportReady);
 
-      AniObj lightAction = h.bodyStatData.dlt;
-      h.antrData.dkn.Invoke(new Tuple<AnimationClip, int, float>(lightAction.mainAnimClip, lightAction.mainLayerIndex, 0.0271f));
+      AniObj lightAction = h.bodyStatData.CurrentAnimation;
+      h.antrData.EvaluateAction.Invoke(new Tuple<AnimationClip, int, float>(lightAction.mainAnimClip, lightAction.mainLayerIndex, 0.0271f));
 
       EffectPlayer.showOneObj("blinkCircle",
-        new Vector3(0, 0, HeroChr.Value.bodyTfsData.dno.position.z));
+        new Vector3(0, 0, HeroChr.Value.bodyTfsData.rootTf.position.z));
       SoundEffects.playGo("blink1");
 
       EffectPlayer.showOneObj("meats0", new Vector3(0, sPos.y, sPos.z));
@@ -134,14 +134,14 @@ namespace Pumpkin
       KeyValuePair<Tuple<string, FSharpOption<string>>, AniObj> selection = Utils.rdmEle<KeyValuePair<Tuple<string, FSharpOption<string>>, AniObj>>(
           Utils.toArray<KeyValuePair<Tuple<string, FSharpOption<string>>, AniObj>>().Invoke(
             SeqModule.Filter<KeyValuePair<Tuple<string, FSharpOption<string>>, AniObj>>(arg107,
-              SeqModule.Filter<KeyValuePair<Tuple<string, FSharpOption<string>>, AniObj>>(new DemonSoulKeyPredicate(), arg10.aniClipsData.dni))));
+              SeqModule.Filter<KeyValuePair<Tuple<string, FSharpOption<string>>, AniObj>>(new DemonSoulKeyPredicate(), arg10.aniClipsData.attacksByName))));
 
       KeyValuePair<Tuple<string, FSharpOption<string>>, AniObj> tup = selection;
       Tuple<string, FSharpOption<string>> arg30 = tup.Key;
       string name = arg30.Item1;
 
        AnimationEvent[] arg82;
-       AnimationEvent[] arg823= AniEvtMod.Dict[name].djm;
+       AnimationEvent[] arg823= AniEvtMod.Dict[name].Events;
       arg82 = arg823;
       AnimationEvent instance = Utils.find<AnimationEvent>().Invoke(
           new CheckAllEventFinder()).Invoke(arg82);
@@ -217,7 +217,7 @@ namespace Pumpkin
         FSharpOption<Character> a = selfChr;
 
         Character c = a.Value;
-        arg301 = c.bodyTfsData.dnr.position;
+        arg301 = c.bodyTfsData.upperChestTf.position;
       }
       else
       {
@@ -236,7 +236,7 @@ namespace Pumpkin
         FSharpOption<Character> a = tarChr;
 
         Character c = a.Value;
-        arg302 = c.bodyTfsData.dnr.position;
+        arg302 = c.bodyTfsData.upperChestTf.position;
       }
       else
       {
@@ -250,7 +250,7 @@ namespace Pumpkin
       EffectPlayer.showOneObj("meats1", tarFwdPos);
       // TarChr.Value is read directly here, so a target must be present.
       EffectPlayer.showOneObj("bloodExplosion", new Vector3
-        (0, 0, BtlMode.TarChr.Value.bodyTfsData.dno.position.z));
+        (0, 0, BtlMode.TarChr.Value.bodyTfsData.rootTf.position.z));
       // The hit is applied only when the option holds a character.
       OptionModule.Iterate
         (new ApplyTargetHit(), BtlMode.TarChr);
@@ -307,7 +307,7 @@ namespace Pumpkin
       FSharpFunc<float, Unit> la = HeroAniTool.absorbf(meats0c, RightPoint);
       // Gold pieces fly to a point 1.2 above the target's origin. A target at (0, 0, 3) gives (0,
       // 1.2, 3).
-      FSharpFunc<float, Unit> la2 = HeroAniTool.absorbf2(meatsGoldc, BtlMode.TarChr.Value.bodyTfsData.dno.position + Vector3.up * 1.2f);
+      FSharpFunc<float, Unit> la2 = HeroAniTool.absorbf2(meatsGoldc, BtlMode.TarChr.Value.bodyTfsData.rootTf.position + Vector3.up * 1.2f);
 
       FSharpOption<Character> selfChr = BtlMode.SelfChr;
 
@@ -318,7 +318,7 @@ namespace Pumpkin
         FSharpOption<Character> a = selfChr;
 
         Character c = a.Value;
-        arg301 = c.bodyTfsData.dnr.position;
+        arg301 = c.bodyTfsData.upperChestTf.position;
       }
       else
       {
@@ -337,7 +337,7 @@ namespace Pumpkin
         FSharpOption<Character> a = tarChr;
 
         Character c = a.Value;
-        arg302 = c.bodyTfsData.dnr.position;
+        arg302 = c.bodyTfsData.upperChestTf.position;
       }
       else
       {
@@ -350,7 +350,7 @@ namespace Pumpkin
       Vector3 tarFwdPos = new Vector3(0, tarPos.y, tarPos.z);
       EffectPlayer.showOneObj("meatsGold", tarFwdPos);
       EffectPlayer.showOneObj("bloodExplosionGold", new Vector3(0, 0,
-        BtlMode.TarChr.Value.bodyTfsData.dno.position.z));
+        BtlMode.TarChr.Value.bodyTfsData.rootTf.position.z));
       OptionModule.Iterate
         (new ApplyGoldTargetHit(), BtlMode.TarChr);
       if (isSameTime)
@@ -418,18 +418,18 @@ namespace Pumpkin
       FSharpFunc<bool, Unit> b1 = HeroAniTool.brownf(meats1c, Params6[10]);
       FSharpFunc<bool, Unit> b2 = HeroAniTool.brownf(meats1c, Params2[11]);
       FSharpFunc<bool, Unit> b3 = HeroAniTool.brownf(soulsc, Params6[12]);
-      FSharpFunc<float, Unit> la = HeroAniTool.absorbf(arg90, HeroChr.Value.bodyTfsData.dnr);
+      FSharpFunc<float, Unit> la = HeroAniTool.absorbf(arg90, HeroChr.Value.bodyTfsData.upperChestTf);
       if (isSameTime)
       {
         // With isSameTime the self character must exist, since its option is read directly.
-        EffectPlayer.showOneObj("meats0", BtlMode.SelfChr.Value.bodyTfsData.dnr.position);
+        EffectPlayer.showOneObj("meats0", BtlMode.SelfChr.Value.bodyTfsData.upperChestTf.position);
         OptionModule.Iterate
           (new ApplySoulSelfHit(), BtlMode.SelfChr);
       }
 
       // Both characters are required from here on.
-      Vector3 pos1 = BtlMode.SelfChr.Value.bodyTfsData.dno.position;
-      Vector3 pos2 = BtlMode.TarChr.Value.bodyTfsData.dno.position;
+      Vector3 pos1 = BtlMode.SelfChr.Value.bodyTfsData.rootTf.position;
+      Vector3 pos2 = BtlMode.TarChr.Value.bodyTfsData.rootTf.position;
       
       // A target on the larger z side picks the left-hand destroy with a negated Params6[11].
       // Equal z falls to the right-hand branch.
@@ -472,9 +472,9 @@ namespace Pumpkin
       FSharpFunc<bool, Unit> b3 = HeroAniTool.brownf(redSoulsc, Params6[12]);
       FSharpFunc<float, Unit> la = HeroAniTool.absorbf(redSoulsc,
                                                        BtlMode.TarChr.Value.bodyTfsData
-                                                         .dnr);
+                                                         .upperChestTf);
       // The camera is set on the target before the timeline starts.
-      GameCam.updPos3(BtlMode.TarChr.Value.bodyTfsData.dno, 1.5f);
+      GameCam.updPos3(BtlMode.TarChr.Value.bodyTfsData.rootTf, 1.5f);
       FSharpFunc<Unit, Unit> endf2 = new RestoreNormalAndPlayIdle(endf);
 
       // The first range runs from 0 to the last index of the event table, so it follows the

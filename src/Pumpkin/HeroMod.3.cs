@@ -16,8 +16,8 @@ namespace Pumpkin
       GameObject oneObj = EffectPlayer.getOneObj("redSouls");
       Transform[] children = Utils.children(oneObj.transform);
       FSharpFunc<bool, Unit> brownf = HeroAniTool.brownf(children, HeroMod.Params6[12]);
-      FSharpFunc<float, Unit> absorbf = HeroAniTool.absorbf(children, HeroMod.HeroChr.Value.bodyTfsData.dnr);
-      GameCam.updPos3(BtlMode.TarChr.Value.bodyTfsData.dno, 1.8f);
+      FSharpFunc<float, Unit> absorbf = HeroAniTool.absorbf(children, HeroMod.HeroChr.Value.bodyTfsData.upperChestTf);
+      GameCam.updPos3(BtlMode.TarChr.Value.bodyTfsData.rootTf, 1.8f);
       Character character1 = Character.crud(EffectPlayer.getOneObj("goldBoss"), false, false);
       Character character2 = character1;
       // The gold boss is created hidden. The timeline callbacks position and reveal it later.
@@ -129,7 +129,7 @@ namespace Pumpkin
     public static void ProcessInput(FSharpFunc<Unit, bool> blinkCondf, FSharpFunc<bool, Tuple<bool, float>> blinkPosf, Unit unitVar0)
     {
       Character character = HeroMod.HeroChr.Value;
-      AnimationType kk = character.bodyStatData.dlt.dkk;
+      AnimationType kk = character.bodyStatData.CurrentAnimation.typeKind;
       // The true-side blink is checked first, so if both sides qualify in the same call only that
       // one fires. Both branches need BlinkCd over and blinkCondf true.
       if (HeroMod.BlinkCd.isOver && InputResponse.ltrtMute.Invoke(true) && blinkCondf.Invoke((Unit) null))
@@ -152,9 +152,9 @@ namespace Pumpkin
           HeroMod.Rotate180.Invoke(true);
         else if (HeroMod.IsFwdRight && GameInput.CheckInput(GameInput.InputType.WalkLeft))
           HeroMod.Rotate180.Invoke(false);
-        else if (kk != HeroAniTyp.Walk && HeroMod.IsFwdRight && (GameInput.CheckInput(GameInput.InputType.WalkRight) && character.bodyTfsData.dno.position.z < Room.Distance - 0.001f))
+        else if (kk != HeroAniTyp.Walk && HeroMod.IsFwdRight && (GameInput.CheckInput(GameInput.InputType.WalkRight) && character.bodyTfsData.rootTf.position.z < Room.Distance - 0.001f))
           HeroMod.PlayAnimation.Invoke(HeroAniTyp.Walk);
-        else if (kk != HeroAniTyp.Walk && !HeroMod.IsFwdRight && (GameInput.CheckInput(GameInput.InputType.WalkLeft) && character.bodyTfsData.dno.position.z > 0.001f))
+        else if (kk != HeroAniTyp.Walk && !HeroMod.IsFwdRight && (GameInput.CheckInput(GameInput.InputType.WalkLeft) && character.bodyTfsData.rootTf.position.z > 0.001f))
         {
           HeroMod.PlayAnimation.Invoke(HeroAniTyp.Walk);
         }
@@ -163,7 +163,7 @@ namespace Pumpkin
           // The current animation is kept while valid walk input remains or it already matches
           // idleTyp(). Because idleTyp() changes over time, Action17 is replaced by Idle once the
           // 10-second window passes.
-          if (GameInput.CheckInput(GameInput.InputType.WalkLeft) && character.bodyTfsData.dno.position.z > 0.001f || GameInput.CheckInput(GameInput.InputType.WalkRight) && character.bodyTfsData.dno.position.z < Room.Distance - 0.001f || kk == HeroMod.idleTyp())
+          if (GameInput.CheckInput(GameInput.InputType.WalkLeft) && character.bodyTfsData.rootTf.position.z > 0.001f || GameInput.CheckInput(GameInput.InputType.WalkRight) && character.bodyTfsData.rootTf.position.z < Room.Distance - 0.001f || kk == HeroMod.idleTyp())
             return;
           HeroMod.PlayAnimation.Invoke(HeroMod.idleTyp());
         }
@@ -182,16 +182,16 @@ namespace Pumpkin
         HeroMod.Energy = Utils.clamp<float>(0.0f, DistanceLimits.HeroEnergy[SaveData.MaxDiffculty], energy + num);
       }
       Character character = HeroMod.HeroChr.Value;
-      AnimationType kk = character.bodyStatData.dlt.dkk;
+      AnimationType kk = character.bodyStatData.CurrentAnimation.typeKind;
       if (kk == HeroAniTyp.Walk)
       {
         float num = !HeroMod.IsFwdRight ? -1f : 1f;
         // Movement is along z only, at Params[7] units per second, signed by the facing direction.
-        float z = character.bodyTfsData.dno.position.z + num * HeroMod.Params[7] * Time.deltaTime;
+        float z = character.bodyTfsData.rootTf.position.z + num * HeroMod.Params[7] * Time.deltaTime;
         // x and y are forced to 0 every frame. z is clamped to [0, Room.Distance], so overshooting
         // the edge stops at the edge.
-        character.bodyTfsData.dno.position = new Vector3(0.0f, 0.0f, Utils.clamp<float>(0.0f, Room.Distance, z));
-        if (character.bodyStatData.dmc.isOver)
+        character.bodyTfsData.rootTf.position = new Vector3(0.0f, 0.0f, Utils.clamp<float>(0.0f, Room.Distance, z));
+        if (character.bodyStatData.StepCooldown.isOver)
         {
           // Walking steps pass false to stepSfxf and turns pass true. Each kind uses its own step
           // interval: Params[8], [9] or [16].
@@ -203,7 +203,7 @@ namespace Pumpkin
       {
         if (kk == HeroAniTyp.TurnRight180 || kk == HeroAniTyp.TurnLeft180)
         {
-          if (character.bodyStatData.dmc.isOver)
+          if (character.bodyStatData.StepCooldown.isOver)
           {
             stepSfxf.Invoke(true);
             character.bodyStatData.stepCd = new ColdTime(HeroMod.Params[9]);
@@ -211,16 +211,16 @@ namespace Pumpkin
         }
         else
         {
-          if ((kk == HeroAniTyp.TurnLeft90 || kk == HeroAniTyp.TurnRight90) && character.bodyStatData.dmc.isOver)
+          if ((kk == HeroAniTyp.TurnLeft90 || kk == HeroAniTyp.TurnRight90) && character.bodyStatData.StepCooldown.isOver)
           {
             stepSfxf.Invoke(true);
             character.bodyStatData.stepCd = new ColdTime(HeroMod.Params[16]);
           }
         }
       }
-      // The dagger sequence starts only at GoldDaggerProc 2, with dlk set, outside the ossuary,
+      // The dagger sequence starts only at GoldDaggerProc 2, with FwdRightFlag set, outside the ossuary,
       // past z = 5, and in an empty room.
-      if (SaveData.GoldDaggerProc == 2 && character.bodyStatData.dlk && (!HeroMod.IsInOssuary.Invoke((Unit) null) && character.bodyTfsData.dno.position.z > 5f))
+      if (SaveData.GoldDaggerProc == 2 && character.bodyStatData.FwdRightFlag && (!HeroMod.IsInOssuary.Invoke((Unit) null) && character.bodyTfsData.rootTf.position.z > 5f))
       {
         RoomObj room = SaveData.curRoomObj();
         if (room.Equals((object) RoomObj.RoomEmpty, LanguagePrimitives.GenericEqualityComparer))
@@ -239,9 +239,9 @@ namespace Pumpkin
       // respawn.
       HeroMod.IsRot = false;
       HeroMod.HeroChr.Value.show();
-      HeroMod.HeroChr.Value.bodyTfsData.dno.position = new Vector3(0.0f, 0.0f, initPosZ);
+      HeroMod.HeroChr.Value.bodyTfsData.rootTf.position = new Vector3(0.0f, 0.0f, initPosZ);
       HeroMod.IsFwdRight = isRight;
-      Transform dno = HeroMod.HeroChr.Value.bodyTfsData.dno;
+      Transform dno = HeroMod.HeroChr.Value.bodyTfsData.rootTf;
       Quaternion quaternion = !isRight ? AniUtils.BwdRot : AniUtils.FwdRot;
       dno.rotation = quaternion;
       HeroMod.playCore(true, aniTyp);
@@ -250,16 +250,16 @@ namespace Pumpkin
       if (teleportStat == 1)
       {
         SoundEffects.playGo("teleport");
-        EffectPlayer.showOneObj("teleport", HeroMod.HeroChr.Value.bodyTfsData.dno.position);
+        EffectPlayer.showOneObj("teleport", HeroMod.HeroChr.Value.bodyTfsData.rootTf.position);
       }
       else if (teleportStat == 2)
       {
         SoundEffects.playGo("backPortal");
-        EffectPlayer.showOneObj("teleportByPortal", HeroMod.HeroChr.Value.bodyTfsData.dno.position);
+        EffectPlayer.showOneObj("teleportByPortal", HeroMod.HeroChr.Value.bodyTfsData.rootTf.position);
       }
       // The camera is placed on the hero before per-frame updates begin.
-      GameCam.setPos1(HeroMod.HeroChr.Value.bodyTfsData.dno);
-      GameCam.updPos1(HeroMod.HeroChr.Value.bodyTfsData.dno);
+      GameCam.setPos1(HeroMod.HeroChr.Value.bodyTfsData.rootTf);
+      GameCam.updPos1(HeroMod.HeroChr.Value.bodyTfsData.rootTf);
       // The task handles are stored so that stopCore can clear their flags.
       HeroMod.UpdEnergy_Pos_SfxTask = Utils.excute<Task>(Utils.task(new HeroMod.StepSfxTask(stepSfxf)));
       int num = 0;
@@ -435,7 +435,7 @@ namespace Pumpkin
       public override Unit Invoke(Vector3 vec)
       {
         // Progress is fixed when the instance is built, so a new instance is created each frame.
-        HeroMod.HeroChr.Value.bodyTfsData.dno.position = Vector3.Lerp(this.initPos, vec, this.Progress);
+        HeroMod.HeroChr.Value.bodyTfsData.rootTf.position = Vector3.Lerp(this.initPos, vec, this.Progress);
         return (Unit) null;
       }
     }
@@ -467,7 +467,7 @@ namespace Pumpkin
         float num = FSharpFunc<float[], float>.InvokeFast<float>(Utils.FloatLerp01, HeroMod.RotSpds, this.Elapsed.contents / this.length);
         // When tarPos is None, the position is left unchanged and only the rotation animates.
         OptionModule.Iterate<Vector3>(new HeroMod.LerpPosition(this.initPos, num), this.tarPos);
-        HeroMod.HeroChr.Value.bodyTfsData.dno.rotation = FSharpFunc<Quaternion[], float>.InvokeFast<Quaternion>(Utils.QuaternionLerp01, this.rots, num);
+        HeroMod.HeroChr.Value.bodyTfsData.rootTf.rotation = FSharpFunc<Quaternion[], float>.InvokeFast<Quaternion>(Utils.QuaternionLerp01, this.rots, num);
         // Elapsed advances after it is applied, so the first frame uses progress 0. The FSharpRef
         // is shared with IsTimeRemaining, which reads these increments.
         this.Elapsed.contents = this.Elapsed.contents + Time.deltaTime;
@@ -526,7 +526,7 @@ namespace Pumpkin
       {
         // Snapping to the last rotation makes the final facing exact, whatever frame steps came
         // before. Clearing IsRot re-enables input.
-        HeroMod.HeroChr.Value.bodyTfsData.dno.rotation = Utils.LastElement<Quaternion>(this.rots);
+        HeroMod.HeroChr.Value.bodyTfsData.rootTf.rotation = Utils.LastElement<Quaternion>(this.rots);
         HeroMod.IsRot = false;
         return (Unit) null;
       }
@@ -599,7 +599,7 @@ namespace Pumpkin
 
       public override bool Invoke(Unit unitVar0)
       {
-        float num = this.hero.antrData.dkq.Invoke(this.hero.bodyStatData.dlt.dki);
+        float num = this.hero.antrData.CurTimeFunc.Invoke(this.hero.bodyStatData.CurrentAnimation.mainLayerIndex);
         // The threshold scales the clip length by Params[14] and Params[15]. For example, a 1.2s
         // clip with factors 0.5 and 1 gives 0.6.
         return num < this.clip.length * HeroMod.Params[14] * HeroMod.Params[15];

@@ -132,11 +132,11 @@ namespace Pumpkin
                     HeroChr.Value.show();
                     // The hero is placed at x = 0, y = 0 on the spawn z and turned 90 degrees
                     // about y.
-                    HeroChr.Value.bodyTfsData.dno.position = new Vector3(0, 0, SpawnPos.z);
-                    HeroChr.Value.bodyTfsData.dno.rotation = Quaternion.Euler(0, 90, 0);
-                    EffectPlayer.showOneObj("blinkCircle", new Vector3(0, 0, HeroChr.Value.bodyTfsData.dno.position.z));
+                    HeroChr.Value.bodyTfsData.rootTf.position = new Vector3(0, 0, SpawnPos.z);
+                    HeroChr.Value.bodyTfsData.rootTf.rotation = Quaternion.Euler(0, 90, 0);
+                    EffectPlayer.showOneObj("blinkCircle", new Vector3(0, 0, HeroChr.Value.bodyTfsData.rootTf.position.z));
                     SoundEffects.playGo("blink1");
-                    GameCam.updPos1(HeroChr.Value.bodyTfsData.dno);
+                    GameCam.updPos1(HeroChr.Value.bodyTfsData.rootTf);
                     PlayAnimation.Invoke(HeroAniTyp.AbsorbRight);
                 }
                 // Any time before Params2[9] makes the difference negative, so both brown
@@ -185,7 +185,7 @@ namespace Pumpkin
                 if (time.contents - (Params2[9] - 2) > 0.8f && flags2.isOn(1))
                 {
                     SoundEffects.playGo("teleport");
-                    EffectPlayer.showOneObj("teleportGoldHide", new Vector3(0, 0, BtlMode.TarChr.Value.bodyTfsData.dno.position.z));
+                    EffectPlayer.showOneObj("teleportGoldHide", new Vector3(0, 0, BtlMode.TarChr.Value.bodyTfsData.rootTf.position.z));
                     meats1.SetActive(false);
                 }
                 // Time advances only after all checks, so each threshold is tested against the
@@ -213,7 +213,7 @@ namespace Pumpkin
                 }
                 // While flag is true this returns true without reading animation data. Otherwise
                 // it compares the hero's animation value against Params2[2].
-                return HeroChr.Value.antrData.dkq.Invoke(HeroChr.Value.bodyStatData.dlt.dki) > Params2[2];
+                return HeroChr.Value.antrData.CurTimeFunc.Invoke(HeroChr.Value.bodyStatData.CurrentAnimation.mainLayerIndex) > Params2[2];
             }
         }
         [System.Serializable]
@@ -321,8 +321,8 @@ namespace Pumpkin
                     if (!isSameTime)
                     {
                         HeroAniTool.selfChrBreakSfx();
-                        EffectPlayer.showOneObj("meats0", BtlMode.SelfChr.Value.bodyTfsData.dnr.position);
-                        EffectPlayer.showOneObj("smallCircle", BtlMode.SelfChr.Value.bodyTfsData.dnr.position);
+                        EffectPlayer.showOneObj("meats0", BtlMode.SelfChr.Value.bodyTfsData.upperChestTf.position);
+                        EffectPlayer.showOneObj("smallCircle", BtlMode.SelfChr.Value.bodyTfsData.upperChestTf.position);
                         BtlMode.SelfChr.Value.hide();
                     }
                 }
@@ -337,12 +337,12 @@ namespace Pumpkin
                     HeroChr.Value.show();
                     // The hero is placed posZOfst along z from the target, with x and y zeroed.
                     // The facing flag is set together with the rotation.
-                    HeroChr.Value.bodyTfsData.dno.position = new Vector3(0, 0, BtlMode.TarChr.Value.bodyTfsData.dno.position.z + posZOfst);
-                    HeroChr.Value.bodyTfsData.dno.rotation = rot;
+                    HeroChr.Value.bodyTfsData.rootTf.position = new Vector3(0, 0, BtlMode.TarChr.Value.bodyTfsData.rootTf.position.z + posZOfst);
+                    HeroChr.Value.bodyTfsData.rootTf.rotation = rot;
                     IsFwdRight = isRight;
-                    EffectPlayer.showOneObj("blinkCircle", new Vector3(0, 0, HeroChr.Value.bodyTfsData.dno.position.z));
+                    EffectPlayer.showOneObj("blinkCircle", new Vector3(0, 0, HeroChr.Value.bodyTfsData.rootTf.position.z));
                     SoundEffects.playGo("blink1");
-                    GameCam.updPos1(HeroChr.Value.bodyTfsData.dno);
+                    GameCam.updPos1(HeroChr.Value.bodyTfsData.rootTf);
                     PlayAnimation.Invoke(AnimType);
                 }
 
@@ -351,7 +351,7 @@ namespace Pumpkin
                     BtlMode.TarChr.Value.hide();
                     if (!isDemon)
                     {
-                        EffectPlayer.showOneObj("bloodExplosion", new Vector3(0, 0, BtlMode.TarChr.Value.bodyTfsData.dno.position.z));
+                        EffectPlayer.showOneObj("bloodExplosion", new Vector3(0, 0, BtlMode.TarChr.Value.bodyTfsData.rootTf.position.z));
                     }
                     SoundEffects.playGo("bloodExplosion");
                     // Effects use the absorb point's height and depth with x forced to 0.
@@ -400,8 +400,8 @@ namespace Pumpkin
                 // Both meat objects are deactivated when the absorb effects play at the hero.
                 if (time.contents >= Params6[8] && flags.isOn(5))
                 {
-                    EffectPlayer.showOneObj(soulAbsorbStr, HeroChr.Value.bodyTfsData.dnr.position);
-                    EffectPlayer.showOneObj("absorbBloodBig", HeroChr.Value.bodyTfsData.dno.position);
+                    EffectPlayer.showOneObj(soulAbsorbStr, HeroChr.Value.bodyTfsData.upperChestTf.position);
+                    EffectPlayer.showOneObj("absorbBloodBig", HeroChr.Value.bodyTfsData.rootTf.position);
                     SoundEffects.playGo("absorbBlood");
                     SoundEffects.playGo("soulAbsorb");
                     meats0.SetActive(false);
@@ -502,7 +502,7 @@ namespace Pumpkin
             public override Unit Invoke(Unit unitVar0)
             {
                 HeroAniTool.selfChrBreakSfx();
-                EffectPlayer.showOneObj("bloodExplosionEmpty", BtlMode.SelfChr.Value.bodyTfsData.dno.position);
+                EffectPlayer.showOneObj("bloodExplosionEmpty", BtlMode.SelfChr.Value.bodyTfsData.rootTf.position);
                 BtlMode.SelfChr.Value.hide();
                 return null;
             }
@@ -526,25 +526,25 @@ namespace Pumpkin
 
             public override Unit Invoke(Unit unitVar0)
             {
-                // When the target's dlk is false, the hero lands Params6[11] behind it on z,
+                // When the target's FwdRightFlag is false, the hero lands Params6[11] behind it on z,
                 // facing right, with DestroyLeft. Otherwise the hero lands Params6[11] ahead with
                 // DestroyRight. With target z = 5 and Params6[11] = 1.5, the hero stands at z =
                 // 3.5 or 6.5.
-                var a = !BtlMode.TarChr.Value.bodyStatData.dlk ? new Tuple<AnimationType, float, bool, Quaternion>(HeroAniTyp.DestroyLeft, -Params6[11], true, AniUtils.FwdRot) : new Tuple<AnimationType, float, bool, Quaternion>(HeroAniTyp.DestroyRight, Params6[11], false, AniUtils.BwdRot);
+                var a = !BtlMode.TarChr.Value.bodyStatData.FwdRightFlag ? new Tuple<AnimationType, float, bool, Quaternion>(HeroAniTyp.DestroyLeft, -Params6[11], true, AniUtils.FwdRot) : new Tuple<AnimationType, float, bool, Quaternion>(HeroAniTyp.DestroyRight, Params6[11], false, AniUtils.BwdRot);
                 var rot = a.Item4;
                 var posZOfst = a.Item2;
                 var isRight = a.Item3;
                 var v = a.Item1;
                 HeroChr.Value.show();
-                var p = new Vector3(0, 0, BtlMode.TarChr.Value.bodyTfsData.dno.position.z + posZOfst);
+                var p = new Vector3(0, 0, BtlMode.TarChr.Value.bodyTfsData.rootTf.position.z + posZOfst);
                 // nextPos is set to the same point as the transform so both hold the new position.
                 HeroChr.Value.bodyStatData.nextPos = p;
-                HeroChr.Value.bodyTfsData.dno.position = p;
-                HeroChr.Value.bodyTfsData.dno.rotation = rot;
+                HeroChr.Value.bodyTfsData.rootTf.position = p;
+                HeroChr.Value.bodyTfsData.rootTf.rotation = rot;
                 IsFwdRight = isRight;
                 // The shared facing flag is copied into the hero's body state so both agree.
                 HeroChr.Value.bodyStatData.isFwdRight = IsFwdRight;
-                EffectPlayer.showOneObj("blinkCircle", new Vector3(0, 0, HeroChr.Value.bodyTfsData.dno.position.z));
+                EffectPlayer.showOneObj("blinkCircle", new Vector3(0, 0, HeroChr.Value.bodyTfsData.rootTf.position.z));
                 SoundEffects.playGo("blink1");
                 return PlayAnimation.Invoke(v);
             }

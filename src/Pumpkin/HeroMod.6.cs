@@ -56,20 +56,20 @@ namespace Pumpkin
 			public override Unit Invoke(Unit unitVar0)
 			{
 			    // Index 0 is right-facing and 1 is left-facing. bIdx below uses the same mapping
-			    // for the hero's dnj clips.
+			    // for the hero's hitObjects clips.
 			    var idx = (!HeroMod.IsFwdRight) ? 1 : 0;
 
-			    var tarChrAni = BtlMode.TarChr.Value.aniClipsData.dnh[AnimationType.Action0][idx];
+			    var tarChrAni = BtlMode.TarChr.Value.aniClipsData.otherByType[AnimationType.Action0][idx];
 
 			    AniAction.playAni(BtlMode.TarChr.Value, tarChrAni, null);
 
-				EffectPlayer.showOneObj("demonBurst", BtlMode.TarChr.Value.bodyTfsData.dno.position);
+				EffectPlayer.showOneObj("demonBurst", BtlMode.TarChr.Value.bodyTfsData.rootTf.position);
 
-			    EffectPlayer.showOneObj("redRing", BtlMode.TarChr.Value.bodyTfsData.dno.position);
+			    EffectPlayer.showOneObj("redRing", BtlMode.TarChr.Value.bodyTfsData.rootTf.position);
 
 			    var bIdx = (HeroMod.IsFwdRight) ? 0 : 1;
 
-			    var heroChrAni = HeroMod.HeroChr.Value.aniClipsData.dnj[bIdx];
+			    var heroChrAni = HeroMod.HeroChr.Value.aniClipsData.hitObjects[bIdx];
 
 			    AniAction.playAni(HeroMod.HeroChr.Value, heroChrAni, null);
 
@@ -122,15 +122,15 @@ namespace Pumpkin
 			{
 			    BtlMode.TarChr.Value.hide();
 
-			    var bd = BtlMode.TarChr.Value.bodyTfsData.dno.position;
+			    var bd = BtlMode.TarChr.Value.bodyTfsData.rootTf.position;
 
                 EffectPlayer.showOneObj("bloodExplosionEmpty", bd + Vector3.up * 0.25f);
 
                 SoundEffects.playGo("bloodExplosion");
 
-                // x is forced to 0 and only the y and z of dnr are kept, which puts the soul
+                // x is forced to 0 and only the y and z of upperChestTf are kept, which puts the soul
                 // effects at x 0.
-                var position = new Vector3(0, BtlMode.TarChr.Value.bodyTfsData.dnr.position.y, BtlMode.TarChr.Value.bodyTfsData.dnr.position.z);
+                var position = new Vector3(0, BtlMode.TarChr.Value.bodyTfsData.upperChestTf.position.y, BtlMode.TarChr.Value.bodyTfsData.upperChestTf.position.z);
 
                 EffectPlayer.showOneObj("redSouls", position);
                 
@@ -168,7 +168,7 @@ namespace Pumpkin
 
 			public override Unit Invoke(Unit unitVar0)
 			{
-			    EffectPlayer.showOneObj("teleportDemonHide", BtlMode.TarChr.Value.bodyTfsData.dno.position);
+			    EffectPlayer.showOneObj("teleportDemonHide", BtlMode.TarChr.Value.bodyTfsData.rootTf.position);
 
 			    SoundEffects.playGo("teleport");
 
@@ -401,9 +401,9 @@ namespace Pumpkin
 			{
 			    // Both positions are read before demonBlinkCore, so the facing below comes from
 			    // where the characters stood before that call.
-			    var selfChrPos = BtlMode.SelfChr.Value.bodyTfsData.dno.position;
+			    var selfChrPos = BtlMode.SelfChr.Value.bodyTfsData.rootTf.position;
 
-			    var tarChrPos = BtlMode.TarChr.Value.bodyTfsData.dno.position;
+			    var tarChrPos = BtlMode.TarChr.Value.bodyTfsData.rootTf.position;
 
 			    AniAction.demonBlinkCore(BtlMode.TarChr.Value, Vector3.forward * 7.5f);
                 
@@ -413,21 +413,21 @@ namespace Pumpkin
 
 			    BtlMode.TarChr.Value.bodyStatData.isFwdRight = is_fr;
 
-			    BtlMode.TarChr.Value.bodyTfsData.dno.rotation = (is_fr) ? AniUtils.FwdRot : AniUtils.BwdRot;
+			    BtlMode.TarChr.Value.bodyTfsData.rootTf.rotation = (is_fr) ? AniUtils.FwdRot : AniUtils.BwdRot;
 
 			    // Here a right-facing target picks clip 1, the reverse of the hero mapping.
-			    var tarChrAni = BtlMode.TarChr.Value.aniClipsData.dnh[AnimationType.Action1][(is_fr) ? 1 : 0];
+			    var tarChrAni = BtlMode.TarChr.Value.aniClipsData.otherByType[AnimationType.Action1][(is_fr) ? 1 : 0];
 
 			    AniAction.playAni(BtlMode.TarChr.Value, tarChrAni, null);
 
-                GameCam.setPos2(BtlMode.TarChr.Value.bodyTfsData.dno, 1);
+                GameCam.setPos2(BtlMode.TarChr.Value.bodyTfsData.rootTf, 1);
                 
-                GameCam.updPos3(BtlMode.TarChr.Value.bodyTfsData.dno, 1);
+                GameCam.updPos3(BtlMode.TarChr.Value.bodyTfsData.rootTf, 1);
 
 				HeroAniTool.selfChrBreakSfx();
 
 			    // The effect is placed at the self character before it is hidden.
-			    EffectPlayer.showOneObj("bloodExplosionEmpty", BtlMode.SelfChr.Value.bodyTfsData.dno.position);
+			    EffectPlayer.showOneObj("bloodExplosionEmpty", BtlMode.SelfChr.Value.bodyTfsData.rootTf.position);
 
 			    BtlMode.SelfChr.Value.hide();
 
@@ -445,12 +445,12 @@ namespace Pumpkin
 
 			public override Unit Invoke(Unit unitVar0)
 			{
-			    // dlk decides distance, facing and rotation together. If dlk is false the hero
+			    // FwdRightFlag decides distance, facing and rotation together. If FwdRightFlag is false the hero
 			    // lands 3 units behind the target on z, faces right and gets FwdRot: a target at z
-			    // 10 puts the hero at z 7. If dlk is true the hero lands at z 13 and gets BwdRot.
+			    // 10 puts the hero at z 7. If FwdRightFlag is true the hero lands at z 13 and gets BwdRot.
 			    var iter =
-			        new Tuple<float, bool, Quaternion>((!BtlMode.TarChr.Value.bodyStatData.dlk) ? -3 : 3,
-			            (!BtlMode.TarChr.Value.bodyStatData.dlk), (!BtlMode.TarChr.Value.bodyStatData.dlk) ? AniUtils.FwdRot : AniUtils.BwdRot);
+			        new Tuple<float, bool, Quaternion>((!BtlMode.TarChr.Value.bodyStatData.FwdRightFlag) ? -3 : 3,
+			            (!BtlMode.TarChr.Value.bodyStatData.FwdRightFlag), (!BtlMode.TarChr.Value.bodyStatData.FwdRightFlag) ? AniUtils.FwdRot : AniUtils.BwdRot);
 
                 var rot = iter.Item3;
                 
@@ -465,15 +465,15 @@ namespace Pumpkin
 
                 HeroMod.rDagger.SetActive(!is_fwd_right);
 
-                var newPos = new Vector3(0, 0, BtlMode.TarChr.Value.bodyTfsData.dno.position.z + distance);
+                var newPos = new Vector3(0, 0, BtlMode.TarChr.Value.bodyTfsData.rootTf.position.z + distance);
 
                 // nextPos and the transform get the same point so the stored position and the
                 // visible one agree.
                 HeroMod.HeroChr.Value.bodyStatData.nextPos = newPos;
 
-                HeroMod.HeroChr.Value.bodyTfsData.dno.position = newPos;
+                HeroMod.HeroChr.Value.bodyTfsData.rootTf.position = newPos;
 
-                HeroMod.HeroChr.Value.bodyTfsData.dno.rotation = rot;
+                HeroMod.HeroChr.Value.bodyTfsData.rootTf.rotation = rot;
 
                 // The later steps PlayHeroAction13 and DaggerAttackSequence read IsFwdRight, so it
                 // has to be set here before they run.
@@ -481,22 +481,22 @@ namespace Pumpkin
 
                 HeroMod.HeroChr.Value.bodyStatData.isFwdRight = HeroMod.IsFwdRight;
 
-                EffectPlayer.showOneObj("blinkCircle", new Vector3(0, 0, HeroMod.HeroChr.Value.bodyTfsData.dno.position.z));
+                EffectPlayer.showOneObj("blinkCircle", new Vector3(0, 0, HeroMod.HeroChr.Value.bodyTfsData.rootTf.position.z));
 
                 SoundEffects.playGo("blink1");
 
                 var neroChrAni = ((is_fwd_right)
-                    ? HeroMod.HeroChr.Value.aniClipsData.dnh[AnimationType.StepFwd][0]
-                    : HeroMod.HeroChr.Value.aniClipsData.dnh[AnimationType.StepFwd][1]);
+                    ? HeroMod.HeroChr.Value.aniClipsData.otherByType[AnimationType.StepFwd][0]
+                    : HeroMod.HeroChr.Value.aniClipsData.otherByType[AnimationType.StepFwd][1]);
 
-                // The same 0.04499998 value goes into dkn for the gold character's step clip in
+                // The same 0.04499998 value goes into EvaluateAction for the gold character's step clip in
                 // GoldChrTeleportIn.
-                HeroMod.HeroChr.Value.antrData.dkn.Invoke(new Tuple<AnimationClip, int, float>(neroChrAni.mainAnimClip, neroChrAni.mainLayerIndex,
+                HeroMod.HeroChr.Value.antrData.EvaluateAction.Invoke(new Tuple<AnimationClip, int, float>(neroChrAni.mainAnimClip, neroChrAni.mainLayerIndex,
                     0.04499998f));
 
                 AniAction.playAni(HeroMod.HeroChr.Value, neroChrAni, null);
 
-                GameCam.updPos2(HeroMod.HeroChr.Value.bodyTfsData.dno, BtlMode.TarChr.Value.bodyTfsData.dno);
+                GameCam.updPos2(HeroMod.HeroChr.Value.bodyTfsData.rootTf, BtlMode.TarChr.Value.bodyTfsData.rootTf);
 
 				return null;
 			}
@@ -512,7 +512,7 @@ namespace Pumpkin
 
 			public override Unit Invoke(Unit unitVar0)
 			{
-			    var anis = HeroMod.HeroChr.Value.aniClipsData.dnh[AnimationType.Action13];
+			    var anis = HeroMod.HeroChr.Value.aniClipsData.otherByType[AnimationType.Action13];
 
                 var ani = anis[(HeroMod.IsFwdRight) ? 0 : 1];
 
@@ -588,24 +588,24 @@ namespace Pumpkin
 			{
 			    var idx = (!HeroMod.IsFwdRight) ? 1 : 0;
 
-			    var tarChrAni = BtlMode.TarChr.Value.aniClipsData.dnh[AnimationType.Action2][idx];
+			    var tarChrAni = BtlMode.TarChr.Value.aniClipsData.otherByType[AnimationType.Action2][idx];
 
 			    AniAction.playAni(BtlMode.TarChr.Value, tarChrAni, null);
 
                 // The target's default animation becomes the Sleep clip for the same facing.
-                BtlMode.TarChr.Value.bodyStatData.defAniObj = BtlMode.TarChr.Value.aniClipsData.dnh[AnimationType.Sleep][idx];
+                BtlMode.TarChr.Value.bodyStatData.defAniObj = BtlMode.TarChr.Value.aniClipsData.otherByType[AnimationType.Sleep][idx];
 
-				EffectPlayer.showOneObj("demonBurst", BtlMode.TarChr.Value.bodyTfsData.dno.position);
+				EffectPlayer.showOneObj("demonBurst", BtlMode.TarChr.Value.bodyTfsData.rootTf.position);
 
-                EffectPlayer.showOneObj("daggerExplosion", BtlMode.TarChr.Value.bodyTfsData.dns.position);
+                EffectPlayer.showOneObj("daggerExplosion", BtlMode.TarChr.Value.bodyTfsData.chestTf.position);
 
                 SoundEffects.blood(WeaponType.Sword, false, true, true);
 
-			    // dnj slots 2 and 3 hold this step's hero clips, while PlayHeroAndDemonActions
+			    // hitObjects slots 2 and 3 hold this step's hero clips, while PlayHeroAndDemonActions
 			    // uses slots 0 and 1.
 			    var bIdx = (HeroMod.IsFwdRight) ? 2 : 3;
 
-			    var heroChrAni = HeroMod.HeroChr.Value.aniClipsData.dnj[bIdx];
+			    var heroChrAni = HeroMod.HeroChr.Value.aniClipsData.hitObjects[bIdx];
 
 			    AniAction.playAni(HeroMod.HeroChr.Value, heroChrAni, null);
 
@@ -623,12 +623,12 @@ namespace Pumpkin
                 // the dagger shown on the target is the one the hero just held.
                 if (idx == 1)
                 {
-                    BtlMode.TarChr.Value.bodyTfsData.dou["__rDagger"].gameObject.SetActive(true);
+                    BtlMode.TarChr.Value.bodyTfsData.otherTfsByName["__rDagger"].gameObject.SetActive(true);
 
                     return null;
                 }
 
-                BtlMode.TarChr.Value.bodyTfsData.dou["__lDagger"].gameObject.SetActive(true);
+                BtlMode.TarChr.Value.bodyTfsData.otherTfsByName["__lDagger"].gameObject.SetActive(true);
 
 				return null;
 			}
@@ -646,7 +646,7 @@ namespace Pumpkin
 			{
 			    HeroMod.GoldChr.Value.show();
 
-			    var tarChrTransform = BtlMode.TarChr.Value.bodyTfsData.dno;
+			    var tarChrTransform = BtlMode.TarChr.Value.bodyTfsData.rootTf;
 
 			    // The gold character is placed 2.812 units behind the target along the target's
 			    // forward and gets the target's rotation, so it faces the same way.
@@ -654,44 +654,44 @@ namespace Pumpkin
 
 			    HeroMod.GoldChr.Value.bodyStatData.nextPos = frwdFarPos;
 
-                HeroMod.GoldChr.Value.bodyTfsData.dno.position = frwdFarPos;
+                HeroMod.GoldChr.Value.bodyTfsData.rootTf.position = frwdFarPos;
 
-                HeroMod.GoldChr.Value.bodyTfsData.dno.rotation = tarChrTransform.rotation;
+                HeroMod.GoldChr.Value.bodyTfsData.rootTf.rotation = tarChrTransform.rotation;
 
-                // The gold character's facing equals dlk, which is the opposite of the hero's
+                // The gold character's facing equals FwdRightFlag, which is the opposite of the hero's
                 // choice in HeroBlinkStrike.
-                HeroMod.GoldChr.Value.bodyStatData.isFwdRight = BtlMode.TarChr.Value.bodyStatData.dlk;
+                HeroMod.GoldChr.Value.bodyStatData.isFwdRight = BtlMode.TarChr.Value.bodyStatData.FwdRightFlag;
 
-                var goldChrAni = ((BtlMode.TarChr.Value.bodyStatData.dlk)
-                    ? HeroMod.GoldChr.Value.aniClipsData.dnh[AnimationType.StepFwd][1]
-                    : HeroMod.GoldChr.Value.aniClipsData.dnh[AnimationType.StepFwd][0]);
+                var goldChrAni = ((BtlMode.TarChr.Value.bodyStatData.FwdRightFlag)
+                    ? HeroMod.GoldChr.Value.aniClipsData.otherByType[AnimationType.StepFwd][1]
+                    : HeroMod.GoldChr.Value.aniClipsData.otherByType[AnimationType.StepFwd][0]);
 
-                HeroMod.GoldChr.Value.antrData.dkn.Invoke(new Tuple<AnimationClip, int, float>(goldChrAni.mainAnimClip, goldChrAni.mainLayerIndex,
+                HeroMod.GoldChr.Value.antrData.EvaluateAction.Invoke(new Tuple<AnimationClip, int, float>(goldChrAni.mainAnimClip, goldChrAni.mainLayerIndex,
                     0.04499998f));
 
                 AniAction.playAni(HeroMod.GoldChr.Value, goldChrAni, null);
 
-                GameCam.updPos0(HeroMod.GoldChr.Value.bodyTfsData.dno);
+                GameCam.updPos0(HeroMod.GoldChr.Value.bodyTfsData.rootTf);
 
-                var defAni = ((BtlMode.TarChr.Value.bodyStatData.dlk)
-                    ? HeroMod.GoldChr.Value.aniClipsData.dnh[AnimationType.Action1][1]
-                    : HeroMod.GoldChr.Value.aniClipsData.dnh[AnimationType.Action1][0]);
+                var defAni = ((BtlMode.TarChr.Value.bodyStatData.FwdRightFlag)
+                    ? HeroMod.GoldChr.Value.aniClipsData.otherByType[AnimationType.Action1][1]
+                    : HeroMod.GoldChr.Value.aniClipsData.otherByType[AnimationType.Action1][0]);
 
                 HeroMod.GoldChr.Value.bodyStatData.defAniObj = defAni;
 
                 // leftBlade2 and lDagger are always off, and exactly one of leftBlade or
-                // rightBlade is on, depending on dlk.
-                HeroMod.GoldChr.Value.bodyTfsData.dou["__leftBlade2"].gameObject.SetActive(false);
+                // rightBlade is on, depending on FwdRightFlag.
+                HeroMod.GoldChr.Value.bodyTfsData.otherTfsByName["__leftBlade2"].gameObject.SetActive(false);
 
-			    HeroMod.GoldChr.Value.bodyTfsData.dou["__lDagger"].gameObject.SetActive(false);
+			    HeroMod.GoldChr.Value.bodyTfsData.otherTfsByName["__lDagger"].gameObject.SetActive(false);
 
-			    HeroMod.GoldChr.Value.bodyTfsData.dou["__leftBlade"].gameObject.SetActive(!BtlMode.TarChr.Value.bodyStatData.dlk);
+			    HeroMod.GoldChr.Value.bodyTfsData.otherTfsByName["__leftBlade"].gameObject.SetActive(!BtlMode.TarChr.Value.bodyStatData.FwdRightFlag);
 
-			    HeroMod.GoldChr.Value.bodyTfsData.dou["__rightBlade"].gameObject.SetActive(BtlMode.TarChr.Value.bodyStatData.dlk);
+			    HeroMod.GoldChr.Value.bodyTfsData.otherTfsByName["__rightBlade"].gameObject.SetActive(BtlMode.TarChr.Value.bodyStatData.FwdRightFlag);
 
                 SoundEffects.playGo("teleport");
 
-                EffectPlayer.showOneObj("teleportGoldShow", new Vector3(0, 0, HeroMod.GoldChr.Value.bodyTfsData.dno.position.z));
+                EffectPlayer.showOneObj("teleportGoldShow", new Vector3(0, 0, HeroMod.GoldChr.Value.bodyTfsData.rootTf.position.z));
 
 				return null;
 			}
@@ -707,13 +707,13 @@ namespace Pumpkin
 
 			public override Unit Invoke(Unit unitVar0)
             {
-                GameCam.updPos3(BtlMode.TarChr.Value.bodyTfsData.dno, 1);
+                GameCam.updPos3(BtlMode.TarChr.Value.bodyTfsData.rootTf, 1);
 
-                var heroChrAni = HeroMod.GoldChr.Value.aniClipsData.dnh[AnimationType.Action0][(BtlMode.TarChr.Value.bodyStatData.dlk) ? 1 : 0];
+                var heroChrAni = HeroMod.GoldChr.Value.aniClipsData.otherByType[AnimationType.Action0][(BtlMode.TarChr.Value.bodyStatData.FwdRightFlag) ? 1 : 0];
 
 			    AniAction.playAni(HeroMod.GoldChr.Value, heroChrAni, null);
 
-			    var tarChrAni = BtlMode.TarChr.Value.aniClipsData.dnh[AnimationType.Action3][(BtlMode.TarChr.Value.bodyStatData.dlk) ? 1 : 0];
+			    var tarChrAni = BtlMode.TarChr.Value.aniClipsData.otherByType[AnimationType.Action3][(BtlMode.TarChr.Value.bodyStatData.FwdRightFlag) ? 1 : 0];
 
                 AniAction.playAni(BtlMode.TarChr.Value, tarChrAni, null);
 
@@ -758,15 +758,15 @@ namespace Pumpkin
 
 			public override Unit Invoke(Unit unitVar0)
 			{
-                var position = new Vector3(0, BtlMode.TarChr.Value.bodyTfsData.dnr.position.y, BtlMode.TarChr.Value.bodyTfsData.dnr.position.z);
+                var position = new Vector3(0, BtlMode.TarChr.Value.bodyTfsData.upperChestTf.position.y, BtlMode.TarChr.Value.bodyTfsData.upperChestTf.position.z);
 
 			    EffectPlayer.showOneObj("redSouls", position);
 
                 SoundEffects.playGo("soulExplosionDemon");
 
-			    // Unlike redSouls above, this looping effect uses the raw dnr position, x
+			    // Unlike redSouls above, this looping effect uses the raw upperChestTf position, x
 			    // included.
-			    EffectPlayer.showLoopObj("goldReady", BtlMode.TarChr.Value.bodyTfsData.dnr.position);
+			    EffectPlayer.showLoopObj("goldReady", BtlMode.TarChr.Value.bodyTfsData.upperChestTf.position);
 
 			    var materials = BtlMode.TarChr.Value.matsArray;
 
@@ -776,7 +776,7 @@ namespace Pumpkin
 
 			    SoundEffects.blood(WeaponType.Sword, false, true, true);
 
-			    EffectPlayer.showOneObj("redSoulExplosion", BtlMode.TarChr.Value.bodyTfsData.dnr.position);
+			    EffectPlayer.showOneObj("redSoulExplosion", BtlMode.TarChr.Value.bodyTfsData.upperChestTf.position);
 
 				return null;
 			}

@@ -20,8 +20,8 @@ namespace Pumpkin
       {
         // The target's main clip is handed over with a time of 0 before its eye object is switched
         // off.
-        BtlMode.TarChr.Value.antrData.dks.Invoke(new Tuple<AnimationClip, float>(BtlMode.TarChr.Value.bodyStatData.dlt.mainAnimClip, 0.0f));
-        BtlMode.TarChr.Value.bodyTfsData.dou["__eye"].gameObject.SetActive(false);
+        BtlMode.TarChr.Value.antrData.SetSpeedAction.Invoke(new Tuple<AnimationClip, float>(BtlMode.TarChr.Value.bodyStatData.CurrentAnimation.mainAnimClip, 0.0f));
+        BtlMode.TarChr.Value.bodyTfsData.otherTfsByName["__eye"].gameObject.SetActive(false);
         return null;
       }
     }
@@ -36,18 +36,18 @@ namespace Pumpkin
         SoundEffects.playGo("teleport");
         float midZ;
         // Positions are read before either character is hidden.
-        Vector3 goldPos = Pumpkin.HeroMod.GoldChr.Value.bodyTfsData.dno.position;
+        Vector3 goldPos = Pumpkin.HeroMod.GoldChr.Value.bodyTfsData.rootTf.position;
         float goldZ = goldPos.z;
-        Vector3 targetPos = BtlMode.TarChr.Value.bodyTfsData.dno.position;
+        Vector3 targetPos = BtlMode.TarChr.Value.bodyTfsData.rootTf.position;
         // The hide effect plays halfway between the two characters along z, at x and y of zero.
         // For example, gold at z 2 and target at z 8 put it at z 5.
         midZ = (goldZ + targetPos.z) * 0.5f;
         EffectPlayer.showOneObj("teleportGoldHide", new Vector3(0.0f, 0.0f, midZ));
         Pumpkin.HeroMod.GoldChr.Value.hide();
-        Pumpkin.HeroMod.GoldChr.Value.bodyTfsData.dou["__leftBlade"].gameObject.SetActive(true);
-        Pumpkin.HeroMod.GoldChr.Value.bodyTfsData.dou["__leftBlade2"].gameObject.SetActive(true);
-        Pumpkin.HeroMod.GoldChr.Value.bodyTfsData.dou["__rightBlade"].gameObject.SetActive(true);
-        Pumpkin.HeroMod.GoldChr.Value.bodyTfsData.dou["__lDagger"].gameObject.SetActive(true);
+        Pumpkin.HeroMod.GoldChr.Value.bodyTfsData.otherTfsByName["__leftBlade"].gameObject.SetActive(true);
+        Pumpkin.HeroMod.GoldChr.Value.bodyTfsData.otherTfsByName["__leftBlade2"].gameObject.SetActive(true);
+        Pumpkin.HeroMod.GoldChr.Value.bodyTfsData.otherTfsByName["__rightBlade"].gameObject.SetActive(true);
+        Pumpkin.HeroMod.GoldChr.Value.bodyTfsData.otherTfsByName["__lDagger"].gameObject.SetActive(true);
         BtlMode.TarChr.Value.hide();
         return null;
       }
@@ -90,7 +90,7 @@ namespace Pumpkin
       internal ShowRedSoulAbsorbFx() { }
       public override Unit Invoke(Unit unitVar0)
       {
-        EffectPlayer.showOneObj("redSoulAbsorb", Pumpkin.HeroMod.HeroChr.Value.bodyTfsData.dnr.position);
+        EffectPlayer.showOneObj("redSoulAbsorb", Pumpkin.HeroMod.HeroChr.Value.bodyTfsData.upperChestTf.position);
         return null;
       }
     }
@@ -102,7 +102,7 @@ namespace Pumpkin
       internal ShowRedRingFx() { }
       public override Unit Invoke(Unit unitVar0)
       {
-        EffectPlayer.showOneObj("redRing", Pumpkin.HeroMod.HeroChr.Value.bodyTfsData.dno.position);
+        EffectPlayer.showOneObj("redRing", Pumpkin.HeroMod.HeroChr.Value.bodyTfsData.rootTf.position);
         return null;
       }
     }
@@ -211,8 +211,8 @@ namespace Pumpkin
       internal MoveGoldTowardTarget() { }
       public override Unit Invoke(float x)
       {
-        Transform goldTf = Pumpkin.HeroMod.GoldChr.Value.bodyTfsData.dno;
-        Transform targetTf = BtlMode.TarChr.Value.bodyTfsData.dno;
+        Transform goldTf = Pumpkin.HeroMod.GoldChr.Value.bodyTfsData.rootTf;
+        Transform targetTf = BtlMode.TarChr.Value.bodyTfsData.rootTf;
         // The goal point sits 0.412 units behind the target, opposite its forward axis. Each frame
         // covers deltaTime * 15 of the remaining gap. At 60 fps that is 0.25 of it, so a 4-unit
         // gap shrinks to 3. Unity clamps the factor at 1, so any frame of 1/15 s or longer snaps
@@ -362,20 +362,20 @@ namespace Pumpkin
       public override Unit Invoke(Unit unitVar0)
       {
         // Uses the first clip listed under Action3.
-        AniObj ani = Pumpkin.HeroMod.GoldChr.Value.aniClipsData.dnh[AnimationType.Action3][0];
-        Pumpkin.HeroMod.GoldChr.Value.antrData.dkn.Invoke(new Tuple<AnimationClip, int, float>(ani.mainAnimClip, ani.mainLayerIndex, 0.0f));
+        AniObj ani = Pumpkin.HeroMod.GoldChr.Value.aniClipsData.otherByType[AnimationType.Action3][0];
+        Pumpkin.HeroMod.GoldChr.Value.antrData.EvaluateAction.Invoke(new Tuple<AnimationClip, int, float>(ani.mainAnimClip, ani.mainLayerIndex, 0.0f));
         AniAction.playAni(Pumpkin.HeroMod.GoldChr.Value, ani, null);
         Pumpkin.HeroMod.GoldChr.Value.show();
         // z 7.5 matches the spot used by the teleport-in and dagger-spawn effects, so those
         // effects appear where gold stands.
-        Pumpkin.HeroMod.GoldChr.Value.bodyTfsData.dno.position = new Vector3(0.0f, 0.0f, 7.5f);
-        Pumpkin.HeroMod.GoldChr.Value.bodyTfsData.dno.rotation = AniUtils.BwdRot;
+        Pumpkin.HeroMod.GoldChr.Value.bodyTfsData.rootTf.position = new Vector3(0.0f, 0.0f, 7.5f);
+        Pumpkin.HeroMod.GoldChr.Value.bodyTfsData.rootTf.rotation = AniUtils.BwdRot;
         // Only the second left blade and the left dagger show during the entrance. SpawnGoldDagger
         // turns the other two blades back on before hiding gold.
-        Pumpkin.HeroMod.GoldChr.Value.bodyTfsData.dou["__leftBlade2"].gameObject.SetActive(true);
-        Pumpkin.HeroMod.GoldChr.Value.bodyTfsData.dou["__lDagger"].gameObject.SetActive(true);
-        Pumpkin.HeroMod.GoldChr.Value.bodyTfsData.dou["__leftBlade"].gameObject.SetActive(false);
-        Pumpkin.HeroMod.GoldChr.Value.bodyTfsData.dou["__rightBlade"].gameObject.SetActive(false);
+        Pumpkin.HeroMod.GoldChr.Value.bodyTfsData.otherTfsByName["__leftBlade2"].gameObject.SetActive(true);
+        Pumpkin.HeroMod.GoldChr.Value.bodyTfsData.otherTfsByName["__lDagger"].gameObject.SetActive(true);
+        Pumpkin.HeroMod.GoldChr.Value.bodyTfsData.otherTfsByName["__leftBlade"].gameObject.SetActive(false);
+        Pumpkin.HeroMod.GoldChr.Value.bodyTfsData.otherTfsByName["__rightBlade"].gameObject.SetActive(false);
         return null;
       }
     }
@@ -392,11 +392,11 @@ namespace Pumpkin
         dagger.SetActive(true);
         // The thrown dagger starts at the held left dagger's position and rotation, so it appears
         // to leave gold's hand.
-        dagger.transform.position = Pumpkin.HeroMod.GoldChr.Value.bodyTfsData.dou["__lDagger"].position;
-        dagger.transform.rotation = Pumpkin.HeroMod.GoldChr.Value.bodyTfsData.dou["__lDagger"].rotation;
+        dagger.transform.position = Pumpkin.HeroMod.GoldChr.Value.bodyTfsData.otherTfsByName["__lDagger"].position;
+        dagger.transform.rotation = Pumpkin.HeroMod.GoldChr.Value.bodyTfsData.otherTfsByName["__lDagger"].rotation;
         EffectPlayer.showOneObj("teleportGoldHide", new Vector3(0.0f, 0.0f, 7.5f));
-        Pumpkin.HeroMod.GoldChr.Value.bodyTfsData.dou["__leftBlade"].gameObject.SetActive(true);
-        Pumpkin.HeroMod.GoldChr.Value.bodyTfsData.dou["__rightBlade"].gameObject.SetActive(true);
+        Pumpkin.HeroMod.GoldChr.Value.bodyTfsData.otherTfsByName["__leftBlade"].gameObject.SetActive(true);
+        Pumpkin.HeroMod.GoldChr.Value.bodyTfsData.otherTfsByName["__rightBlade"].gameObject.SetActive(true);
         Pumpkin.HeroMod.GoldChr.Value.hide();
         return null;
       }
@@ -428,7 +428,7 @@ namespace Pumpkin
       internal PlayHeroAction14() { }
       public override Unit Invoke(Unit unitVar0)
       {
-        AniObj ani = Pumpkin.HeroMod.HeroChr.Value.aniClipsData.dnh[AnimationType.Action14][0];
+        AniObj ani = Pumpkin.HeroMod.HeroChr.Value.aniClipsData.otherByType[AnimationType.Action14][0];
         AniAction.playAni(Pumpkin.HeroMod.HeroChr.Value, ani, null);
         return null;
       }
@@ -441,7 +441,7 @@ namespace Pumpkin
       internal PlayHeroAction15() { }
       public override Unit Invoke(Unit unitVar0)
       {
-        AniObj ani = Pumpkin.HeroMod.HeroChr.Value.aniClipsData.dnh[AnimationType.Action15][0];
+        AniObj ani = Pumpkin.HeroMod.HeroChr.Value.aniClipsData.otherByType[AnimationType.Action15][0];
         AniAction.playAni(Pumpkin.HeroMod.HeroChr.Value, ani, null);
         return null;
       }
@@ -454,7 +454,7 @@ namespace Pumpkin
       internal PlayDaggerThrowAction() { }
       public override Unit Invoke(Unit unitVar0)
       {
-        AniObj ani = Pumpkin.HeroMod.HeroChr.Value.aniClipsData.dnh[AnimationType.Action16][0];
+        AniObj ani = Pumpkin.HeroMod.HeroChr.Value.aniClipsData.otherByType[AnimationType.Action16][0];
         AniAction.playAni(Pumpkin.HeroMod.HeroChr.Value, ani, null);
         // The flying gold dagger is hidden in the same step that shows the light at the hero's
         // right dagger.

@@ -180,22 +180,22 @@ namespace Pumpkin
             Character chr = Character.crud(ChrObjs.chrGo("hero"), true, true);
             HeroChr = FSharpOption<Character>.Some(chr);
             // The first Idle clip becomes the default animation.
-            HeroChr.Value.bodyStatData.defAniObj = HeroChr.Value.aniClipsData.dnh[HeroAniTyp.Idle][0];
+            HeroChr.Value.bodyStatData.defAniObj = HeroChr.Value.aniClipsData.otherByType[HeroAniTyp.Idle][0];
 
-            LeftPoint = HeroChr.Value.bodyTfsData.dnu.Find("Bip001 L Forearm/Bip001 L Hand/__lPt");
-            RightPoint = HeroChr.Value.bodyTfsData.dnv.Find("Bip001 R Forearm/Bip001 R Hand/__rPt");
-            lDagger = HeroChr.Value.bodyTfsData.dnu.Find("Bip001 L Forearm/Bip001 L Hand/__lDagger").gameObject;
-            rDagger = HeroChr.Value.bodyTfsData.dnv.Find("Bip001 R Forearm/Bip001 R Hand/__rDagger").gameObject;
+            LeftPoint = HeroChr.Value.bodyTfsData.lShoulderTf.Find("Bip001 L Forearm/Bip001 L Hand/__lPt");
+            RightPoint = HeroChr.Value.bodyTfsData.rShoulderTf.Find("Bip001 R Forearm/Bip001 R Hand/__rPt");
+            lDagger = HeroChr.Value.bodyTfsData.lShoulderTf.Find("Bip001 L Forearm/Bip001 L Hand/__lDagger").gameObject;
+            rDagger = HeroChr.Value.bodyTfsData.rShoulderTf.Find("Bip001 R Forearm/Bip001 R Hand/__rDagger").gameObject;
             // Both daggers start hidden.
             lDagger.SetActive(false);
             rDagger.SetActive(false);
 
-            // Child 0 of doa is the tool itself. Child 1 only supplies the pose used for log
+            // Child 0 of rWpTf is the tool itself. Child 1 only supplies the pose used for log
             // chopping.
-            pickaxe = HeroChr.Value.bodyTfsData.doa.GetChild(0).gameObject;
+            pickaxe = HeroChr.Value.bodyTfsData.rWpTf.GetChild(0).gameObject;
             pickaxeBloodPoint = pickaxe.transform.Find("__bloodPoint");
             pickaxe.gameObject.SetActive(false);
-            Transform tf = HeroChr.Value.bodyTfsData.doa.GetChild(1);
+            Transform tf = HeroChr.Value.bodyTfsData.rWpTf.GetChild(1);
             chopLogPosRot = Tuple.Create(tf.localPosition, tf.localRotation);
 
             // The hero is set up fully but stays hidden after init.
@@ -207,14 +207,14 @@ namespace Pumpkin
             RotTask.flag = false;
             IsRot = true;
 
-            AniObj aniObj = HeroChr.Value.bodyStatData.dlt;
+            AniObj aniObj = HeroChr.Value.bodyStatData.CurrentAnimation;
             // Delay = clip length × a ratio taken from Params, [0]/[2] for 180° and [13]/[14] for
             // 90°. For example, a 1.2 s clip with a ratio of 0.5 gives 0.6 s.
             float aniSecs = aniObj.mainAnimClip.length;
             // 转身多少时间后才表现位移。
             float rem = aniSecs * (is180 ? Params[0] / Params[2] : Params[13] / Params[14]);
 
-            Vector3 curPos = HeroChr.Value.bodyTfsData.dno.position;
+            Vector3 curPos = HeroChr.Value.bodyTfsData.rootTf.position;
             FSharpRef<float> curRotTime = new FSharpRef<float>(0f);
             FSharpFunc<Unit, Unit> endf = new RotateAlongPath(tarPos, rots, rem, curPos, curRotTime);
 
@@ -225,20 +225,20 @@ namespace Pumpkin
 
         public static void playCore(bool isImm, AnimationType aniTyp)
         {
-            AniObj aniObj = HeroChr.Value.aniClipsData.dnh[aniTyp][0];
+            AniObj aniObj = HeroChr.Value.aniClipsData.otherByType[aniTyp][0];
 
             AniAction.playClipCore(HeroChr.Value, aniObj, 0.2f, 0f);
 
             // isImm takes precedence over the type and passes 0. Blink, Absorb and Destroy pass a
             // value from Params, Params2 or Params6. Any other type skips this call.
             if (isImm)
-                HeroChr.Value.antrData.dkn.Invoke(new Tuple<AnimationClip, int, float>(aniObj.mainAnimClip, aniObj.mainLayerIndex, 0f));
+                HeroChr.Value.antrData.EvaluateAction.Invoke(new Tuple<AnimationClip, int, float>(aniObj.mainAnimClip, aniObj.mainLayerIndex, 0f));
             else if (aniTyp == HeroAniTyp.Blink)
-                HeroChr.Value.antrData.dkn.Invoke(new Tuple<AnimationClip, int, float>(aniObj.mainAnimClip, aniObj.mainLayerIndex, Params[19]));
+                HeroChr.Value.antrData.EvaluateAction.Invoke(new Tuple<AnimationClip, int, float>(aniObj.mainAnimClip, aniObj.mainLayerIndex, Params[19]));
             else if (aniTyp == HeroAniTyp.AbsorbRight || aniTyp == HeroAniTyp.AbsorbLeft)
-                HeroChr.Value.antrData.dkn.Invoke(new Tuple<AnimationClip, int, float>(aniObj.mainAnimClip, aniObj.mainLayerIndex, Params2[0]));
+                HeroChr.Value.antrData.EvaluateAction.Invoke(new Tuple<AnimationClip, int, float>(aniObj.mainAnimClip, aniObj.mainLayerIndex, Params2[0]));
             else if (aniTyp == HeroAniTyp.DestroyRight || aniTyp == HeroAniTyp.DestroyLeft)
-                HeroChr.Value.antrData.dkn.Invoke(new Tuple<AnimationClip, int, float>(aniObj.mainAnimClip, aniObj.mainLayerIndex, Params6[2]));
+                HeroChr.Value.antrData.EvaluateAction.Invoke(new Tuple<AnimationClip, int, float>(aniObj.mainAnimClip, aniObj.mainLayerIndex, Params6[2]));
 
             float spd;
             // Left and right variants share one speed. Types not listed play at 1.
@@ -260,7 +260,7 @@ namespace Pumpkin
                 spd = AniSpds[7];
             else
                 spd = 1f;
-            HeroChr.Value.antrData.dks.Invoke(new Tuple<AnimationClip, float>(aniObj.mainAnimClip, spd));
+            HeroChr.Value.antrData.SetSpeedAction.Invoke(new Tuple<AnimationClip, float>(aniObj.mainAnimClip, spd));
         }
 
         public static FSharpFunc<AnimationType, Unit> PlayAnimation
@@ -321,13 +321,13 @@ namespace Pumpkin
                 PlayAnimation.Invoke(HeroAniTyp.Idle);
 
                 SoundEffects.playGo("blink1");
-                EffectPlayer.showOneObj("blinkLine", new Vector3(0f, 0f, chr.bodyTfsData.dno.position.z));
+                EffectPlayer.showOneObj("blinkLine", new Vector3(0f, 0f, chr.bodyTfsData.rootTf.position.z));
                 EffectPlayer.showOneObj("blinkCircle", new Vector3(0f, 0f, posZ));
-                chr.bodyTfsData.dno.rotation = isFwd ? AniUtils.FwdRot : AniUtils.BwdRot;
+                chr.bodyTfsData.rootTf.rotation = isFwd ? AniUtils.FwdRot : AniUtils.BwdRot;
                 // x and y are forced to 0. The hero only ever stands on the z axis after a blink.
-                chr.bodyTfsData.dno.position = new Vector3(0f, 0f, posZ);
+                chr.bodyTfsData.rootTf.position = new Vector3(0f, 0f, posZ);
                 // The camera is set after the transform moves, so it snaps to the new position.
-                GameCam.setPos1(chr.bodyTfsData.dno);
+                GameCam.setPos1(chr.bodyTfsData.rootTf);
             }
             else
             {
@@ -439,7 +439,7 @@ namespace Pumpkin
             AnimationType aniTyp = (IsFwdRight && isToWall) || (!IsFwdRight && !isToWall) ? HeroAniTyp.TurnLeft90 : HeroAniTyp.TurnRight90;
             PlayAnimation.Invoke(aniTyp);
             Character chr = HeroChr.Value;
-            AnimationClip aniCip = chr.bodyStatData.dlt.mainAnimClip;
+            AnimationClip aniCip = chr.bodyStatData.CurrentAnimation.mainAnimClip;
             // When the turn clip is near its end, this task plays Idle.
             AniTask = Utils.excute(new Task(new IsAnimationNearEnd(chr, aniCip), new EmptyCallbackB(), new DiscardUnit(), new PlayIdleAnim()));
 
@@ -449,7 +449,7 @@ namespace Pumpkin
                 ? AniUtils.MiddleRot
                 : (IsFwdRight ? AniUtils.FwdRot : AniUtils.BwdRot);
             // A 90° turn has only two waypoints: the current rotation and the target.
-            turn(new Quaternion[] { chr.bodyTfsData.dno.rotation, rot2 }, pos, false);
+            turn(new Quaternion[] { chr.bodyTfsData.rootTf.rotation, rot2 }, pos, false);
         }
 
         public static FSharpFunc<bool, Unit> rot90
@@ -460,7 +460,7 @@ namespace Pumpkin
         public static void teleportSafe(FSharpFunc<Unit, Unit> endf)
         {
             FSharpRef<float> rt = new FSharpRef<float>(0f);
-            Vector3 selfPos = HeroChr.Value.bodyTfsData.dno.position;
+            Vector3 selfPos = HeroChr.Value.bodyTfsData.rootTf.position;
 
             PlayAnimation.Invoke(HeroAniTyp.TeleportReady);
             SoundEffects.playGo("teleportReady");
@@ -490,7 +490,7 @@ namespace Pumpkin
             FSharpOption<Character> selfChr = BtlMode.SelfChr;
             // A None option is null at runtime, so this check falls back to the origin when there
             // is no self character.
-            Vector3 pos = selfChr != null ? selfChr.Value.bodyTfsData.dnr.position : Vector3.zero;
+            Vector3 pos = selfChr != null ? selfChr.Value.bodyTfsData.upperChestTf.position : Vector3.zero;
 
             OptionModule.Iterate<Character>(new HideCharacter(), BtlMode.SelfChr);
             // x is zeroed, so the effect stays on the same plane as the hero.

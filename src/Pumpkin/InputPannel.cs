@@ -19,7 +19,7 @@ internal static FSharpFunc<Unit, Unit> Upd { get=>Bootstrap.UiRegistry.InputSele
 public static void RefreshPanel() {
     UiManager.closeOpened();
     stopAX();
-    var otherTd=UiManager.OpenPannelObj("inputOther").drr;
+    var otherTd=UiManager.OpenPannelObj("inputOther").TextByName;
     otherTd["btnText"].text.text=Lang.text(IsInInputAdjust?"结束修改":"开始修改");
     UiManager.closeInputIcon();
     UiManager.OpenGridObj("input").setCnt(InpTyps.Length);

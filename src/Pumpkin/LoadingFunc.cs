@@ -233,7 +233,7 @@ namespace Pumpkin
                 CamPaint.toNormal();
                 SoundEffects.playGo("newPlace");
                 UiManager.closeOpened();
-                UiManager.OpenPannelObj("areaText").drq.text.text = Lang.text(SaveData.Maps[SaveData.MapIdx].mapName);
+                UiManager.OpenPannelObj("areaText").TextImage.text.text = Lang.text(SaveData.Maps[SaveData.MapIdx].mapName);
                 BtlMode.setBtlData();
                 var map = SaveData.Maps[SaveData.MapIdx];
                 var r = map.roomList[SaveData.RoomIdx];
@@ -567,7 +567,7 @@ namespace Pumpkin
                 var ToOssuaryByBtlFuncs3 = FuncConvert.FromAction<Unit>(unused =>
                 {
                     SoundEffects.playGo("newPlace");
-                    UiManager.OpenPannelObj("areaText").drq.text.text = Lang.text("藏骨堂");
+                    UiManager.OpenPannelObj("areaText").TextImage.text.text = Lang.text("藏骨堂");
                 });
                 var ToOssuaryByBtlFuncs4 = FuncConvert.FromAction<Unit>(unused =>
                 {

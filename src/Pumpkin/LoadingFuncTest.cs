@@ -34,10 +34,10 @@ namespace Pumpkin
                 // This overwrites the random exp drawn above, so index 0 always ends with the last
                 // entry of ChrPlus.Exps.
                 chrPlus.exp = Utils.foot<int>(ChrPlus.Exps);
-                chrPlus.dig.AddRange(Utils.op_DotDotGreater<int>(1, (FSharpFunc<int, int>)new LoadingFuncTest.IdentityIntFunc()));
+                chrPlus.EquipList.AddRange(Utils.op_DotDotGreater<int>(1, (FSharpFunc<int, int>)new LoadingFuncTest.IdentityIntFunc()));
             }
             else if (idx == 100)
-                chrPlus.dig.Add(3);
+                chrPlus.EquipList.Add(3);
             SaveData.ChrPluss.Add(chrPlus);
         }
 
@@ -158,8 +158,8 @@ namespace Pumpkin
             {
                   // Removes the template for any roster character whose name is not in names. The
                   // comparison is F# structural string equality.
-                  if (!Utils.exists<string>().Invoke((FSharpFunc<string, bool>)new LoadingFuncTest.NameEqualsPredicate(x.dhz)).Invoke(this.names))
-                    ChrObjs.removeChrTmplt(x.dhz);
+                  if (!Utils.exists<string>().Invoke((FSharpFunc<string, bool>)new LoadingFuncTest.NameEqualsPredicate(x.ChrName)).Invoke(this.names))
+                    ChrObjs.removeChrTmplt(x.ChrName);
                   return (Unit)null;
             }
         }
@@ -204,7 +204,7 @@ namespace Pumpkin
             {
                 // EquipPlus is rebuilt rather than changed in place, because only the type tuple
                 // differs from the original.
-                this.equips[i] = new EquipPlus(new Tuple<EquipTyp, int>(EquipTyp.pauldron, i), this.equips[i].dhu, this.equips[i].dhv, this.equips[i].dhw, this.equips[i].dhx, this.equips[i].dhy);
+                this.equips[i] = new EquipPlus(new Tuple<EquipTyp, int>(EquipTyp.pauldron, i), this.equips[i].level, this.equips[i].defense, this.equips[i].skillLevel, this.equips[i].skillData, this.equips[i].recastCount);
                 return (Unit)null;
             }
         }
@@ -237,8 +237,8 @@ namespace Pumpkin
 
             public override Unit Invoke(ChrPlus x)
             {
-                if (!Utils.exists<string>().Invoke((FSharpFunc<string, bool>)new LoadingFuncTest.NameMatchPredicate(x.dhz)).Invoke(this.names))
-                    ChrObjs.removeChrTmplt(x.dhz);
+                if (!Utils.exists<string>().Invoke((FSharpFunc<string, bool>)new LoadingFuncTest.NameMatchPredicate(x.ChrName)).Invoke(this.names))
+                    ChrObjs.removeChrTmplt(x.ChrName);
                 return (Unit)null;
             }
         }
@@ -296,9 +296,9 @@ namespace Pumpkin
             public override Unit Invoke(Unit unit)
             {
                 BtlMode.setBtlData();
-                // Starts the scene with the map field dqd and the room that was chosen, after the
+                // Starts the scene with the map field mapName and the room that was chosen, after the
                 // battle data has been set.
-                OtherScene.run(this.map.dqd, this.roomObj);
+                OtherScene.run(this.map.mapName, this.roomObj);
                 return (Unit)null;
             }
         }

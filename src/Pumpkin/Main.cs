@@ -76,33 +76,33 @@ namespace Pumpkin
             // N and A both set the player's HP to 1, and S does the same for the target.
             if (Input.GetKeyDown(KeyCode.N))
             {
-                BtlMode.SelfChr.Value.dpx.setHp(1);
+                BtlMode.SelfChr.Value.bodyStatData.setHp(1);
             }
             if (Input.GetKeyDown(KeyCode.Q))
             {
                 // Q and W move HP by 50 through setHp, so any limits setHp applies still hold.
-                BtlMode.SelfChr.Value.dpx.setHp(BtlMode.SelfChr.Value.dpx.hp + 50);
+                BtlMode.SelfChr.Value.bodyStatData.setHp(BtlMode.SelfChr.Value.bodyStatData.hp + 50);
             }
             if (Input.GetKeyDown(KeyCode.W))
             {
-                BtlMode.SelfChr.Value.dpx.setHp(BtlMode.SelfChr.Value.dpx.hp - 50);
+                BtlMode.SelfChr.Value.bodyStatData.setHp(BtlMode.SelfChr.Value.bodyStatData.hp - 50);
             }
             if (Input.GetKeyDown(KeyCode.A))
             {
-                BtlMode.SelfChr.Value.dpx.setHp(1);
+                BtlMode.SelfChr.Value.bodyStatData.setHp(1);
             }
             if (Input.GetKeyDown(KeyCode.S))
             {
-                BtlMode.TarChr.Value.dpx.setHp(1);
+                BtlMode.TarChr.Value.bodyStatData.setHp(1);
             }
             if (Input.GetKeyDown(KeyCode.Z))
             {
                 // Z and X write balance directly, with no setter in between.
-                BtlMode.TarChr.Value.dpx.bal = 1;
+                BtlMode.TarChr.Value.bodyStatData.bal = 1;
             }
             if (Input.GetKeyDown(KeyCode.X))
             {
-                BtlMode.SelfChr.Value.dpx.bal = 1;
+                BtlMode.SelfChr.Value.bodyStatData.bal = 1;
             }
 
            

@@ -258,7 +258,7 @@ namespace Pumpkin
                                                      select t).ToArray();
             // A member gets the "more equipment" warning when Level is at least the equipped count
             // and some unworn item fits. An item fits if its equipCond is -1 or equals the
-            // member's coldCnt, and, unless canMultiple, no item of the same type is worn. For
+            // member's armorType, and, unless canMultiple, no item of the same type is worn. For
             // example, level 2 with 2 items qualifies, matching the Level+1 capacity marked red in
             // the overview.
             bool flag3 = array2.Any((ChrPlus x) => x.Level >= x.EquipList.Count && notWearEquips.Any(delegate (Tuple<EquipPlus, int> t)
@@ -273,7 +273,7 @@ namespace Pumpkin
                 }
                 else
                 {
-                    condOk = (equipBase.equipCond == ChrDataMod.chrBase(x.ChrName).coldCnt);
+                    condOk = (equipBase.equipCond == ChrDataMod.chrBase(x.ChrName).armorType);
                 }
                 bool slotOk;
                 if (equipBase.canMultiple)
@@ -476,7 +476,7 @@ namespace Pumpkin
                         // by 10 BaseSortValue, with ties broken by name. For example, a visible
                         // enemy of value 2 keys at -2B and a hidden one of value 5 at +5B. Gold
                         // men are filtered out after sorting.
-                        string[] array5 = ArrayModule.Filter<string>(FSharpFunc<string, bool>.FromConverter((string x) => !DistanceLimits.isGoldMan(x)), ArrayModule.SortBy<string, int>(FSharpFunc<string, int>.FromConverter((string x) => -ChrDataMod.chrBase(x).value * UiTool.BaseSortValue + (DistanceLimits.isHide(x) ? 10 * UiTool.BaseSortValue : 0) + UiTool.strSortValue(x)), (from room in mapInfo.roomList
+                        string[] array5 = ArrayModule.Filter<string>(FSharpFunc<string, bool>.FromConverter((string x) => !DistanceLimits.isGoldMan(x)), ArrayModule.SortBy<string, int>(FSharpFunc<string, int>.FromConverter((string x) => -ChrDataMod.chrBase(x).expValue * UiTool.BaseSortValue + (DistanceLimits.isHide(x) ? 10 * UiTool.BaseSortValue : 0) + UiTool.strSortValue(x)), (from room in mapInfo.roomList
                                                                                                                                                                                                                                                                                                                                                                                    where room.IsRoomBattle
                                                                                                                                                                                                                                                                                                                                                                                    select room.Description).ToArray()));
                         // Empty tabs return before func runs, so no start button is set up on
@@ -513,7 +513,7 @@ namespace Pumpkin
                             array7 = array6;
                         }
                         string[] array8 = array7;
-                        string[] array9 = Utils.addFoot<string>("EXP" + UiTool.Colon + ChrDataMod.chrBase(chrName).value.ToString(CultureInfo.InvariantCulture), array8);
+                        string[] array9 = Utils.addFoot<string>("EXP" + UiTool.Colon + ChrDataMod.chrBase(chrName).expValue.ToString(CultureInfo.InvariantCulture), array8);
                         BaseUiMod.setMenu(array9, false, null);
                         return;
                     }

@@ -39,7 +39,7 @@ namespace Pumpkin
       var frame_td = UiManager.OpenGridObj("newAtk").activeArr;
 
       //------------------------------
-      var sel_box = UiManager.OpenPannelObj("selBoxNewAtk").drq;
+      var sel_box = UiManager.OpenPannelObj("selBoxNewAtk").TextImage;
       // ValueStore must stay 0 or 1 to index the two frames. The selection box follows the
       // selected frame.
       sel_box.go.transform.position= frame_td[Idx.ValueStore].Item1.go.transform.position;
@@ -62,7 +62,7 @@ namespace Pumpkin
 
       var atkInfoStrs = UiTool.atkInfoStrs( chrName, atk_name, atk_lv );
      
-      UiManager.OpenPannelObj("newAtkOther").drr["text"].text.text = string.Join(Utils.NewLine, atkInfoStrs);
+      UiManager.OpenPannelObj("newAtkOther").TextByName["text"].text.text = string.Join(Utils.NewLine, atkInfoStrs);
     }
 
     //------------------------------

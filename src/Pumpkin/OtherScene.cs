@@ -37,7 +37,7 @@ namespace Pumpkin
 			if (!isDemonOrGold
 				&& SaveData.HasWork
 				&& isBtl
-				&& Math.Abs(pos - BtlMode.TarChr.Value.bodyTfsData.dno.position.z) < MeatCheckDis) {
+				&& Math.Abs(pos - BtlMode.TarChr.Value.bodyTfsData.rootTf.position.z) < MeatCheckDis) {
 				// Slot 7 of the volume table is used for the blood sound, whatever the floor.
 				var vol = StepVolumes[7];
 				SoundEffects.play(SoundEffects.StoneAudioSrc, Utils.rdmEle(SoundEffects.SfxArrDict["bloodSquish"]), 1, isTurn ? 0.6f / 1.5f * vol : vol);

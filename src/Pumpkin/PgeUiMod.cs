@@ -15,7 +15,7 @@ namespace Pumpkin
         /// Page count is a ceiling division: 25 items at 10 per page shows "1 / 3". The current
         /// page is shown 1-based.
         /// </summary>
-        public static void UpdatePageLabel(int eachPgeCnt, int curPge, int total) => UiManager.OpenPannelObj("pge").drr["text"].text.text =
+        public static void UpdatePageLabel(int eachPgeCnt, int curPge, int total) => UiManager.OpenPannelObj("pge").TextByName["text"].text.text =
             (curPge + 1).ToString(CultureInfo.InvariantCulture) + " / " + (total / eachPgeCnt + (total % eachPgeCnt == 0 ? 0 : 1)).ToString(CultureInfo.InvariantCulture);
 
         /// <summary>

@@ -25,22 +25,22 @@ namespace Pumpkin
         }
 
         /// <summary>
-        /// Distance from the fighter to the arena edge it faces. When dpx.dlk is set the sense of
+        /// Distance from the fighter to the arena edge it faces. When bodyStatData.FwdRightFlag is set the sense of
         /// "forward" flips. Example: Distance 15, z 4: one direction gives 11, the other gives 4.
         /// </summary>
         public static float boardDis(bool isFwd, Character chr)
         {
             if (isFwd)
-                return chr.dpx.dlk ? Distance - chr.dpu.dno.position.z : chr.dpu.dno.position.z;
+                return chr.bodyStatData.FwdRightFlag ? Distance - chr.bodyTfsData.rootTf.position.z : chr.bodyTfsData.rootTf.position.z;
             else
-                return chr.dpx.dlk ? chr.dpu.dno.position.z : Distance - chr.dpu.dno.position.z;
+                return chr.bodyStatData.FwdRightFlag ? chr.bodyTfsData.rootTf.position.z : Distance - chr.bodyTfsData.rootTf.position.z;
         }
 
         /// <summary>
         /// Only the z axis counts, since fighters move along one line; the result is never
         /// negative.
         /// </summary>
-        public static float chrDis(Character chr0, Character chr1) => Math.Abs(chr0.dpu.dno.position.z - chr1.dpu.dno.position.z);
+        public static float chrDis(Character chr0, Character chr1) => Math.Abs(chr0.bodyTfsData.rootTf.position.z - chr1.bodyTfsData.rootTf.position.z);
 
         public static GameObject RoomBase
         {
@@ -91,8 +91,8 @@ namespace Pumpkin
         {
             DistanceLimits.InputTyp = 0;
             FixAniTask.flag = false;
-            chr.dpx.nextPos = new Vector3(0f, 0f, chr.dpu.dno.position.z);
-            chr.dpy.dpr.Invoke(AniTyp.RlxIdle);
+            chr.bodyStatData.nextPos = new Vector3(0f, 0f, chr.bodyTfsData.rootTf.position.z);
+            chr.bodyActionData.RelaxCallback.Invoke(AniTyp.RlxIdle);
         }
 
         /// <summary>

@@ -38,7 +38,7 @@ namespace Pumpkin
       {
         // array2 needs at least AtkCnt entries, or the indexing throws.
         AtkKey[] firstAtks = Utils.op_DotDotGreater<AtkKey>(DistanceLimits.AtkCnt, Fn<int, AtkKey>(index => array2[index]));
-        bool hasRhCheck = firstAtks.Any(x => AniEvtMod.Dict[x.Item1].djm.Any(aniEvt => aniEvt is AnimationEvent.CheckAll && ((AnimationEvent.CheckAll)aniEvt).item3 == CheckTyp.RH));
+        bool hasRhCheck = firstAtks.Any(x => AniEvtMod.Dict[x.Item1].Events.Any(aniEvt => aniEvt is AnimationEvent.CheckAll && ((AnimationEvent.CheckAll)aniEvt).item3 == CheckTyp.RH));
         if (hasRhCheck)
         {
           break;
@@ -97,7 +97,7 @@ namespace Pumpkin
 
     public static ChrPlus chrPlus(string name, BodyGift[] gifts)
     {
-      int num = (int)ChrDataMod.chrBase(name).dhb[Attr.HpMax];
+      int num = (int)ChrDataMod.chrBase(name).attributeMap[Attr.HpMax];
       // Example: base HP 100 with a 0.2 Herb_HpMax bonus gives 120. Fractions are truncated.
       float f = (float)num * (1f + DistanceLimits.bodyGiftFlt(gifts, BodyGift.Herb_HpMax));
 
@@ -975,12 +975,12 @@ namespace Pumpkin
         }
         else
         {
-          a = ChrDataMod.chrBase(tarName).dgv;
+          a = ChrDataMod.chrBase(tarName).expValue;
         }
       }
       else
       {
-        float b = ChrDataMod.chrBase(tarName).dgv * DistanceLimits.TowerExpValue;
+        float b = ChrDataMod.chrBase(tarName).expValue * DistanceLimits.TowerExpValue;
         if (bodyStat.ChrPlusData.Level > DistanceLimits.MapLv)
         {
           // Example: base 10, 2 levels over at 0.25 per level gives 5, floored at 0.
@@ -1069,7 +1069,7 @@ namespace Pumpkin
       };
       // Each stab or kick already held cuts the chance of another: 1, then 0.5, then 0.1, then 0.
       int num = array2.Select(_arg2 => AniEvtMod.isStab(_arg2.Item1) ? 1 : 0).Sum();
-      int num2 = array2.Select(_arg3 => AniEvtMod.Dict[_arg3.Item1].djm.Any(isKickCheck) ? 1 : 0).Sum();
+      int num2 = array2.Select(_arg3 => AniEvtMod.Dict[_arg3.Item1].Events.Any(isKickCheck) ? 1 : 0).Sum();
       float val;
       switch (num)
       {
@@ -1123,7 +1123,7 @@ namespace Pumpkin
         {
           return stabChc;
         }
-        if (AniEvtMod.Dict[x.Item1].djm.Any(isKickCheck))
+        if (AniEvtMod.Dict[x.Item1].Events.Any(isKickCheck))
         {
           return kickChc;
         }

@@ -134,15 +134,15 @@ namespace Pumpkin
             matchValue = global::Pumpkin.DistanceLimits.SkillDataDict[skillName];
             matchValue1 = SkillGoDict[skillName].NextItem;
             offset = matchValue.placeKind;
-            // Every branch except the last forces x to 0. For example, UpperChest with dnr at
+            // Every branch except the last forces x to 0. For example, UpperChest with upperChestTf at
             // (1.5, 2.0, 3.0) gives (0, 2.0, 3.0).
             if (offset == global::Pumpkin.InitPlace.UpperChest)
             {
                 float arg101;
                 float arg201;
                 arg101 = 0.0f;
-                arg201 = self.bodyTfsData.dnr.position.y;
-                position = new UnityEngine.Vector3(arg101, arg201, self.bodyTfsData.dnr.position.z);
+                arg201 = self.bodyTfsData.upperChestTf.position.y;
+                position = new UnityEngine.Vector3(arg101, arg201, self.bodyTfsData.upperChestTf.position.z);
             }
             else
             {
@@ -151,35 +151,35 @@ namespace Pumpkin
                     float arg102;
                     float arg202;
                     arg102 = 0.0f;
-                    arg202 = self.bodyTfsData.dob.position.y;
-                    position = new UnityEngine.Vector3(arg102, arg202, self.bodyTfsData.dob.position.z);
+                    arg202 = self.bodyTfsData.lWpTf.position.y;
+                    position = new UnityEngine.Vector3(arg102, arg202, self.bodyTfsData.lWpTf.position.z);
                 }
                 else
                 {
-                    // Neck takes y from dny but z from doa.
+                    // Neck takes y from rHandTf but z from rWpTf.
                     if (offset == global::Pumpkin.InitPlace.Neck)
                     {
                         float arg103;
                         float arg203;
                         arg103 = 0.0f;
-                        arg203 = self.bodyTfsData.dny.position.y;
-                        position = new UnityEngine.Vector3(arg103, arg203, self.bodyTfsData.doa.position.z);
+                        arg203 = self.bodyTfsData.rHandTf.position.y;
+                        position = new UnityEngine.Vector3(arg103, arg203, self.bodyTfsData.rWpTf.position.z);
                     }
                     else
                     {
-                        // Any other place uses dno's full position, keeping its x.
-                        position = self.bodyTfsData.dno.position;
+                        // Any other place uses rootTf's full position, keeping its x.
+                        position = self.bodyTfsData.rootTf.position;
                     }
                 }
             }
-            // Only LowerChest takes dob's rotation. Chest uses dob's position but dno's rotation.
+            // Only LowerChest takes lWpTf's rotation. Chest uses lWpTf's position but rootTf's rotation.
             if (offset == global::Pumpkin.InitPlace.LowerChest)
             {
-                qua = self.bodyTfsData.dob.rotation;
+                qua = self.bodyTfsData.lWpTf.rotation;
             }
             else
             {
-                qua = self.bodyTfsData.dno.rotation;
+                qua = self.bodyTfsData.rootTf.rotation;
             }
             matchValue1.show(self.playerFlag, position, qua);
             return;

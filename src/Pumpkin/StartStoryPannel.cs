@@ -21,7 +21,7 @@ namespace Pumpkin
         }
         internal static void RefreshStory(int dictIdx)
         {
-            var dict = UiManager.OpenPannelObj("startStory").drr;
+            var dict = UiManager.OpenPannelObj("startStory").TextByName;
             var ret = StartStoryText.GetEntry(dictIdx, StartStoryPannel.Idx);
             var txtStr = ret.Item2;
             var picStr = ret.Item1;
@@ -45,7 +45,7 @@ namespace Pumpkin
                 if (dictIdx == 0)
                 {
                     // The skip label appears only in story 0, and never on its last page.
-                    UiManager.OpenPannelObj("startStorySkipBtn").drr["skipText"].text.text = Lang.text("跳过");
+                    UiManager.OpenPannelObj("startStorySkipBtn").TextByName["skipText"].text.text = Lang.text("跳过");
                 }
             }
             // Idx is incremented before StoryUpdater runs, so the refresh reads the next page.

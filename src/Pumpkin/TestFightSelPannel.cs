@@ -104,7 +104,7 @@ namespace Pumpkin {
             var items = UiManager.OpenGridObj("fightTestItems");
             switch (Step) {
                 case 0:
-                    UiManager.OpenPannelObj("fightTestTitle").drr["text"].text.text = Lang.textNoUpper("Choose your corpses");
+                    UiManager.OpenPannelObj("fightTestTitle").TextByName["text"].text.text = Lang.textNoUpper("Choose your corpses");
                     items.setCnt(AllCanUseChrs.Length);
                     Utils.iteri<Tuple<TextImg, IDictionary<string, TextImg>>>().Invoke(chri.FromConverter(i => cell.FromConverter(x => {
                         var go = x.Item1;
@@ -150,7 +150,7 @@ namespace Pumpkin {
                     // Continue is offered only once at least one character is picked.
                     if (SelfChrNames.Count > 0) {
                         CSharpFunc.setCenterText.Invoke(Tuple.Create(
-                            UiManager.OpenPannelObj("topBtn2").drr["center"].activeGo,
+                            UiManager.OpenPannelObj("topBtn2").TextByName["center"].activeGo,
                             Lang.text("继续")));
                         UiInputMod.setOnBtnX(FSharpFunc<Unit, Unit>.FromConverter(_ => {
                             // Advances the step and pushes a back handler that returns to this
@@ -166,7 +166,7 @@ namespace Pumpkin {
 
                     break;
                 case 1:
-                    UiManager.OpenPannelObj("fightTestTitle").drr["text"].text.text = Lang.textNoUpper("选择区域");
+                    UiManager.OpenPannelObj("fightTestTitle").TextByName["text"].text.text = Lang.textNoUpper("选择区域");
                     var scenes = Utils.addFoot<string>("caveRoom", DistanceLimits.Scenes);
                     items.setCnt(scenes.Length);
                     Utils.iteri<Tuple<TextImg, IDictionary<string, TextImg>>>().Invoke(chri.FromConverter(i => cell.FromConverter(x => {
@@ -189,7 +189,7 @@ namespace Pumpkin {
                         return UpdAction.Invoke(null);
                     }));
                     CSharpFunc.setCenterText.Invoke(Tuple.Create(
-                        UiManager.OpenPannelObj("topBtn2").drr["center"].activeGo,
+                        UiManager.OpenPannelObj("topBtn2").TextByName["center"].activeGo,
                         Lang.text("继续")));
                     UiInputMod.setOnBtnX(FSharpFunc<Unit, Unit>.FromConverter(_ => {
                         moveStep(1);
@@ -203,7 +203,7 @@ namespace Pumpkin {
                     break;
 
                 case 2:
-                    UiManager.OpenPannelObj("fightTestTitle").drr["text"].text.text = Lang.textNoUpper("Choose Room Content");
+                    UiManager.OpenPannelObj("fightTestTitle").TextByName["text"].text.text = Lang.textNoUpper("Choose Room Content");
                     var roomObjs = TestFightSelPannel.roomObjs();
                     items.setCnt(roomObjs.Length);
                     Utils.iteri<Tuple<TextImg, IDictionary<string, TextImg>>>().Invoke(chri.FromConverter(i => cell.FromConverter(x => {
@@ -250,7 +250,7 @@ namespace Pumpkin {
                     }
 
                     CSharpFunc.setCenterText.Invoke(Tuple.Create(
-                        UiManager.OpenPannelObj("topBtn2").drr["center"].activeGo,
+                        UiManager.OpenPannelObj("topBtn2").TextByName["center"].activeGo,
                         Lang.text("开始游戏")));
                     UiInputMod.setOnBtnX(FSharpFunc<Unit, Unit>.FromConverter(_ => {
                         // The menus, input handlers and back stack are cleared before loading, so

@@ -30,7 +30,7 @@ namespace Pumpkin {
     }
     
     public static void ShowMenu() {
-      UiManager.OpenPannelObj("fightTestTitle").Children["text"].text.text = string.Concat(string.Concat(string.Concat(string.Concat(string.Concat("F3:Invincible to both yourself and opponent" + Utils.NewLine, "F4:Opponent\'s hp becomes zero"), Utils.NewLine), "F7:Hide UI"), Utils.NewLine), "F1:Open this UI");
+      UiManager.OpenPannelObj("fightTestTitle").TextByName["text"].text.text = string.Concat(string.Concat(string.Concat(string.Concat(string.Concat("F3:Invincible to both yourself and opponent" + Utils.NewLine, "F4:Opponent\'s hp becomes zero"), Utils.NewLine), "F7:Hide UI"), Utils.NewLine), "F1:Open this UI");
       // The labels' order must match the ValueStore checks in HandleKeyInput: 0 returns to the
       // title, 1 starts the ossuary test and 2 starts the battle test.
       BaseUiMod.setMiddleMenu(false, new string[]{"Menu", "Ossuary Test", "Battle Test"}, Idx.ValueStore, false, false);

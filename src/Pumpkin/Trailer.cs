@@ -151,10 +151,10 @@ namespace Pumpkin
                 // axes.
                 if (string.Equals(Target.name, "inquisitor"))
                 {
-                    Target.dpu.dno.localScale = UnityEngine.Vector3.one * 1.131f;
+                    Target.bodyTfsData.rootTf.localScale = UnityEngine.Vector3.one * 1.131f;
                 }
-                Target.dpu.dno.position = new UnityEngine.Vector3(0f, 0f, pos);
-                Target.dpu.dno.rotation = UnityEngine.Quaternion.Euler(0f, rot, 0f);
+                Target.bodyTfsData.rootTf.position = new UnityEngine.Vector3(0f, 0f, pos);
+                Target.bodyTfsData.rootTf.rotation = UnityEngine.Quaternion.Euler(0f, rot, 0f);
                 return null;
             }
         }

@@ -103,7 +103,7 @@ public static partial class TutInFightPannel {
       var x = value.Value;
       var arr = TutDict[Tuple.Create(x, SaveData.FightTutIdx)];
       var isAll = x == FightTutTyp.All;
-      var td = UiManager.OpenPannelObj(isAll ? "tutBg2" : "tutBg").drr;
+      var td = UiManager.OpenPannelObj(isAll ? "tutBg2" : "tutBg").TextByName;
       var gridObj = UiManager.OpenGridObj(isAll ? "tut2" : "tut");
 
       gridObj.setCnt(arr.Length);
@@ -137,7 +137,7 @@ public static partial class TutInFightPannel {
       Bootstrap.TutorialData.PendingStepIndex = value;
   }}
   /// <summary>
-  /// Holds the target's dll as snapshotted when a recorded attack begins.
+  /// Holds the target's BalCount as snapshotted when a recorded attack begins.
   /// </summary>
   public static int TarBal { get {
       return Bootstrap.TutorialData.ActiveStepIndex;
@@ -177,20 +177,20 @@ public static partial class TutInFightPannel {
   }}
   /// <summary>
   /// Opens a window when the target starts an attack: it clears the move list and snapshots own hp
-  /// and the target's dll. While the target stays in Atk, own animation types are appended.
+  /// and the target's BalCount. While the target stays in Atk, own animation types are appended.
   /// Consecutive repeats are stored once, so a move held over several frames appears a single time.
   /// </summary>
   public static void record(Character self, Character tar) {
-    var aniTyp = tar.bodyStatData.dlt.dkk;
+    var aniTyp = tar.bodyStatData.CurrentAnimation.typeKind;
     if (!IsRecord && aniTyp == AnimationType.Atk) {
       Anis.Clear();
       SelfHp = self.bodyStatData.hp;
-      TarBal = tar.bodyStatData.dll;
+      TarBal = tar.bodyStatData.BalCount;
       IsRecord = true;
     }
 
     if (aniTyp == AnimationType.Atk) {
-      var aniTyp1 = self.bodyStatData.dlt.dkk;
+      var aniTyp1 = self.bodyStatData.CurrentAnimation.typeKind;
       if (Anis.Count == 0) {
         Anis.Add(aniTyp1);
       } else {
@@ -480,10 +480,10 @@ public static partial class TutInFightPannel {
       var step = tupledArg.Item3;
       var idx = tupledArg.Item4;
       var nextAni1 = aniTyp;
-      // DashBack counts only while dly is false. SoulAtk maps to Alt or Atk depending on dml.
+      // DashBack counts only while RotatingFlag is false. SoulAtk maps to Alt or Atk depending on CrystalFlag.
       var text1 = nextAni1 == AnimationType.DashForward ? "前冲"
-        : nextAni1 == AnimationType.DashBack && !self.bodyStatData.dly ? "后撤"
-        : nextAni1 == AnimationType.SoulAtk ? Utils.enumStr(self.bodyStatData.dml ? GameInput.InputType.Alt : GameInput.InputType.Atk)
+        : nextAni1 == AnimationType.DashBack && !self.bodyStatData.RotatingFlag ? "后撤"
+        : nextAni1 == AnimationType.SoulAtk ? Utils.enumStr(self.bodyStatData.CrystalFlag ? GameInput.InputType.Alt : GameInput.InputType.Atk)
         : nextAni1 == AnimationType.RollLeft || nextAni1 == AnimationType.RollRight ? Utils.enumStr(GameInput.InputType.Roll)
         : nextAni1 == AnimationType.StepLeft || nextAni1 == AnimationType.StepRight ? Utils.enumStr(GameInput.InputType.Dge)
         : nextAni1 == AnimationType.Explosion ? Utils.enumStr(GameInput.InputType.Explosion) : "";
@@ -514,9 +514,9 @@ public static partial class TutInFightPannel {
           step.Value = Math.Min(idx, step.Value + 1);
         }
       } else if (Tut == FightTutTyp.GoodParry) {
-        // A good parry also requires the target's dll to have fallen below the value snapshotted
+        // A good parry also requires the target's BalCount to have fallen below the value snapshotted
         // when the attack began.
-        if (TutInFightPannel.Anis.Contains(AnimationType.Parry) && tar.bodyStatData.dll < TutInFightPannel.TarBal) {
+        if (TutInFightPannel.Anis.Contains(AnimationType.Parry) && tar.bodyStatData.BalCount < TutInFightPannel.TarBal) {
           step.Value = Math.Min(idx, step.Value + 1);
         }
       }
@@ -618,7 +618,7 @@ public static partial class TutInFightPannel {
         SeqModule.Iterate<Image>(new HideImage(), UiInputData.InputIconDict.Values);
         OptionModule.Iterate<FightTutTyp>(new RunTutInFight(), SaveData.FightTut);
       }
-      tar.bodyActionData.dpe.Invoke(null);
+      tar.bodyActionData.IdleCallback.Invoke(null);
       OptionModule.Iterate<AiObj>(new ClearAiList(), BtlMode.TarAi);
       return null;
     }
@@ -649,10 +649,10 @@ public static partial class TutInFightPannel {
       this.self = self;
     }
     public override Unit Invoke(FightTutTyp x) {
-      var nextAni = self.bodyStatData.dlt.dkj.djj;
-      var nextProg = self.bodyStatData.dlv;
+      var nextAni = self.bodyStatData.CurrentAnimation.mainInfo.ClipName;
+      var nextProg = self.bodyStatData.ProgressValue;
       var tar = BtlMode.TarChr.Value;
-      var curAni = tar.bodyStatData.dlt.dkk;
+      var curAni = tar.bodyStatData.CurrentAnimation.typeKind;
       // Taken before crediting so that a change in the total can trigger a panel refresh further
       // down.
       var prevCnt = TutInFightPannel.curCnt(x, SaveData.FightTutIdx);
@@ -678,7 +678,7 @@ public static partial class TutInFightPannel {
         case FightTutTyp.Roll:
         case FightTutTyp.SoulAtk:
         case FightTutTyp.All:
-          var nextAni1 = self.bodyStatData.dlt.dkk;
+          var nextAni1 = self.bodyStatData.CurrentAnimation.typeKind;
           // Credits once per distinct move. Either the animation name differs from last frame, or
           // the same animation restarted (for example, progress was 0.9 last frame and is 0.1
           // now). Cd must also have run out since the last credit.

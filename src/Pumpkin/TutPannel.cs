@@ -179,7 +179,7 @@ namespace Pumpkin {
             if (canTut(false, false, OtherTutTyp.CrudChr)) {
                 ready("b", true, "tutCrudChrText", new CrudChrNoop());
                 Utils.iter<string>().Invoke(new CrudChrInsertEach()).Invoke(new[] {"rsc0", "frame2"});
-                ins(UiManager.OpenGridObj("crudInfo").drt);
+                ins(UiManager.OpenGridObj("crudInfo").RootObject);
                 var coffin = ins(UiManager.OpenPannelObj("coffin").TextImage.go);
                 coffin.transform.GetChild(0).gameObject.SetActive(true);
                 UiManager.OpenPannelObj("tutCrudChrText").TextImage.text.text = ossTutstr(OtherTutTyp.CrudChr);
@@ -188,7 +188,7 @@ namespace Pumpkin {
         public static void runManageCorpse(FSharpFunc<Unit, Unit> f) {
             if (SaveData.GameMode == 0 && canTut(false, true, OtherTutTyp.ManageCorpse)) {
                 ready("x", true, "", f);
-                ins(UiManager.OpenGridObj("bigPhoto").drt);
+                ins(UiManager.OpenGridObj("bigPhoto").RootObject);
                 var ins2 = ins(UiManager.OpenPannelObj("bottomBtn2").TextImage.go);
                 PannelObj.Create(ins2).Run();
             }
@@ -207,7 +207,7 @@ namespace Pumpkin {
             // Shown only after the ManageCorpse tip has been seen.
             if (SaveData.GameMode == 0 && !SaveData.OtherTutDict[OtherTutTyp.ManageCorpse] && canTut(false, true, OtherTutTyp.SelChr)) {
                 ready("a", true, "tutSelChrText", f);
-                ins(UiManager.OpenGridObj("bigPhoto").drt);
+                ins(UiManager.OpenGridObj("bigPhoto").RootObject);
                 var ins2 = ins(UiManager.OpenPannelObj("bottomBtn").TextImage.go);
                 PannelObj.Create(ins2).Run();
                 UiManager.OpenPannelObj("tutSelChrText").TextImage.text.text = ossTutstr(OtherTutTyp.SelChr);
@@ -225,7 +225,7 @@ namespace Pumpkin {
             if (!SaveData.OtherTutDict[OtherTutTyp.FstBattle] && canTut(false, true, OtherTutTyp.Equip)) {
                 ready("b", true, "tutCrudChrText", new EquipNoop());
                 ins(UiManager.OpenPannelObj("frame").TextImage.go);
-                ins(UiManager.OpenGridObj("equip").drt);
+                ins(UiManager.OpenGridObj("equip").RootObject);
                 UiManager.OpenPannelObj("tutCrudChrText").TextImage.text.text = ossTutstr(OtherTutTyp.Equip);
             }
         }
@@ -310,7 +310,7 @@ namespace Pumpkin {
         public static void runInpireAtk() {
             if (canTut(false, true, OtherTutTyp.InpireAtk)) {
                 ready("b", true, "tutCrudChrText", new InpireAtkNoop());
-                var atk = ins(UiManager.OpenGridObj("atk").drt);
+                var atk = ins(UiManager.OpenGridObj("atk").RootObject);
                 // Children are matched by index against AtkCnt, with only index AtkCnt visible.
                 // For example, with AtkCnt 3, Atk shows children 0–2, this shows child 3, and
                 // SoulAtk shows children 4 and up.
@@ -321,7 +321,7 @@ namespace Pumpkin {
         public static void runAtk() {
             if (!SaveData.OtherTutDict[OtherTutTyp.FstBattle] && canTut(false, true, OtherTutTyp.Atk)) {
                 ready("b", true, "tutCrudChrText", new AtkNoop());
-                var atk = ins(UiManager.OpenGridObj("atk").drt);
+                var atk = ins(UiManager.OpenGridObj("atk").RootObject);
                 Utils.iteri<Transform>().Invoke(new AtkLessActivate()).Invoke(Utils.children(atk.transform));
                 UiManager.OpenPannelObj("tutCrudChrText").TextImage.text.text = ossTutstr(OtherTutTyp.Atk);
             }
@@ -329,7 +329,7 @@ namespace Pumpkin {
         public static void runSoulAtk() {
             if (canTut(false, true, OtherTutTyp.SoulAtk)) {
                 ready("b", true, "tutCrudChrText", new SoulAtkNoop());
-                var atk = ins(UiManager.OpenGridObj("atk").drt);
+                var atk = ins(UiManager.OpenGridObj("atk").RootObject);
                 Utils.iteri<Transform>().Invoke(new SoulAtkGreaterActivate()).Invoke(Utils.children(atk.transform));
                 UiManager.OpenPannelObj("tutCrudChrText").TextImage.text.text = ossTutstr(OtherTutTyp.SoulAtk);
             }
@@ -337,7 +337,7 @@ namespace Pumpkin {
         public static void runFountain() {
             if (canTut(false, true, OtherTutTyp.Fountain)) {
                 ready("b", true, "tutCrudChrText", new FountainNoop());
-                ins(UiManager.OpenGridObj("middleItemsBig").drt);
+                ins(UiManager.OpenGridObj("middleItemsBig").RootObject);
                 UiManager.OpenPannelObj("tutCrudChrText").TextImage.text.text = ossTutstr(OtherTutTyp.Fountain);
             }
         }
@@ -347,7 +347,7 @@ namespace Pumpkin {
             var dit = SaveData.GameMode == 0 ? OtherTutTyp.DefeatMode : OtherTutTyp.Level;
             if (!SaveData.OtherTutDict[dit] && canTut(false, true, OtherTutTyp.Level)) {
                 ready("b", true, "", new LevelNoop());
-                var te2 = ins(UiManager.OpenGridObj("account").drv[0].Item1.go);
+                var te2 = ins(UiManager.OpenGridObj("account").Entries[0].Item1.go);
                 var c  = te2.transform.GetChild(0).GetComponent<RectTransform>();
                 // The copied panel's first child is stretched to a height of 1196 to make room for
                 // the hint. The copy must have a "_tutLv" child, or Find returns null.
@@ -361,7 +361,7 @@ namespace Pumpkin {
             // Shown only after the TowerDecay tip has been seen.
             if (SaveData.GameMode == 1 && !SaveData.OtherTutDict[OtherTutTyp.TowerDecay] && canTut(false, true, OtherTutTyp.TowerExp)) {
                 ready("b", true, "", new TowerExpNoop());
-                var te2 = ins(UiManager.OpenGridObj("account").drv[0].Item1.go);
+                var te2 = ins(UiManager.OpenGridObj("account").Entries[0].Item1.go);
                 var c  = te2.transform.GetChild(0).GetComponent<RectTransform>();
                 c.sizeDelta = new Vector2(c.sizeDelta.x, 1196f);
                 var address = te2.transform.Find("_tutLv");
@@ -373,7 +373,7 @@ namespace Pumpkin {
             // Shown only after the Level tip has been seen.
             if (SaveData.GameMode == 0 && !SaveData.OtherTutDict[OtherTutTyp.Level] && canTut(false, true, OtherTutTyp.AreaLevel)) {
                 ready("b", true, "", new AreaLevelNoop());
-                var te2 = ins(UiManager.OpenGridObj("account").drv[0].Item1.go);
+                var te2 = ins(UiManager.OpenGridObj("account").Entries[0].Item1.go);
                 var c  = te2.transform.GetChild(0).GetComponent<RectTransform>();
                 c.sizeDelta = new Vector2(c.sizeDelta.x, 1196f);
                 var address = te2.transform.Find("_tutLv");
@@ -386,7 +386,7 @@ namespace Pumpkin {
                 ready("b", true, "", new DecayNoop());
                 // Unlike the other account tips, the child height is not changed, and the hint
                 // goes into "_tutDecay".
-                var te2 = ins(UiManager.OpenGridObj("account").drv[0].Item1.go);
+                var te2 = ins(UiManager.OpenGridObj("account").Entries[0].Item1.go);
                 var address = te2.transform.Find("_tutDecay");
                 address.gameObject.SetActive(true);
                 address.GetComponent<UnityEngine.UI.Text>().text = ossTutstr(OtherTutTyp.Decay);
@@ -395,7 +395,7 @@ namespace Pumpkin {
         public static void runTowerDecay() {
             if (canTut(false, true, OtherTutTyp.TowerDecay)) {
                 ready("b", true, "", new TowerDecayNoop());
-                var te2 = ins(UiManager.OpenGridObj("account").drv[0].Item1.go);
+                var te2 = ins(UiManager.OpenGridObj("account").Entries[0].Item1.go);
                 var c  = te2.transform.GetChild(0).GetComponent<RectTransform>();
                 c.sizeDelta = new Vector2(c.sizeDelta.x, 1196f);
                 var address = te2.transform.Find("_tutDecay");
@@ -406,7 +406,7 @@ namespace Pumpkin {
         public static void runHP() {
             if (!SaveData.OtherTutDict[OtherTutTyp.Level] && canTut(false, true, OtherTutTyp.HP)) {
                 ready("b", true, "", new HpNoop());
-                var te2 = ins(UiManager.OpenGridObj("account").drv[0].Item1.go);
+                var te2 = ins(UiManager.OpenGridObj("account").Entries[0].Item1.go);
                 var c  = te2.transform.GetChild(0).GetComponent<RectTransform>();
                 c.sizeDelta = new Vector2(c.sizeDelta.x, 1196f);
                 var address = te2.transform.Find("_tutLv");
@@ -448,25 +448,25 @@ namespace Pumpkin {
             }
         }
         public static void runMagicDef() {
-            // Only considered on room 0 of a map whose dqd is "library". The flag is cleared
+            // Only considered on room 0 of a map whose mapName is "library". The flag is cleared
             // later, when the delayed check actually shows the tip.
-            if (canTut(false, false, OtherTutTyp.MagicDef) && SaveData.FightTut == null && SaveData.Maps[SaveData.MapIdx].dqd == "library" && SaveData.RoomIdx == 0) {
+            if (canTut(false, false, OtherTutTyp.MagicDef) && SaveData.FightTut == null && SaveData.Maps[SaveData.MapIdx].mapName == "library" && SaveData.RoomIdx == 0) {
                 TutWaitTask = Utils.excute<Task>(Utils.waitTask(1f, new MagicDefCheckAction()));
             }
         }
         public static void runBlood() {
             if (canTut(false, true, OtherTutTyp.Blood)) {
                 ready("b", true, "tutBloodText", new BloodNoop());
-                ins(UiManager.OpenGridObj("bloodItems").drt);
+                ins(UiManager.OpenGridObj("bloodItems").RootObject);
                 UiManager.OpenPannelObj("tutBloodText").TextImage.text.text = ossTutstr(OtherTutTyp.Blood);
             }
         }
         public static void runBoneMemory() {
             if (canTut(false, true, OtherTutTyp.BoneMemory)) {
                 ready("b", true, "tutBoneMemoryText", new BoneMemoryNoop());
-                ins(UiManager.OpenGridObj("mainItems").drt);
+                ins(UiManager.OpenGridObj("mainItems").RootObject);
                 var flagGray = ins(UiManager.OpenPannelObj("giftFlagGray").TextImage.go);
-                ins(UiManager.OpenGridObj("gift").drt);
+                ins(UiManager.OpenGridObj("gift").RootObject);
                 var flagRect = flagGray.GetComponent<RectTransform>();
                 // The gray flag copy is resized to a height of 600. The original keeps its size.
                 flagRect.sizeDelta = new Vector2(flagRect.sizeDelta.x, 600f);
@@ -479,7 +479,7 @@ namespace Pumpkin {
                 var frame = ins(UiManager.OpenPannelObj("frame").TextImage.go);
                 var middleText = ins(UiManager.OpenPannelObj("middleText").TextImage.go);
                 var flagGray = ins(UiManager.OpenPannelObj("giftFlagGray").TextImage.go);
-                ins(UiManager.OpenGridObj("gift").drt);
+                ins(UiManager.OpenGridObj("gift").RootObject);
                 var flagRect = flagGray.GetComponent<RectTransform>();
                 flagRect.sizeDelta = new Vector2(flagRect.sizeDelta.x, 600f);
                 UiManager.OpenPannelObj("tutCrudChrText").TextImage.text.text = ossTutstr(OtherTutTyp.BoneMemory);

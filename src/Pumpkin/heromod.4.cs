@@ -122,7 +122,7 @@ namespace Pumpkin
           if (showFx)
           {
             SoundEffects.playGo("teleport");
-            EffectPlayer.showOneObj("teleport", HeroMod.HeroChr.Value.bodyTfsData.dno.position);
+            EffectPlayer.showOneObj("teleport", HeroMod.HeroChr.Value.bodyTfsData.rootTf.position);
           }
         }
         if (this.time.contents > HeroMod.Params4[2])
@@ -344,7 +344,7 @@ namespace Pumpkin
       /// </summary>
       public override bool Invoke(KeyValuePair<Tuple<string, FSharpOption<string>>, AniObj> x)
       {
-        AnimationEvent[] events = AniEvtMod.Dict[x.Key.Item1].djm;
+        AnimationEvent[] events = AniEvtMod.Dict[x.Key.Item1].Events;
         AnimationEvent[] items = Utils.filter<AnimationEvent>().Invoke(new HeroMod.IsCheckAllEvent()).Invoke(events);
         if (items.Length == 1)
         {
@@ -476,15 +476,15 @@ namespace Pumpkin
         if (shouldTeleport)
         {
           HeroMod.PlayAnimation.Invoke(HeroAniTyp.Teleport);
-          // Distance is measured along z only, from the target's dno position to the hero's. If it
+          // Distance is measured along z only, from the target's rootTf position to the hero's. If it
           // is not strictly between TarDisMin and TarDisMax, the target is blinked to a random
           // distance inside that range before its attack animation starts.
-          float[] items = new float[]{((float)Math.Abs(this.TarChr.bodyTfsData.dno.position.z - HeroMod.HeroChr.Value.bodyTfsData.dno.position.z)), this.TarDisMin, this.TarDisMax};
+          float[] items = new float[]{((float)Math.Abs(this.TarChr.bodyTfsData.rootTf.position.z - HeroMod.HeroChr.Value.bodyTfsData.rootTf.position.z)), this.TarDisMin, this.TarDisMax};
           Utils.dLogs<float>(items);
           bool inRange;
-          if ((float)Math.Abs(this.TarChr.bodyTfsData.dno.position.z - HeroMod.HeroChr.Value.bodyTfsData.dno.position.z) > this.TarDisMin)
+          if ((float)Math.Abs(this.TarChr.bodyTfsData.rootTf.position.z - HeroMod.HeroChr.Value.bodyTfsData.rootTf.position.z) > this.TarDisMin)
           {
-            inRange = (float)Math.Abs(this.TarChr.bodyTfsData.dno.position.z - HeroMod.HeroChr.Value.bodyTfsData.dno.position.z) < this.TarDisMax;
+            inRange = (float)Math.Abs(this.TarChr.bodyTfsData.rootTf.position.z - HeroMod.HeroChr.Value.bodyTfsData.rootTf.position.z) < this.TarDisMax;
           }
           else
           {
@@ -508,7 +508,7 @@ namespace Pumpkin
           {
             this.isTarAtk.contents = true;
             int hitIndex;
-            // One of the two hit animations at index 0 or 1 of dnj is chosen with even odds.
+            // One of the two hit animations at index 0 or 1 of hitObjects is chosen with even odds.
             if (Utils.chc(0.5f))
             {
               hitIndex = 0;
@@ -517,7 +517,7 @@ namespace Pumpkin
             {
               hitIndex = 1;
             }
-            AniObj hitAni = HeroMod.HeroChr.Value.aniClipsData.dnj[hitIndex];
+            AniObj hitAni = HeroMod.HeroChr.Value.aniClipsData.hitObjects[hitIndex];
             AniAction.playAni(HeroMod.HeroChr.Value, hitAni, null);
             EffectPlayer.bloodExplosion(HeroMod.HeroChr.Value);
             SoundEffects.blood(WeaponType.Axe, false, false, false);
@@ -536,7 +536,7 @@ namespace Pumpkin
             if (showFx)
             {
               SoundEffects.playGo("teleport");
-              EffectPlayer.showOneObj("teleport", HeroMod.HeroChr.Value.bodyTfsData.dno.position);
+              EffectPlayer.showOneObj("teleport", HeroMod.HeroChr.Value.bodyTfsData.rootTf.position);
             }
           }
           if (this.time.contents > HeroMod.Params3[2] + this.addTime)
@@ -738,12 +738,12 @@ namespace Pumpkin
             HeroMod.HeroChr.Value.show();
             // The hero is placed on the z midpoint of StartPos and EndPos with x and y at zero.
             // For example, z = 2 and z = 8 give z = 5.
-            HeroMod.HeroChr.Value.bodyTfsData.dno.position = new Vector3(0f, 0f, (this.StartPos.z + this.EndPos.z) * 0.5f);
-            HeroMod.HeroChr.Value.bodyTfsData.dno.rotation = Quaternion.Euler(0f, 90f, 0f);
-            EffectPlayer.showOneObj("blinkCircle", new Vector3(0f, 0f, HeroMod.HeroChr.Value.bodyTfsData.dno.position.z));
+            HeroMod.HeroChr.Value.bodyTfsData.rootTf.position = new Vector3(0f, 0f, (this.StartPos.z + this.EndPos.z) * 0.5f);
+            HeroMod.HeroChr.Value.bodyTfsData.rootTf.rotation = Quaternion.Euler(0f, 90f, 0f);
+            EffectPlayer.showOneObj("blinkCircle", new Vector3(0f, 0f, HeroMod.HeroChr.Value.bodyTfsData.rootTf.position.z));
             SoundEffects.playGo("blink1");
             // The camera is updated after the hero is moved, so it follows the new position.
-            GameCam.updPos1(HeroMod.HeroChr.Value.bodyTfsData.dno);
+            GameCam.updPos1(HeroMod.HeroChr.Value.bodyTfsData.rootTf);
             HeroMod.PlayAnimation.Invoke(HeroAniTyp.AbsorbRight);
           }
         }
@@ -803,7 +803,7 @@ namespace Pumpkin
 
       /// <summary>
       /// The sequence keeps running while flag is set. Once blink-in clears it, it runs only while
-      /// antrData.dkq for the main layer index stays above Params2[2].
+      /// antrData.CurTimeFunc for the main layer index stays above Params2[2].
       /// </summary>
       public override bool Invoke(Unit unitVar0)
       {
@@ -812,7 +812,7 @@ namespace Pumpkin
         {
           return true;
         }
-        return HeroMod.HeroChr.Value.antrData.dkq.Invoke(HeroMod.HeroChr.Value.bodyStatData.dlt.mainLayerIndex) > HeroMod.Params2[2];
+        return HeroMod.HeroChr.Value.antrData.CurTimeFunc.Invoke(HeroMod.HeroChr.Value.bodyStatData.CurrentAnimation.mainLayerIndex) > HeroMod.Params2[2];
       }
     }
 
