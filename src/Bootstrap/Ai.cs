@@ -120,7 +120,7 @@ namespace Pumpkin {
             var bList = AtkVecDataMod.data(tar.name, aniObj.Clip.name)
                 .Value.Item2[idx_1Tpl_2];
             var pt0 = bList[0].Item2;
-            var pt1 = Utils.foot(bList).Item2;
+            var pt1 = Utils.LastElement(bList).Item2;
             // The stored points assume the forward-on-left facing; the other facing mirrors them
             // with Rot180.
             var tpl_2 = tar.Ctr.IsFwdOnLeft

@@ -413,7 +413,7 @@ namespace Bootstrap
             /// </summary>
             public override Unit Invoke(int index)
             {
-                int chosen = Utils.chcs(Utils.op_BarGreaterGreater(atks, new AtkChanceWeighted()));
+                int chosen = Utils.WeightedIndex(Utils.op_BarGreaterGreater(atks, new AtkChanceWeighted()));
                 AtkPlus atkPlus = atks[chosen];
                 bool hasSpecSkill = FSharpOption<string>.get_IsSome(atkPlus.djp.Item2) && SpecSkillMod.DataDict.ContainsKey(atkPlus.djp.Item2.Value);
                 bool usable = hasSpecSkill ? SpecSkillMod.DataDict[atkPlus.djp.Item2.Value].Item2.Invoke(self) : true;
@@ -942,7 +942,7 @@ namespace Bootstrap
                 Utils.forRecord("必定完美招架");
                 // Index 0 means dodge; index 1 means parry, which is later split into a good or
                 // bad parry.
-                int choice = Utils.chcs(new float[2]
+                int choice = Utils.WeightedIndex(new float[2]
                 {
                     finalDgeChc * DistanceLimits.aiDgeChc(SaveData.Difficulty),
                     s.dqv.dhg
@@ -982,7 +982,7 @@ namespace Bootstrap
                             // Weights for side roll, backward roll and the fallback. The backward
                             // roll (weight 3) is offered only when close to the target and away
                             // from the board edge.
-                            int rollChoice = Utils.chcs(new float[3] { rollSideChc, rollBwdChc, 1f });
+                            int rollChoice = Utils.WeightedIndex(new float[3] { rollSideChc, rollBwdChc, 1f });
                             Tuple<AniTyp, float> dge;
                             if (DistanceLimits.MustRoll || forceRoll || rollChoice == 0)
                             {

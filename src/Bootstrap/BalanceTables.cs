@@ -74,14 +74,14 @@ namespace Bootstrap
             // The upper bound is 60% of the value foot returns for the experience table, cast
             // toward zero when the tuple is built. For example, 1000 becomes 600, and 999 becomes
             // (int)599.4 = 599.
-            float num2 = global::Pumpkin.Utils.foot(global::Pumpkin.ChrPlus.Exps) * 0.6f;
+            float num2 = global::Pumpkin.Utils.LastElement(global::Pumpkin.ChrPlus.Exps) * 0.6f;
             global::System.Tuple<int, int> tuple2 = new global::System.Tuple<int, int>(num, (int)num2);
             Bootstrap.BalanceTables.ExpThreshold = tuple2;
             global::System.Tuple<int, int> tuple4 = new global::System.Tuple<int, int>(70, 0);
             Bootstrap.BalanceTables.SpawnPoint = tuple4;
             // One less than the value foot returns for the damaged-level table, so this is only 0
             // or more when that value is at least 1.
-            global::System.Tuple<int, int> tuple6 = new global::System.Tuple<int, int>(global::Pumpkin.Utils.foot(global::Pumpkin.DistanceLimits.BoneDmgedLvs) - 1, 0);
+            global::System.Tuple<int, int> tuple6 = new global::System.Tuple<int, int>(global::Pumpkin.Utils.LastElement(global::Pumpkin.DistanceLimits.BoneDmgedLvs) - 1, 0);
             Bootstrap.BalanceTables.BoneDmgLevelRange = tuple6;
             // Twelve (resource, amount) pairs, three per resource, so resources that repeat an
             // amount are weighted toward it. They are turned into room objects through

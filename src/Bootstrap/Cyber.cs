@@ -393,6 +393,36 @@ namespace Pumpkin
     {
         internal float Cooldown;
         internal float Timer;
+
+        /// <summary>
+        /// Starts running at once: isOver turns true cd seconds of game time later.
+        /// </summary>
+        public ColdTime(float cd)
+        {
+            Cooldown = cd;
+            Timer = Time.time;
+        }
+
+        public float cd => Cooldown;
+
+        public bool isOver => Time.time - Timer >= Cooldown;
+
+        /// <summary>
+        /// Seconds left, 0 once over.
+        /// </summary>
+        public float restTime => Math.Max(0f, Cooldown - (Time.time - Timer));
+
+        /// <summary>
+        /// Starts the cooldown again from now.
+        /// </summary>
+        public void reset() => Timer = Time.time;
+
+        /// <summary>
+        /// Ends the cooldown at once, so isOver is true from now.
+        /// </summary>
+        public void clean() => Timer = Time.time - Cooldown;
+
+        public void startImm() => clean();
     }
 
     public enum Element

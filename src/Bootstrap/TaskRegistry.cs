@@ -69,7 +69,7 @@ namespace Bootstrap
             
             public override Unit Invoke(int j, T x)
             {
-                if (j > this.Pool.i) {
+                if (j > this.Pool.index) {
                     return this.Pool.closef.Invoke(x);
                 }
                 return null;
@@ -141,7 +141,7 @@ namespace Bootstrap
             /// </summary>
             public override Unit Invoke(Pumpkin.Task t)
             {
-                t.upd();
+                t.Update();
                 this.Arr._flag = true;
                 return null;
             }
@@ -180,7 +180,7 @@ namespace Bootstrap
             public override Unit Invoke(int i)
             {
                 if (this.Mgr.tasks[i].flag) {
-                    this.Mgr.tasks[i].upd();
+                    this.Mgr.tasks[i].Update();
                 } else {
                     this.Mgr.tempTasks.Add(this.Mgr.tasks[i]);
                 }
@@ -227,7 +227,7 @@ namespace Bootstrap
             public override Unit Invoke(int i)
             {
                 if (this.ArrMgr.tasks[i].flag) {
-                    this.ArrMgr.tasks[i].upd();
+                    this.ArrMgr.tasks[i].Update();
                 } else {
                     Pumpkin.TaskArr taskArr = this.ArrMgr.tasks[i];
                     List<Pumpkin.TaskArr> taskArrs = this.ArrMgr.tempTasks;

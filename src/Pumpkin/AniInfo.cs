@@ -285,7 +285,7 @@ namespace Pumpkin {
                 array[2] = Serializer.Serialize(this.Duration);
                 array[3] = Serializer.Serialize(this.IkKind);
                 array[4] = Serializer.Serialize(this.Speed);
-                array[5] = Serializer.SerializeArray<object>(Utils.op_BarGreaterGreater<AnimationEvent, object>(this.Events, new Bootstrap.SkillDelegates.AniEvtAsObject()));
+                array[5] = Serializer.SerializeArray(Utils.op_BarGreaterGreater<AnimationEvent, object>(this.Events, new Bootstrap.SkillDelegates.AniEvtAsObject()));
                 return Serializer.FirstSeparator.join(array);
             }
         }

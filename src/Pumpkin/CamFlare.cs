@@ -19,7 +19,7 @@ namespace Pumpkin
         /// Starts as a task whose flag is always false, so the first flare can clear it without a
         /// null check.
         /// </summary>
-        internal static Task FlareTask { get; set; } = new Task(new UnitConst<bool>(false), new Empty<Unit>(), new Empty<Unit>(), new Empty<Unit>());
+        internal static Task FlareTask { get; set; } = new Task(FSharpFunc<Unit, bool>.FromConverter(a => Utils.falsef(a)), FSharpFunc<Unit, Unit>.FromConverter(a => { Utils.empf(a); return null; }), FSharpFunc<Unit, Unit>.FromConverter(a => { Utils.empf(a); return null; }), FSharpFunc<Unit, Unit>.FromConverter(a => { Utils.empf(a); return null; }));
 
         /// <summary>
         /// Turns the effect on, then advances t from 0 by deltaTime*spd each frame until it reaches
@@ -35,7 +35,7 @@ namespace Pumpkin
             // wrote.
             var flag = FSharpFunc<Unit, bool>.FromConverter(a => t.contents < 1.0f);
             // Sets the value before advancing t, so the first frame uses t = 0.
-            var core = FSharpFunc<Unit, Unit>.FromConverter(a => { setf.Invoke(Utils.flt01.Invoke(process).Invoke(t.contents)); t.contents += Time.deltaTime * spd; return null; });
+            var core = FSharpFunc<Unit, Unit>.FromConverter(a => { setf.Invoke(Utils.FloatLerp01.Invoke(process).Invoke(t.contents)); t.contents += Time.deltaTime * spd; return null; });
             var on_End = FSharpFunc<Unit, Unit>.FromConverter(a => switchf.Invoke(false));
 
             return Utils.excute(new Task(flag, core, FSharpFunc<Unit, Unit>.FromConverter(a => { Utils.empf(a); return null; }), on_End));

@@ -11,6 +11,14 @@ namespace Pumpkin{
 		internal FSharpFunc<T, Unit> clearf;
 		internal System.Collections.Generic.List<T> pool;
 		internal int index;
+		public Pool(FSharpFunc<Unit, T> generatef, FSharpFunc<T, Unit> closef, FSharpFunc<T, Unit> openf, FSharpFunc<T, Unit> clearf){
+			this.generatef = generatef;
+			this.closef = closef;
+			this.openf = openf;
+			this.clearf = clearf;
+			this.pool = new System.Collections.Generic.List<T>();
+			this.index = -1;
+		}
 		/// <summary>
 		/// Each call hands out the slot after the last one and creates a new item only when every
 		/// existing item is already out, so items are reused after clear or Resize.
@@ -65,6 +73,15 @@ namespace Pumpkin{
 		internal T[] objs;
 		internal int idx;
 		internal T[] _all;
+		public LoopPool(T[] objs){
+			this.objs = objs;
+			this._all = objs;
+		}
+		public T[] all{
+			get{
+				return _all;
+			}
+		}
 		public T NextItem{
 			get{
 				// An empty array throws here.
@@ -81,6 +98,14 @@ namespace Pumpkin{
 	public class Flags{
 		internal int[] idxs;
 		internal bool[] flags;
+		/// <summary>
+		/// x flags, all set.
+		/// </summary>
+		public Flags(int x){
+			this.idxs = Utils.op_DotDotGreater<int>(x, FSharpFunc<int, int>.FromConverter(i => i));
+			this.flags = new bool[x];
+			reset();
+		}
 
 		/// <summary>
 		/// One-shot: a set flag reads true once, then stays false until reset.
@@ -106,6 +131,15 @@ namespace Pumpkin{
 	public partial class SettingValue{
 		internal int value;
 		internal int dir;
+		/// <summary>
+		/// Stored values from here up are percentages; whole numbers stay below it. The value is
+		/// the game's own choice, far above any whole number a setting holds.
+		/// </summary>
+		internal const int FltBaseValue = 10000;
+		public SettingValue(int dir, int value){
+			this.dir = dir;
+			this.value = value;
+		}
 		public string Text{
 			get{
 				if(value>=FltBaseValue){
@@ -178,6 +212,31 @@ namespace Pumpkin{
 		internal FSharpFunc<Unit, bool> condf;
 		internal bool isStart;
 		internal bool _flag;
+		/// <summary>
+		/// The task is idle (flag false) until a manager or a TaskArr starts it.
+		/// </summary>
+		public Task(FSharpFunc<Unit, bool> condf, FSharpFunc<Unit, Unit> updateFunc, FSharpFunc<Unit, Unit> startf, FSharpFunc<Unit, Unit> endf){
+			this.condf = condf;
+			this.updateFunc = updateFunc;
+			this.startf = startf;
+			this.endf = endf;
+			this.isStart = true;
+		}
+		/// <summary>
+		/// True while the task runs; setting it false stops the task without running endf.
+		/// </summary>
+		public bool flag{
+			get{
+				return _flag;
+			}
+			set{
+				this._flag = value;
+			}
+		}
+		public void reset(){
+			this.isStart = true;
+			this._flag = true;
+		}
 		public void Update(){
 			if(isStart){
 				startf.Invoke(null);
@@ -196,6 +255,17 @@ namespace Pumpkin{
 	public class TaskArr{
 		internal List<Task> _tasks;
 		internal bool _flag;
+		public TaskArr(Task[] tasks){
+			this._tasks = new List<Task>(tasks);
+		}
+		public bool flag{
+			get{
+				return _flag;
+			}
+		}
+		public void stop(){
+			this._flag = false;
+		}
 		public void init(){
 			this._flag = true;
 			Microsoft.FSharp.Collections.SeqModule.Iterate<Task>(new Bootstrap.TaskRegistry.TaskFlagSetter(), _tasks);

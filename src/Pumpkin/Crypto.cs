@@ -23,6 +23,24 @@ namespace Pumpkin {
     }
 
     /// <summary>
+    /// Reads the whole text file at a full path, as stored (callers decrypt it).
+    /// </summary>
+    public static string baseLoad (string path) {
+      return System.IO.File.ReadAllText (path);
+    }
+
+    /// <summary>
+    /// Writes str, encrypted, to x under StreamingAssets; load then decrypt reads it back.
+    /// </summary>
+    public static void save (string x, string str) {
+      System.IO.File.WriteAllText (Crypto.streamingPath (x), Crypto.encrypt.Invoke (str));
+    }
+
+    internal static FSharpFunc <string, bool> endWith (string x) {
+      return FSharpFunc <string, bool>.FromConverter ((string y) => x.EndsWith (y));
+    }
+
+    /// <summary>
     /// Lists only the folder's top level, not subfolders, and returns full paths with backslashes
     /// turned into "/" to match streamingPath output.
     /// </summary>

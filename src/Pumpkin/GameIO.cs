@@ -14,6 +14,22 @@ namespace Pumpkin {
         return Bootstrap.SavePaths.SaveDirectory;
       }
     }
+    // Save folder and file names: the game's own choice. Slot files add the slot number, e.g.
+    // "important0" and its backup "importantBackup0".
+    internal const string GameName = "Pumpkin";
+    internal const string VerFileName = "ver";
+    internal const string PublicFileName = "public";
+    internal const string ImportantFileName = "important";
+    internal const string ImportantFileNameBackup = "importantBackup";
+    internal const string TowerImportantFileName = "towerImportant";
+    internal const string OtherFileName = "other";
+    internal const string ChrRecordFileName = "chrRecord";
+    internal static void save(string path, string str) {
+      System.IO.File.WriteAllText(SaveRoot + path, str);
+    }
+    internal static string load(string path) {
+      return System.IO.File.ReadAllText(SaveRoot + path);
+    }
     internal static bool exists(string path) {
       // path is appended to SaveRoot as is, with no separator added.
       return System.IO.File.Exists(SaveRoot + path);
@@ -31,6 +47,18 @@ namespace Pumpkin {
     public static void saveVer() {
       // Invariant culture keeps the written number the same on every locale.
       save(VerFileName, SaveData.Ver.ToString(System.Globalization.CultureInfo.InvariantCulture));
+    }
+    public static bool existsVer() {
+      return exists(VerFileName);
+    }
+    /// <summary>
+    /// The version file holds the plain number written by saveVer.
+    /// </summary>
+    public static int loadVer() {
+      return LanguagePrimitives.ParseInt32(load(VerFileName));
+    }
+    public static void savePublic() {
+      save(PublicFileName, Crypto.encrypt.Invoke(GameSerDer.publicStr()));
     }
     public static void loadPublic() {
       try {

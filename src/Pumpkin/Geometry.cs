@@ -6,6 +6,27 @@ namespace Pumpkin
 {
     public static partial class Geometry
     {
+        // setVecLen : vec:Vector3 -> len:float -> Vector3
+        public static Vector3 setVecLen(Vector3 vec, float len) => vec.normalized * len;
+
+        // addVecLen : vec:Vector3 -> x:float -> Vector3 (a negative x shortens vec)
+        public static Vector3 addVecLen(Vector3 vec, float x) => setVecLen(vec, vec.magnitude + x);
+
+        // projPtOnLine : linePt:Vector3 -> lineDir:Vector3 (unit length) -> pt:Vector3 -> Vector3
+        public static Vector3 projPtOnLine(Vector3 linePt, Vector3 lineDir, Vector3 pt) =>
+            linePt + lineDir * Vector3.Dot(pt - linePt, lineDir);
+
+        // projPtOnPla : planePt:Vector3 -> planeNor:Vector3 (unit length) -> pt:Vector3 -> Vector3
+        public static Vector3 projPtOnPla(Vector3 planePt, Vector3 planeNor, Vector3 pt) =>
+            pt - planeNor * Vector3.Dot(pt - planePt, planeNor);
+
+        /// <summary>
+        /// For a point on the line through linPtA and linPtB: true when it lies between them, ends
+        /// included.
+        /// </summary>
+        public static bool isOnLinSegment(Vector3 linPtA, Vector3 linPtB, Vector3 pt) =>
+            Vector3.Dot(pt - linPtA, pt - linPtB) <= 0f;
+
         /// <summary>
         /// Returns the point on each of the two lines closest to the other, or None when the lines
         /// are parallel.

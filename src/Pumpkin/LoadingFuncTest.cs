@@ -24,7 +24,7 @@ namespace Pumpkin
             FSharpTypeFunc emptyGifts = new LoadingFuncTest.EmptyArrayFunc();
             ChrPlus chrPlus = SaveDataFunc.chrPlus(x, (BodyGift[])emptyGifts.Specialize<BodyGift>());
             chrPlus.crudDay = 0;
-            chrPlus.exp = Utils.rdmInt(0, Utils.foot<int>(ChrPlus.Exps));
+            chrPlus.exp = Utils.rdmInt(0, Utils.LastElement<int>(ChrPlus.Exps));
             chrPlus.boneDmgLv = Utils.rdmInt(0, 7);
             // A decomp value is drawn from 90 up for index 0 and from 0 up otherwise. Whether the
             // upper bound of 100 can be returned depends on Utils.rdmInt.
@@ -33,7 +33,7 @@ namespace Pumpkin
             {
                 // This overwrites the random exp drawn above, so index 0 always ends with the last
                 // entry of ChrPlus.Exps.
-                chrPlus.exp = Utils.foot<int>(ChrPlus.Exps);
+                chrPlus.exp = Utils.LastElement<int>(ChrPlus.Exps);
                 chrPlus.dig.AddRange(Utils.op_DotDotGreater<int>(1, (FSharpFunc<int, int>)new LoadingFuncTest.IdentityIntFunc()));
             }
             else if (idx == 100)

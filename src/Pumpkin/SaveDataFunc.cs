@@ -180,6 +180,22 @@ namespace Pumpkin
       return new Tuple<int, int>(num3, item);
     }
 
+    /// <summary>
+    /// Meat needed to build a body: MeatConsume plus the CrudMeatNeed buff.
+    /// </summary>
+    public static int meatConsume()
+    {
+      return DistanceLimits.MeatConsume + SaveData.heroBuffInt(HeroBuff.CrudMeatNeed);
+    }
+
+    /// <summary>
+    /// Bones needed to build a body or a skeleton: BoneConsume plus the SkeletonBoneNeed buff.
+    /// </summary>
+    public static int boneConsume()
+    {
+      return DistanceLimits.BoneConsume + SaveData.heroBuffInt(HeroBuff.SkeletonBoneNeed);
+    }
+
     public static bool cantCrudNewChr(int meatAdd)
     {
       bool flag = meatAdd + SaveData.BaseRscDict[BaseRsc.Meat] < SaveDataFunc.meatConsume();
@@ -483,7 +499,7 @@ namespace Pumpkin
     {
       get
       {
-        return global::Bootstrap.GameTables.env;
+        return global::Bootstrap.GameTables.ReducedSpawnWeights;
       }
     }
 
@@ -1465,6 +1481,19 @@ namespace Pumpkin
       // Equips the necklace just added, the only item in Equips.
       SaveData.ChrPluss[0].EquipList.Add(0);
       SaveData.BtlChrIdx = 0;
+    }
+
+    /// <summary>
+    /// Keeps every name but mto.
+    /// </summary>
+    [Serializable]
+    internal sealed class NamePredicate : FSharpFunc<string, bool>
+    {
+      public string mto;
+
+      internal NamePredicate(string mto) => this.mto = mto;
+
+      public override bool Invoke(string x) => !string.Equals(x, mto);
     }
 
     /// <summary>

@@ -45,6 +45,59 @@ namespace Pumpkin
             return RegexStrs.ToArray();
         }
 
+        /// <summary>
+        /// bracketStrs with its regex and brackets fixed; takes isAddBracket, then the text.
+        /// </summary>
+        [Serializable]
+        internal sealed class AngleBracketSplitter : OptimizedClosures.FSharpFunc<bool, string, string[]>{
+            public Regex reg;
+            public string bracket0;
+            public string bracket1;
+            internal AngleBracketSplitter(Regex reg, string bracket0, string bracket1){
+                this.reg = reg;
+                this.bracket0 = bracket0;
+                this.bracket1 = bracket1;
+            }
+            public override string[] Invoke(bool isAddBracket, string str){
+                return bracketStrs(reg, bracket0, bracket1, isAddBracket, str);
+            }
+        }
+        [Serializable]
+        internal sealed class SquareBracketSplitter : OptimizedClosures.FSharpFunc<bool, string, string[]>{
+            public Regex reg;
+            public string bracket0;
+            public string bracket1;
+            internal SquareBracketSplitter(Regex reg, string bracket0, string bracket1){
+                this.reg = reg;
+                this.bracket0 = bracket0;
+                this.bracket1 = bracket1;
+            }
+            public override string[] Invoke(bool isAddBracket, string str){
+                return bracketStrs(reg, bracket0, bracket1, isAddBracket, str);
+            }
+        }
+        [Serializable]
+        internal sealed class BigBracketSplitter : OptimizedClosures.FSharpFunc<bool, string, string[]>{
+            public Regex reg;
+            public string bracket0;
+            public string bracket1;
+            internal BigBracketSplitter(Regex reg, string bracket0, string bracket1){
+                this.reg = reg;
+                this.bracket0 = bracket0;
+                this.bracket1 = bracket1;
+            }
+            public override string[] Invoke(bool isAddBracket, string str){
+                return bracketStrs(reg, bracket0, bracket1, isAddBracket, str);
+            }
+        }
+
+        /// <summary>
+        /// Every b in a replaced by c.
+        /// </summary>
+        public static string replace(string a, string b, string c){
+            return a.Replace(b, c);
+        }
+
         public static FSharpFunc<bool,FSharpFunc<string,string[]>> 
         angleBracketStrsCore{get{
             return Bootstrap.SerializationPatterns.AngleBracketSplitter;
@@ -63,8 +116,20 @@ namespace Pumpkin
         //////////
         // serialize
         //////////
+        // Markers written in place of an empty array and of None; the texts are the game's own
+        // choice and hold none of the separators.
+        public const string EmptyArray = "[]";
+        public const string NoneString = "[NoneString]";
+        public const string NoneInt = "[NoneInt]";
+
         internal class DimSeparator{
             internal string[] seps;
+            /// <summary>
+            /// Dimension d is sep written d+1 times: "_", "__", "___" … up to dimension 9.
+            /// </summary>
+            internal DimSeparator(string sep){
+                this.seps = Utils.op_DotDotGreater(10, FSharpFunc<int,string>.FromConverter(d => String.Concat(Enumerable.Repeat(sep, d + 1))));
+            }
             internal string Join(int dim,string[] strs){
                 return String.Join(SeparatorFor(dim),strs);
             }
@@ -90,6 +155,9 @@ namespace Pumpkin
 
         public class Separator{
             internal string sepStr;
+            public Separator(string sepStr){
+                this.sepStr = sepStr;
+            }
             public string join(string[] strs){
                 // An empty array is written as the EmptyArray marker rather than an empty string,
                 // and split turns that marker back into an empty array.
@@ -222,6 +290,7 @@ namespace Pumpkin
                 case   Quaternion x:
                     return FixSep.join(new string[]{Utils.fltStr2(x.x) , Utils.fltStr2(x.y) , Utils.fltStr2(x.z) , Utils.fltStr2(x.w)});
 
+                case null:
                 case FSharpOption<string> x when FSharpOption<string>.get_IsNone(x):
                     return NoneString;
 
@@ -505,7 +574,7 @@ namespace Pumpkin
 
 
         // for single element type
-        public static string  SerializeArray<a>(object[] x){
+        public static string  SerializeArray(object[] x){
             if(x.Length == 0) return EmptyArray;
             // This uses StrSep rather than ArrSep, so elements that are themselves ArrSep-joined
             // arrays stay whole, as long as the two separator sets differ.
@@ -517,8 +586,14 @@ namespace Pumpkin
             // 轉回
             return ArrayModule.Map(FSharpFunc<a,a>.FromConverter(value=>Operators.Unbox<a>(value)), values);
         }
+        /// <summary>
+        /// Maps f over every element of a jagged array.
+        /// </summary>
+        internal static FSharpFunc<a[][],b[][]> map2<a,b>(FSharpFunc<a,b> f){
+            return Utils.map<a[],b[]>().Invoke(Utils.map<a,b>().Invoke(f));
+        }
         // for 2 dimension element tyep
-        public static string     SerializeJagged<a>(object[][] x){
+        public static string     SerializeJagged(object[][] x){
             if(x.Length == 0) return EmptyArray;
             var map1  = map2<object,string>(FSharpFunc<object,string>.FromConverter(Serialize)).Invoke(x);
             var joined = Utils.map<string[],string>().Invoke(FSharpFunc<string[],string>.FromConverter(row=> StrSep.Join(0,row)) ).Invoke(map1);

@@ -277,7 +277,7 @@ namespace Pumpkin
                         new Bootstrap.BalanceTables2.PairToTupleMapper(),
                             attrTable);
                 var attrDictStr =
-                    Serializer.SerializeArray<Tuple<Attr, Tuple<int, float>>>(
+                    Serializer.SerializeArray(
                     Utils.op_BarGreaterGreater<Tuple<Attr, Tuple<int, float>>, object>(
                         Utils.toArray<Tuple<Attr, Tuple<int, float>>>().Invoke(attrTuples),
                         new Bootstrap.BalanceTables2.TupleToObjectConverter()));

@@ -52,6 +52,11 @@ namespace Pumpkin
         /// Params2[3] is the scale and Params2[4] the duration.
         /// </summary>
         static public void slowOnBalZero() { chgTimeSca(Params2[3], Params2[4]); }
+        /// <summary>
+        /// Pauses the game: a running scale change is dropped, so it cannot restore 1 later.
+        /// </summary>
+        static public void stop() { ScaTask.flag = false; Time.timeScale = 0.0f; }
+        static public void run() { Time.timeScale = 1.0f; }
 
         [Serializable]
         internal sealed class FrameDurationPredicate : FSharpFunc<Unit, bool>

@@ -13,6 +13,31 @@ namespace Pumpkin
         internal GameObject Root;
         internal Text _text;
         internal Image _img;
+
+        public TextImg(GameObject go)
+        {
+            Root = go;
+            _text = go.GetComponent<Text>();
+            _img = go.GetComponent<Image>();
+        }
+
+        public GameObject go => Root;
+
+        /// <summary>
+        /// Shows the root and gives it.
+        /// </summary>
+        public GameObject activeGo
+        {
+            get
+            {
+                Root.SetActive(true);
+                return Root;
+            }
+        }
+
+        public Text text => _text;
+
+        public Image img => _img;
     }
 
     /// <summary>
@@ -23,5 +48,18 @@ namespace Pumpkin
     {
         internal float Duration;
         internal float Elapsed;
+
+        /// <summary>
+        /// Starts running at once. Elapsed holds the unscaled time of the last start.
+        /// </summary>
+        public UnScaledColdTime(float duration)
+        {
+            Duration = duration;
+            Elapsed = Time.unscaledTime;
+        }
+
+        public bool isOver => Time.unscaledTime - Elapsed >= Duration;
+
+        public void reset() => Elapsed = Time.unscaledTime;
     }    
 }

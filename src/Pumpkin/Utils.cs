@@ -25,6 +25,23 @@ namespace Pumpkin
 
         public static Tuple<a, a, a, a> tup4<a>(a[] arr) => new Tuple<a, a, a, a>(arr[0], arr[1], arr[2], arr[3]);
 
+        /// <summary>
+        /// arr |>> f: maps every element.
+        /// </summary>
+        public static b[] op_BarGreaterGreater<a, b>(a[] arr, FSharpFunc<a, b> f) => ArrayModule.Map(f, arr);
+
+        /// <summary>
+        /// cnt ..> f: the array f 0, f 1, … f (cnt-1).
+        /// </summary>
+        public static a[] op_DotDotGreater<a>(int cnt, FSharpFunc<int, a> f) => ArrayModule.Initialize(cnt, f);
+
+        /// <summary>
+        /// x ++ y: y appended after x.
+        /// </summary>
+        public static a[] op_PlusPlus<a>(a[] x, a[] y) => ArrayModule.Append(x, y);
+
+        public static a[] arr<a>(a x) => new[] {x};
+
         public static FSharpFunc<FSharpFunc<a, b>, FSharpFunc<a[], b[]>> map<a, b>()
         {
             FSharpFunc<a[], b[]> fm(FSharpFunc<a, b> mapping)
@@ -419,6 +436,15 @@ namespace Pumpkin
             return FSharpFunc<a[], int>.InvokeFast<int, a[]>(sub<a>(), arr, 1, d);
         }
 
+        /// <summary>
+        /// 配列の最後の要素以外を返す
+        /// </summary>
+        public static a[] removeFoot<a>(a[] arr) => ArrayModule.GetSubArray(arr, 0, arr.Length - 1);
+
+        public static a[] addHead<a>(a x, a[] arr) => op_PlusPlus(new[] {x}, arr);
+
+        public static a[] addFoot<a>(a x, a[] arr) => op_PlusPlus(arr, new[] {x});
+
         public static FSharpFunc<a[], a[]> copy<a>() => FSharpFunc<a[], a[]>.FromConverter(ArrayModule.Copy<a>);
 
         public static FSharpFunc<IEnumerable<a>, IEnumerable<a>> distinct<a>()
@@ -453,6 +479,8 @@ namespace Pumpkin
         }
 
         public static FSharpOption<T1> tryDictGet<T,T1>(IDictionary<T,T1> d, T index) => d.ContainsKey(index) ? FSharpOption<T1>.Some(d[index]) : null;
+
+        public static T1 dictGet<T,T1>(IDictionary<T,T1> d, T index) => d[index];
 
         /// <summary>
         /// The result is a new dictionary from CreateDictionary; the input dictionary is not
@@ -572,6 +600,8 @@ namespace Pumpkin
 
         public static string enumIntStr<a>(a @enum) where a:Enum => Convert.ToInt32(@enum).ToString();
 
+        public static int enumInt<a>(a @enum) => Convert.ToInt32(@enum);
+
         /// <summary>
         /// Enum.ToObject accepts integers that have no named member, so the result may not be a
         /// defined value.
@@ -593,6 +623,17 @@ namespace Pumpkin
         public static bool andf<T1>(FSharpFunc<T1,bool> f1, FSharpFunc<T1,bool> f2, T1 x) =>  f1.Invoke(x) &&  f2.Invoke(x);
 
         public static bool orf<T1>(FSharpFunc<T1,bool> f1, FSharpFunc<T1,bool> f2, T1 x) => f1.Invoke(x) ||  f2.Invoke(x);
+
+        /// <summary>
+        /// Takes anything and does nothing: the step for hooks and task parts with no work.
+        /// </summary>
+        public static void empf<a>(a x)
+        {
+        }
+
+        public static bool truef<a>(a x) => true;
+
+        public static bool falsef<a>(a x) => false;
 
         public static FSharpFunc<string, FSharpOption<int>> tryInt => Bootstrap.SharedData.ParseIntOption;
 
@@ -663,6 +704,11 @@ namespace Pumpkin
                 
             return Mathf.Lerp(a, b, x);
         }
+
+        /// <summary>
+        /// Lerp between two ints, rounded to the nearest int.
+        /// </summary>
+        public static int lerpInt(int a, int b, float x) => (int)Math.Round(Mathf.Lerp(a, b, x));
 
         public static a arrGetFlt<a>(FSharpFunc<Tuple<a, a, float>, a> lerpf,a[] arr, float x)
         {
@@ -741,6 +787,27 @@ namespace Pumpkin
             UnityEngine.Debug.Log(f + toStr(a));
         }
 
+        public static void dLog<a>(a x) => UnityEngine.Debug.Log(x);
+
+        public static void dLogs<a>(IEnumerable<a> arr) => dLog(logStr(arr));
+
+        public static void dLogEr<a>(a x) => UnityEngine.Debug.LogError(x);
+
+        /// <summary>
+        /// Logs x as a warning and gives the default value of a.
+        /// </summary>
+        public static a warn<a>(string x)
+        {
+            UnityEngine.Debug.LogWarning(x);
+            return default(a);
+        }
+
+        /// <summary>
+        /// Names a place in the code (a tuning or debug point) so it can be found; it does nothing
+        /// when run.
+        /// </summary>
+        public static void forRecord(string x) => empf(x);
+
         public static string logStr<a>(IEnumerable<a> arr) => 
             SeqModule.Fold(FSharpFunc<string,FSharpFunc<string,string>>.FromConverter(x =>
                     FSharpFunc<string, string>.FromConverter(y => $"{x}_{y}")), "__", 
@@ -813,6 +880,22 @@ namespace Pumpkin
 
         public static UnityEngine.Vector3[] Dir4 => Bootstrap.SharedData.Directions4;
 
+        /// <summary>
+        /// The direct children of tf, in order.
+        /// </summary>
+        public static Transform[] children(Transform tf) =>
+            op_DotDotGreater(tf.childCount, FSharpFunc<int, Transform>.FromConverter(i => tf.GetChild(i)));
+
+        /// <summary>
+        /// Every transform under go, go's own included, by name; a later one of the same name
+        /// replaces an earlier one.
+        /// </summary>
+        public static IDictionary<string, Transform> tfDict(UnityEngine.GameObject go) =>
+            ExtraTopLevelOperators.CreateDictionary(op_BarGreaterGreater(go.GetComponentsInChildren<Transform>(true),
+                FSharpFunc<Transform, Tuple<string, Transform>>.FromConverter(x => new Tuple<string, Transform>(x.name, x))));
+
+        public static a comp<a>(UnityEngine.GameObject go) => go.GetComponent<a>();
+
         public static UnityEngine.AssetBundle loadAb(string x)
         {
             // The path is relative to StreamingAssets. LoadFromFile returns null when the bundle
@@ -884,6 +967,11 @@ namespace Pumpkin
             return "#" + b.r.ToString("X2") + b.g.ToString("X2") + b.b.ToString("X2");
         }
 
+        /// <summary>
+        /// Rich-text colour tag: "<color=#FF0000>x</color>" for red.
+        /// </summary>
+        public static string hexColStr(UnityEngine.Color c, string x) => "<color=" + hexC(c) + ">" + x + "</color>";
+
         public static string sizeStr(object size, string x)
         {
             string toStr(object value)
@@ -918,6 +1006,21 @@ namespace Pumpkin
         
         
         internal static System.Random Rdm => Bootstrap.SharedData.Rng;
+
+        /// <summary>
+        /// A float from a to b, both included.
+        /// </summary>
+        public static float rdm(float a, float b) => UnityEngine.Random.Range(a, b);
+
+        /// <summary>
+        /// An int from a to b - 1; the upper bound is excluded.
+        /// </summary>
+        public static int rdmInt(int a, int b) => UnityEngine.Random.Range(a, b);
+
+        /// <summary>
+        /// True with probability x (0 never, 1 always).
+        /// </summary>
+        public static bool chc(float x) => rdm(0f, 1f) < x;
 
 
         /// <summary>
@@ -1107,9 +1210,42 @@ namespace Pumpkin
             }
         }
 
+        /// <summary>
+        /// The default position and rotation: the origin, no rotation.
+        /// </summary>
+        public static Tuple<UnityEngine.Vector3, UnityEngine.Quaternion> defPr() =>
+            new Tuple<UnityEngine.Vector3, UnityEngine.Quaternion>(UnityEngine.Vector3.zero, UnityEngine.Quaternion.identity);
+
         public static Tuple<UnityEngine.Vector3, UnityEngine.Quaternion>[] defPrs(int cnt) => op_DotDotGreater(cnt, FSharpFunc<int,Tuple<UnityEngine.Vector3, UnityEngine.Quaternion>>.FromConverter
             (i => defPr()));
 
+
+        /// <summary>
+        /// Starts t in the Update phase (TaskMgrMod.TaskUpd) and returns it.
+        /// </summary>
+        public static a excute<a>(a t) where a : Task
+        {
+            TaskMgrMod.TaskUpd.add(t);
+            return t;
+        }
+
+        /// <summary>
+        /// Starts t in the LateUpdate phase (TaskMgrMod.TaskLateUpd) and returns it.
+        /// </summary>
+        public static a excuteLate<a>(a t) where a : Task
+        {
+            TaskMgrMod.TaskLateUpd.add(t);
+            return t;
+        }
+
+        /// <summary>
+        /// Starts the task array in the Update phase (TaskMgrMod.TaskArrUpd) and returns it.
+        /// </summary>
+        public static a excuteTaskArr<a>(a t) where a : TaskArr
+        {
+            TaskMgrMod.TaskArrUpd.add(t);
+            return t;
+        }
 
         //最も基礎的なタスク
         public static Task empTask()
