@@ -197,7 +197,7 @@ namespace Bootstrap
 
       // BoxChooser is built from BoxChcs only. The other choices and "bone" that go into
       // DropChoices are not part of it.
-      BoxChooser = Pumpkin.Utils.ChcsObj<object>.crud<RscChoice>(Pumpkin.WorthMod.BoxChcs);
+      BoxChooser = Pumpkin.Utils.ChcsObj<object>.FromWeightedPairs<RscChoice>(Pumpkin.WorthMod.BoxChcs);
 
       // These thresholds rise by 50 each step, from 50 to 200.
       WorthThresholds = new[] { 50, 100, 150, 200 };
