@@ -132,8 +132,8 @@ namespace Pumpkin{
 		internal int value;
 		internal int dir;
 		/// <summary>
-		/// Stored values from here up are percentages; whole numbers stay below it. The value is
-		/// the game's own choice, far above any whole number a setting holds.
+		/// Stored values from here up are percentages (crudFlt); whole numbers (crudInt) stay
+		/// below it. The game's own choice.
 		/// </summary>
 		internal const int FltBaseValue = 10000;
 		public SettingValue(int dir, int value){

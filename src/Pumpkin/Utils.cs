@@ -437,7 +437,7 @@ namespace Pumpkin
         }
 
         /// <summary>
-        /// 配列の最後の要素以外を返す
+        /// Every element but the last.
         /// </summary>
         public static a[] removeFoot<a>(a[] arr) => ArrayModule.GetSubArray(arr, 0, arr.Length - 1);
 
@@ -1018,7 +1018,7 @@ namespace Pumpkin
         public static int rdmInt(int a, int b) => UnityEngine.Random.Range(a, b);
 
         /// <summary>
-        /// True with probability x (0 never, 1 always).
+        /// True with probability x.
         /// </summary>
         public static bool chc(float x) => rdm(0f, 1f) < x;
 
