@@ -290,6 +290,7 @@ namespace Pumpkin
                 case   Quaternion x:
                     return FixSep.join(new string[]{Utils.fltStr2(x.x) , Utils.fltStr2(x.y) , Utils.fltStr2(x.z) , Utils.fltStr2(x.w)});
 
+                // None is null at run time, so only the null case can match it.
                 case null:
                 case FSharpOption<string> x when FSharpOption<string>.get_IsNone(x):
                     return NoneString;
