@@ -38,6 +38,20 @@ namespace UnityEngine
 
         internal virtual Object CloneAsset() => (Object)MemberwiseClone();
 
+        // The components of type T on the active objects of the scene (the host reads the screen's texts so).
+        public static T[] FindObjectsOfType<T>() where T : Component
+        {
+            var found = new List<T>();
+            void Walk(GameObject g)
+            {
+                if (!g.activeSelf_) return;
+                found.AddRange(g.components.OfType<T>());
+                foreach (var ch in g.transform.children) Walk(ch.go);
+            }
+            foreach (var root in Scene.roots.ToArray()) Walk(root);
+            return found.ToArray();
+        }
+
         // Destroyed at the end of the frame.
         public static void Destroy(Object obj) { if (!(obj is null)) PlayerLoop.pendingDestroy.Add(obj); }
 

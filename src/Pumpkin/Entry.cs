@@ -1,0 +1,33 @@
+namespace Pumpkin
+{
+    using UnityEngine;
+
+    /// <summary>
+    /// The component that the game's scene holds: it starts the game, or the trailer camera mode,
+    /// and runs the task managers every frame.
+    /// </summary>
+    public class Entry : MonoBehaviour
+    {
+        /// <summary>Set in the trailer's scene.</summary>
+        public bool isTrailer;
+
+        void Start()
+        {
+            if (isTrailer) Trailer.Run(); else Main.startCore(true);
+        }
+
+        void Update()
+        {
+            TaskMgrMod.TaskUpd.Update();
+            TaskMgrMod.TaskArrUpd.Update();
+            // The debug keys belong to the test build, and read both fighters.
+            if (DistanceLimits.PlatformIdx == 0 && BtlMode.SelfChr != null && BtlMode.TarChr != null) Main.testUpdf();
+        }
+
+        void LateUpdate()
+        {
+            TaskMgrMod.TaskLateUpd.Update();
+            TaskMgrMod.TaskArrLateUpd.Update();
+        }
+    }
+}
