@@ -1,6 +1,8 @@
 namespace Bootstrap {
   using System;
   using System.Collections.Generic;
+  using System.Linq;
+  using Microsoft.FSharp.Collections;
   using Microsoft.FSharp.Core;
   using UnityEngine;
   using Pumpkin;
@@ -129,6 +131,166 @@ namespace Bootstrap {
     internal static int RewardCap, GoldCap, GemCap, StartGold, StartGems;
     internal static bool IsHardMode;
     internal static int Difficulty;
+
+    static BalanceTables2() {
+      // Option levels. Each table holds one value per level of its settings row; level counts
+      // are not implied by the code and are the plainest that the value steps allow.
+      Func<int, FSharpFunc<int, float>, float[]> levels = (n, f) => Utils.op_BarGreaterGreater(Enumerable.Range(0, n).ToArray(), f);
+      LevelScale = levels(7, new OptionValue.LinearValue015());
+      LevelBonus = levels(7, new OptionValue.LinearValue015());
+      LevelCost = levels(7, new OptionValue.LinearValue015());
+      LevelTime = levels(5, new OptionValue.LinearValue0225());
+      LevelReward = levels(5, new OptionValue.LinearValue0072());
+      WaveDelay = levels(10, new OptionValue.StepOneTenth());
+      WaveSize = levels(10, new OptionValue.LerpLowRange());
+      WaveSpeed = levels(10, new OptionValue.LerpMidRange());
+      WaveHealth = levels(10, new OptionValue.LerpHalfRange());
+      WaveGold = levels(10, new OptionValue.StepOneTenth());
+      // English first, so a first start shows English.
+      ShopNames = new string[] { "eng", "chs", "tchs", "jp", "fra", "ger", "ita", "spa" };
+      ShopIndex = ExtraTopLevelOperators.CreateDictionary(ArrayModule.MapIndexed(new OptionValue.TupleWithIndex(), ShopNames));
+      ShopPrices = new Tuple<int, int>[] {
+        Tuple.Create(1280, 720), Tuple.Create(1600, 900), Tuple.Create(1920, 1080), Tuple.Create(2560, 1440), Tuple.Create(3840, 2160)
+      };
+
+      // DistanceLimits. Like the option levels, the numbers here are not implied by the code;
+      // each is the plainest one that its callers accept.
+      DefaultScale = new Vector3(0f, -1000f, 0f);
+      DefaultOffset = new Vector3(0f, -100f, 0f);
+      // By attack level 0 to 5.
+      DamageCurve = new float[] { 1f, 1.2f, 1.4f, 1.6f, 1.8f, 2f };
+      // By character or map level 0 to 3.
+      CritRates = new float[] { 1f, 1.25f, 1.5f, 1.75f };
+      // By difficulty 0 to 5.
+      CritMultipliers = new float[] { 1f, 1.1f, 1.2f, 1.3f, 1.4f, 1.5f };
+      DodgeRates = new float[] { 1f, 1f, 1f, 1f, 1f, 1f };
+      // Only indices 3, 5 to 8 and 12 to 15 are read.
+      BlockRates = new float[] { 0f, 0f, 0f, 0.5f, 0f, 3f, 0.4f, 0.6f, 10f, 0f, 0f, 0f, 0.5f, 1.5f, 1f, 2f };
+      HitRates = new float[] { 5f, 2f };
+      // By equipment level 0 to 3.
+      SkillCosts = new float[] { 0.4f, 0.3f, 0.2f, 0.1f };
+      GrowthSteps = new int[] { 1, 3, 6, 10, 15, 21, 28, 36 };
+      EnemyCounts = new int[] { 0, 2, 4 };
+      ElementOrder = new int[] { 10, 20, 30 };
+      ItemNames = new string[0];
+      ElementResist = ExtraTopLevelOperators.CreateDictionary(new[] {
+        Tuple.Create(Element.Fire, 5f), Tuple.Create(Element.Freeze, 5f), Tuple.Create(Element.Lightning, 5f),
+        Tuple.Create(Element.Corrosion, 5f), Tuple.Create(Element.Tear, 5f), Tuple.Create(Element.Crazy, 5f)
+      });
+      ElementDamage = ExtraTopLevelOperators.CreateDictionary(Utils.enumVals<Element>().Select(x => Tuple.Create(x, 0.5f)));
+
+      // Scenes and characters. Each scene's four characters are those its room shows in the
+      // trailer (AssetStore.EntryTableStore); the first two belong to it from the first
+      // difficulty, the other two from difficulty 3. The hidden ones are those whose music comes
+      // with the "other" bundle, which Music loads for hidden characters and gold men.
+      HeroNames = new string[] { "hall", "prison", "library", "graveyard", "court", "hall2" };
+      HeroTitles = HeroNames.Take(HeroNames.Length - 1).ToArray();
+      NameToIndex = ExtraTopLevelOperators.CreateDictionary(HeroNames.Select((x, i) => Tuple.Create(x, i)));
+      var sceneChrs = new string[][] {
+        new string[] { "knightSpear", "knightSword", "darkKnight", "crossSpear" },
+        new string[] { "zombieHammer", "prisonerKnight", "axeMan", "tunic" },
+        new string[] { "mageKnight0", "rapier", "joker", "mageKnight1" },
+        new string[] { "robber", "graveyardKeeper", "thirdKnight", "hunter" },
+        new string[] { "heavyKnight", "nun", "inquisitor", "paladin1" }
+      };
+      SkillIcons = new string[] { "knightA0", "scout", "plague", "wandering" };
+      StageNames = new string[] { "plague", "wandering" };
+      var diffs = Enumerable.Range(0, 6).ToArray();
+      StageTags = diffs.Select(d => ExtraTopLevelOperators.CreateDictionary(
+        HeroTitles.Select((x, i) => Tuple.Create(x, sceneChrs[i].Take(d >= 3 ? 4 : 2).ToArray()))
+          .Concat(new[] { Tuple.Create("caveRoom", new string[0]) }))).ToArray();
+      WaveTable = diffs.Select(d => Tuple.Create(0.2f,
+        new string[] { "ass1", "assLeader", "mummy" }.Concat(d >= DistanceLimits.Scout2Diff ? new string[] { "mummy2", "scout2" } : new string[0])
+          .Select(x => Tuple.Create(x, 1f)).ToArray())).ToArray();
+      WaveNames = diffs.Select(d => StageTags[d].Values.SelectMany(x => x)
+        .Concat(SkillIcons.Where(x => d >= 3 || Array.IndexOf(StageNames, x) < 0))
+        .Concat(new string[] { "ass1", "mummy" }).ToArray()).ToArray();
+      // Gift counts rise from 3 to 8 scene by scene.
+      EnemyIndex = ExtraTopLevelOperators.CreateDictionary(
+        sceneChrs.SelectMany((xs, i) => xs.Select((x, j) => Tuple.Create(x, 3 + i + j / 2)))
+          .Concat(SkillIcons.Select((x, i) => Tuple.Create(x, 3 + i)))
+          .Concat(new[] { Tuple.Create("ass1", 5), Tuple.Create("mummy", 6) }));
+      BossNames = new string[] { "knightA1", "superHammer", "viking", "graveyardKeeper2", "nun2" };
+      BossIndex = ExtraTopLevelOperators.CreateDictionary(BossNames.Select(x => Tuple.Create(x, 2)));
+      TextLookup = ExtraTopLevelOperators.CreateDictionary(BossNames.Select((x, i) => Tuple.Create(x, HeroTitles[i])));
+      TextFallback = ExtraTopLevelOperators.CreateDictionary(BossNames.Select((x, i) => Tuple.Create(HeroTitles[i], x)));
+      LocalizedLines = diffs.Select(d => BossNames).ToArray();
+
+      BodyRewards = new Dictionary<BodyGift, SettingValue> {
+        { BodyGift.Blood_HpMax, SettingValue.crudFlt(10) }, { BodyGift.Blood_InitAtkLv, SettingValue.crudInt(1) },
+        { BodyGift.Bone_StressMax, SettingValue.crudFlt(20) }, { BodyGift.Bone_ExtraDmgDef, SettingValue.crudFlt(10) },
+        { BodyGift.Bone_Balance, SettingValue.crudFlt(20) }, { BodyGift.Herb_InitDecay, SettingValue.crudInt(-10) },
+        { BodyGift.Herb_ExtraDecayDef, SettingValue.crudFlt(10) }, { BodyGift.Herb_Explosion, SettingValue.crudFlt(20) },
+        { BodyGift.Herb_InitExp, SettingValue.crudInt(50) }, { BodyGift.Herb_ExpDef, SettingValue.crudFlt(10) },
+        { BodyGift.Herb_HpMax, SettingValue.crudFlt(20) }, { BodyGift.Heart_AwakeChc, SettingValue.crudFlt(10) },
+        { BodyGift.Heart_Dmg, SettingValue.crudFlt(10) }, { BodyGift.Heart_CritDmg, SettingValue.crudFlt(20) },
+        { BodyGift.Heart_InspireChc, SettingValue.crudFlt(10) }, { BodyGift.Heart_InspireDmg, SettingValue.crudFlt(20) },
+        { BodyGift.Heart_InitAtkLv, SettingValue.crudInt(1) }, { BodyGift.Skull_InitExp, SettingValue.crudInt(50) },
+        { BodyGift.Skull_ExpDef, SettingValue.crudFlt(10) }, { BodyGift.Skull_InspireChc, SettingValue.crudFlt(10) },
+        { BodyGift.Skull_InspireDmg, SettingValue.crudFlt(20) }, { BodyGift.Crystal_Auto, SettingValue.crudFlt(15) },
+        { BodyGift.Crystal_AutoSuper, SettingValue.crudFlt(25) }, { BodyGift.Crystal_Dmg, SettingValue.crudFlt(20) },
+        { BodyGift.Crystal_Move, SettingValue.crudInt(0) }
+      };
+      GameEventRewards = new Dictionary<GameEvent, SettingValue[]> {
+        // HP healed, bone damage added, bone damage level that forbids it.
+        { GameEvent.IronMaiden, new SettingValue[] { SettingValue.crudFlt(50), SettingValue.crudInt(1), SettingValue.crudInt(4) } },
+        // The same, and the HP taken when the bone is repaired instead.
+        { GameEvent.TowerIronMaiden, new SettingValue[] { SettingValue.crudFlt(50), SettingValue.crudInt(1), SettingValue.crudInt(4), SettingValue.crudFlt(30) } },
+        // Battle seconds, experience bonus within them, experience loss past them.
+        { GameEvent.SandClock, new SettingValue[] { SettingValue.crudInt(60), SettingValue.crudFlt(50), SettingValue.crudFlt(20) } },
+        // Decay taken away.
+        { GameEvent.Fountain, new SettingValue[] { SettingValue.crudInt(30) } },
+        // HP a linked body keeps, damage bonus.
+        { GameEvent.ConnectAltar, new SettingValue[] { SettingValue.crudInt(30), SettingValue.crudFlt(50) } },
+        // Experience, decay added.
+        { GameEvent.Vase, new SettingValue[] { SettingValue.crudInt(100), SettingValue.crudInt(20) } }
+      };
+      // Blood spent to reach each level, the value at each level, and the highest level by
+      // difficulty.
+      Func<int[], Tuple<int[], int[], int[]>> blood = xs => Tuple.Create(new int[] { 0, 10, 25, 45 }, xs, new int[] { 3, 3, 3, 3, 3, 3 });
+      BloodTargetValues = new Dictionary<BloodObj, Tuple<int[], int[], int[]>> {
+        { BloodObj.NewRsc(BaseRsc.Meat), blood(new int[] { 20, 25, 30, 40 }) },
+        { BloodObj.NewRsc(BaseRsc.BoneDust), blood(new int[] { 10, 15, 20, 30 }) },
+        { BloodObj.NewRsc(BaseRsc.Crystal), blood(new int[] { 3, 4, 5, 6 }) },
+        { BloodObj.NewRsc(BaseRsc.Gold), blood(new int[] { 0, 2, 4, 6 }) },
+        { BloodObj.NewRsc(BaseRsc.Potion), blood(new int[] { 0, 1, 2, 3 }) },
+        { BloodObj.Bone, blood(new int[] { 1, 2, 3, 4 }) },
+        { BloodObj.Skeleton, blood(new int[] { 1, 2, 3, 4 }) },
+        { BloodObj.NewEquip(0), blood(new int[] { 1, 2, 3, 4 }) },
+        { BloodObj.NewEquip(1), blood(new int[] { 0, 1, 2, 3 }) },
+        { BloodObj.ChrCnt, blood(new int[] { 2, 3, 4, 5 }) },
+        { BloodObj.Day, blood(new int[] { DistanceLimits.InitDayCntMax, 18, 21, 24 }) },
+        { BloodObj.Bag, blood(new int[] { 0, 2, 4, 6 }) },
+        { BloodObj.Stat, blood(new int[] { 0, 5, 10, 15 }) }
+      };
+      HeroBuffValues = new Dictionary<HeroBuff, SettingValue> {
+        { HeroBuff.CrudDay, SettingValue.crudInt(1) }, { HeroBuff.RepairDay, SettingValue.crudInt(1) },
+        { HeroBuff.RepairBoneNeed, SettingValue.crudInt(-1) }, { HeroBuff.MeltEquipIron, SettingValue.crudInt(1) },
+        { HeroBuff.RecastEquipIron, SettingValue.crudInt(1) }, { HeroBuff.BoneMemory, SettingValue.crudInt(1) },
+        { HeroBuff.MapInfo, SettingValue.crudInt(1) }, { HeroBuff.TeleportDef, SettingValue.crudInt(1) },
+        { HeroBuff.RecyclingMeat, SettingValue.crudFlt(20) }, { HeroBuff.RecyclingBone, SettingValue.crudInt(1) },
+        { HeroBuff.GainCrystal, SettingValue.crudInt(1) }, { HeroBuff.GainMeat, SettingValue.crudInt(1) },
+        { HeroBuff.GainBone, SettingValue.crudInt(1) }, { HeroBuff.GainEye, SettingValue.crudInt(1) },
+        { HeroBuff.ActiveDay, SettingValue.crudInt(1) }, { HeroBuff.CantRead, SettingValue.crudInt(1) },
+        { HeroBuff.CantFight, SettingValue.crudInt(1) }
+      };
+      // Every buff weighs the same; the two that only hinder are bad ones only.
+      HeroBuffPairs = HeroBuffValues.Keys.Select(x => Tuple.Create(x, 1f)).ToArray();
+      HeroBuffChoices = Utils.ChcsObj<HeroBuff>.FromWeightedPairs(HeroBuffPairs.Where(x => x.Item1 != HeroBuff.CantRead && x.Item1 != HeroBuff.CantFight).ToArray());
+      // The skills named in the code. Element skills put their power in the element slot;
+      // every skill can be parried and dodged in the normal windows.
+      Func<string, bool, int, int, SkillData> skill = (name, isMagic, power, buff) =>
+        new SkillData(name, InitPlace.UpperChest, false, FSharpOption<float>.Some(1f), FSharpOption<float>.Some(1f), isMagic, power, buff);
+      SkillDataMap = ExtraTopLevelOperators.CreateDictionary(
+        new string[] { "骷髅刺横", "骷髅刺环", "闪电斩", "落雷", "高速火球", "火焰冲击", "十字环", "黑暗球", "十字柱", "腐蚀柱一",
+          "火焰二连", "十字柱二", "腐烂冲击", "寒冰冲击", "冰刺一" }.Select(x => Tuple.Create(x, skill(x, true, 15, 30)))
+          .Concat(new[] { Tuple.Create("后撤斩", skill("后撤斩", false, 15, 0)), Tuple.Create("坚韧", skill("坚韧", false, 0, 0)) }));
+      AttrBase = new Dictionary<Attr, float>();
+      EquipList = new List<EquipPlus>();
+      DefaultName = "";
+      // Enemies use their fixed combos.
+      IsTutorialOn = true;
+    }
 
     /// <summary>
     /// Adapts one Attr dictionary entry to a tuple. Being an FSharpFunc subclass, it can be passed
