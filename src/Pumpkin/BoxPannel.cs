@@ -42,6 +42,11 @@ namespace Pumpkin {
 
 [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Module)]
 public static partial class BoxPannel {
+  // Slots of the bag grid and of the box beside it, out in the rooms and when getting ready in
+  // the ossuary. Not implied by the code; a room box holds at most six things.
+  public const int BagMax = 16;
+  public const int OutBoxMax = 8;
+  public const int ReadyOutBoxMax = 8;
 
   public static CrossIdx MainIdx {
 get {

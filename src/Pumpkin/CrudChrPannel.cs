@@ -8,6 +8,10 @@ using UnityEngine.UI;
 
 namespace Pumpkin {
   public static partial class CrudChrPannel {
+    // Grid layout, not implied by the code: five columns, three rows a page.
+    public const int Column = 5;
+    public const int EachPgeCnt = 15;
+
     static public float[] Params { get { return Bootstrap.UiRegistry.BoxScaleValues; } }
     static public ColdTime BoneSfxCd { get { return Bootstrap.UiRegistry.BoxCooldown; } }
     static public int Stat { get { return Bootstrap.UiRegistry.BoxCounter; } set { Bootstrap.UiRegistry.BoxCounter = value; } }

@@ -298,4 +298,11 @@ namespace Pumpkin
         public const int Other0 = 3;
         public const int InOssuary = 4;
     }
+
+    /// <summary>Game modes (SaveData.GameMode): 0 the story, 1 the challenge tower.</summary>
+    [CompilationMapping(SourceConstructFlags.Module)]
+    public static class GameModeTyp
+    {
+        public const int StoreStory = 0;
+    }
 }

@@ -9,6 +9,10 @@ using static Microsoft.FSharp.Collections.ListModule;
 namespace Pumpkin{
 
 public static class EquipUiMod{
+// Storage grid layout, not implied by the code: five columns, three rows a page.
+public const int Column = 5;
+public const int StorageEachPgeCnt = 15;
+
 internal static string[] letters
 {
   get
@@ -214,9 +218,9 @@ public static void updStorage(int pgeIdx, CrossIdx idx, FSharpOption<string> chr
   GridObj item = UiManager.OpenGridObj("mainItems");
   // Every slot on the page is set. Slots past the real item count take the empty branch in
   // EquipSlotUpdater.
-  item.setCnt(Env.StorageEachPgeCnt);
-  int[] numArray = PgeUiMod.realIdxs(Env.StorageEachPgeCnt, pgeIdx, SaveData.Equips.Count);
-  idx.SetFilter(numArray.Length, Env.Column);
+  item.setCnt(EquipUiMod.StorageEachPgeCnt);
+  int[] numArray = PgeUiMod.realIdxs(EquipUiMod.StorageEachPgeCnt, pgeIdx, SaveData.Equips.Count);
+  idx.SetFilter(numArray.Length, EquipUiMod.Column);
   Tuple<TextImg, IDictionary<string, TextImg>>[] tupleArrays = item.activeArr;
   Utils.iteri<Tuple<TextImg, IDictionary<string, TextImg>>>().Invoke(new EquipSlotUpdater(chrName, numArray)).Invoke(tupleArrays);
 }

@@ -81,7 +81,7 @@ namespace Pumpkin
         public static void setInfo()
         {
             // Rebuilds every entry from disk through LoadFileInfo.
-            Infos = Utils.op_DotDotGreater<FSharpOption<string>>(FileCnt, new LoadFileInfo());
+            Infos = Utils.op_DotDotGreater<FSharpOption<string>>(DistanceLimits.FileCnt, new LoadFileInfo());
         }
 
         internal sealed class EmptyAction : FSharpFunc<Unit, Unit>

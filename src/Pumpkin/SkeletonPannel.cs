@@ -8,6 +8,10 @@ namespace Pumpkin
 {
     public static partial class SkeletonPannel
     {
+        // Grid layout, not implied by the code: five columns, three rows a page.
+        public const int Column = 5;
+        public const int EachPgeCnt = 15;
+
         public static int Stat
         {
             get

@@ -9,6 +9,9 @@ namespace Pumpkin {
     using chri = FSharpFunc<int, FSharpFunc<Tuple<TextImg, IDictionary<string, TextImg>>, Unit>>;
     using cell = FSharpFunc<Tuple<TextImg, IDictionary<string, TextImg>>, Unit>;
     public static partial class TestFightSelPannel {
+        // Grid columns, not implied by the code.
+        public const int Column = 5;
+
         /// <summary>
         /// All panel state lives in Bootstrap.SessionState; this class keeps none of its own.
         /// </summary>

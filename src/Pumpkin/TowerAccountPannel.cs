@@ -11,6 +11,9 @@ using RecordObj=FSharpChoice<Tuple<string,int>,Tuple<EquipPlus,FSharpOption<stri
 using ItemRow=Tuple<TextImg,IDictionary<string,TextImg>>;
 
 public static partial class TowerAccountPannel{
+// Grid layout, not implied by the code: five columns, three rows a page.
+public const int Column = 5;
+public const int EachPgeCnt = 15;
 
 public static CrossIdx MainIdx=>Bootstrap.UiRegistry.TowerAccountEmptyIdx;
 public static LineIdx PgeIdx=>Bootstrap.UiRegistry.TowerAccountLineIdx;

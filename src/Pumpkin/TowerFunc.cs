@@ -8,6 +8,18 @@ namespace Pumpkin
 {
     static public partial class TowerFunc
     {
+        // A map is LayerCnt rows of ObjCnt rooms, OpenObjCnt of them open in each row, and every
+        // open room takes one of the TotalOpenCnt rooms built for it. A map has two coffin rooms,
+        // its first room and one among its EvtCnt events. Sizes and counts are not implied by the
+        // code.
+        public const int LayerCnt = 4;
+        public const int ObjCnt = 5;
+        public const int OpenObjCnt = 3;
+        public const int TotalOpenCnt = LayerCnt * OpenObjCnt;
+        public const int CoffinCnt = 2;
+        public const int EvtCnt = 3;
+        public const int RscCnt = 3;
+
         static public int[] lvs(int cnt, int baseLv, float[] highLvChcs)
         {
             // Each chance x at index i gives (int)(cnt * x) entries at level baseLv+i+1, and the
