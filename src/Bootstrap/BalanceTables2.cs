@@ -152,6 +152,15 @@ namespace Bootstrap {
       ShopPrices = new Tuple<int, int>[] {
         Tuple.Create(1280, 720), Tuple.Create(1600, 900), Tuple.Create(1920, 1080), Tuple.Create(2560, 1440), Tuple.Create(3840, 2160)
       };
+      // Until the public settings file is read, every row stands at its default level.
+      ScoreBase = OptionValue.DefMainVolLv;
+      ScoreStep = OptionValue.DefSfxLv;
+      ComboLimit = OptionValue.DefMusicLv;
+      RetryLimit = OptionValue.DefVibrateLv;
+      TimeLimit = OptionValue.DefFlareLv;
+      RewardCap = OptionValue.DefMotionBlurLv;
+      GoldCap = OptionValue.DefSaturationLv;
+      GemCap = OptionValue.DefCamShakeLv;
 
       // DistanceLimits. Like the option levels, the numbers here are not implied by the code;
       // each is the plainest one that its callers accept.

@@ -193,9 +193,11 @@ namespace Pumpkin
         public static bool isBoss(string name) => BossChrs.Contains(name);
         public static bool isHide(string name) => HideChrDict.Any(x => x.Item2.Any(y => string.Equals(y.Item1, name)));
         /// <summary>Characters that can appear in any scene.</summary>
-        public static bool isFreeChr(string name) => Array.IndexOf(Bootstrap.BalanceTables2.SkillIcons, name) >= 0;
+        internal static string[] FreeChrs => Bootstrap.BalanceTables2.SkillIcons;
         /// <summary>Free characters that appear only from difficulty 3.</summary>
-        public static bool isFreeChr2(string name) => Array.IndexOf(Bootstrap.BalanceTables2.StageNames, name) >= 0;
+        internal static string[] FreeChrs2 => Bootstrap.BalanceTables2.StageNames;
+        public static bool isFreeChr(string name) => FreeChrs.Contains(name);
+        public static bool isFreeChr2(string name) => FreeChrs2.Contains(name);
         /// <summary>A scene's own characters from the first difficulty.</summary>
         public static bool isFixChr(string name) => FixChrDict[0].Values.Any(x => x.Contains(name));
         /// <summary>A scene's own characters that join from a later difficulty.</summary>
@@ -211,7 +213,7 @@ namespace Pumpkin
             {
                 return new string[] { "goat" };
             }
-            string[] free = Bootstrap.BalanceTables2.SkillIcons.Where(x => diff >= 3 || !isFreeChr2(x)).ToArray();
+            string[] free = FreeChrs.Where(x => diff >= 3 || !isFreeChr2(x)).ToArray();
             string[] fix = FixChrDict[diff].ContainsKey(sceneName) ? FixChrDict[diff][sceneName] : new string[0];
             Tuple<float, Tuple<string, float>[]> hide = HideChrDict[diff];
             string[] chrs = Utils.addFoot(Utils.rdmEle(free), fix);
@@ -262,7 +264,7 @@ namespace Pumpkin
         public static int atkeBonePress(int bonePress, float bonePressMax) =>
             Math.Max(1, bonePress - (int)(bonePressMax * 0.05f));
 
-        // The enemy grows with the level it is met at (MapLv) and with the difficulty.
+        // Every enemy grows alike with the level it is met at (MapLv) and with the difficulty.
         public static float aiHpMaxRatio(string name) => AiHpMaxRatios[MapLv];
         public static float aiBalMaxRatio(string name) => AiHpMaxRatios[MapLv];
         public static float aiHpDmgRaito(string name) => AiHpMaxRatios[MapLv];
