@@ -173,7 +173,7 @@ namespace Bootstrap
             FxRoot = null;
             // Writes a shared hook in another type as a side effect of initializing this one, so
             // that hook is set only after something first touches SoundConfig.
-            Pumpkin.FSharpFunc.showLoopFx = new Pumpkin.Fx.LoopFxFactory();
+            Pumpkin.FSharpFunc.showLoopFx = new Pumpkin.EffectPlayer.LoopFxFactory();
             IdleTaskA = Utils.empTask();
             IdleTaskB = Utils.empTask();
             // Length 14, indices 0 through 13. Several slots share a value (2f at 0, 10 and 13),
@@ -230,7 +230,7 @@ namespace Bootstrap
             DefaultVolumes = defaultVolumes;
             // Another shared hook in Pumpkin.FSharpFunc, set in this initializer just as the loop
             // effect above.
-            Pumpkin.FSharpFunc.bigBoneBreak = new Pumpkin.Sfx.BigBoneBreakSfx();
+            Pumpkin.FSharpFunc.bigBoneBreak = new Pumpkin.SoundEffects.BigBoneBreakSfx();
             CurrentAudioSource = null;
             CurrentTask = Utils.empTask();
             // Starts empty, never null, so callers can add to it at once.

@@ -553,10 +553,10 @@ return false;
   }
   /// <summary>
   /// Array.sortWith returns a new array and leaves boxObjs untouched. The order comes from
-  /// BoxTupleComparer, not from CompareTo above.
+  /// GameState.BoxComparer, not from CompareTo above.
   /// </summary>
   public static Tuple<BoxObj, int>[] sort(Tuple<BoxObj, int>[] boxObjs) {
-    return Microsoft.FSharp.Collections.ArrayModule.SortWith<Tuple<BoxObj, int>>(new Bootstrap.WorthTables.BoxTupleComparer(), boxObjs);
+    return Microsoft.FSharp.Collections.ArrayModule.SortWith<Tuple<BoxObj, int>>(new Bootstrap.GameState.BoxComparer(), boxObjs);
   }
 
   public bool Equals(BoxObj obj) {

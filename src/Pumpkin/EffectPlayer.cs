@@ -176,11 +176,53 @@ namespace Pumpkin {
             var posDif = pos - foot.position;
             showBloodEftCore(bloodTyp, FSharpOption<FSharpFunc<Unit, Vector3>>.Some(FSharpFunc<Unit, Vector3>.FromConverter(posArg => foot.position + posDif)), pos, rot, sca);
         }
+        // An explosion of blood around the body, as a hit with no weapon direction.
+        public static void bloodExplosion(Character chr) {
+            showBloodEft(chr, chr.bodyTfsData.dnr.position, Quaternion.identity, false, BloodTyp.Explosion);
+        }
+        public static void bloodExplosionBig(Character chr) {
+            showBloodEft(chr, chr.bodyTfsData.dnr.position, Quaternion.identity, true, BloodTyp.Explosion);
+        }
+        public static GameObject getOneObj(string name) {
+            return OneDict[name];
+        }
+        // Turning the object off and on again restarts it if it was already showing.
+        public static void showOneObj(string name, Vector3 pos) {
+            var go = getOneObj(name);
+            go.SetActive(false);
+            go.transform.position = pos;
+            go.SetActive(true);
+        }
+        public static GameObject getLoopObj(string name) {
+            return FxDict[name].NextItem.Item1;
+        }
+        public static void showLoopObj(string name, Vector3 pos) {
+            var go = getLoopObj(name);
+            go.SetActive(false);
+            go.transform.position = pos;
+            go.SetActive(true);
+        }
         public static void parryEft(bool isGood, Vector3 pos) {
             CamFlare.parry();
             // These names must match children of loopObj, because FxDict is keyed by child name.
             var eft = isGood ? "wpHitGood" : "wpHit";
             showLoopObj(eft, pos);
+        }
+        /// <summary>
+        /// The shared loop-effect hook: a pooled loop object shown at tf and, when the flag is set,
+        /// parented to it so it moves with the body. The caller keeps it to release it later.
+        /// </summary>
+        internal sealed class LoopFxFactory : FSharpFunc<Tuple<string, Transform, bool>, GameObject> {
+            public override GameObject Invoke(Tuple<string, Transform, bool> tupledArg) {
+                var go = getLoopObj(tupledArg.Item1);
+                go.SetActive(false);
+                go.transform.position = tupledArg.Item2.position;
+                if (tupledArg.Item3) {
+                    go.transform.SetParent(tupledArg.Item2);
+                }
+                go.SetActive(true);
+                return go;
+            }
         }
         internal static Task AbsorbSoulTask { get { return Bootstrap.SoundConfig.IdleTaskA; } set { Bootstrap.SoundConfig.IdleTaskA = value; } }
         internal static Task AbsorbMeatTask { get { return Bootstrap.SoundConfig.IdleTaskB; } set { Bootstrap.SoundConfig.IdleTaskB = value; } }

@@ -17,7 +17,7 @@ namespace Pumpkin
                            Input.GetKeyDown(KeyCode.KeypadEnter)
                         || GameInput.btnDown(GameInput.GamepadInputDict[GameInput.InputType.Menu]);
             if (pressed)
-                Sfx.playGo("toFight");
+                SoundEffects.playGo("toFight");
             return pressed;
         }
 
@@ -80,7 +80,7 @@ namespace Pumpkin
                 _ => false
             };
             if (pressed)
-                Sfx.playGo(sfxName);
+                SoundEffects.playGo(sfxName);
             return pressed;
         }
 

@@ -2,188 +2,70 @@ using Microsoft.FSharp.Core;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Bootstrap;
 using UnityEngine;
 
 namespace Pumpkin
 {
   /// <summary>
   /// Plays one music track at a time through AudioSrc. Every fade runs as a Task kept in PlayTask,
-  /// and story themes start through MainTitleTask. Both tasks, AudioSrc and ClipDict must be set
-  /// before any method here is called.
+  /// and story themes start through MainTitleTask. init makes AudioSrc, so it must run before any
+  /// other method here.
   /// </summary>
   public static class Music
   {
-    internal static AudioSource AudioSrc { get; set; }
-    internal static Task PlayTask { get; set; }
-    public static Dictionary<string, AudioClip> ClipDict { get; set; }
+    internal static AudioSource AudioSrc { get { return SoundConfig.CurrentAudioSource; } set { SoundConfig.CurrentAudioSource = value; } }
+    internal static Task PlayTask { get { return SoundConfig.CurrentTask; } set { SoundConfig.CurrentTask = value; } }
+    public static Dictionary<string, AudioClip> ClipDict { get { return SoundConfig.LoadedClips; } set { SoundConfig.LoadedClips = value; } }
     /// <summary>
     /// Names of bundles already loaded into ClipDict, so each bundle is loaded only once.
     /// </summary>
-    internal static List<string> AbNames { get; } = new List<string>();
+    internal static List<string> AbNames { get { return SoundConfig.LoadedClipNames; } }
 
-    public static AudioClip OssuaryClip { get; set; }
-    public static AudioClip MainTitleClip { get; set; }
-    public static AudioClip EndStoryClip { get; set; }
-    public static AudioClip NormalEndStoryClip { get; set; }
+    public static AudioClip OssuaryClip { get { return SoundConfig.AmbientClipA; } set { SoundConfig.AmbientClipA = value; } }
+    public static AudioClip MainTitleClip { get { return SoundConfig.AmbientClipB; } set { SoundConfig.AmbientClipB = value; } }
+    public static AudioClip EndStoryClip { get { return SoundConfig.AmbientClipC; } set { SoundConfig.AmbientClipC = value; } }
+    public static AudioClip NormalEndStoryClip { get { return SoundConfig.AmbientClipD; } set { SoundConfig.AmbientClipD = value; } }
 
-    /// <summary>
-    /// A later pair with the same key overwrites an earlier one. In VolumeDict, "MainTitle" ends up
-    /// at 0.4 * 1.1 = 0.44, not 0.8.
-    /// </summary>
-    static IDictionary<TKey, TValue> toDict<TKey, TValue>(IEnumerable<Tuple<TKey, TValue>> pairs)
-    {
-      var dict = new Dictionary<TKey, TValue>();
-
-      foreach (var pair in pairs)
-        dict[pair.Item1] = pair.Item2;
-
-      return dict;
-    }
     static FSharpFunc<T, Unit> fun<T>(Action<T> f) => FSharpFunc<T, Unit>.FromConverter(x => { f(x); return null; });
     static FSharpFunc<T, bool> pred<T>(Func<T, bool> f) => FSharpFunc<T, bool>.FromConverter(x => f(x));
 
     // BGM  Volume
-    public static Tuple<string, Tuple<string, float>, Tuple<string, float>, Tuple<string, float>>[] Datas0 { get; } =
-      new Tuple<string, Tuple<string, float>, Tuple<string, float>, Tuple<string, float>>[]
-    {
-      new Tuple<string, Tuple<string, float>, Tuple<string, float>, Tuple<string, float>>("map01", new Tuple<string, float>("map01 1", 0.4f), new Tuple<string, float>("map01 2", 0.5f),  new Tuple<string, float>("map01 3", 0.7f)),
-      new Tuple<string, Tuple<string, float>, Tuple<string, float>, Tuple<string, float>>("map02", new Tuple<string, float>("map02 1", 0.7f), new Tuple<string, float>("map02 2", 0.5f),  new Tuple<string,float>("map02 3", 1.0f)),
-      new Tuple<string, Tuple<string, float>, Tuple<string, float>, Tuple<string, float>>("map03", new Tuple<string, float>("map03 2", 0.45f), new Tuple<string, float>("map03 3", 0.5f),  new Tuple<string,float>("map03 1", 0.5f)),
-      new Tuple<string, Tuple<string, float>, Tuple<string, float>, Tuple<string, float>>("map04", new Tuple<string, float>("map04 2", 0.7f), new Tuple<string,float>("map04 3", 0.6f), new Tuple<string, float>("map04 1", 1.0f)),
-      new Tuple<string, Tuple<string, float>, Tuple<string, float>, Tuple<string, float>>("map05", new Tuple<string, float>("map05 1", 0.8f), new Tuple<string, float>("map05 3", 0.6f), new Tuple<string, float>("map05 2", 0.8f)),
-      new Tuple<string, Tuple<string, float>, Tuple<string, float>, Tuple<string, float>>("map06", new Tuple<string, float>("map06 1", 0.6f), new Tuple<string, float>("map06 2", 0.8f), new Tuple<string, float>("map06 3", 0.8f)),
-      new Tuple<string, Tuple<string, float>, Tuple<string, float>, Tuple<string, float>>("map07", new Tuple<string, float>("map07 3", 0.8f), new Tuple<string, float>("map07 1", 0.5f), new Tuple<string, float>("map07 2", 0.6f)),
-      new Tuple<string, Tuple<string, float>, Tuple<string, float>, Tuple<string, float>>("map08", new Tuple<string, float>("map08 1", 0.8f), new Tuple<string, float>("map08 2", 0.8f), new Tuple<string, float>("map08 3", 0.6f)),
-      new Tuple<string, Tuple<string, float>, Tuple<string, float>, Tuple<string, float>>("map09", new Tuple<string, float>("map09 2", 0.4f), new Tuple<string, float>("map09 1", 0.5f), new Tuple<string, float>("map09 3", 0.7f)),
-      new Tuple<string, Tuple<string, float>, Tuple<string, float>, Tuple<string, float>>("map10", new Tuple<string, float>("map10 1", 0.7f), new Tuple<string, float>("map10 3", 0.6f), new Tuple<string, float>("map10 2", 0.8f)),
-      new Tuple<string, Tuple<string, float>, Tuple<string, float>, Tuple<string, float>>("map11", new Tuple<string, float>("map11 1", 0.7f), new Tuple<string, float>("map11 2", 0.7f), new Tuple<string, float>("map11 3", 0.7f)),
-      new Tuple<string, Tuple<string, float>, Tuple<string, float>, Tuple<string, float>>("map12", new Tuple<string, float>("map12 2", 0.5f), new Tuple<string, float>("map12 1", 0.5f), new Tuple<string, float>("map12 3", 0.6f)),
-      new Tuple<string, Tuple<string, float>, Tuple<string, float>, Tuple<string, float>>("map13", new Tuple<string, float>("map13 3", 0.6f), new Tuple<string, float>("map13 1", 0.8f), new Tuple<string, float>("map13 2", 0.6f)),
-      new Tuple<string, Tuple<string, float>, Tuple<string, float>, Tuple<string, float>>("map14", new Tuple<string, float>("map14 1", 0.6f), new Tuple<string, float>("map14 2", 0.5f), new Tuple<string, float>("map14 3", 0.7f)),
-      new Tuple<string, Tuple<string, float>, Tuple<string, float>, Tuple<string, float>>("map18", new Tuple<string, float>("map18 1", 0.5f), new Tuple<string, float>("map18 2", 0.5f), new Tuple<string, float>("map18 3", 0.5f)),
-      new Tuple<string, Tuple<string, float>, Tuple<string, float>, Tuple<string, float>>("map19", new Tuple<string, float>("map19 1", 0.6f), new Tuple<string, float>("map19 2", 0.6f), new Tuple<string, float>("map19 3", 0.7f)),
-      new Tuple<string, Tuple<string, float>, Tuple<string, float>, Tuple<string, float>>("map20", new Tuple<string, float>("map20 1", 0.7f), new Tuple<string, float>("map20 2", 0.6f), new Tuple<string, float>("map20 3", 0.7f)),
-      new Tuple<string, Tuple<string, float>, Tuple<string, float>, Tuple<string, float>>("map26", new Tuple<string, float>("map26 1", 0.5f), new Tuple<string, float>("map26 2", 0.5f), new Tuple<string, float>("map26 3", 0.5f)),
-      new Tuple<string, Tuple<string, float>, Tuple<string, float>, Tuple<string, float>>("map27", new Tuple<string, float>("map27 1", 0.8f), new Tuple<string, float>("map27 2", 0.8f), new Tuple<string, float>("map27 3", 0.8f)),
-      new Tuple<string, Tuple<string, float>, Tuple<string, float>, Tuple<string, float>>("bigBoss", new Tuple<string, float>("bigBoss1", 0.9f), new Tuple<string, float>("bigBoss2", 0.9f), new Tuple<string, float>("bigBoss3", 0.5f)),
-      new Tuple<string, Tuple<string, float>, Tuple<string, float>, Tuple<string, float>>("GameOver", new Tuple<string, float>("GameOver 1", 0.7f), new Tuple<string, float>("GameOver 2", 0.7f), new Tuple<string, float>("GameOver 3", 0.7f)),
-      new Tuple<string, Tuple<string, float>, Tuple<string, float>, Tuple<string, float>>("MainTitle", new Tuple<string, float>("MainTitle", 0.8f), new Tuple<string, float>("MainTitle", 0.8f), new Tuple<string, float>("MainTitle", 0.4f)),
-    };
-    public static Tuple<string, float>[] Datas1 { get; } = new Tuple<string, float>[]
-    {
-      new Tuple<string, float>("assLeader", 0.5f),
-      new Tuple<string, float>("mummy", 0.6f),
-      new Tuple<string, float>("goldMan", 0.6f),
-    };
-    public static Tuple<string, string, float>[] Datas3 { get; } = new Tuple<string, string, float>[]
-    {
-      new Tuple<string, string, float>("Guard", "CommonMapThara", 0.3f),
-      new Tuple<string, string, float>("Frost", "CommonMapThara", 0.3f),
-                                  
-      new Tuple<string, string, float>("SquareCarpet", "CommonMapThara", 0.3f),
-      new Tuple<string, string, float>("SquareCarpet2", "CommonMapThara", 0.3f),
-                                 
-      new Tuple<string, string, float>("Pot", "CommonMapThara", 0.3f),
-      new Tuple<string, string, float>("Pot2", "CommonMapThara", 0.3f),
-      new Tuple<string, string, float>("Chair", "CommonMapThara", 0.3f),
-      new Tuple<string, string, float>("Chair2", "CommonMapThara", 0.3f),
-      new Tuple<string, string, float>("Chair3", "CommonMapThara", 0.3f),
-      new Tuple<string, string, float>("Chair4", "CommonMapThara", 0.3f),
-      new Tuple<string, string, float>("Excavator", "CommonMapThara", 0.3f),
-      new Tuple<string, string, float>("IceBlock", "CommonMapThara", 0.3f),
-      new Tuple<string, string, float>("ohaka", "CommonMapThara", 0.3f),
-      new Tuple<string, string, float>("ohaka2", "CommonMapThara", 0.3f),
-      new Tuple<string, string, float>("MugiKotubuA", "CommonMapThara", 0.3f),
-      new Tuple<string, string, float>("MugiKotubuB", "CommonMapThara", 0.3f),
-      new Tuple<string, string, float>("MugiKotubuC", "CommonMapThara", 0.3f),
-      new Tuple<string, string, float>("MugiKotubuD", "CommonMapThara", 0.3f),
-      new Tuple<string, string, float>("MugiKotubuE", "CommonMapThara", 0.3f),
-      new Tuple<string, string, float>("MugiKotubuF", "CommonMapThara", 0.3f),
-      new Tuple<string, string, float>("MugiKotubuG", "CommonMapThara", 0.3f),
-      new Tuple<string, string, float>("MugiKotubuH", "CommonMapThara", 0.3f),
-      new Tuple<string, string, float>("MugiKotubuI", "CommonMapThara", 0.3f),
-      new Tuple<string, string, float>("MugiKotubuJ", "CommonMapThara", 0.3f),
-      new Tuple<string, string, float>("MugiKotubuK", "CommonMapThara", 0.3f),
-      new Tuple<string, string, float>("SyachoZou", "CommonMapThara", 0.3f),
-
-      new Tuple<string, string, float>("KotubuA1", "Kotubu", 0.3f),
-      new Tuple<string, string, float>("KotubuB1", "Kotubu", 0.3f),
-      new Tuple<string, string, float>("KotubuC1", "Kotubu", 0.3f),
-      new Tuple<string, string, float>("KotubuD1", "Kotubu", 0.3f),
-      new Tuple<string, string, float>("KotubuE1", "Kotubu", 0.3f),
-      new Tuple<string, string, float>("KotubuF1", "Kotubu", 0.3f),
-      new Tuple<string, string, float>("KotubuG1", "Kotubu", 0.3f),
-      new Tuple<string, string, float>("KotubuH1", "Kotubu", 0.3f),
-      new Tuple<string, string, float>("KotubuI1", "Kotubu", 0.3f),
-      new Tuple<string, string, float>("KotubuJ1", "Kotubu", 0.3f),
-      new Tuple<string, string, float>("KotubuK1", "Kotubu", 0.3f),
-      new Tuple<string, string, float>("KotubuL1", "Kotubu", 0.3f),
-                                 
-      new Tuple<string, string, float>("Door1", "CommonMapThara", 0.3f),
-      new Tuple<string, string, float>("Door2", "CommonMapThara", 0.3f),
-      new Tuple<string, string, float>("Door3", "CommonMapThara", 0.3f),
-      new Tuple<string, string, float>("Door4", "CommonMapThara", 0.3f),
-      new Tuple<string, string, float>("Rock1", "CommonMapThara", 0.3f),
-      new Tuple<string, string, float>("Rock2", "CommonMapThara", 0.3f),
-      new Tuple<string, string, float>("Rock3", "CommonMapThara", 0.3f),
-      new Tuple<string, string, float>("RockGoma1", "CommonMapThara", 0.3f),
-      new Tuple<string, string, float>("RockGoma2", "CommonMapThara", 0.3f),
-      new Tuple<string, string, float>("RockGoma3", "CommonMapThara", 0.3f),
-                                 
-      new Tuple<string, string, float>("GrassRowA", "Grass", 0.3f),
-      new Tuple<string, string, float>("GrassRowA2", "Grass", 0.3f),
-      new Tuple<string, string, float>("GrassRowA3", "Grass", 0.3f),
-      new Tuple<string, string, float>("GrassRowB", "Grass", 0.3f),
-      new Tuple<string, string, float>("GrassRowB2", "Grass", 0.3f),
-      new Tuple<string, string, float>("GrassRowC", "Grass", 0.3f),
-      new Tuple<string, string, float>("GrassRowD", "Grass", 0.3f),
-      new Tuple<string, string, float>("GrassRowE", "Grass", 0.3f),
-                                 
-      new Tuple<string, string, float>("MushiB", "Yasiki2", 0.3f),
-      new Tuple<string, string, float>("KaboA", "Yasiki2", 0.3f),
-      new Tuple<string, string, float>("Wood01", "Yasiki2", 0.3f),
-    };
-    public static Tuple<string, float>[] Data4 { get; } = new Tuple<string, float>[]
-    {
-      new Tuple<string, float>("ItemGet", 0.8f),
-      new Tuple<string, float>("StairWalk", 0.4f),
-      new Tuple<string, float>("BoxOpen", 0.8f),
-      new Tuple<string, float>("PaperItemGet", 0.8f),
-      new Tuple<string, float>("ButtonSw", 0.8f),
-      new Tuple<string, float>("Cursor", 0.8f),
-      new Tuple<string, float>("ToStairFall", 0.8f),
-      new Tuple<string, float>("GetOreIron", 0.8f),
-      new Tuple<string, float>("GetOreOrikalco", 0.8f),
-      new Tuple<string, float>("GetOreAqua", 0.8f),
-      new Tuple<string, float>("CraftItemGet", 0.8f),
-      new Tuple<string, float>("GetOreCarbon", 0.8f),
-      new Tuple<string, float>("Pass", 0.8f),
-      new Tuple<string, float>("Door", 0.8f),
-                                 
-      new Tuple<string, float>("NormalAttack", 0.8f),
-      new Tuple<string, float>("NormalWind", 0.8f),
-    };
+    public static Tuple<string, Tuple<string, float>, Tuple<string, float>, Tuple<string, float>>[] Datas0 { get { return SoundConfig.LevelMusicTracks; } }
+    public static Tuple<string, float>[] Datas1 { get { return SoundConfig.BattleTracks; } }
+    public static Tuple<string, string, float>[] Datas3 { get { return SoundConfig.LocationAmbience; } }
+    public static Tuple<string, float>[] Data4 { get { return SoundConfig.TensionTracks; } }
     /// <summary>
-    /// Maps a map name to its three clip names in table order. The slots are positional: for map03,
-    /// slot 1 is "map03 2".
+    /// Maps a map name to its three clip names in table order. The slots are positional: for
+    /// graveyard, slot 1 is "Revenge_of_the_Night_Stalker__40s_Loop".
     /// </summary>
-    public static IDictionary<string, Tuple<string, string, string>> MapDict { get; } =
-      toDict(Datas0.Select(t => new Tuple<string, Tuple<string, string, string>>(t.Item1, new Tuple<string, string, string>(t.Item2.Item1, t.Item3.Item1, t.Item4.Item1))));
+    public static IDictionary<string, Tuple<string, string, string>> MapDict { get { return SoundConfig.LevelMusicByName; } }
     /// <summary>
     /// Maps a prop description to the name of its clip.
     /// </summary>
-    public static IDictionary<string, string> PropDict { get; } =
-      toDict(Datas3.Select(t => new Tuple<string, string>(t.Item1, t.Item2)));
+    public static IDictionary<string, string> PropDict { get { return SoundConfig.AmbienceByName; } }
     /// <summary>
-    /// Keyed by clip name. The third clip of each map gets 10% extra, so "map01 3" becomes 0.7 *
-    /// 1.1 = 0.77 and "map02 3" becomes 1.1. For props the key is the shared clip name, so many
-    /// rows collapse into one key.
+    /// Keyed by clip name. A later pair with the same key overwrites an earlier one. The third clip
+    /// of each map gets 10% extra, so "Retribution (Loop)" becomes 1 * 1.1 = 1.1. For props the key
+    /// is the shared clip name, so several rows could collapse into one key.
     /// </summary>
-    public static IDictionary<string, float> VolumeDict { get; } =
-      toDict(Datas0.SelectMany(t => new Tuple<string, float>[] { t.Item2, t.Item3, new Tuple<string, float>(t.Item4.Item1, t.Item4.Item2 * 1.1f) })
-        .Concat(Datas1)
-        .Concat(Datas3.Select(t => new Tuple<string, float>(t.Item2, t.Item3)))
-        .Concat(Data4));
+    public static IDictionary<string, float> VolumeDict { get { return SoundConfig.TrackVolumes; } }
+    /// <summary>
+    /// Makes the one music source and loads the clips played outside the maps.
+    /// </summary>
+    public static void init()
+    {
+      AudioSrc = new GameObject("MusicPar").AddComponent<AudioSource>();
+      AudioSrc.playOnAwake = false;
+      AudioSrc.loop = true;
+      // The bundle and clip names follow the map bundles under mus/ and the clip properties.
+      var ab = Utils.loadAb("mus/main");
+      OssuaryClip = ab.LoadAsset<AudioClip>("ossuary");
+      MainTitleClip = ab.LoadAsset<AudioClip>("mainTitle");
+      EndStoryClip = ab.LoadAsset<AudioClip>("endStory");
+      NormalEndStoryClip = ab.LoadAsset<AudioClip>("normalEndStory");
+      Utils.unload(ab);
+    }
     /// <summary>
     /// Target volume for the current clip: its table volume times the player's music setting. For
     /// example, 0.4 with a setting of 0.5 gives 0.2. With no source, no clip or an unlisted clip
@@ -342,7 +224,7 @@ namespace Pumpkin
       ));
     }
 
-    public static Task MainTitleTask { get; set; }
+    public static Task MainTitleTask { get { return SoundConfig.FinishedTask; } set { SoundConfig.FinishedTask = value; } }
     /// <summary>
     /// Starts a story theme after a 0.75 delay. It does nothing if that clip is already playing. A
     /// newer request clears the flag on a pending one.
@@ -356,6 +238,10 @@ namespace Pumpkin
 
       MainTitleTask = Utils.excute(Utils.waitTask(0.75f, fun<Unit>(_ => { AudioSrc.clip = clip; Music.play(); })));
     }
+    public static void playMainTitle() => playStoryCore(MainTitleClip);
+    public static void playOssuary() => playStoryCore(OssuaryClip);
+    public static void playEndStory() => playStoryCore(EndStoryClip);
+    public static void playNormalEndStory() => playStoryCore(NormalEndStoryClip);
     /// <summary>
     /// Fades out over 3, then stops the source. The fade starts from the target volume, not the
     /// current one, so a call during a fade-in jumps up first. It also clears the flag on a pending
@@ -432,6 +318,38 @@ namespace Pumpkin
         fun<float>(x => AudioSrc.volume = vol + b * x / 1),
         fun<Unit>(_ => AudioSrc.volume = volume())
       ));
+    }
+
+    internal sealed class LevelMusicMapper : FSharpFunc<Tuple<string, Tuple<string, float>, Tuple<string, float>, Tuple<string, float>>, Tuple<string, Tuple<string, string, string>>>
+    {
+      public override Tuple<string, Tuple<string, string, string>> Invoke(Tuple<string, Tuple<string, float>, Tuple<string, float>, Tuple<string, float>> t)
+      {
+        return new Tuple<string, Tuple<string, string, string>>(t.Item1, new Tuple<string, string, string>(t.Item2.Item1, t.Item3.Item1, t.Item4.Item1));
+      }
+    }
+
+    internal sealed class AmbienceMapper : FSharpFunc<Tuple<string, string, float>, Tuple<string, string>>
+    {
+      public override Tuple<string, string> Invoke(Tuple<string, string, float> t)
+      {
+        return new Tuple<string, string>(t.Item1, t.Item2);
+      }
+    }
+
+    internal sealed class TrackSelector : FSharpFunc<Tuple<string, Tuple<string, float>, Tuple<string, float>, Tuple<string, float>>, Tuple<string, float>[]>
+    {
+      public override Tuple<string, float>[] Invoke(Tuple<string, Tuple<string, float>, Tuple<string, float>, Tuple<string, float>> t)
+      {
+        return new Tuple<string, float>[] { t.Item2, t.Item3, new Tuple<string, float>(t.Item4.Item1, t.Item4.Item2 * 1.1f) };
+      }
+    }
+
+    internal sealed class TrackMapper : FSharpFunc<Tuple<string, string, float>, Tuple<string, float>>
+    {
+      public override Tuple<string, float> Invoke(Tuple<string, string, float> t)
+      {
+        return new Tuple<string, float>(t.Item2, t.Item3);
+      }
     }
   }
 }

@@ -486,6 +486,14 @@ namespace Pumpkin {
     }
     
     /// <summary>
+    /// The characters taken on the expedition, in ChrPluss order.
+    /// </summary>
+    public static global::Pumpkin.ChrPlus[] btlChrs()
+    {
+      return global::Pumpkin.Utils.filter<global::Pumpkin.ChrPlus>().Invoke(new global::Pumpkin.SaveData.ChrPlusPredicate()).Invoke(global::Pumpkin.Utils.toArray<global::Pumpkin.ChrPlus>().Invoke(SaveData.ChrPluss));
+    }
+    
+    /// <summary>
     /// Returns the multiplier and the eligible characters for the ConnectAltar event. It returns
     /// None when that event has no effect entry or when no character qualifies.
     /// </summary>
@@ -676,6 +684,15 @@ namespace Pumpkin {
         }
       }
       return 0;
+    }
+    
+    [CompilationMapping(SourceConstructFlags.Value)]
+    public static int HeroStatValue
+    {
+      get
+      {
+        return WorthTables.heroStatValue;
+      }
     }
     
     /// <summary>
@@ -1158,6 +1175,11 @@ namespace Pumpkin {
       SaveData.BoxObjs.AddRange(d);
     }
     
+    public static void chgBoxBaseRscCnt(global::Pumpkin.BaseRsc baseRsc, int cnt)
+    {
+      SaveData.setBoxBaseRscCnt(baseRsc, SaveData.boxBaseRscCnt(baseRsc) + cnt);
+    }
+    
     /// <summary>
     /// Returns the count of the first bone entry with that name, or 0 when the name is absent.
     /// </summary>
@@ -1457,6 +1479,11 @@ namespace Pumpkin {
       [DebuggerNonUserCode]
       internal ChrPlusPredicate()
       {
+      }
+      
+      public override bool Invoke(global::Pumpkin.ChrPlus x)
+      {
+        return x.IsBattle;
       }
     }
     
@@ -2527,6 +2554,24 @@ namespace Pumpkin {
       internal MapNameChrAction(string mapName)
       {
         this.mapName = mapName;
+      }
+      
+      /// <summary>
+      /// Adds the experience of every kill on the expedition (BodyStats lines up with btlChrs),
+      /// then the map's decay less the potion guard decompDef, which is spent on this return.
+      /// </summary>
+      public override Unit Invoke(int i, global::Pumpkin.ChrPlus x)
+      {
+        int a = 0;
+        foreach (int e in global::Microsoft.FSharp.Collections.SeqModule.Map<global::System.Tuple<string, int, int>, int>(new global::Pumpkin.SaveData.SecondOfTriple(), SaveData.BodyStats[i].KilledList))
+        {
+          a = checked(a + e);
+        }
+        x.addExp(a);
+        int b = global::Pumpkin.DistanceLimits.decompAdd(global::Pumpkin.DistanceLimits.MapLv, this.mapName) - x.DecompDefValue;
+        x.decomp = x.DecompValue + (b > 0 ? b : 0);
+        x.decompDef = 0;
+        return null;
       }
     }
     

@@ -110,6 +110,16 @@ namespace Pumpkin
             }
         }
 
+        public static void play(LoopPool<AudioSource> pool, AudioClip clip, float pitch, float volume)
+        {
+            playCore(pool, clip, pitch, volume, 0f, false);
+        }
+
+        public static void playLoop(LoopPool<AudioSource> pool, AudioClip clip, float pitch, float volume)
+        {
+            playCore(pool, clip, pitch, volume, 0f, true);
+        }
+
         public static void cSharpPlay(AudioClip clip, bool isStone, float pitch, float volume, float startTime)
         {
             LoopPool<AudioSource> src = isStone ? StoneAudioSrc : BaseAudioSrc;
@@ -386,9 +396,34 @@ namespace Pumpkin
             play(BaseAudioSrc, Utils.rdmEle<AudioClip>(SfxArrDict["bigBoneBreak"]), 1.0f, Params0[10]);
         }
 
+        internal sealed class BigBoneBreakSfx : FSharpFunc<Unit, Unit>
+        {
+            public override Unit Invoke(Unit unitVar0)
+            {
+                bigBoneBreak();
+                return null;
+            }
+        }
+
         public static void midBoneBreak()
         {
             play(BaseAudioSrc, Utils.rdmEle<AudioClip>(SfxArrDict["midBoneBreak"]), 1.0f, Params0[10]);
+        }
+
+        // The alert and meat sounds are single effects named after their function.
+        public static void stabAlert()
+        {
+            playSingle("stabAlert");
+        }
+
+        public static void bashAlert()
+        {
+            playSingle("bashAlert");
+        }
+
+        public static void playMeat()
+        {
+            playSingle("meat");
         }
 
         public static void stabStart()

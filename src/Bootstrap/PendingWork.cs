@@ -1,0 +1,11 @@
+namespace Bootstrap
+{
+    /// <summary>
+    /// The load tasks LoadingFunc is running.
+    /// </summary>
+    internal static class PendingWork
+    {
+        // Nothing is loading at start.
+        internal static Pumpkin.TaskArr Items = new Pumpkin.TaskArr(new Pumpkin.Task[0]);
+    }
+}
