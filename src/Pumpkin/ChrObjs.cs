@@ -35,6 +35,22 @@ namespace Pumpkin
         public static IDictionary<string, Texture> EnemyTexDict { get; set; }
 
         /// <summary>
+        /// Loads the enemy textures, keyed by texture name, that loadFuncsTask puts on Tar
+        /// characters. The bundle name follows the chr/ bundles.
+        /// </summary>
+        public static void init() {
+            EnemyTexAb = Utils.loadAb("chr/enemytex");
+            EnemyTexDict = ExtraTopLevelOperators.CreateDictionary(Utils.op_BarGreaterGreater(EnemyTexAb.LoadAllAssets<Texture>(), FSharpFunc<Texture, Tuple<string, Texture>>.FromConverter(x => Tuple.Create(x.name, x))));
+        }
+
+        /// <summary>
+        /// The textures taken by init stay loaded once their bundle is unloaded.
+        /// </summary>
+        public static void unLoad() {
+            Utils.unload(EnemyTexAb);
+        }
+
+        /// <summary>
         /// Unloads every cached bundle before emptying the cache, so chrGo loads each bundle again
         /// on its next request.
         /// </summary>

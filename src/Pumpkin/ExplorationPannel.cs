@@ -498,7 +498,7 @@ namespace Pumpkin
             SaveData.OutBoxObjs.Clear();
             SaveData.OutBoxObjs.AddRange(arr);
             SaveData.HasWork=true;
-            MapMod.step("TowerBox",1);
+            MapMod.step("TowerBox",new int[]{1});
             SoundEffects.playGo("box");
             TowerInfoPannel.run(true,RoomObj.NewRoomBox(arr));
             TowerFunc.addRsc();

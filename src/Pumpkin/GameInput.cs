@@ -11,46 +11,36 @@ namespace Pumpkin
 {
     public static partial class GameInput
     {
-        public static bool IsInInputAdjust { get; set; } = false;
+        public static bool IsInInputAdjust { get { return Bootstrap.InputConfig.IsRemapping; } set { Bootstrap.InputConfig.IsRemapping = value; } }
 
-        internal static IDictionary<string, IDictionary<string, string>> JoysticStrDict { get; } =
-            Dictionaries.joysticStrDict;
+        internal static IDictionary<string, IDictionary<string, string>> JoysticStrDict => Bootstrap.InputConfig.ControllerButtonNames;
 
-        public static FSharpFunc<Unit, Unit> btnCore { get; set; } =
-            FSharpFunc<Unit, Unit>.FromConverter(_ => null);
+        public static FSharpFunc<Unit, Unit> btnCore { get { return Bootstrap.InputConfig.ResetInputs; } set { Bootstrap.InputConfig.ResetInputs = value; } }
 
-        public static FSharpFunc<Tuple<float, float, float, float>, Unit> vibCore { get; set; } =
-            FSharpFunc<Tuple<float, float, float, float>, Unit>.FromConverter(_ => null);
+        public static FSharpFunc<Tuple<float, float, float, float>, Unit> vibCore { get { return Bootstrap.InputConfig.SetAxisRange; } set { Bootstrap.InputConfig.SetAxisRange = value; } }
 
-        public static FSharpFunc<Unit, Unit> checkJoystick { get; set; } =
-            FSharpFunc<Unit, Unit>.FromConverter(_ => null);
+        public static FSharpFunc<Unit, Unit> checkJoystick { get { return Bootstrap.InputConfig.UpdateInputs; } set { Bootstrap.InputConfig.UpdateInputs = value; } }
 
-        public static FSharpFunc<Unit, string> joystickName { get; set; } =
-            FSharpFunc<Unit, string>.FromConverter(_ => "");
+        public static FSharpFunc<Unit, string> joystickName { get { return Bootstrap.InputConfig.ReadDeviceName; } set { Bootstrap.InputConfig.ReadDeviceName = value; } }
 
-        public static bool IsKeyboard { get; set; } = true;
-        public static List<KeyCode> PreKeys { get; } = new List<KeyCode>();
-        public static List<KeyCode> CurKeys { get; } = new List<KeyCode>();
-        public static List<string> PreBtns { get; } = new List<string>();
-        public static List<string> CurBtns { get; } = new List<string>();
+        public static bool IsKeyboard { get { return Bootstrap.InputConfig.UseGamepad; } set { Bootstrap.InputConfig.UseGamepad = value; } }
+        public static List<KeyCode> PreKeys => Bootstrap.InputConfig.PrimaryKeys;
+        public static List<KeyCode> CurKeys => Bootstrap.InputConfig.SecondaryKeys;
+        public static List<string> PreBtns => Bootstrap.InputConfig.PrimaryLabels;
+        public static List<string> CurBtns => Bootstrap.InputConfig.SecondaryLabels;
 
         /// <summary>
-        /// Key codes 48 to 57 paired with the labels "0" to "9". For example, code 48 gets "0" and
-        /// code 57 gets "9".
+        /// Every key that can be bound, with its label: the fixed keys, then the digits, then the
+        /// letters.
         /// </summary>
-        public static Tuple<KeyCode, string>[] LegalKeyInfos { get; } =
-            Enumerable.Range(48, 10)
-                .Select(x => new Tuple<KeyCode, string>((KeyCode)x, (x - 48).ToString(CultureInfo.InvariantCulture)))
-                .ToArray();
+        public static Tuple<KeyCode, string>[] LegalKeyInfos => Bootstrap.InputConfig.KeyCodeLabels;
 
-        public static KeyCode[] LegalKeys { get; } =
-            LegalKeyInfos.Select(info => info.Item1).ToArray();
+        public static KeyCode[] LegalKeys => Bootstrap.InputConfig.KeyCodes;
 
-        public static IDictionary<KeyCode, string> KeyStrDict { get; } =
-            LegalKeyInfos.ToDictionary(info => info.Item1, info => info.Item2);
+        public static IDictionary<KeyCode, string> KeyStrDict => Bootstrap.InputConfig.KeyLabelMap;
 
-        public static int KeyLength { get; } = LegalKeys.Length;
-        public static int Idx { get; set; } = 0;
+        public static int KeyLength => Bootstrap.InputConfig.KeyInfoCount;
+        public static int Idx { get { return Bootstrap.InputConfig.SelectedIndex; } set { Bootstrap.InputConfig.SelectedIndex = value; } }
 
         /// <summary>
         /// The device switch reads last frame's lists before they are rotated, so a switch takes
@@ -94,14 +84,35 @@ namespace Pumpkin
             else return false;
         }
 
+        public static bool btn(string btn)
+        {
+            return CurBtns.Contains(btn);
+        }
+
+        public static bool key(KeyCode keyCode)
+        {
+            return CurKeys.Contains(keyCode);
+        }
+
+        /// <summary>
+        /// The label of a gamepad button on the pad in use. A pad not in JoysticStrDict reads as
+        /// xInput, and a button with no label there is shown by its upper-cased name.
+        /// </summary>
+        public static string joystickStr(string btn)
+        {
+            string name = joystickName.Invoke(null);
+            IDictionary<string, string> dict = JoysticStrDict[JoysticStrDict.ContainsKey(name) ? name : "xInput"];
+            return dict.ContainsKey(btn) ? dict[btn] : Utils.upperStr(btn);
+        }
+
         public static bool keyDown(KeyCode keyCode)
         {
             if (CurKeys.Contains(keyCode)) return !PreKeys.Contains(keyCode);
             else return false;
         }
 
-        internal static ColdTime PressCd { get; } = new ColdTime(0.2f);
-        public static float PressValue { get; set; } = 0.0f;
+        internal static ColdTime PressCd => Bootstrap.InputConfig.DefaultCooldown;
+        public static float PressValue { get { return Bootstrap.InputConfig.CurrentCooldown; } set { Bootstrap.InputConfig.CurrentCooldown = value; } }
 
         /// <summary>
         /// Accumulates hold time while the button or key is held. With spd 1 the value passes 1
@@ -122,7 +133,7 @@ namespace Pumpkin
         }
 
         /// <summary>
-        /// Consumes a finished hold. It starts the 0.2 s PressCd, so press keeps the value at 0 for
+        /// Consumes a finished hold. It starts the 0.5 s PressCd, so press keeps the value at 0 for
         /// that time and one long hold cannot fire twice in a row.
         /// </summary>
         public static bool isPressOver()
@@ -138,37 +149,13 @@ namespace Pumpkin
 
         /// <summary>
         /// Default bindings. Both lookup dictionaries are built from this array at startup, and
-        /// isDefault and toDefault compare and restore against it. A KeyCode.None entry has no
-        /// keyboard default.
+        /// isDefault and toDefault compare and restore against it.
         /// </summary>
-        internal static Tuple<InputType, string, KeyCode>[] InputDatas { get; set; } =
-            new[]
-            {
-                Tuple.Create(InputType.Confirm, "Confirm", KeyCode.Return),
-                Tuple.Create(InputType.Cancel, "Cancel", KeyCode.Backspace),
-                Tuple.Create(InputType.Switch, "Switch", KeyCode.Space),
-                Tuple.Create(InputType.Rt, "Rt", KeyCode.E),
-                Tuple.Create(InputType.Lt, "Lt", KeyCode.Q),
-                Tuple.Create(InputType.Atk, "Atk", KeyCode.X),
-                Tuple.Create(InputType.Parry, "Parry", KeyCode.Z),
-                Tuple.Create(InputType.SoulAtk, "SoulAtk", KeyCode.S),
-                Tuple.Create(InputType.Left, "Left", KeyCode.None),
-                Tuple.Create(InputType.Right, "Right", KeyCode.None),
-                Tuple.Create(InputType.Up, "Up", KeyCode.None),
-                Tuple.Create(InputType.Down, "Down", KeyCode.None),
-                Tuple.Create(InputType.WalkRight, "WalkRight", KeyCode.None),
-                Tuple.Create(InputType.WalkLeft, "WalkLeft", KeyCode.None),
-                Tuple.Create(InputType.Roll, "Roll", KeyCode.A),
-                Tuple.Create(InputType.Dge, "Dge", KeyCode.D),
-                Tuple.Create(InputType.Step, "Step", KeyCode.W),
-                Tuple.Create(InputType.Explosion, "Explosion", KeyCode.F),
-            };
+        internal static Tuple<InputType, string, KeyCode>[] InputDatas { get { return Bootstrap.InputConfig.InputBindings; } set { Bootstrap.InputConfig.InputBindings = value; } }
 
-        public static Dictionary<InputType, string> GamepadInputDict { get; } =
-            InputDatas.ToDictionary(x => x.Item1, x => x.Item2);
+        public static Dictionary<InputType, string> GamepadInputDict => Bootstrap.InputConfig.InputLabels;
 
-        public static Dictionary<InputType, KeyCode> KeyInputDict { get; } =
-            InputDatas.ToDictionary(x => x.Item1, x => x.Item3);
+        public static Dictionary<InputType, KeyCode> KeyInputDict => Bootstrap.InputConfig.InputKeys;
 
         /// <summary>
         /// True only if every entry's gamepad string and key equal the defaults. It stops at the
@@ -239,13 +226,12 @@ namespace Pumpkin
         }
 
         /// <summary>
-        /// Cooldown lengths indexed like ColdTimes: slot 0 for Parry 0.1, slot 1 for Roll 0, slot 2
-        /// for Step 0.25, slot 3 for Dge 1.0.
+        /// Cooldown lengths indexed like ColdTimes: slot 0 for Parry 0.4, slot 1 for Roll 1.5, slot
+        /// 2 for Step 0.3, slot 3 for Dge 0.5, slot 4 for Atk, SoulAtk and Explosion 0.2.
         /// </summary>
-        public static float[] InputCdParams { get; } = { 0.1f, 0.0f, 0.25f, 1.0f };
+        public static float[] InputCdParams => Bootstrap.InputConfig.ComboWindows;
 
-        public static ColdTime[] ColdTimes { get; } =
-            { new ColdTime(0.0f), new ColdTime(0.0f), new ColdTime(0.0f), new ColdTime(0.0f) };
+        public static ColdTime[] ColdTimes => Bootstrap.InputConfig.InputCooldowns;
 
         /// <summary>
         /// Replaces every slot with a new ColdTime built from the current time, instead of keeping
@@ -297,7 +283,7 @@ namespace Pumpkin
             }
         }
 
-        public static float[] Params { get; } = { 100.0f, 20.0f, 7.5f };
+        public static float[] Params => Bootstrap.InputConfig.ChargeTimes;
 
         /// <summary>
         /// Does nothing on keyboard or when the vibration level is 0. The first two values scale by
@@ -317,14 +303,11 @@ namespace Pumpkin
         /// <summary>
         /// Each array holds the four arguments for gamepadVibrate, in the same order.
         /// </summary>
-        public static float[] GoodParriedVibParams { get; } = { 0.0f, 0.6f, 0.15f, 0.10f };
-        public static float[] NotGoodParryVibParams { get; } = { 0.35f, 0.05f, 0.10f, 0.05f };
-        public static float[] GoodParryVibParams { get; } = { 0.35f, 0.15f, 0.12f, 0.15f };
-        /// <summary>
-        /// All zeros, so AtkVib sends a vibration call with no strength or duration.
-        /// </summary>
-        public static float[] AtkVibParams { get; } = { 0.0f, 0.0f, 0.0f, 0.0f };
-        public static float[] AtkedVibParams { get; } = { 0.8f, 0.0f, 0.15f, 0.2f };
+        public static float[] GoodParriedVibParams => Bootstrap.InputConfig.ParryWindows;
+        public static float[] NotGoodParryVibParams => Bootstrap.InputConfig.DodgeWindows;
+        public static float[] GoodParryVibParams => Bootstrap.InputConfig.DimAlphas;
+        public static float[] AtkVibParams => Bootstrap.InputConfig.DirectionWeights;
+        public static float[] AtkedVibParams => Bootstrap.InputConfig.DistanceScales;
 
         public static void goodParriedVib()
         {
@@ -354,6 +337,67 @@ namespace Pumpkin
         {
             gamepadVibrate(AtkedVibParams[0], AtkedVibParams[1],
                 AtkedVibParams[2], AtkedVibParams[3]);
+        }
+
+        // The hooks do nothing, or give an empty name, until the game's input backend sets them.
+        [Serializable]
+        internal sealed class NoOpUnitAction : FSharpFunc<Unit, Unit>
+        {
+            public override Unit Invoke(Unit unitVar0) => null;
+        }
+
+        [Serializable]
+        internal sealed class NoOpVibrationAction : FSharpFunc<Tuple<float, float, float, float>, Unit>
+        {
+            public override Unit Invoke(Tuple<float, float, float, float> tupledArg) => null;
+        }
+
+        [Serializable]
+        internal sealed class NoOpUnitHandler : FSharpFunc<Unit, Unit>
+        {
+            public override Unit Invoke(Unit unitVar0) => null;
+        }
+
+        [Serializable]
+        internal sealed class EmptyStringProvider : FSharpFunc<Unit, string>
+        {
+            public override string Invoke(Unit unitVar0) => "";
+        }
+
+        [Serializable]
+        internal sealed class KeyCodeNumberLabel : FSharpFunc<int, Tuple<KeyCode, string>>
+        {
+            public override Tuple<KeyCode, string> Invoke(int x) => new Tuple<KeyCode, string>((KeyCode)x, (x - 48).ToString(CultureInfo.InvariantCulture));
+        }
+
+        [Serializable]
+        internal sealed class KeyCodeWithEnumName : FSharpFunc<int, Tuple<KeyCode, string>>
+        {
+            public override Tuple<KeyCode, string> Invoke(int x) => new Tuple<KeyCode, string>((KeyCode)x, ((KeyCode)x).ToString());
+        }
+
+        [Serializable]
+        internal sealed class KeyCodeSelector : FSharpFunc<Tuple<KeyCode, string>, KeyCode>
+        {
+            public override KeyCode Invoke(Tuple<KeyCode, string> tupledArg) => tupledArg.Item1;
+        }
+
+        [Serializable]
+        internal sealed class InputTypeNameSelector : FSharpFunc<Tuple<InputType, string, KeyCode>, Tuple<InputType, string>>
+        {
+            public override Tuple<InputType, string> Invoke(Tuple<InputType, string, KeyCode> tupledArg) => new Tuple<InputType, string>(tupledArg.Item1, tupledArg.Item2);
+        }
+
+        [Serializable]
+        internal sealed class InputKeyPairSelector : FSharpFunc<Tuple<InputType, string, KeyCode>, Tuple<InputType, KeyCode>>
+        {
+            public override Tuple<InputType, KeyCode> Invoke(Tuple<InputType, string, KeyCode> tupledArg) => new Tuple<InputType, KeyCode>(tupledArg.Item1, tupledArg.Item3);
+        }
+
+        [Serializable]
+        internal sealed class ZeroColdTimeFactory : FSharpFunc<int, ColdTime>
+        {
+            public override ColdTime Invoke(int _arg1) => new ColdTime(0f);
         }
 
         /// <summary>

@@ -100,6 +100,8 @@ namespace Pumpkin
             _ => btnDownCore(x, "a")
         };
 
+        public static bool btnDownMute(string x) => btnDownCore(x, "");
+
         public static bool crossVer(bool isDown) => btnDownCore(isDown ? "down" : "up", "cross");
 
         public static bool crossHor(bool isRight) => btnDownCore(isRight ? "right" : "left", "cross");

@@ -67,6 +67,18 @@ namespace Pumpkin
             ImpPropDict = ExtraTopLevelOperators.CreateDictionary(props);
         }
 
+        // Runs the prop's presentation step with its arguments.
+        public static void step(string name, int[] x)
+        {
+            ImpPropDict[name].Item3.Invoke(x);
+        }
+
+        // Runs the prop's clear and redraw.
+        public static void initProp(string name)
+        {
+            ImpPropDict[name].Item2.Invoke(null);
+        }
+
         internal static void hideAllMapGos(bool isKeepBase)
         {
             SeqModule.Iterate(new HideGoExceptBase(isKeepBase), GoDict);

@@ -118,6 +118,16 @@ namespace Pumpkin
             }
         }
 
+        // Default levels, the middle of each scale; every level table must be longer than these.
+        public const int DefMainVolLv = 5;
+        public const int DefSfxLv = 5;
+        public const int DefMusicLv = 5;
+        public const int DefVibrateLv = 5;
+        public const int DefFlareLv = 5;
+        public const int DefMotionBlurLv = 5;
+        public const int DefSaturationLv = 5;
+        public const int DefCamShakeLv = 5;
+
         /// <summary>
         /// Stored level, used as an index into MainVolumes; keep it below that table's length.
         /// </summary>

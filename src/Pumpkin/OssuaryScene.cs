@@ -433,6 +433,36 @@ namespace Pumpkin
             Utils.iteri<Tuple<Transform, GameObject, Light>>().Invoke(new CoffinVisualUpdater(idx)).Invoke(source);
         }
 
+        public static void updCoffins()
+        {
+            updCoffinsCore(null);
+        }
+
+        /// <summary>
+        /// The coffin of the body just made is lit yellow.
+        /// </summary>
+        public static void updCoffinsOnCrud(int idx)
+        {
+            updCoffinsCore(FSharpOption<int>.Some(idx));
+        }
+
+        /// <summary>
+        /// The red light burns over the demon while any soul crystal is set.
+        /// </summary>
+        public static void updDemonRedLight()
+        {
+            DemonRedLight.SetActive(SaveData.Difficulty > 0);
+        }
+
+        /// <summary>
+        /// Turning the fire off and on again restarts it if it was already showing.
+        /// </summary>
+        public static void playBigFire()
+        {
+            BigFire.SetActive(false);
+            BigFire.SetActive(true);
+        }
+
         /// <summary>
         /// Bone footsteps play while the hero's z lies strictly inside any bone line span; concrete
         /// plays everywhere else.

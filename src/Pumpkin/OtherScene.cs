@@ -17,6 +17,9 @@ namespace Pumpkin
 
 		public static IDictionary<string, int> MapStepDict => Bootstrap.SceneSettings.RoomIndexByName;
 
+		// How near the meat pile counts as standing in it; the plainest reach, one unit either side.
+		internal const float MeatCheckDis = 1f;
+
 		public static void playStepSfxCore(string mapName, bool isTurn)
 		{
 			// An unknown mapName throws KeyNotFoundException from the dictionary lookup.
@@ -72,6 +75,12 @@ namespace Pumpkin
 			return new Tuple<bool, float>(isFwd, f);
 		}
 		#endregion
+
+		// A blink is taken only while exploring, not once a fight has begun.
+		internal static bool blinkCond()
+		{
+			return BtlFlow.Step == StepIdx.Exploration;
+		}
 
 		public static bool isInMiddle()
 		{

@@ -483,7 +483,7 @@ namespace Pumpkin
     {
       get
       {
-        return global::Bootstrap.GameTables.env;
+        return global::Bootstrap.GameTables.ReducedSpawnWeights;
       }
     }
 
@@ -1465,6 +1465,25 @@ namespace Pumpkin
       // Equips the necklace just added, the only item in Equips.
       SaveData.ChrPluss[0].EquipList.Add(0);
       SaveData.BtlChrIdx = 0;
+    }
+
+    /// <summary>
+    /// Keeps every name but the one it holds.
+    /// </summary>
+    [Serializable]
+    internal sealed class NamePredicate : FSharpFunc<string, bool>
+    {
+      public string x;
+
+      internal NamePredicate(string x)
+      {
+        this.x = x;
+      }
+
+      public override bool Invoke(string y)
+      {
+        return !string.Equals(this.x, y);
+      }
     }
 
     /// <summary>

@@ -239,11 +239,11 @@ namespace Pumpkin {
     {
       get
       {
-        return Bootstrap.SessionState.IsNoDamage;
+        return Bootstrap.SessionState.IsStarted;
       }
       set
       {
-        Bootstrap.SessionState.IsNoDamage = value;
+        Bootstrap.SessionState.IsStarted = value;
       }
     }
     

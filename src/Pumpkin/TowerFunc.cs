@@ -40,6 +40,9 @@ namespace Pumpkin
             return Utils.addFoot(Utils.clamp(min, max, err), ss);
         }
 
+        // The best of ten draws; ten is the plainest count of tries.
+        static public float[] rdmVals(int cnt, float sumVal) => rdmValsCore(10, cnt, 0f, 1f, sumVal);
+
         static public void setCoffinChr(float value, ChrPlus chr)
         {
             var rdms = rdmVals(4, value);
@@ -64,6 +67,26 @@ namespace Pumpkin
         static public GameEvent[] TowerEvtsBoss => Bootstrap.BalanceTables.CoreEvents;
 
         static public bool[] objFlags() => Enumerable.Repeat(true, OpenObjCnt).Concat(Enumerable.Repeat(false, ObjCnt - OpenObjCnt)).ToArray();
+
+        // Every open room of a map: enemies, events, resources and equipment share them.
+        static public int TotalOpenCnt => LayerCnt * OpenObjCnt;
+
+        /// <summary>
+        /// In the tower, what the box brings is stocked at once, as addRscFromBox does on return.
+        /// </summary>
+        static public void addRsc()
+        {
+            Microsoft.FSharp.Collections.SeqModule.Iterate(new SaveData.AddRscFromBox(), SaveData.OutBoxObjs);
+            SaveData.OutBoxObjs.Clear();
+        }
+
+        internal sealed class ResourceRoomFunc : FSharpFunc<Tuple<BaseRsc, int>, RoomObj>
+        {
+            public override RoomObj Invoke(Tuple<BaseRsc, int> x)
+            {
+                return RoomObj.NewRoomBox(new[] { Tuple.Create(BoxObj.NewBaseRscBox(x.Item1), x.Item2) });
+            }
+        }
 
         static public int EnemyCnt => Bootstrap.BalanceTables.PartialOpenCount;
         static public int EquipmentCnt => Bootstrap.BalanceTables.EmptyCount;

@@ -55,6 +55,12 @@ namespace Pumpkin
             RoomProp = UnityEngine.Object.Instantiate<GameObject>(RoomBundle.LoadAsset<GameObject>(name1));
         }
 
+        // Cast members are not the player's; CharacterPlacer turns each one afterwards.
+        public static Character crudChr(string name)
+        {
+            return Character.crud(ChrObjs.chrGo(name), false, false);
+        }
+
         public static float[] Params
         {
             get { return Bootstrap.AssetStore.MoveSpeedValues; }
@@ -72,8 +78,8 @@ namespace Pumpkin
         /// </summary>
         public static void Run()
         {
-            AniEvtMod.load();
-            AtkVecDataMod.load();
+            AniEvtMod.LoadAnimationEvents();
+            AtkVecDataMod.LoadAttackVectors();
             AtkPlusMod.load();
 
             UiHelper.setResolution();
