@@ -226,7 +226,7 @@ namespace Bootstrap
       AssetBundles = new Dictionary<string, AssetBundle>();
       SharedBundle = null;
       Textures = null;
-      // A new game starts with 55 HP at level 1 and with no gold.
+      // These become WorthTables' save version 55, file index 0, important file index 1 and so on.
       StartHp = 55;
       Gold = 0;
       IsLoaded = false;
@@ -256,7 +256,7 @@ namespace Bootstrap
       RoomIndex = 0;
       FloorIndex = 0;
       StageIndex = 0;
-      // -1 means nothing is selected. Valid indices start at 0.
+      // -1 means no room yet. Valid indices start at 0.
       SelectedIndex = -1;
       BattleCount = 0;
       EscapeCount = 0;
@@ -264,13 +264,13 @@ namespace Bootstrap
       BodyStats = ArrayModule.Empty<Pumpkin.BodyStat>();
       EventQueue = new List<Tuple<Pumpkin.GameEvent, int[]>>();
       DayCountMax = Pumpkin.DistanceLimits.InitDayCntMax;
-      // There are four save slots, and ccy builds each one as an (int, string, string) triple.
+      // There are four book entries, and ccy builds each one as an (int, string, string) triple.
       SaveSlots = Pumpkin.Utils.op_DotDotGreater<Tuple<int, string, string>>(4, new Pumpkin.SaveData.ccy());
       SaveSlotIndex = 0;
       ItemCounts = ArrayModule.Empty<Tuple<string, int>>();
       BodyGifts = ArrayModule.Empty<Tuple<string, Pumpkin.BodyGift[]>>();
       UnlockedNames = ArrayModule.Empty<string>();
-      // There are five EquipPlus sets, with EquipPlusIndex choosing among them starting from 0.
+      // There are five starting equipment slots, each an EquipPlus array.
       EquipPlusSets = Pumpkin.Utils.op_DotDotGreater<Pumpkin.EquipPlus[]>(5, new Pumpkin.SaveData.ccz());
       EquipPlusIndex = 0;
       ChrPlusList = new List<Pumpkin.ChrPlus>();

@@ -178,10 +178,10 @@ namespace Pumpkin {
         }
         // An explosion of blood around the body, as a hit with no weapon direction.
         public static void bloodExplosion(Character chr) {
-            showBloodEft(chr, chr.bodyTfsData.dnr.position, Quaternion.identity, false, BloodTyp.Explosion);
+            showBloodEft(chr, chr.bodyTfsData.upperChestTf.position, Quaternion.identity, false, BloodTyp.Explosion);
         }
         public static void bloodExplosionBig(Character chr) {
-            showBloodEft(chr, chr.bodyTfsData.dnr.position, Quaternion.identity, true, BloodTyp.Explosion);
+            showBloodEft(chr, chr.bodyTfsData.upperChestTf.position, Quaternion.identity, true, BloodTyp.Explosion);
         }
         public static GameObject getOneObj(string name) {
             return OneDict[name];
