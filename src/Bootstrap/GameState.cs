@@ -226,7 +226,7 @@ namespace Bootstrap
       AssetBundles = new Dictionary<string, AssetBundle>();
       SharedBundle = null;
       Textures = null;
-      // These become WorthTables' save version 55, file index 0, important file index 1 and so on.
+      // Save version 55; the important file index starts at 1, the other counters at 0.
       StartHp = 55;
       Gold = 0;
       IsLoaded = false;
