@@ -76,6 +76,15 @@ namespace Pumpkin {
       get { return Bootstrap.AiTables.AggressiveChrAi; }
     }
 
+    // A crazed fighter acts on the aggressive profile; the Rational equipment attribute moves it
+    // toward the default one (0 none, 1 all the way).
+    public static ChrAiSettings crazyChrAi(float rational) {
+      ChrAiSettings a = AtkChrAi, d = DefChrAi;
+      return new ChrAiSettings(Mathf.Lerp(a.dgeChcFactor, d.dgeChcFactor, rational), Mathf.Lerp(a.parryChcFactor, d.parryChcFactor, rational),
+          Mathf.Lerp(a.parrySuccessRate, d.parrySuccessRate, rational), Mathf.Lerp(a.fakeChc, d.fakeChc, rational), Mathf.Lerp(a.ignoreChc, d.ignoreChc, rational),
+          (int)Mathf.Lerp(a.atkCnt, d.atkCnt, rational), Mathf.Lerp(a.atkInterval, d.atkInterval, rational));
+    }
+
     public static float maxDis(string chrName, AtkPlus aiAtk) {
       // An attack with a second name part (a special skill) uses its configured DisLimit as is;
       // only plain attacks are derived from swing data.
@@ -83,7 +92,7 @@ namespace Pumpkin {
         return aiAtk.DisLimit;
       else {
         FSharpOption<Tuple<float, Tuple<Vector3, Vector3>[][]>> oTpl_1 =
-            AtkVecDataMod.data(chrName, aiAtk.Item.Item1);
+            AtkVecDataMod.TryGetAttackVector(chrName, aiAtk.Item.Item1);
         // Swing data length minus Params[10], or 1.6 when the character has no data for this
         // attack. Example: length 2.0 with Params[10] = 0.3 gives 1.7.
         var subable =
@@ -117,7 +126,7 @@ namespace Pumpkin {
           // random side.
           if (AtkVecDataMod.Dict[tar.name]
               .ContainsKey(aniObj.Clip.name)) {
-            var bList = AtkVecDataMod.data(tar.name, aniObj.Clip.name)
+            var bList = AtkVecDataMod.TryGetAttackVector(tar.name, aniObj.Clip.name)
                 .Value.Item2[idx_1Tpl_2];
             var pt0 = bList[0].Item2;
             var pt1 = Utils.foot(bList).Item2;

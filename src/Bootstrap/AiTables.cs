@@ -764,7 +764,7 @@ namespace Bootstrap
                 }
                 else
                 {
-                    FSharpOption<Tuple<float, Tuple<Vector3, Vector3>[][]>> vecData = AtkVecDataMod.data(self.name, atkName);
+                    FSharpOption<Tuple<float, Tuple<Vector3, Vector3>[][]>> vecData = AtkVecDataMod.TryGetAttackVector(self.name, atkName);
                     float vecReach = vecData != null ? vecData.Value.Item1 - AI.Params[10] : 1.6f;
                     maxReach = Math.Min(vecReach, x.djs);
                 }

@@ -247,6 +247,25 @@ namespace Pumpkin
             return new Vector3(0f, initY, Utils.clamp<float>(CamDis, Room.Distance - CamDis, tar.position.z + tar.forward.z * posZ));
         }
 
+        // Half the width of room the camera shows; it keeps this far from either end of the room.
+        // A plain choice: a third of the 15-unit room.
+        public const float CamDis = 5f;
+
+        public static void setPos1(Transform tar)
+        {
+            Cam.position = ComputeAheadPos(tar);
+        }
+
+        public static void setPos2(Transform tar, float posZ)
+        {
+            Cam.position = ComputeOffsetPos(tar, posZ);
+        }
+
+        public static void stopUpd()
+        {
+            CamTask.flag = false;
+        }
+
         public static void updPos0(Transform tar)
         {
             // Clears the running camera task's flag before a new task replaces it, so the previous

@@ -797,7 +797,7 @@ internal static class SkillDelegates
 
     public override SkillCollider Invoke(UnityEngine.Transform arg00)
     {
-      return SkillCollider.crud(arg00);
+      return SkillCollider.FromSkillTransform(arg00);
     }
   }
 

@@ -337,6 +337,13 @@ namespace Pumpkin
       );
     }
 
+    // While invincible the demon is drawn in shadow (Character.upd) and AtkLf attacks pass
+    // through it; 0.35 s, as long as it is shadowed when it first appears.
+    public static void inShadow(Character chr)
+    {
+      chr.bodyStatData.invincibleTime = Time.time + 0.35f;
+    }
+
     public static ColdTime DemonBlinkCd => Bootstrap.GameDefaults.LongCooldown;
 
     public static void demonBlinkCore(
@@ -376,6 +383,26 @@ namespace Pumpkin
       Vector3 xxx = new Vector3(0f, 0f, tar.bodyTfsData.root.position.z + isLeft * disValue);
 
       demonBlinkCore(self, xxx);
+    }
+
+    /// <summary>
+    /// A gold man turns to gold: its clips stop where they are and it is invincible, which
+    /// Character.upd shows as gold and answers with parries. When the time is over Character.upd
+    /// gives the clips their stored speeds back. One plain second of gold.
+    /// </summary>
+    public static void inGoldMute(Character chr)
+    {
+      AnimationClip[] clips = chr.bodyStatData.CurrentAnimation.clipArray;
+      chr.bodyStatData.clipNames = op_BarGreaterGreater(clips, new ClipNameGetter());
+      chr.bodyStatData.clipSpds = op_BarGreaterGreater(clips, new ClipDurationGetter(chr));
+      iter<AnimationClip>().Invoke(new ClipEventHandler(chr)).Invoke(clips);
+      chr.bodyStatData.invincibleTime = Time.time + 1f;
+    }
+
+    public static void inGold(Character chr)
+    {
+      inGoldMute(chr);
+      SoundEffects.playGo("gold");
     }
   }
 }

@@ -153,21 +153,39 @@ namespace Pumpkin
         internal sealed partial class ClipNameGetter : FSharpFunc<AnimationClip, string> {
             internal ClipNameGetter() {
             }
+
+            public override string Invoke(AnimationClip x) {
+                return x.name;
+            }
         }
 
+        /// <summary>
+        /// The clip's current speed, kept so that it can be given back when the gold ends.
+        /// </summary>
         internal sealed partial class ClipDurationGetter : FSharpFunc<AnimationClip, float> {
             public Character chr;
 
             internal ClipDurationGetter(Character chr) {
                 this.chr = chr;
             }
+
+            public override float Invoke(AnimationClip x) {
+                return chr.antrData.Speed.Invoke(x);
+            }
         }
 
+        /// <summary>
+        /// Stops the clip where it is.
+        /// </summary>
         internal sealed partial class ClipEventHandler : FSharpFunc<AnimationClip, Unit> {
             public Character chr;
 
             internal ClipEventHandler(Character chr) {
                 this.chr = chr;
+            }
+
+            public override Unit Invoke(AnimationClip x) {
+                return chr.antrData.setSpd.Invoke(new Tuple<AnimationClip, float>(x, 0f));
             }
         }
 

@@ -56,7 +56,7 @@ public static partial class AniAction {
 	    // These three times are expiry timestamps on the Time.time clock. The condition holds only
 	    // until that moment passes.
 	    case BuffCond _ when cond.IsDmged: return Time.time < DmgedTime;
-	    case BuffCond _ when cond.IsGoodParried: return Time.time < GoodParryTime;
+	    case BuffCond _ when cond.IsGoodParry: return Time.time < GoodParryTime;
 	    case BuffCond _ when cond.IsBadParryOrGoodParried: return Time.time < BadParryOrGoodParriedTime;
 	    case BuffCond.Combo        a: return DistanceLimits.ComboCnt >= a.item;
 	    case BuffCond.MultipleCombo a:
@@ -81,7 +81,7 @@ public static partial class AniAction {
 				var cd = a.item2;
 				var ce = a.item1;
 				return Utils.filter<BodyStat>().Invoke(new HpAtLeastPredicate(cd)).Invoke(SaveData.BodyStats).Length >= ce;
-	    case BuffCond _ when cond.IsSolo: return SaveData.btlChrs().Length == 1;
+	    case BuffCond _ when cond.IsOnlyOne: return SaveData.btlChrs().Length == 1;
 	    case BuffCond.MapName                  a: return string.Equals(SaveData.Maps[SaveData.MapIdx].Name, a.item);
 	    // Battle time is truncated before comparing. At 9.9 seconds it counts as 9, so TimeLess 9
 	    // still holds.
@@ -95,13 +95,13 @@ public static partial class AniAction {
     public static bool isCond1(Character selfChr,BuffCond cond) {
 	switch (cond) {
 	    // Holds only while the character's level is strictly below the current map's Lv.
-	    case BuffCond _ when cond.IsStageLv:  return selfChr.bodyStatData.ChrPlusData.Level < SaveData.Maps[SaveData.MapIdx].Lv;
+	    case BuffCond _ when cond.IsChrLvLessMapLv:  return selfChr.bodyStatData.ChrPlusData.Level < SaveData.Maps[SaveData.MapIdx].Lv;
 	    case BuffCond.DecompOver      a:  return selfChr.bodyStatData.ChrPlusData.DecompValue >= a.item;
 	    case BuffCond.DecompLess        a:  return selfChr.bodyStatData.ChrPlusData.DecompValue <= a.item;
 	    case BuffCond.BoneLvOver         a:  return selfChr.bodyStatData.ChrPlusData.BoneDamageLevel >= a.item;
 	    case BuffCond.BoneLvLess        a:  return selfChr.bodyStatData.ChrPlusData.BoneDamageLevel <= a.item;
-	    case BuffCond _ when cond.IsSelfInRing:  return selfChr.bodyStatData.ChrPlusData.DecompDefValue == 0;
-	    case BuffCond _ when cond.IsSelfStunning:  return selfChr.bodyStatData.CurrentAnimation.AnimType == AnimationType.Stun;
+	    case BuffCond _ when cond.IsNoDecompDef:  return selfChr.bodyStatData.ChrPlusData.DecompDefValue == 0;
+	    case BuffCond _ when cond.IsSelfInStun:  return selfChr.bodyStatData.CurrentAnimation.AnimType == AnimationType.Stun;
 	    // The weapon is read only during an attack. The hand named by the first check event picks
 	    // left or right. No check event, or another hand type, gives false.
 	    case BuffCond.SelfWp         a:  if (selfChr.bodyStatData.CurrentAnimation.AnimType == AnimationType.Atk) {
@@ -173,7 +173,7 @@ public static partial class AniAction {
 		    return false;
 	    }
 	    case BuffCond.SelfAtkTag      a:  return AtkPlusMod.hasTag(a.item, selfChr.name, selfChr.bodyStatData.AtkNameTuple);
-	    case BuffCond _ when cond.IsSelfDash: {
+	    case BuffCond _ when cond.IsMixAtk: {
 		// Both the current and previous animations must be attacks. Sound values are built from
 		// the weapon type name plus "left" or "right", and empty strings are dropped before
 		// matching.
@@ -211,13 +211,13 @@ public static partial class AniAction {
 						return true;
 					    else 
 						return selfChr.chrBase.rightWeaponType == a.item;
-	    case BuffCond _ when cond.IsSelfBothHands:  return selfChr.chrBase.leftWeaponType == selfChr.chrBase.rightWeaponType;
+	    case BuffCond _ when cond.IsSameWp:  return selfChr.chrBase.leftWeaponType == selfChr.chrBase.rightWeaponType;
 	    // item is a collection of names, and any one matching is enough.
 	    case BuffCond.SelfChrName     a:  return Utils.exists<string>().Invoke(new NameEqualsPredicate(selfChr.name)).Invoke(a.item);
 	    // Needs at least two battle characters accepted by SelfBuffMatcher.
-	    case BuffCond _ when cond.IsTwoMore:  return Utils.filter<ChrPlus>().Invoke(new SelfBuffMatcher(selfChr)).Invoke(SaveData.btlChrs()).Length >= 2;
-	    case BuffCond _ when cond.IsFinpowerExists:  return ArrayModule.Exists<BodyGift>(new IsCrystalAutoOrSuper(), selfChr.bodyStatData.ChrPlusData.BodyGiftList);
-	    case BuffCond _ when cond.IsEuropixelExists: return ArrayModule.Exists<BodyGift>(new IsCrystalAuto(), selfChr.bodyStatData.ChrPlusData.BodyGiftList);
+	    case BuffCond _ when cond.IsSameChr:  return Utils.filter<ChrPlus>().Invoke(new SelfBuffMatcher(selfChr)).Invoke(SaveData.btlChrs()).Length >= 2;
+	    case BuffCond _ when cond.IsInAuto:  return ArrayModule.Exists<BodyGift>(new IsCrystalAutoOrSuper(), selfChr.bodyStatData.ChrPlusData.BodyGiftList);
+	    case BuffCond _ when cond.IsInAutoRational: return ArrayModule.Exists<BodyGift>(new IsCrystalAuto(), selfChr.bodyStatData.ChrPlusData.BodyGiftList);
 	}
 	return false;
     }
@@ -226,7 +226,7 @@ public static partial class AniAction {
     /// </summary>
     public static bool isCond2(Character tarChr,BuffCond cond) {
 	switch (cond) {
-	    case BuffCond _ when cond.IsTarStunning:  return tarChr.bodyStatData.CurrentAnimation.AnimType == AnimationType.Stun;
+	    case BuffCond _ when cond.IsTarInStun:  return tarChr.bodyStatData.CurrentAnimation.AnimType == AnimationType.Stun;
 	    case BuffCond.TarWp          a:  if (tarChr.bodyStatData.CurrentAnimation.AnimType == AnimationType.Atk) {
 						var fo = AniUtils.tryFstCheck(tarChr.bodyStatData.CurrentAnimation.Clip.Events);
 						if (fo != null) {
@@ -257,7 +257,7 @@ public static partial class AniAction {
 					    }
 					    else 
 						return false;
-	    case BuffCond _ when cond.IsTarInAir:  return tarChr.bodyStatData.BashFlag;
+	    case BuffCond _ when cond.IsBashAtked:  return tarChr.bodyStatData.BashFlag;
 	    case BuffCond.TarWpParry     a:  if (tarChr.chrBase.leftWeaponType == a.item)
 						return true;
 					    else 
@@ -271,7 +271,7 @@ public static partial class AniAction {
     /// </summary>
     public static bool isCond3(Character selfChr,Character tarChr,BuffCond cond) {
 	switch (cond) {
-	    case BuffCond _ when cond.IsTarChrEqSelfChr:  return string.Equals(selfChr.name,tarChr.name);
+	    case BuffCond _ when cond.IsTarSameChr:  return string.Equals(selfChr.name,tarChr.name);
 	}
 	return false;
     }

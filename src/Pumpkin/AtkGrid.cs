@@ -124,6 +124,12 @@ namespace Pumpkin {
 				new PlayAtkSlot(photos, idx, atkNames, chr)));
 		}
 
+		public static void stopAllTasks() {
+			AniTask.flag = false;
+			TexProcTasks.stop();
+			CondPlayTask.flag = false;
+		}
+
 		public static void display(RawImage[] photos) {
 			CondPlayTask.flag = false;
 			iteri<RawImage>().Invoke(new ShowPhotoSlot()).Invoke(photos);

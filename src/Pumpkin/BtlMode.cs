@@ -469,7 +469,7 @@ namespace Pumpkin
         // Copies the stored AI template for this character but swaps in the crazyChrAi decision
         // function, driven by the equipment Rational attribute. All other AI fields are kept
         // unchanged.
-        global::Pumpkin.AiObj aiObj1 = new global::Pumpkin.AiObj(global::Pumpkin.EnemyAI.crazyChrAi(DistanceLimits.equipAttr(true, Attr.Rational)), aiObj.AtkList, aiObj.MaxDisAvg, aiObj.WalkCooldown, aiObj.RollCooldown, aiObj.TurnCooldown, aiObj.TargetStatOpt, aiObj.AtkAnswerOpt, aiObj.TarRollHorFlag, aiObj.NextAttackTime, aiObj.AtkResultList, aiObj.FakeEnabled, aiObj.FakeStart, aiObj.NotParryFlag, aiObj.FirstTimeLeft, aiObj.AtkCooldownMap);
+        global::Pumpkin.AiObj aiObj1 = new global::Pumpkin.AiObj(EnemyAI.crazyChrAi(DistanceLimits.equipAttr(true, Attr.Rational)), aiObj.AtkList, aiObj.MaxDisAvg, aiObj.WalkCooldown, aiObj.RollCooldown, aiObj.TurnCooldown, aiObj.TargetStatOpt, aiObj.AtkAnswerOpt, aiObj.TarRollHorFlag, aiObj.NextAttackTime, aiObj.AtkResultList, aiObj.FakeEnabled, aiObj.FakeStart, aiObj.NotParryFlag, aiObj.FirstTimeLeft, aiObj.AtkCooldownMap);
         aiObj1.crudAtk(SelfChr.Value, TarChr.Value);
         SelfAi = FSharpOption<AiObj>.Some(aiObj1);
       }
@@ -478,6 +478,45 @@ namespace Pumpkin
         setBtlInpf(SelfChr.Value, TarChr.Value);
         SelfAi = null;
       }
+    }
+
+    /// <summary>
+    /// The character's stored AI template with the crazyChrAi decision function, as
+    /// setSelfInputOrAi builds it.
+    /// </summary>
+    internal static global::Pumpkin.AiObj crazyAi(Character chr, bool isPlayer)
+    {
+      global::Pumpkin.AiObj aiObj = AiObj.crud(chr.name);
+      return new global::Pumpkin.AiObj(EnemyAI.crazyChrAi(DistanceLimits.equipAttr(isPlayer, Attr.Rational)), aiObj.AtkList, aiObj.MaxDisAvg, aiObj.WalkCooldown, aiObj.RollCooldown, aiObj.TurnCooldown, aiObj.TargetStatOpt, aiObj.AtkAnswerOpt, aiObj.TarRollHorFlag, aiObj.NextAttackTime, aiObj.AtkResultList, aiObj.FakeEnabled, aiObj.FakeStart, aiObj.NotParryFlag, aiObj.FirstTimeLeft, aiObj.AtkCooldownMap);
+    }
+
+    /// <summary>
+    /// A crazed player character loses its keys to the crazy AI until the Crazy element wears off.
+    /// </summary>
+    internal static void setSelfInCrazy()
+    {
+      setBtlInpf2(true, SelfChr.Value);
+      SelfAi = FSharpOption<AiObj>.Some(crazyAi(SelfChr.Value, true));
+    }
+
+    internal static void setTarInCrazy()
+    {
+      TarAi = FSharpOption<AiObj>.Some(crazyAi(TarChr.Value, false));
+    }
+
+    internal static void setTarAi()
+    {
+      TarAi = FSharpOption<AiObj>.Some(AiObj.crud(TarChr.Value.name));
+    }
+
+    /// <summary>
+    /// Asks the combo timer to count the current attack and remembers it, so that the same attack
+    /// cannot extend the combo again.
+    /// </summary>
+    internal static void combo()
+    {
+      ComboAtkName = SelfChr.Value.bodyStatData.AtkNameTuple;
+      IsCombo = true;
     }
 
     /// <summary>

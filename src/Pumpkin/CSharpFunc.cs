@@ -15,6 +15,11 @@ using System.Runtime.CompilerServices;
 public static class CSharpFunc
 {
     /// <summary>
+    /// Art is loaded from asset bundles; false would load it through loadGo instead.
+    /// </summary>
+    public const bool IsLoadFromAb = true;
+
+    /// <summary>
     /// This hook takes and returns unit. From C#, invoke it with null, which is the unit value.
     /// </summary>
     [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]

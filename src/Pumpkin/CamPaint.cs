@@ -15,7 +15,7 @@ namespace Pumpkin
         /// <summary>
         /// Starts as a task whose flag is always false, so the first fade can clear it safely.
         /// </summary>
-        public static Task PaintTask { get; set; } = new Task(new UnitConst<bool>(false), new Empty<Unit>(), new Empty<Unit>(), new Empty<Unit>());
+        public static Task PaintTask { get; set; } = new Task(FSharpFunc<Unit, bool>.FromConverter(a => falsef(a)), FSharpFunc<Unit, Unit>.FromConverter(a => { empf(a); return null; }), FSharpFunc<Unit, Unit>.FromConverter(a => { empf(a); return null; }), FSharpFunc<Unit, Unit>.FromConverter(a => { empf(a); return null; }));
         /// <summary>
         /// Guards against restarting a fade to the same state; toGray and toBlack run only while it
         /// is false, toNormal only while it is true.
@@ -74,6 +74,26 @@ namespace Pumpkin
         public static void toBlack()
         {
             toBlackCore(Params[0]);
+        }
+        /// <summary>
+        /// Stops any fade and sets the normal paint and exposure at once.
+        /// </summary>
+        public static void normalImm()
+        {
+            IsGrayOrBlack = false;
+            PaintTask.flag = false;
+            CSharpFunc.setCamPaint.Invoke(DistanceLimits.PaintValue);
+            CSharpFunc.setExposure.Invoke(NormalExposure);
+        }
+        /// <summary>
+        /// Stops any fade and sets the black screen at once.
+        /// </summary>
+        public static void blackImm()
+        {
+            IsGrayOrBlack = true;
+            PaintTask.flag = false;
+            CSharpFunc.setCamPaint.Invoke(1.5f);
+            CSharpFunc.setExposure.Invoke(0f);
         }
         public static void toNormal()
         {

@@ -478,6 +478,14 @@ namespace Pumpkin
             }
         }
 
+        /// <summary>
+        /// The value at rate of the attribute's range in ChrValueDict, as LerpChrValueFunc gives it.
+        /// </summary>
+        public static float lerpAttr(Attr attr, float rate)
+        {
+            return Utils.lerpPlus(ChrValueDict[attr].Item1, ChrValueDict[attr].Item2, rate);
+        }
+
         public static Tuple<string, ChrBase> chrBaseKeyValue(string name, Tuple<Attr, int>[] datas, int exp, string ele,
             string stepName, string rWp, string lWp, float minDis, int armorTyp, string rWpTyp, string lWpTyp)
         {

@@ -40,6 +40,14 @@ namespace Pumpkin
                 : null;
         }
 
+        // Decomposition, in percent, that a Decay hit adds. A plain choice.
+        public const int DecayAdd = 10;
+
+        // The pools most enemies draw their element from: the three plain elements, and for the
+        // rotting ones (zombie, prisoner, plague) the three that eat at the body.
+        internal static readonly Element[] Ele0 = { Element.Fire, Element.Freeze, Element.Lightning };
+        internal static readonly Element[] Ele1 = { Element.Corrosion, Element.Curse, Element.Decay };
+
         internal static Element[] PrimaryElements
         {
             get { return Bootstrap.CombatTables.StatusElements; }

@@ -244,6 +244,15 @@ namespace Pumpkin
             return new EquipPlus(name, lv, firstValue, secondValue, rdmSkillName(equipCond, null), 0);
         }
 
+        /// <summary>
+        /// One value per skill level: the attribute's weight times the condition ratio, times the
+        /// level counted from one. Four levels, as many as the equip levels.
+        /// </summary>
+        internal static float[] buffValues(Attr attr, int condRatio)
+        {
+            return Utils.op_BarGreaterGreater<float, float>(new float[] { 1f, 2f, 3f, 4f }, new FloatCapture(ValueDict[attr] * condRatio));
+        }
+
         internal sealed partial class FloatCapture : FSharpFunc<float, float>
         {
             public float x;
@@ -251,6 +260,11 @@ namespace Pumpkin
             internal FloatCapture(float x)
             {
                 this.x = x;
+            }
+
+            public override float Invoke(float y)
+            {
+                return x * y;
             }
         }
 

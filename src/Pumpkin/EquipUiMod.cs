@@ -105,7 +105,7 @@ internal static string buffStr(Tuple<string, int> equipSkillName, int equipSkill
       break;
     default:
       // Both crystal conditions show the same two gift names as arguments.
-      if (buff.condition.Tag == BuffCond.Tags.Crystal_Auto || buff.condition.Tag == BuffCond.Tags.Crystal_AutoSuper)
+      if (buff.condition.IsInAuto || buff.condition.IsInAutoRational)
       {
         condArgs = new string[] { Lang.text(Utils.enumStr<BodyGift>(BodyGift.Crystal_Auto)), Lang.text(Utils.enumStr<BodyGift>(BodyGift.Crystal_AutoSuper)) };
       }

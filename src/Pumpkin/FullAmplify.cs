@@ -11,6 +11,8 @@ using ClipEntry = System.Tuple<string, float, System.Tuple<UnityEngine.Vector3, 
 
 namespace Pumpkin {
   public static partial class AtkVecDataMod {
+    // File under StreamingAssets holding every character's attack vectors.
+    public const string FileName = "atkVec";
     /// <summary>
     /// Backed by Bootstrap.SkillDelegates, so every reader sees whatever was last loaded or
     /// assigned.
@@ -71,6 +73,12 @@ namespace Pumpkin {
 }
 namespace Pumpkin {
   public static partial class AniEvtMod {
+    // Files under StreamingAssets: the animation events, then the names of stab, spin and fly
+    // clips.
+    public const string FileName = "aniEvt";
+    public const string StabFile = "stabClips";
+    public const string RotFile = "rotClips";
+    public const string FlyFile = "flyClips";
     public static IDictionary<string, AniInfo> Dict {
       get { return Bootstrap.SkillDelegates.AniInfoByName; }
       set { Bootstrap.SkillDelegates.AniInfoByName = value; }
@@ -99,13 +107,13 @@ namespace Pumpkin {
       return AniInfo.Empty;
     }
     public static void saveStabNames(string[] names) {
-      Crypto.save(StabFile, Serializer.SerializeArray(Utils.op_BarGreaterGreater(names, FSharpFunc<string, object>.FromConverter(x => (object)x))));
+      Crypto.save(StabFile, Serializer.SerializeArray<object>(Utils.op_BarGreaterGreater(names, FSharpFunc<string, object>.FromConverter(x => (object)x))));
     }
     public static void saveRotNames(string[] names) {
-      Crypto.save(RotFile, Serializer.SerializeArray(Utils.op_BarGreaterGreater(names, FSharpFunc<string, object>.FromConverter(x => (object)x))));
+      Crypto.save(RotFile, Serializer.SerializeArray<object>(Utils.op_BarGreaterGreater(names, FSharpFunc<string, object>.FromConverter(x => (object)x))));
     }
     public static void saveFlyNames(string[] names) {
-      Crypto.save(FlyFile, Serializer.SerializeArray(Utils.op_BarGreaterGreater(names, FSharpFunc<string, object>.FromConverter(x => (object)x))));
+      Crypto.save(FlyFile, Serializer.SerializeArray<object>(Utils.op_BarGreaterGreater(names, FSharpFunc<string, object>.FromConverter(x => (object)x))));
     }
     public static void LoadAnimationEvents() {
       // The stab, spin and fly lists are read only when the main event file exists; otherwise

@@ -17,6 +17,12 @@ namespace Pumpkin{
             return new BrownMovementStep(tfs, maxRge, data, rge);
         }
 
+        // The self character's body breaks apart: a middle bone break, smaller than the blood
+        // explosion of a big burst.
+        public static void selfChrBreakSfx() {
+            SoundEffects.midBoneBreak();
+        }
+
         public static FSharpFunc<float, Unit>
         absorbf(Transform[] tfs, Transform tarTf) {
             var ts = Utils.op_DotDotGreater<float[]>(tfs.Length, new TransformSampleFactory());

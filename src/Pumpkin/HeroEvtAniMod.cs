@@ -9,6 +9,16 @@ using System.Collections.Concurrent;
 [CompilationMapping(SourceConstructFlags.Module)]
 public static partial class HeroEvtAniMod
 {
+  // Time into an event timeline at which the hero's small raise of the hand has ended. A plain
+  // second, between the 0.3 s step before it and the end at 1.35 s or later.
+  public const float EndRaiseHandSmallTime = 1f;
+
+  // Runs f once the hero has finished turning toward the event.
+  internal static void afterRot(FSharpFunc<Unit,Unit> f)
+  {
+    Utils.excute(Utils.condTask(FSharpFunc<Unit,bool>.FromConverter(_ => !HeroMod.IsRot), f));
+  }
+
   internal static void mineSfx()
   {
     // mineSfx reads MineParams at indices 0, 1 and 3, and mineFx reads index 2, so that table

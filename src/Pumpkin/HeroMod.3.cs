@@ -279,6 +279,46 @@ namespace Pumpkin
       HeroMod.InpTask.flag = false;
     }
 
+    public static void stop()
+    {
+      HeroMod.stopCore(true);
+    }
+
+    public static void stopNoHide()
+    {
+      HeroMod.stopCore(false);
+    }
+
+    public static Character chr()
+    {
+      return HeroMod.HeroChr.Value;
+    }
+
+    public static void hidePickaxe()
+    {
+      HeroMod.pickaxe.SetActive(false);
+    }
+
+    // The hero stops walking and taking input, but stays shown and keeps the camera.
+    public static void pauseTask()
+    {
+      HeroMod.UpdEnergy_Pos_SfxTask.flag = false;
+      HeroMod.InpTask.flag = false;
+    }
+
+    public static void reStartTask()
+    {
+      Utils.excute<Task>(HeroMod.UpdEnergy_Pos_SfxTask);
+      Utils.excute<Task>(HeroMod.InpTask);
+    }
+
+    // Every room is entered at its near end, z 0, facing the door at the far end; a portal
+    // effect, if any, is shown by the caller.
+    public static void runInExplorRoom(FSharpFunc<bool, Unit> stepSfxf, Tuple<FSharpFunc<Unit, bool>, FSharpFunc<bool, Tuple<bool, float>>> blinkPosf)
+    {
+      HeroMod.run(0, HeroAniTyp.Idle, 0.0f, true, stepSfxf, blinkPosf);
+    }
+
     [Serializable]
     internal sealed class ConstFalseCondition : FSharpFunc<Unit, bool>
     {

@@ -72,8 +72,8 @@ namespace Pumpkin
         /// </summary>
         public static void Run()
         {
-            AniEvtMod.load();
-            AtkVecDataMod.load();
+            AniEvtMod.LoadAnimationEvents();
+            AtkVecDataMod.LoadAttackVectors();
             AtkPlusMod.load();
 
             UiHelper.setResolution();
