@@ -59,7 +59,7 @@ namespace Pumpkin
             Crypto.save(FileName, Serializer.SecondSeparator.join(arr.Select(tmp_2 => {
                 // Load turns '-' back into '_', so a name that already holds '-' comes back with
                 // '_' instead.
-                var tmp_1 = Serializer.SerializeArray<object>(tmp_2.Item2.Select(tmp_0 => (object)new Tuple<string[], float[]>(tmp_0.Item1.Select(x => x.Replace("_", "-")).ToArray(), tmp_0.Item2)).ToArray());
+                var tmp_1 = Serializer.SerializeArray(tmp_2.Item2.Select(tmp_0 => (object)new Tuple<string[], float[]>(tmp_0.Item1.Select(x => x.Replace("_", "-")).ToArray(), tmp_0.Item2)).ToArray());
                 return Serializer.FirstSeparator.join(new string[] { tmp_2.Item1, tmp_1 });
             }).ToArray()));
         }

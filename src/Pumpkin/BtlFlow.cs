@@ -1932,7 +1932,7 @@ public static class BtlFlow
             }
             else
             {
-                Vector3 position = HeroMod.chr().bodyTfsData.dno.position;
+                Vector3 position = HeroMod.chr().bodyTfsData.rootTf.position;
                 // The intro starts once the hero's z passes startPosZ, which startFightStepCheck
                 // sets to triggerZ.
                 if (position.z > this.startPosZ)

@@ -107,13 +107,13 @@ namespace Pumpkin {
       return AniInfo.Empty;
     }
     public static void saveStabNames(string[] names) {
-      Crypto.save(StabFile, Serializer.SerializeArray<object>(Utils.op_BarGreaterGreater(names, FSharpFunc<string, object>.FromConverter(x => (object)x))));
+      Crypto.save(StabFile, Serializer.SerializeArray(Utils.op_BarGreaterGreater(names, FSharpFunc<string, object>.FromConverter(x => (object)x))));
     }
     public static void saveRotNames(string[] names) {
-      Crypto.save(RotFile, Serializer.SerializeArray<object>(Utils.op_BarGreaterGreater(names, FSharpFunc<string, object>.FromConverter(x => (object)x))));
+      Crypto.save(RotFile, Serializer.SerializeArray(Utils.op_BarGreaterGreater(names, FSharpFunc<string, object>.FromConverter(x => (object)x))));
     }
     public static void saveFlyNames(string[] names) {
-      Crypto.save(FlyFile, Serializer.SerializeArray<object>(Utils.op_BarGreaterGreater(names, FSharpFunc<string, object>.FromConverter(x => (object)x))));
+      Crypto.save(FlyFile, Serializer.SerializeArray(Utils.op_BarGreaterGreater(names, FSharpFunc<string, object>.FromConverter(x => (object)x))));
     }
     public static void LoadAnimationEvents() {
       // The stab, spin and fly lists are read only when the main event file exists; otherwise

@@ -326,7 +326,7 @@ public static partial class HeroEvtAniMod
     // * 0.5. Vector3.Lerp clamps x to 0..1, so with BackPortalParams[0] = 4, x = 0.25 puts the
     // hero at (1, 0, Room.Distance * 0.5), and any x above 1 leaves it at the end point.
     return FSharpFunc<float,Unit>.FromConverter(x => {
-      HeroMod.chr().bodyTfsData.dno.position =  Vector3.Lerp(op, tp, x);
+      HeroMod.chr().bodyTfsData.rootTf.position =  Vector3.Lerp(op, tp, x);
       return null;
     });
   }
@@ -756,7 +756,7 @@ public static partial class HeroEvtAniMod
       HeroMod.PlayAnimation.Invoke(HeroAniTyp.Idle);
       // Snaps the hero to the walk's end point. This must stay equal to tp in BackPortalWalkf, or
       // the hero ends up somewhere other than where the walk led.
-      HeroMod.chr().bodyTfsData.dno.position = new Vector3(BackPortalParams[0], 0f, Room.Distance * 0.5f);
+      HeroMod.chr().bodyTfsData.rootTf.position = new Vector3(BackPortalParams[0], 0f, Room.Distance * 0.5f);
       return null;
     }
   }

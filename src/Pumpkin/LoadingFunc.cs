@@ -449,7 +449,7 @@ namespace Pumpkin
                             if(isTeleport)
                             {
                                 SoundEffects.playGo("backPortal");
-                                EffectPlayer.showOneObj("teleportByPortal", HeroMod.chr().bodyTfsData.dno.position);
+                                EffectPlayer.showOneObj("teleportByPortal", HeroMod.chr().bodyTfsData.rootTf.position);
                             }
                         });
                         var f2 = Utils.excute<Task>(Utils.timeLineTask(ToNextDoorTimes, ToNextDoorFuncss, new Tuple<int, int, FSharpFunc<float, Unit>>[0], 0f, f1));
@@ -619,12 +619,12 @@ namespace Pumpkin
                         HeroMod.PlayAnimation.Invoke(HeroAniTyp.Idle);
                         var t = HeroMod.chr();
                         SoundEffects.playGo("blink1");
-                        EffectPlayer.showOneObj("blinkLine", new Vector3(0f, 0f, t.bodyTfsData.dno.position.z));
+                        EffectPlayer.showOneObj("blinkLine", new Vector3(0f, 0f, t.bodyTfsData.rootTf.position.z));
                         EffectPlayer.showOneObj("blinkCircle", defaultBookShelfPos);
-                        t.bodyTfsData.dno.rotation = AniUtils.MiddleRot;
+                        t.bodyTfsData.rootTf.rotation = AniUtils.MiddleRot;
                         // The hero is turned to MiddleRot and placed at the bookshelf position
                         // where the blink circle appears.
-                        t.bodyTfsData.dno.position = defaultBookShelfPos;
+                        t.bodyTfsData.rootTf.position = defaultBookShelfPos;
                     }),
                 FuncConvert.FromAction<Unit>(dummy => CamPaint.toBlack()),
                 FuncConvert.FromAction<Unit>(dummy =>

@@ -164,7 +164,7 @@ namespace Pumpkin
         {
             Single curPosZ;
             {
-                var outputPattern = HeroMod.chr().bodyTfsData.dno.position;
+                var outputPattern = HeroMod.chr().bodyTfsData.rootTf.position;
                 curPosZ = outputPattern.z;
             }
             Tuple<string, Single, int> tupledArg;
@@ -441,7 +441,7 @@ namespace Pumpkin
         {
             Single posz;
             {
-                var posx = HeroMod.chr().bodyTfsData.dno.position;
+                var posx = HeroMod.chr().bodyTfsData.rootTf.position;
                 posz = posx.z;
             }
             var isBone = Utils.exists<Tuple<Single, Single>>().Invoke(new BoneLineCrossFilter(posz)).Invoke(BoneLines);
@@ -479,7 +479,7 @@ namespace Pumpkin
             var bc = mc;
             Single curPosZ;
             {
-                var outputPattern = chr.bodyTfsData.dno.position;
+                var outputPattern = chr.bodyTfsData.rootTf.position;
                 curPosZ = outputPattern.z;
             }
             Tuple<string, Single, int> tupledArg;

@@ -31,7 +31,7 @@ namespace Pumpkin
 		#region @internal
 		internal static void playStepSfx(bool isDemonOrGold, string mapName, bool isBtl, bool isTurn)
 		{
-			var pos = HeroMod.chr().bodyTfsData.dno.position.z;
+			var pos = HeroMod.chr().bodyTfsData.rootTf.position.z;
 			// The && order matters. isBtl is tested before TarChr.Value is read, so non-battle
 			// rooms never touch the target.
 			if (!isDemonOrGold
@@ -53,7 +53,7 @@ namespace Pumpkin
 		internal static Tuple<bool, float> blinkPos(FSharpOption<float> midPos, bool isFwd)
 		{
 			var c = HeroMod.chr();
-			var b = c.bodyTfsData.dno.position.z;
+			var b = c.bodyTfsData.rootTf.position.z;
 			// Upper bound for the jump. It is 5.001 only with GoldDaggerProc 2, outside the
 			// ossuary, in an empty room, and Room.Distance otherwise.
 			var lRoom = SaveData.GoldDaggerProc == 2 && !HeroMod.IsInOssuary.Invoke(null) && SaveData.curRoomObj().Equals(RoomObj.RoomEmpty) ? 5.001f : Room.Distance;
@@ -76,12 +76,12 @@ namespace Pumpkin
 		public static bool isInMiddle()
 		{
 			// True within CheckDis of the room centre, which is 7.5 when Distance is 15.
-			return Math.Abs(HeroMod.chr().bodyTfsData.dno.position.z - Room.Distance * 0.5f) < DistanceLimits.CheckDis;
+			return Math.Abs(HeroMod.chr().bodyTfsData.rootTf.position.z - Room.Distance * 0.5f) < DistanceLimits.CheckDis;
 		}
 
 		public static bool isInMeat(bool isGold)
 		{
-			var pos = HeroMod.chr().bodyTfsData.dno.position.z;
+			var pos = HeroMod.chr().bodyTfsData.rootTf.position.z;
 			var meats = EffectPlayer.getOneObj(isGold ? "bloodExplosionGold" : "bloodExplosion");
 			return Math.Abs(pos - meats.transform.position.z) < MeatCheckDis;
 		}
@@ -89,7 +89,7 @@ namespace Pumpkin
 		public static bool isFaceDoor()
 		{
 			// Needs the hero facing right and within 0.4 of the room's far end.
-			return HeroMod.IsFwdRight && Math.Abs(HeroMod.chr().bodyTfsData.dno.position.z - Room.Distance) < 0.4f;
+			return HeroMod.IsFwdRight && Math.Abs(HeroMod.chr().bodyTfsData.rootTf.position.z - Room.Distance) < 0.4f;
 		}
 
 		public static void run(string mapName, RoomObj room)
