@@ -465,11 +465,7 @@ namespace Pumpkin
       if (global::Microsoft.FSharp.Collections.ArrayModule.Exists<BodyGift>(new global::Pumpkin.BtlMode.IsCrystalAutoGiftPredicate(), SelfChr.Value.bodyStatData.ChrPlusData.BodyGiftList))
       {
         setBtlInpf2(false, SelfChr.Value);
-        global::Pumpkin.AiObj aiObj = AiObj.crud(SelfChr.Value.name);
-        // Copies the stored AI template for this character but swaps in the crazyChrAi decision
-        // function, driven by the equipment Rational attribute. All other AI fields are kept
-        // unchanged.
-        global::Pumpkin.AiObj aiObj1 = new global::Pumpkin.AiObj(EnemyAI.crazyChrAi(DistanceLimits.equipAttr(true, Attr.Rational)), aiObj.AtkList, aiObj.MaxDisAvg, aiObj.WalkCooldown, aiObj.RollCooldown, aiObj.TurnCooldown, aiObj.TargetStatOpt, aiObj.AtkAnswerOpt, aiObj.TarRollHorFlag, aiObj.NextAttackTime, aiObj.AtkResultList, aiObj.FakeEnabled, aiObj.FakeStart, aiObj.NotParryFlag, aiObj.FirstTimeLeft, aiObj.AtkCooldownMap);
+        global::Pumpkin.AiObj aiObj1 = crazyAi(SelfChr.Value, true);
         aiObj1.crudAtk(SelfChr.Value, TarChr.Value);
         SelfAi = FSharpOption<AiObj>.Some(aiObj1);
       }
@@ -481,8 +477,9 @@ namespace Pumpkin
     }
 
     /// <summary>
-    /// The character's stored AI template with the crazyChrAi decision function, as
-    /// setSelfInputOrAi builds it.
+    /// Copies the stored AI template for this character but swaps in the crazyChrAi decision
+    /// function, driven by the equipment Rational attribute of the player's or the enemy's side.
+    /// All other AI fields are kept unchanged.
     /// </summary>
     internal static global::Pumpkin.AiObj crazyAi(Character chr, bool isPlayer)
     {
