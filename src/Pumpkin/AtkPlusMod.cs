@@ -8,6 +8,9 @@ namespace Pumpkin
 {
     public static partial class AtkPlusMod
     {
+        // File under StreamingAssets holding every character's attack data.
+        public const string FileName = "atkPlus";
+
         public static IDictionary<string, IDictionary<Tuple<string, FSharpOption<string>>, AtkPlus>> AiAtksDict
         {
             get { return Bootstrap.SkillDelegates.AtkPlusByNameAndOption; }

@@ -75,6 +75,26 @@ namespace Pumpkin
         {
             toBlackCore(Params[0]);
         }
+        /// <summary>
+        /// Stops any fade and sets the normal paint and exposure at once.
+        /// </summary>
+        public static void normalImm()
+        {
+            IsGrayOrBlack = false;
+            PaintTask.flag = false;
+            CSharpFunc.setCamPaint.Invoke(DistanceLimits.PaintValue);
+            CSharpFunc.setExposure.Invoke(NormalExposure);
+        }
+        /// <summary>
+        /// Stops any fade and sets the black screen at once.
+        /// </summary>
+        public static void blackImm()
+        {
+            IsGrayOrBlack = true;
+            PaintTask.flag = false;
+            CSharpFunc.setCamPaint.Invoke(1.5f);
+            CSharpFunc.setExposure.Invoke(0f);
+        }
         public static void toNormal()
         {
             if(IsGrayOrBlack)
