@@ -20,6 +20,9 @@ namespace Pumpkin
 
 		public static IDictionary<string, int> MapStepDict => Bootstrap.SceneSettings.RoomIndexByName;
 
+		// How near the meat pile counts as standing in it; the plainest reach, one unit either side.
+		internal const float MeatCheckDis = 1f;
+
 		public static void playStepSfxCore(string mapName, bool isTurn)
 		{
 			// An unknown mapName throws KeyNotFoundException from the dictionary lookup.
@@ -34,7 +37,7 @@ namespace Pumpkin
 		#region @internal
 		internal static void playStepSfx(bool isDemonOrGold, string mapName, bool isBtl, bool isTurn)
 		{
-			var pos = HeroMod.chr().bodyTfsData.dno.position.z;
+			var pos = HeroMod.chr().bodyTfsData.rootTf.position.z;
 			// The && order matters. isBtl is tested before TarChr.Value is read, so non-battle
 			// rooms never touch the target.
 			if (!isDemonOrGold
@@ -56,7 +59,7 @@ namespace Pumpkin
 		internal static Tuple<bool, float> blinkPos(FSharpOption<float> midPos, bool isFwd)
 		{
 			var c = HeroMod.chr();
-			var b = c.bodyTfsData.dno.position.z;
+			var b = c.bodyTfsData.rootTf.position.z;
 			// Upper bound for the jump. It is 5.001 only with GoldDaggerProc 2, outside the
 			// ossuary, in an empty room, and Room.Distance otherwise.
 			var lRoom = SaveData.GoldDaggerProc == 2 && !HeroMod.IsInOssuary.Invoke(null) && SaveData.curRoomObj().Equals(RoomObj.RoomEmpty) ? 5.001f : Room.Distance;
@@ -76,15 +79,21 @@ namespace Pumpkin
 		}
 		#endregion
 
+		// A blink is taken only while exploring, not once a fight has begun.
+		internal static bool blinkCond()
+		{
+			return BtlFlow.Step == StepIdx.Exploration;
+		}
+
 		public static bool isInMiddle()
 		{
 			// True within CheckDis of the room centre, which is 7.5 when Distance is 15.
-			return Math.Abs(HeroMod.chr().bodyTfsData.dno.position.z - Room.Distance * 0.5f) < DistanceLimits.CheckDis;
+			return Math.Abs(HeroMod.chr().bodyTfsData.rootTf.position.z - Room.Distance * 0.5f) < DistanceLimits.CheckDis;
 		}
 
 		public static bool isInMeat(bool isGold)
 		{
-			var pos = HeroMod.chr().bodyTfsData.dno.position.z;
+			var pos = HeroMod.chr().bodyTfsData.rootTf.position.z;
 			var meats = EffectPlayer.getOneObj(isGold ? "bloodExplosionGold" : "bloodExplosion");
 			return Math.Abs(pos - meats.transform.position.z) < MeatCheckDis;
 		}
@@ -92,7 +101,7 @@ namespace Pumpkin
 		public static bool isFaceDoor()
 		{
 			// Needs the hero facing right and within 0.4 of the room's far end.
-			return HeroMod.IsFwdRight && Math.Abs(HeroMod.chr().bodyTfsData.dno.position.z - Room.Distance) < 0.4f;
+			return HeroMod.IsFwdRight && Math.Abs(HeroMod.chr().bodyTfsData.rootTf.position.z - Room.Distance) < 0.4f;
 		}
 
 		public static void run(string mapName, RoomObj room)
