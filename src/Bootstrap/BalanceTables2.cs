@@ -133,19 +133,19 @@ namespace Bootstrap {
     internal static int Difficulty;
 
     static BalanceTables2() {
-      // Option levels. Each table holds one value per level of its settings row; level counts
-      // are not implied by the code and are the plainest that the value steps allow.
+      // Option levels. Each table holds one value per level of its settings row, eleven levels
+      // so that the default level 5 (OptionValue.Def*Lv) is the middle of each scale.
       Func<int, FSharpFunc<int, float>, float[]> levels = (n, f) => Utils.op_BarGreaterGreater(Enumerable.Range(0, n).ToArray(), f);
-      LevelScale = levels(7, new OptionValue.LinearValue015());
-      LevelBonus = levels(7, new OptionValue.LinearValue015());
-      LevelCost = levels(7, new OptionValue.LinearValue015());
-      LevelTime = levels(5, new OptionValue.LinearValue0225());
-      LevelReward = levels(5, new OptionValue.LinearValue0072());
-      WaveDelay = levels(10, new OptionValue.StepOneTenth());
-      WaveSize = levels(10, new OptionValue.LerpLowRange());
-      WaveSpeed = levels(10, new OptionValue.LerpMidRange());
-      WaveHealth = levels(10, new OptionValue.LerpHalfRange());
-      WaveGold = levels(10, new OptionValue.StepOneTenth());
+      LevelScale = levels(11, new OptionValue.LinearValue015());
+      LevelBonus = levels(11, new OptionValue.LinearValue015());
+      LevelCost = levels(11, new OptionValue.LinearValue015());
+      LevelTime = levels(11, new OptionValue.LinearValue0225());
+      LevelReward = levels(11, new OptionValue.LinearValue0072());
+      WaveDelay = levels(11, new OptionValue.StepOneTenth());
+      WaveSize = levels(11, new OptionValue.LerpLowRange());
+      WaveSpeed = levels(11, new OptionValue.LerpMidRange());
+      WaveHealth = levels(11, new OptionValue.LerpHalfRange());
+      WaveGold = levels(11, new OptionValue.StepOneTenth());
       // English first, so a first start shows English.
       ShopNames = new string[] { "eng", "chs", "tchs", "jp", "fra", "ger", "ita", "spa" };
       ShopIndex = ExtraTopLevelOperators.CreateDictionary(ArrayModule.MapIndexed(new OptionValue.TupleWithIndex(), ShopNames));

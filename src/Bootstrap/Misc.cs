@@ -159,9 +159,6 @@ namespace Pumpkin
 
     public static partial class GameCam
     {
-        // Nearest the camera comes to either end of the room; not implied by the code.
-        public const float CamDis = 3f;
-
         // Properties
         internal static Transform Cam
         {

@@ -9,9 +9,6 @@ namespace Pumpkin
 {
 	public static partial class OtherScene
 	{
-		// How near the remains the hero must stand; not implied by the code.
-		public const float MeatCheckDis = 1f;
-
 		public static float[] Params => Bootstrap.SceneSettings.DelayValues;
 
 		public static float[] StepVolumes => Bootstrap.SceneSettings.ScaleFactors;

@@ -15,7 +15,6 @@ namespace Pumpkin
         public const int LayerCnt = 4;
         public const int ObjCnt = 5;
         public const int OpenObjCnt = 3;
-        public const int TotalOpenCnt = LayerCnt * OpenObjCnt;
         public const int CoffinCnt = 2;
         public const int EvtCnt = 3;
         public const int RscCnt = 3;
