@@ -10,8 +10,8 @@ namespace Pumpkin
     {
         // A map is LayerCnt rows of ObjCnt rooms, OpenObjCnt of them open in each row, and every
         // open room takes one of the TotalOpenCnt rooms built for it. A map has two coffin rooms,
-        // its first room and one among its EvtCnt events. Sizes and counts are not implied by the
-        // code.
+        // its first room and one among its EvtCnt events. The sizes and the event and resource
+        // counts are not implied by the code.
         public const int LayerCnt = 4;
         public const int ObjCnt = 5;
         public const int OpenObjCnt = 3;
