@@ -30,18 +30,18 @@ namespace Bootstrap {
     internal static int CounterC;
 
     static BattleDefaults() {
-      LogStringHandler = new Pumpkin.BtlMode.bfq();
-      LogIntHandler = new Pumpkin.BtlMode.bfr();
+      LogStringHandler = new Pumpkin.BtlMode.EmptyStringHandler();
+      LogIntHandler = new Pumpkin.BtlMode.EmptyIntHandler();
       IsReady = false;
       EmptyTasks = new Pumpkin.TaskArr(new Pumpkin.Task[0]);
       PendingCharacter = null;
       SecondaryCharacter = null;
-      Pumpkin.FSharpFunc.holyAtk = new Pumpkin.BtlMode.bfs();
+      Pumpkin.FSharpFunc.holyAtk = new Pumpkin.BtlMode.ShowCrossPillarSkill();
       AtkLevelEntries =
           ArrayModule.Empty<Tuple<Tuple<String, FSharpOption<String>>, int>>();
       PendingAiObj = null;
       SecondaryAiObj = null;
-      UnitAction = new Pumpkin.BtlMode.bft();
+      UnitAction = new Pumpkin.BtlMode.RunEmptyUnitAction();
       IsPaused = false;
       DefaultAtkName = new Tuple<String, FSharpOption<String>>("", null);
       DefaultDelayA = 0f;
@@ -52,8 +52,8 @@ namespace Bootstrap {
           new Pumpkin.ColdTime(Pumpkin.DistanceLimits.CrystalCd);
       // Registers the record key during static setup, before any battle code reads it.
       Pumpkin.Utils.forRecord("肉体爆炸");
-      Pumpkin.FSharpFunc.toCrazy = new Pumpkin.BtlMode.bhw();
-      Pumpkin.FSharpFunc.setAiAndInput = new Pumpkin.BtlMode.bhx();
+      Pumpkin.FSharpFunc.toCrazy = new Pumpkin.BtlMode.CrazyModeSwitch();
+      Pumpkin.FSharpFunc.setAiAndInput = new Pumpkin.BtlMode.AiToggleAction();
     }
   }
 }

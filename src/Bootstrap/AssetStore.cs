@@ -88,13 +88,13 @@ namespace Bootstrap
 
             SetupActions = new FSharpFunc<Unit, Unit>[]
             {
-                new Pumpkin.Main.bw(), new Pumpkin.Main.bx(), new Pumpkin.Main.bz(), new Pumpkin.Main.ca(),
-                new Pumpkin.Main.cb(), new Pumpkin.Main.cc(), new Pumpkin.Main.ce(), new Pumpkin.Main.cf(),
-                new Pumpkin.Main.cg(), new Pumpkin.Main.ch(), new Pumpkin.Main.ci(), new Pumpkin.Main.cj(),
-                new Pumpkin.Main.ck(), new Pumpkin.Main.cl(), new Pumpkin.Main.cn(), new Pumpkin.Main.co(),
-                new Pumpkin.Main.cq()
+                new Pumpkin.Main.AniEvtLoader(), new Pumpkin.Main.AtkVecDataLoader(), new Pumpkin.Main.AtkPlusLoader(), new Pumpkin.Main.LangInit(),
+                new Pumpkin.Main.StartStoryTextInit(), new Pumpkin.Main.FxInit(), new Pumpkin.Main.SfxInit(), new Pumpkin.Main.MusicInit(),
+                new Pumpkin.Main.SkillInit(), new Pumpkin.Main.MapInit(), new Pumpkin.Main.BtlModeInit(), new Pumpkin.Main.GameCamInit(),
+                new Pumpkin.Main.ChrObjsInit(), new Pumpkin.Main.CheckJoystickTask(), new Pumpkin.Main.GameInputUpdateTask(), new Pumpkin.Main.ChrObjsUnload(),
+                new Pumpkin.Main.IconDifficultySetter()
             };
-            CameraActions = new FSharpFunc<Unit, Unit>[] { new Pumpkin.Main.cr() };
+            CameraActions = new FSharpFunc<Unit, Unit>[] { new Pumpkin.Main.IconInit() };
 
             IdleTaskA = Utils.empTask();
             IdleTaskB = Utils.empTask();

@@ -40,7 +40,7 @@ namespace Bootstrap {
 			new Tuple<Pumpkin.Element,float,float,Tuple<float,float>>(Pumpkin.Element.Decay, 18f, 0f, new Tuple<float,float>(0f, 0f)),
 			new Tuple<Pumpkin.Element,float,float,Tuple<float,float>>(Pumpkin.Element.HolyAtk, 0f, 0f, new Tuple<float,float>(3f, 15f)),
 		    },
-		    new Pumpkin.EnemyEleBuffMod.cun()));
+		    new Pumpkin.EnemyEleBuffMod.ElementBuffTupleMapper()));
 
 	    // Curse, Crazy and Decay: the same three rows above whose first float is 18, with the
 	    // other values zero.
@@ -97,12 +97,12 @@ namespace Bootstrap {
 			new Tuple<string,Pumpkin.Element[],Pumpkin.Element[]>("ass1", Ele0, Ele0),
 			new Tuple<string,Pumpkin.Element[],Pumpkin.Element[]>("assLeader", Ele0, Ele0),
 		    },
-		    new Pumpkin.EnemyEleBuffMod.cuq()));
+		    new Pumpkin.EnemyEleBuffMod.ChrDictEntryBuilder()));
 	    
 	    // Every BodyGift enum value, kept only where cuh accepts it. Adding an enum member puts it
 	    // here automatically unless cuh rejects it.
 	    FilteredBodyGifts = Pumpkin.Utils.filter<Pumpkin.BodyGift>()
-		.Invoke(new Pumpkin.BodyGiftMod.cuh())
+		.Invoke(new Pumpkin.BodyGiftMod.IsFilterableGiftFunc())
 		.Invoke(Pumpkin.Utils.enumVals<Pumpkin.BodyGift>());
 
 	    // The four base resources, converted by cui into ExtraMat values; the order of this array
@@ -111,17 +111,17 @@ namespace Bootstrap {
 		new[]{
 		    Pumpkin.BaseRsc.BoneDust, Pumpkin.BaseRsc.Herb, Pumpkin.BaseRsc.Heart, Pumpkin.BaseRsc.Crystal
 		},
-		new Pumpkin.BodyGiftMod.cui());
+		new Pumpkin.BodyGiftMod.ToExtraMatFunc());
 
 	    // Keyed by the ExtraMats list of BodyGiftMod rather than the ExtraMaterials array above,
 	    // so the two lists must agree for lookups by ExtraMaterials entries to find a key.
 	    GiftsByMaterial = (IDictionary<Pumpkin.ExtraMat,Pumpkin.BodyGift[]>)CreateDictionary<Pumpkin.ExtraMat,Pumpkin.BodyGift[]>(
-		    Pumpkin.Utils.op_BarGreaterGreater(Pumpkin.BodyGiftMod.ExtraMats, new Pumpkin.BodyGiftMod.cuk()));
+		    Pumpkin.Utils.op_BarGreaterGreater(Pumpkin.BodyGiftMod.ExtraMats, new Pumpkin.BodyGiftMod.GiftsForExtraMatFunc()));
 	    
 	    // BodyGiftMod.BodyGifts filtered by cul; this is a separate list from FilteredBodyGifts,
 	    // which starts from all enum values.
 	    AvailableBodyGifts = Microsoft.FSharp.Collections.ArrayModule.Filter<Pumpkin.BodyGift>(
-		    new Pumpkin.BodyGiftMod.cul(), Pumpkin.BodyGiftMod.BodyGifts);
+		    new Pumpkin.BodyGiftMod.IsNotAutoGiftFunc(), Pumpkin.BodyGiftMod.BodyGifts);
 	    
 	    // Each row is (attribute, lower bound, upper bound); cud builds the dictionary entry from
 	    // it. Keep lower ≤ upper: for example HpMax spans 120 to 300, a width of 180, while
@@ -142,14 +142,14 @@ namespace Bootstrap {
 			    new Tuple<Pumpkin.Attr,float,float>(Pumpkin.Attr.DashBwdDis, 0.95f, 1.35f),
 			    new Tuple<Pumpkin.Attr,float,float>(Pumpkin.Attr.RollDis, 2.2f, 2.3f),
 		    },
-		    new Pumpkin.ChrDataMod.cud()));
+		    new Pumpkin.ChrDataMod.ToRangePairFunc()));
 		
 	    // Built from ChrDataMod.ChrValueDict mapped by cue and copied into an array, so it follows
 	    // that source rather than the literal rows above; an attribute present in both tables may
 	    // have different bounds in each.
 	    ChrValueRanges = (IDictionary<Pumpkin.Attr,Tuple<float,float>>)CreateDictionary<Pumpkin.Attr,Tuple<float,float>>(
 			Pumpkin.Utils.toArray<Tuple<Pumpkin.Attr,Tuple<float,float>>>().Invoke(
-			    Microsoft.FSharp.Collections.SeqModule.Map(new Pumpkin.ChrDataMod.cue(), Pumpkin.ChrDataMod.ChrValueDict)));
+			    Microsoft.FSharp.Collections.SeqModule.Map(new Pumpkin.ChrDataMod.MakeRangeDiffFunc(), Pumpkin.ChrDataMod.ChrValueDict)));
 
 	    // Left empty here; these two are not readonly and must be set elsewhere before they are
 	    // read.
@@ -157,23 +157,23 @@ namespace Bootstrap {
 	    CharacterAis = null;
 	    // Every callback slot gets a default function object, so a slot is non-null after this
 	    // constructor even if nothing else assigns it.
-	    CreateChildObject = new Pumpkin.FSharpFunc.ctm();
-	    PairAction = new Pumpkin.FSharpFunc.ctn();
-	    StartAction = new Pumpkin.FSharpFunc.cto();
-	    StopAction = new Pumpkin.FSharpFunc.ctp();
-	    ResetAction = new Pumpkin.FSharpFunc.ctq();
-	    PauseAction = new Pumpkin.FSharpFunc.ctr();
-	    ResumeAction = new Pumpkin.FSharpFunc.cts();
-	    ClearAction = new Pumpkin.FSharpFunc.ctt();
-	    FinishAction = new Pumpkin.FSharpFunc.ctu();
-	    ApplyElementAction = new Pumpkin.FSharpFunc.ctv();
-	    SetFlagAction = new Pumpkin.FSharpFunc.ctw();
-	    SetEnabledAction = new Pumpkin.FSharpFunc.ctx();
-	    RemoveElementAction = new Pumpkin.FSharpFunc.cty();
-	    ShowTutorialAction = new Pumpkin.FSharpFunc.ctz();
-	    CheckCondition = new Pumpkin.FSharpFunc.cua();
-	    MoveToAction = new Pumpkin.FSharpFunc.cub();
-	    ResizeAction = new Pumpkin.FSharpFunc.cuc();
+	    CreateChildObject = new Pumpkin.FSharpFunc.ShowLoopFxFunc();
+	    PairAction = new Pumpkin.FSharpFunc.ShowDmgedPartFunc();
+	    StartAction = new Pumpkin.FSharpFunc.EndCamDarkFunc();
+	    StopAction = new Pumpkin.FSharpFunc.RefreshSelChrsFunc();
+	    ResetAction = new Pumpkin.FSharpFunc.BigBoneBreakFunc();
+	    PauseAction = new Pumpkin.FSharpFunc.StopBottomMenuUiFunc();
+	    ResumeAction = new Pumpkin.FSharpFunc.RefreshBottomMenuImgUiFunc();
+	    ClearAction = new Pumpkin.FSharpFunc.RunSelChrsUiFunc();
+	    FinishAction = new Pumpkin.FSharpFunc.ReduceBoneInjCntFunc();
+	    ApplyElementAction = new Pumpkin.FSharpFunc.ReduceEleCntFunc();
+	    SetFlagAction = new Pumpkin.FSharpFunc.ToCrazyFunc();
+	    SetEnabledAction = new Pumpkin.FSharpFunc.SetAiAndInputFunc();
+	    RemoveElementAction = new Pumpkin.FSharpFunc.RunElementTutFunc();
+	    ShowTutorialAction = new Pumpkin.FSharpFunc.RunOtherTutFunc();
+	    CheckCondition = new Pumpkin.FSharpFunc.IsCaveRoomFunc();
+	    MoveToAction = new Pumpkin.FSharpFunc.HolyAtkFunc();
+	    ResizeAction = new Pumpkin.FSharpFunc.OpenDecompUiFunc();
 	}
 
         /// <summary>

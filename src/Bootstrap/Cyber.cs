@@ -98,41 +98,40 @@ namespace Bootstrap
             SharedData.NewLine = line;
             // Parsing is split into a try-parse stage and a conversion stage. ParseIntOption
             // chains the two, so a string that fails to parse gives None rather than throwing.
-            FSharpFunc<string, Tuple<bool, int>> intTryParse = new Utils.dcg();
-            FSharpFunc<Tuple<bool, int>, FSharpOption<int>> intToOption = new Utils.dch();
-            SharedData.ParseIntOption = new Utils.dci(intTryParse, intToOption);
+            FSharpFunc<string, Tuple<bool, int>> intTryParse = new Utils.IntTryParse();
+            FSharpFunc<Tuple<bool, int>, FSharpOption<int>> intToOption = new Utils.TryResultToOption<int>();
+            SharedData.ParseIntOption = new Utils.ComposedFunc<string, Tuple<bool, int>, FSharpOption<int>>(intTryParse, intToOption);
             // Same two-stage shape as the int parser, but producing an optional float.
-            FSharpFunc<string, Tuple<bool, float>> floatTryParse = new Utils.dcj();
-            FSharpFunc<Tuple<bool, float>, FSharpOption<float>> floatToOption = new Utils.dck();
-            SharedData.ParseFloatOption = new Utils.dcl(floatTryParse, floatToOption);
+            FSharpFunc<string, Tuple<bool, float>> floatTryParse = new Utils.FloatTryParse();
+            FSharpFunc<Tuple<bool, float>, FSharpOption<float>> floatToOption = new Utils.TryResultToOption<float>();
+            SharedData.ParseFloatOption = new Utils.ComposedFunc<string, Tuple<bool, float>, FSharpOption<float>>(floatTryParse, floatToOption);
             // The segment interpolator receives a pair of points from each end together with a
             // float parameter. InterpolateSegment takes the segment array first and the parameter
             // second.
-            FSharpFunc<Tuple<Tuple<Vector3, Vector3>, Tuple<Vector3, Vector3>, float>, Tuple<Vector3, Vector3>> segmentLerp = new Utils.dcm();
-            SharedData.InterpolateSegment = new Utils.dcn(segmentLerp);
+            FSharpFunc<Tuple<Tuple<Vector3, Vector3>, Tuple<Vector3, Vector3>, float>, Tuple<Vector3, Vector3>> segmentLerp = new Utils.SegmentLerp();
+            SharedData.InterpolateSegment = new Utils.ArrGet01Sampler<Tuple<Vector3, Vector3>>(segmentLerp);
             // Each Sample*Curve closure is built from an element-wise interpolator taking (from,
             // to, t). The curve array is applied first and the float parameter second. How an
             // empty array or an out-of-range parameter is handled depends on the wrapped Utils
             // closure.
-            FSharpFunc<Tuple<float, float, float>, float> floatLerp = new Utils.dco();
-            SharedData.SampleFloatCurve = new Utils.dcp(floatLerp);
-            FSharpFunc<Tuple<Vector3, Vector3, float>, Vector3> vector3Lerp = new Utils.dcq();
-            SharedData.SampleVector3Curve = new Utils.dcr(vector3Lerp);
-            FSharpFunc<Tuple<Vector4, Vector4, float>, Vector4> vector4Lerp = new Utils.dcs();
-            SharedData.SampleVector4Curve = new Utils.dct(vector4Lerp);
+            FSharpFunc<Tuple<float, float, float>, float> floatLerp = new Utils.FloatLerp();
+            SharedData.SampleFloatCurve = new Utils.ArrGet01Sampler<float>(floatLerp);
+            FSharpFunc<Tuple<Vector3, Vector3, float>, Vector3> vector3Lerp = new Utils.Vector3LerpFunc();
+            SharedData.SampleVector3Curve = new Utils.ArrGet01Sampler<Vector3>(vector3Lerp);
+            FSharpFunc<Tuple<Vector4, Vector4, float>, Vector4> vector4Lerp = new Utils.Vector4LerpFunc();
+            SharedData.SampleVector4Curve = new Utils.ArrGet01Sampler<Vector4>(vector4Lerp);
             // Quaternions get a separate interpolator so they can be blended differently from
             // plain vectors.
-            FSharpFunc<Tuple<Quaternion, Quaternion, float>, Quaternion> quaternionLerp = new Utils.dcu();
-            SharedData.SampleQuaternionCurve = new Utils.dcv(quaternionLerp);
-            FSharpFunc<Tuple<Color, Color, float>, Color> colorLerp = new Utils.dcw();
-            SharedData.SampleColorCurve = new Utils.dcx(colorLerp);
-            // Shrink, Grow and Fade all receive 0f as their construction argument. Their behaviour
-            // comes from the Utils closure type, not from this value.
-            SharedData.Vector3Shrink = new Utils.ddi(0f);
-            SharedData.Vector3Grow = new Utils.ddj(0f);
-            SharedData.Vector3Fade = new Utils.ddk(0f);
-            // FloatFlip is built with -1f, which is passed straight to its Utils closure.
-            SharedData.FloatFlip = new Utils.ddl(-1f);
+            FSharpFunc<Tuple<Quaternion, Quaternion, float>, Quaternion> quaternionLerp = new Utils.QuaternionLerpFunc();
+            SharedData.SampleQuaternionCurve = new Utils.ArrGet01Sampler<Quaternion>(quaternionLerp);
+            FSharpFunc<Tuple<Color, Color, float>, Color> colorLerp = new Utils.ColorLerpFunc();
+            SharedData.SampleColorCurve = new Utils.ArrGet01Sampler<Color>(colorLerp);
+            // Each sets one coordinate of a vector to 0f: Shrink the y, Grow the x and Fade the z.
+            SharedData.Vector3Shrink = new Utils.ChgYFunc(0f);
+            SharedData.Vector3Grow = new Utils.ChgXFunc(0f);
+            SharedData.Vector3Fade = new Utils.ChgZFunc(0f);
+            // FloatFlip multiplies by -1f.
+            SharedData.FloatFlip = new Utils.FloatTimes(-1f);
             // The three direction sets are built once and shared. Callers should treat the arrays
             // as read-only, because a write through any reference changes them for every user.
             SharedData.Directions8 = Utils.dirs(8);
@@ -241,6 +240,64 @@ namespace Pumpkin
         Mage9 = 1009,
         Mage10 = 1010,
         Mage11 = 1011,
+        // Numbered after the cases above, in a block of their own.
+        AbsorbLeft = 1100,
+        AbsorbRight = 1101,
+        AbsorbSoul = 1102,
+        AbsorbSoulLoop = 1103,
+        AtkAnticCharging = 1104,
+        AtkAnticTransferring = 1105,
+        AtkJp = 1106,
+        AtkLf = 1107,
+        AtkNt = 1108,
+        AtkUpd = 1109,
+        BackStep = 1110,
+        BackStepLong = 1111,
+        Blink = 1112,
+        DashBack = 1113,
+        DashBwd = 1114,
+        DashForward = 1115,
+        DashFwd = 1116,
+        Def = 1117,
+        DemonStepBwd = 1118,
+        DemonStepFwd = 1119,
+        DestroyLeft = 1120,
+        DestroyRight = 1121,
+        DgeBwd = 1122,
+        Dodge = 1123,
+        Flip = 1124,
+        GetUp = 1125,
+        GuardNormal = 1126,
+        HitHeadLeft = 1127,
+        HitHeadMid = 1128,
+        HitHeadRight = 1129,
+        Idle1 = 1130,
+        Idle2 = 1131,
+        Jump = 1132,
+        NA = 1133,
+        NearAtkFireCircle = 1134,
+        NearAtkFullScreen = 1135,
+        NearAtkHalfScreen = 1136,
+        NearAtkStrikeYellow = 1137,
+        RaiseHand = 1138,
+        RaiseHandSmall = 1139,
+        Roll = 1140,
+        Roll45L = 1141,
+        Roll45R = 1142,
+        RollInPlaceL = 1143,
+        RollInPlaceR = 1144,
+        ShowBodyLeft = 1145,
+        ShowBodyRight = 1146,
+        SoulAtk = 1147,
+        Teleport = 1148,
+        TeleportReady = 1149,
+        TurnLeft180 = 1150,
+        TurnLeft90 = 1151,
+        TurnRight180 = 1152,
+        TurnRight90 = 1153,
+        Walk = 1154,
+        WalkBackward = 1155,
+        WalkForward = 1156,
         None = 99999,
     }
 
@@ -283,6 +340,9 @@ namespace Pumpkin
         ExpGain = 800,
         DecompDef = 801,
         Rational = 1000,
+        Atk = 1001,
+        Def = 1002,
+        BuffAtk = 1003,
     }
 
     public enum BackOssuaryStat
@@ -293,6 +353,16 @@ namespace Pumpkin
         TeleportByPortal,
         BackSafe,
         Book,
+        Abandon,
+        BackBook,
+        BackBth,
+        BackDie,
+        BackDoor0,
+        BackSucc,
+        BackTwr,
+        Backing,
+        SaveBack,
+        Suc,
     }
 
     public enum BaseRsc
@@ -314,6 +384,14 @@ namespace Pumpkin
         Blood = 15,
         HeroSoul = 20,
         Acid = 21,
+        BroadSword = 22,
+        IronShield = 23,
+        Cloth = 24,
+        TaigaWood = 25,
+        Wood = 26,
+        SilverRing = 27,
+        Leather = 28,
+        Ammo = 29,
     }
 
     public enum BloodTyp
@@ -321,6 +399,9 @@ namespace Pumpkin
         Slash,
         Stab,
         Explosion,
+        // Ordinary hits bleed as slashes: the blood effects tell only Slash, Stab and Explosion
+        // apart.
+        Normal = Slash,
     }
 
     public enum BodyGift
@@ -359,6 +440,8 @@ namespace Pumpkin
         parry,
         goodParry,
         dizzy,
+        Atked,
+        Nrm,
     }
 
     public enum CheckTyp
@@ -402,14 +485,19 @@ namespace Pumpkin
         Lightning,
         Corrosion,
         /// <summary>
-        /// The numbering skips 4 after Corrosion, so Holy, Tear, Crazy and Decay take 6 to 9.
-        /// HolyAtk starts a separate range at 100, followed by SelfExplosion at 101.
+        /// The numbering skips 4 after Corrosion, so Holy, Tear, Crazy and Decay take 6 to 9, and
+        /// Bleeding, Poisoned, Electricity and Caustic 10 to 13. HolyAtk starts a separate range
+        /// at 100, followed by SelfExplosion at 101.
         /// </summary>
         Curse = 5,
         Holy,
         Tear,
         Crazy,
         Decay,
+        Bleeding,
+        Poisoned,
+        Electricity,
+        Caustic,
         HolyAtk = 100,
         SelfExplosion,
     }

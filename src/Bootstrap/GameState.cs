@@ -125,7 +125,7 @@ namespace Bootstrap
       EquipGroups = ArrayModule.Empty<EquipKey[]>();
       EquipTableAll = null;
       EquipKeys = ArrayModule.Empty<EquipKey>();
-      NextIconIndex = new Pumpkin.Icon.cgk();
+      NextIconIndex = new Pumpkin.Icon.DifficultyZeroFunc();
 
       // Worth of each base resource in one fixed table, for example Potion at 10 is worth 2.5
       // times Iron at 4. CreateDictionary gives a read-only dictionary and throws on a duplicate
@@ -158,12 +158,12 @@ namespace Bootstrap
       // AllWorths joins the box worths with OtherWorths into one dictionary. If a resource shows
       // up in both, CreateDictionary throws and the static constructor fails.
       KeyValuePair<Pumpkin.BaseRsc, int>[] boxWorths = Pumpkin.Utils.toArray<KeyValuePair<Pumpkin.BaseRsc, int>>().Invoke(Pumpkin.WorthMod.BoxWorthDict);
-      Tuple<Pumpkin.BaseRsc, int>[] boxWorthPairs = Pumpkin.Utils.op_BarGreaterGreater<KeyValuePair<Pumpkin.BaseRsc, int>, Tuple<Pumpkin.BaseRsc, int>>(boxWorths, new Pumpkin.WorthMod.cfu());
+      Tuple<Pumpkin.BaseRsc, int>[] boxWorthPairs = Pumpkin.Utils.op_BarGreaterGreater<KeyValuePair<Pumpkin.BaseRsc, int>, Tuple<Pumpkin.BaseRsc, int>>(boxWorths, new Pumpkin.WorthMod.PairToTuple());
       AllWorths = ExtraTopLevelOperators.CreateDictionary<Pumpkin.BaseRsc, int>(Pumpkin.Utils.op_PlusPlus<Tuple<Pumpkin.BaseRsc, int>>(boxWorthPairs, Pumpkin.WorthMod.OtherWorths));
 
       // op_DotDotGreater builds an array of the given length, here 4, from the function it is
       // passed.
-      WorthSteps = Pumpkin.Utils.op_DotDotGreater<int>(4, new Pumpkin.WorthMod.cfv());
+      WorthSteps = Pumpkin.Utils.op_DotDotGreater<int>(4, new Pumpkin.WorthMod.WorthScaler());
 
       // These are relative weights, not probabilities, so they need not sum to 1. Here the total
       // is 4.7, which gives Potion 1.2 / 4.7, about 26 percent, and Stone 0.1 / 4.7, about 2
@@ -185,15 +185,15 @@ namespace Bootstrap
       // BoxChcs. Each entry is then mapped by cga to add an int as a third element.
       Tuple<Pumpkin.BaseRsc, int>[] otherWorths = Pumpkin.WorthMod.OtherWorths;
       FSharpFunc<FSharpFunc<Tuple<Pumpkin.BaseRsc, int>, bool>, FSharpFunc<Tuple<Pumpkin.BaseRsc, int>[], Tuple<Pumpkin.BaseRsc, int>[]>> filter = Pumpkin.Utils.filter<Tuple<Pumpkin.BaseRsc, int>>();
-      FSharpFunc<Tuple<Pumpkin.BaseRsc, int>, Pumpkin.BaseRsc> resourceOf = new Pumpkin.WorthMod.cfw();
-      FSharpFunc<Pumpkin.BaseRsc, bool> bloodCheck = new Pumpkin.WorthMod.cfx(Pumpkin.BaseRsc.Blood);
+      FSharpFunc<Tuple<Pumpkin.BaseRsc, int>, Pumpkin.BaseRsc> resourceOf = new Pumpkin.WorthMod.TupleFirstSelector();
+      FSharpFunc<Pumpkin.BaseRsc, bool> bloodCheck = new Pumpkin.WorthMod.ResourceNotEqual(Pumpkin.BaseRsc.Blood);
       Tuple<RscChoice, float>[] otherChoices = Pumpkin.Utils.op_BarGreaterGreater<Tuple<Pumpkin.BaseRsc, int>, Tuple<RscChoice, float>>(
-        filter.Invoke(new Pumpkin.WorthMod.cfy(resourceOf, bloodCheck)).Invoke(otherWorths),
-        new Pumpkin.WorthMod.cfz());
+        filter.Invoke(new Pumpkin.WorthMod.ComposedPredicate(resourceOf, bloodCheck)).Invoke(otherWorths),
+        new Pumpkin.WorthMod.ChoiceWithChance());
       Tuple<RscChoice, float>[] boneChoice = { Tuple.Create(RscChoice.NewChoice2Of2("bone"), 0.1f) };
       DropChoices = Pumpkin.Utils.op_BarGreaterGreater<Tuple<RscChoice, float>, Tuple<RscChoice, float, int>>(
         Pumpkin.Utils.op_PlusPlus<Tuple<RscChoice, float>>(Pumpkin.Utils.op_PlusPlus<Tuple<RscChoice, float>>(otherChoices, boneChoice), Pumpkin.WorthMod.BoxChcs),
-        new Pumpkin.WorthMod.cga());
+        new Pumpkin.WorthMod.ChoiceWithWorth());
 
       // BoxChooser is built from BoxChcs only. The other choices and "bone" that go into
       // DropChoices are not part of it.
@@ -241,17 +241,17 @@ namespace Bootstrap
       // arrInverse is applied to the GiftCntDict keys before the gifts are mapped.
       string[] giftNames = Pumpkin.Utils.arrInverse<string>(Pumpkin.Utils.toArray<string>().Invoke(Pumpkin.DistanceLimits.GiftCntDict.Keys));
       GiftCounts = ExtraTopLevelOperators.CreateDictionary<string, int[]>(
-        Pumpkin.Utils.op_BarGreaterGreater<string, Tuple<string, int[]>>(giftNames, new Pumpkin.SaveData.cct()));
+        Pumpkin.Utils.op_BarGreaterGreater<string, Tuple<string, int[]>>(giftNames, new Pumpkin.SaveData.ChrRecordEntryFactory()));
 
       // This copies into a mutable Dictionary so the counters can change during play. The
       // read-only table made by CreateDictionary stays unchanged.
       GiftCounters = new Dictionary<string, int>(ExtraTopLevelOperators.CreateDictionary<string, int>(
-        SeqModule.Map<KeyValuePair<string, int>, Tuple<string, int>>(new Pumpkin.SaveData.ccu(), Pumpkin.DistanceLimits.GiftCntDict)));
+        SeqModule.Map<KeyValuePair<string, int>, Tuple<string, int>>(new Pumpkin.SaveData.GiftProcRollPair(), Pumpkin.DistanceLimits.GiftCntDict)));
 
       // Only one int per BloodObj is kept from BloodObjDict's triple of arrays. ccw picks which
       // one.
       BloodObjCounts = new Dictionary<Pumpkin.BloodObj, int>(ExtraTopLevelOperators.CreateDictionary<Pumpkin.BloodObj, int>(
-        SeqModule.Map<KeyValuePair<Pumpkin.BloodObj, Tuple<int[], int[], int[]>>, Tuple<Pumpkin.BloodObj, int>>(new Pumpkin.SaveData.ccw(), Pumpkin.DistanceLimits.BloodObjDict)));
+        SeqModule.Map<KeyValuePair<Pumpkin.BloodObj, Tuple<int[], int[], int[]>>, Tuple<Pumpkin.BloodObj, int>>(new Pumpkin.SaveData.BloodRollPair(), Pumpkin.DistanceLimits.BloodObjDict)));
 
       RoomIndex = 0;
       FloorIndex = 0;
@@ -265,13 +265,13 @@ namespace Bootstrap
       EventQueue = new List<Tuple<Pumpkin.GameEvent, int[]>>();
       DayCountMax = Pumpkin.DistanceLimits.InitDayCntMax;
       // There are four save slots, and ccy builds each one as an (int, string, string) triple.
-      SaveSlots = Pumpkin.Utils.op_DotDotGreater<Tuple<int, string, string>>(4, new Pumpkin.SaveData.ccy());
+      SaveSlots = Pumpkin.Utils.op_DotDotGreater<Tuple<int, string, string>>(4, new Pumpkin.SaveData.ZeroLabelTriple());
       SaveSlotIndex = 0;
       ItemCounts = ArrayModule.Empty<Tuple<string, int>>();
       BodyGifts = ArrayModule.Empty<Tuple<string, Pumpkin.BodyGift[]>>();
       UnlockedNames = ArrayModule.Empty<string>();
       // There are five EquipPlus sets, with EquipPlusIndex choosing among them starting from 0.
-      EquipPlusSets = Pumpkin.Utils.op_DotDotGreater<Pumpkin.EquipPlus[]>(5, new Pumpkin.SaveData.ccz());
+      EquipPlusSets = Pumpkin.Utils.op_DotDotGreater<Pumpkin.EquipPlus[]>(5, new Pumpkin.SaveData.EmptyEquipArray());
       EquipPlusIndex = 0;
       ChrPlusList = new List<Pumpkin.ChrPlus>();
       EquipPlusList = new List<Pumpkin.EquipPlus>();
@@ -282,7 +282,7 @@ namespace Bootstrap
       // Every BaseRsc enum value gets an entry, so the indexer never misses for a defined
       // resource.
       Resources = new Dictionary<Pumpkin.BaseRsc, int>(ExtraTopLevelOperators.CreateDictionary<Pumpkin.BaseRsc, int>(
-        Pumpkin.Utils.op_BarGreaterGreater<Pumpkin.BaseRsc, Tuple<Pumpkin.BaseRsc, int>>(Pumpkin.Utils.enumVals<Pumpkin.BaseRsc>(), new Pumpkin.SaveData.cdh())));
+        Pumpkin.Utils.op_BarGreaterGreater<Pumpkin.BaseRsc, Tuple<Pumpkin.BaseRsc, int>>(Pumpkin.Utils.enumVals<Pumpkin.BaseRsc>(), new Pumpkin.SaveData.BaseRscPairFactory())));
 
       Boxes = new List<Tuple<Pumpkin.BoxObj, int>>();
       OpenedBoxes = new List<Tuple<Pumpkin.BoxObj, int>>();
@@ -291,7 +291,7 @@ namespace Bootstrap
       // There is one entry per name in BossChrs. A boss name listed twice would make
       // CreateDictionary throw.
       BossDefeated = new Dictionary<string, bool>(ExtraTopLevelOperators.CreateDictionary<string, bool>(
-        Pumpkin.Utils.op_BarGreaterGreater<string, Tuple<string, bool>>(Pumpkin.DistanceLimits.BossChrs, new Pumpkin.SaveData.cdi())));
+        Pumpkin.Utils.op_BarGreaterGreater<string, Tuple<string, bool>>(Pumpkin.DistanceLimits.BossChrs, new Pumpkin.SaveData.StringFalsePairFactory())));
 
       ActiveBuff = null;
       // This reads HeroStatValue and discards the result.
@@ -299,15 +299,15 @@ namespace Bootstrap
       Maps = ArrayModule.Empty<Pumpkin.MapInfo>();
       // These assign shared function slots that live on Pumpkin.FSharpFunc rather than on
       // GameState.
-      Pumpkin.FSharpFunc.isCaveRoom = new Pumpkin.SaveData.cdj();
+      Pumpkin.FSharpFunc.isCaveRoom = new Pumpkin.SaveData.MapIsCaveRoom();
       TowerMaps = ArrayModule.Empty<Pumpkin.TowerMap>();
       TowerIndex = 0;
       TowerPosition = new Tuple<int, int>(0, 0);
       TowerFloor = 0;
       // The three tower arrays are all sized by TowerStageCnt, so they index the same stages.
-      TowerCleared = Pumpkin.Utils.op_DotDotGreater<bool[]>(Pumpkin.DistanceLimits.TowerStageCnt, new Pumpkin.SaveData.cdl());
-      TowerUnlocked = Pumpkin.Utils.op_DotDotGreater<bool>(Pumpkin.DistanceLimits.TowerStageCnt, new Pumpkin.SaveData.cdo());
-      TowerBest = Pumpkin.Utils.op_DotDotGreater<int>(Pumpkin.DistanceLimits.TowerStageCnt, new Pumpkin.SaveData.cdp());
+      TowerCleared = Pumpkin.Utils.op_DotDotGreater<bool[]>(Pumpkin.DistanceLimits.TowerStageCnt, new Pumpkin.SaveData.NoLastSceneFlags());
+      TowerUnlocked = Pumpkin.Utils.op_DotDotGreater<bool>(Pumpkin.DistanceLimits.TowerStageCnt, new Pumpkin.SaveData.AlwaysFalse());
+      TowerBest = Pumpkin.Utils.op_DotDotGreater<int>(Pumpkin.DistanceLimits.TowerStageCnt, new Pumpkin.SaveData.MinusOne());
       NamedCounters = new Dictionary<string, int>();
       EventCounts = new Dictionary<Pumpkin.GameEvent, int>();
       Combo = 0;
@@ -322,13 +322,13 @@ namespace Bootstrap
 
       // Each of these tutorial and element maps has an entry for every enum value.
       OtherTutsDone = new Dictionary<Pumpkin.OtherTutTyp, bool>(ExtraTopLevelOperators.CreateDictionary<Pumpkin.OtherTutTyp, bool>(
-        Pumpkin.Utils.op_BarGreaterGreater<Pumpkin.OtherTutTyp, Tuple<Pumpkin.OtherTutTyp, bool>>(Pumpkin.Utils.enumVals<Pumpkin.OtherTutTyp>(), new Pumpkin.SaveData.cdr())));
+        Pumpkin.Utils.op_BarGreaterGreater<Pumpkin.OtherTutTyp, Tuple<Pumpkin.OtherTutTyp, bool>>(Pumpkin.Utils.enumVals<Pumpkin.OtherTutTyp>(), new Pumpkin.SaveData.OtherTutTruePair())));
 
       ElementsSeen = new Dictionary<Pumpkin.Element, bool>(ExtraTopLevelOperators.CreateDictionary<Pumpkin.Element, bool>(
-        Pumpkin.Utils.op_BarGreaterGreater<Pumpkin.Element, Tuple<Pumpkin.Element, bool>>(Pumpkin.Utils.enumVals<Pumpkin.Element>(), new Pumpkin.SaveData.cds())));
+        Pumpkin.Utils.op_BarGreaterGreater<Pumpkin.Element, Tuple<Pumpkin.Element, bool>>(Pumpkin.Utils.enumVals<Pumpkin.Element>(), new Pumpkin.SaveData.ElementTutTruePair())));
 
       FightTutsDone = new Dictionary<Pumpkin.FightTutTyp, bool>(ExtraTopLevelOperators.CreateDictionary<Pumpkin.FightTutTyp, bool>(
-        Pumpkin.Utils.op_BarGreaterGreater<Pumpkin.FightTutTyp, Tuple<Pumpkin.FightTutTyp, bool>>(Pumpkin.Utils.enumVals<Pumpkin.FightTutTyp>(), new Pumpkin.SaveData.cdw())));
+        Pumpkin.Utils.op_BarGreaterGreater<Pumpkin.FightTutTyp, Tuple<Pumpkin.FightTutTyp, bool>>(Pumpkin.Utils.enumVals<Pumpkin.FightTutTyp>(), new Pumpkin.SaveData.FightTutTruePair())));
 
       SpeedSetting = 2;
       QualitySetting = 2;
@@ -345,12 +345,12 @@ namespace Bootstrap
         Pumpkin.Element.Holy
       };
       ElementCounts = new Dictionary<Pumpkin.Element, int>(ExtraTopLevelOperators.CreateDictionary<Pumpkin.Element, int>(
-        Pumpkin.Utils.op_BarGreaterGreater<Pumpkin.Element, Tuple<Pumpkin.Element, int>>(countedElements, new Pumpkin.SaveData.cdx())));
+        Pumpkin.Utils.op_BarGreaterGreater<Pumpkin.Element, Tuple<Pumpkin.Element, int>>(countedElements, new Pumpkin.SaveData.ElementCountOnePair())));
 
       // These set the reduce functions in the same shared slots as isCaveRoom above.
-      Pumpkin.FSharpFunc.ReduceBoneInjCnt = new Pumpkin.SaveData.cdy();
-      Pumpkin.FSharpFunc.ReduceEleCnt = new Pumpkin.SaveData.cdz();
-      MapRefresh = new Pumpkin.MapMod.ccg();
+      Pumpkin.FSharpFunc.ReduceBoneInjCnt = new Pumpkin.SaveData.DecrementBoneInjLvUp();
+      Pumpkin.FSharpFunc.ReduceEleCnt = new Pumpkin.SaveData.DecrementIsFstEle();
+      MapRefresh = new Pumpkin.MapMod.BoolSink();
       Panels = null;
       UiBundle = null;
       Prefabs = new Dictionary<string, GameObject>();

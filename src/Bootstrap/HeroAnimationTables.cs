@@ -211,16 +211,16 @@ namespace Bootstrap
       // 0.769 on the 0 to 1 scale is about 196 out of 255 for the green channel.
       global::UnityEngine.Color goldColor = new global::UnityEngine.Color(1f, 0.769f, 0f);
       GoldColor = goldColor;
-      IdleCheck = new global::Pumpkin.HeroMod.baj();
-      StartAction = new global::Pumpkin.HeroMod.bak();
-      StopAction = new global::Pumpkin.HeroMod.bam();
-      TurnAction = new global::Pumpkin.HeroMod.ban();
-      WalkAction = new global::Pumpkin.HeroMod.bao();
-      BlinkAction = new global::Pumpkin.HeroMod.bap();
-      PickaxeAction = new global::Pumpkin.HeroMod.baq();
-      ChopAction = new global::Pumpkin.HeroMod.bar();
-      AbsorbAction = new global::Pumpkin.HeroMod.bas();
-      TeleportAction = new global::Pumpkin.HeroMod.bat();
+      IdleCheck = new global::Pumpkin.HeroMod.ConstFalseCondition();
+      StartAction = new global::Pumpkin.HeroMod.NoOpCallbackA();
+      StopAction = new global::Pumpkin.HeroMod.NoOpCallbackB();
+      TurnAction = new global::Pumpkin.HeroMod.NoOpCallbackC();
+      WalkAction = new global::Pumpkin.HeroMod.NoOpCallbackD();
+      BlinkAction = new global::Pumpkin.HeroMod.NoOpCallbackE();
+      PickaxeAction = new global::Pumpkin.HeroMod.NoOpCallbackF();
+      ChopAction = new global::Pumpkin.HeroMod.NoOpCallbackG();
+      AbsorbAction = new global::Pumpkin.HeroMod.NoOpCallbackH();
+      TeleportAction = new global::Pumpkin.HeroMod.NoOpCallbackI();
       // A fixed negative height used as a depth for falling.
       FallDepth = -100f;
       float[] shakeTimes = new float[] {0f, 0.4f, 1f};
@@ -251,78 +251,78 @@ namespace Bootstrap
       // baz receives false as its starting flag. The resulting function is stored in a readonly
       // field, so this instance lives for the whole run.
       bool initialState = false;
-      global::Pumpkin.HeroMod.baz aniChanged = new global::Pumpkin.HeroMod.baz(initialState);
+      global::Pumpkin.HeroMod.PlayCoreAction aniChanged = new global::Pumpkin.HeroMod.PlayCoreAction(initialState);
       OnAniChanged = aniChanged;
       // A null FSharpOption is how F# represents None. bba therefore starts with no position.
       global::Microsoft.FSharp.Core.FSharpOption<global::UnityEngine.Vector3> noChangedPosition = null;
-      global::Pumpkin.HeroMod.bba flagChanged = new global::Pumpkin.HeroMod.bba(noChangedPosition);
+      global::Pumpkin.HeroMod.Rotate180Action flagChanged = new global::Pumpkin.HeroMod.Rotate180Action(noChangedPosition);
       OnFlagChanged = flagChanged;
       // Five factors falling in equal steps of 0.2, from 1 down to 0.2. Index 0 gives the full
       // value and index 4 gives one fifth of it.
       float[] chopFactors = new float[] {1f, 0.8f, 0.6f, 0.4f, 0.2f};
       ChopFactors = chopFactors;
-      ResetAction = new global::Pumpkin.HeroMod.bbb();
+      ResetAction = new global::Pumpkin.HeroMod.NoOpCallbackJ();
       // Likewise None for bbg. This keeps OnFlagSet in the same starting state as OnFlagChanged.
       global::Microsoft.FSharp.Core.FSharpOption<global::UnityEngine.Vector3> noSetPosition = null;
-      global::Pumpkin.HeroMod.bbg flagSet = new global::Pumpkin.HeroMod.bbg(noSetPosition);
+      global::Pumpkin.HeroMod.Rotate90Action flagSet = new global::Pumpkin.HeroMod.Rotate90Action(noSetPosition);
       OnFlagSet = flagSet;
       FinishTask = global::Pumpkin.Utils.empTask();
       // Each pair is a time and the hook to run at that time. The times rise strictly from 2 to
       // 14.5. Keep them in ascending order, and place any new pair by its time rather than at the
       // end.
       global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>[] pickaxeEvents = new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>[] {
-        new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>(2f, new global::Pumpkin.HeroMod.bcq()),
-        new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>(2.5f, new global::Pumpkin.HeroMod.bcr()),
-        new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>(3f, new global::Pumpkin.HeroMod.bcs()),
-        new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>(3.08f, new global::Pumpkin.HeroMod.bct()),
-        new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>(3.15f, new global::Pumpkin.HeroMod.bcu()),
-        new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>(3.6f, new global::Pumpkin.HeroMod.bcv()),
-        new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>(4.5f, new global::Pumpkin.HeroMod.bcw()),
-        new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>(4.8f, new global::Pumpkin.HeroMod.bcx()),
-        new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>(5.4f, new global::Pumpkin.HeroMod.bcy()),
-        new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>(8.4f, new global::Pumpkin.HeroMod.bcz()),
-        new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>(8.7f, new global::Pumpkin.HeroMod.bda()),
-        new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>(8.9f, new global::Pumpkin.HeroMod.bdb()),
-        new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>(10.2f, new global::Pumpkin.HeroMod.bdc()),
-        new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>(10.3f, new global::Pumpkin.HeroMod.bdd()),
-        new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>(14.5f, new global::Pumpkin.HeroMod.bde())};
+        new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>(2f, new global::Pumpkin.HeroMod.BloodExplosionEmptyStep()),
+        new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>(2.5f, new global::Pumpkin.HeroMod.NoOpUnitStep()),
+        new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>(3f, new global::Pumpkin.HeroMod.BlinkToTargetSide()),
+        new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>(3.08f, new global::Pumpkin.HeroMod.PlayHeroWhooshSfx()),
+        new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>(3.15f, new global::Pumpkin.HeroMod.ShadowTargetAndBoostInvincibility()),
+        new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>(3.6f, new global::Pumpkin.HeroMod.PlayHeroAndDemonActions()),
+        new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>(4.5f, new global::Pumpkin.HeroMod.PlayDemonRedSfx()),
+        new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>(4.8f, new global::Pumpkin.HeroMod.NoOpUnitAction()),
+        new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>(5.4f, new global::Pumpkin.HeroMod.DemonBloodExplosion()),
+        new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>(8.4f, new global::Pumpkin.HeroMod.NoOpUnitAction2()),
+        new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>(8.7f, new global::Pumpkin.HeroMod.TeleportDemonHideAndGray()),
+        new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>(8.9f, new global::Pumpkin.HeroMod.HideRedSoulEffects()),
+        new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>(10.2f, new global::Pumpkin.HeroMod.PlayDemonEscapeSfx()),
+        new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>(10.3f, new global::Pumpkin.HeroMod.ShowNotDemonAbsorbThenBlack()),
+        new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>(14.5f, new global::Pumpkin.HeroMod.NoOpUnitAction3())};
       PickaxeEvents = pickaxeEvents;
       // Same shape as PickaxeEvents, with times rising from 2 to 18. Some hook class names are
       // skipped in the sequence, so the order of the names says nothing about the order of the
       // events. Only the float decides it.
       global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>[] chopEvents = new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>[] {
-        new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>(2f, new global::Pumpkin.HeroMod.bdl()),
-        new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>(3f, new global::Pumpkin.HeroMod.bdm()),
-        new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>(3.25f, new global::Pumpkin.HeroMod.bdn()),
-        new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>(3.4f, new global::Pumpkin.HeroMod.bdo()),
-        new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>(3.45f, new global::Pumpkin.HeroMod.bdp()),
-        new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>(3.8f, new global::Pumpkin.HeroMod.bdr()),
-        new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>(5.5f, new global::Pumpkin.HeroMod.bds()),
-        new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>(5.9f, new global::Pumpkin.HeroMod.bdt()),
-        new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>(6.4f, new global::Pumpkin.HeroMod.bdv()),
-        new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>(6.6f, new global::Pumpkin.HeroMod.bdw()),
-        new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>(8f, new global::Pumpkin.HeroMod.bdx()),
-        new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>(9f, new global::Pumpkin.HeroMod.bdz()),
-        new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>(9.5f, new global::Pumpkin.HeroMod.bea()),
-        new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>(10.45f, new global::Pumpkin.HeroMod.beb()),
-        new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>(11.25f, new global::Pumpkin.HeroMod.bec()),
-        new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>(15.45f, new global::Pumpkin.HeroMod.bee()),
-        new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>(18f, new global::Pumpkin.HeroMod.bef())};
+        new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>(2f, new global::Pumpkin.HeroMod.DemonBlinkAndSwap()),
+        new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>(3f, new global::Pumpkin.HeroMod.HeroBlinkStrike()),
+        new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>(3.25f, new global::Pumpkin.HeroMod.PlayHeroAction13()),
+        new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>(3.4f, new global::Pumpkin.HeroMod.PlayHeroWhooshCue()),
+        new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>(3.45f, new global::Pumpkin.HeroMod.NoOpUnitAction4()),
+        new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>(3.8f, new global::Pumpkin.HeroMod.DaggerAttackSequence()),
+        new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>(5.5f, new global::Pumpkin.HeroMod.GoldChrTeleportIn()),
+        new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>(5.9f, new global::Pumpkin.HeroMod.PlayGoldAndTargetActions()),
+        new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>(6.4f, new global::Pumpkin.HeroMod.RedSoulBurstEffects()),
+        new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>(6.6f, new global::Pumpkin.HeroMod.HideEyeEffect()),
+        new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>(8f, new global::Pumpkin.HeroMod.TeleportGoldToTarget()),
+        new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>(9f, new global::Pumpkin.HeroMod.PlaySoulAbsorbLoop()),
+        new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>(9.5f, new global::Pumpkin.HeroMod.ShowRedSoulAbsorbFx()),
+        new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>(10.45f, new global::Pumpkin.HeroMod.ShowRedRingFx()),
+        new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>(11.25f, new global::Pumpkin.HeroMod.ShowDemonAbsorbScreen()),
+        new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>(15.45f, new global::Pumpkin.HeroMod.ResetHeroToBlack()),
+        new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>(18f, new global::Pumpkin.HeroMod.DoNothing())};
       ChopEvents = chopEvents;
       // Times rise from 0 to 7.7. The first hook is paired with 0, so it belongs to the very start
       // of the sequence.
       global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>[] absorbEvents = new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>[] {
-        new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>(0f, new global::Pumpkin.HeroMod.beq()),
-        new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>(0.25f, new global::Pumpkin.HeroMod.ber()),
-        new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>(1.5f, new global::Pumpkin.HeroMod.bes()),
-        new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>(1.8f, new global::Pumpkin.HeroMod.bet()),
-        new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>(2f, new global::Pumpkin.HeroMod.beu()),
-        new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>(2.622f, new global::Pumpkin.HeroMod.bev()),
-        new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>(3.9f, new global::Pumpkin.HeroMod.bew()),
-        new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>(4.4f, new global::Pumpkin.HeroMod.bex()),
-        new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>(4.5f, new global::Pumpkin.HeroMod.bey()),
-        new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>(5.3f, new global::Pumpkin.HeroMod.bez()),
-        new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>(7.7f, new global::Pumpkin.HeroMod.bfa())};
+        new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>(0f, new global::Pumpkin.HeroMod.ShowGoldTeleportIn()),
+        new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>(0.25f, new global::Pumpkin.HeroMod.PrepareGoldEntrance()),
+        new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>(1.5f, new global::Pumpkin.HeroMod.SpawnGoldDagger()),
+        new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>(1.8f, new global::Pumpkin.HeroMod.DoNothingAction()),
+        new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>(2f, new global::Pumpkin.HeroMod.PlayWalk()),
+        new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>(2.622f, new global::Pumpkin.HeroMod.PlayHeroAction14()),
+        new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>(3.9f, new global::Pumpkin.HeroMod.PlayHeroAction15()),
+        new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>(4.4f, new global::Pumpkin.HeroMod.PlayDaggerThrowAction()),
+        new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>(4.5f, new global::Pumpkin.HeroMod.ShowGoldAbsorbScreen()),
+        new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>(5.3f, new global::Pumpkin.HeroMod.HideDaggerLight()),
+        new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>(7.7f, new global::Pumpkin.HeroMod.ResetHeroToNormal())};
       AbsorbEvents = absorbEvents;
       // Three times in equal steps of 0.55, starting at 0.
       float[] teleportTimes2 = new float[] {0f, 0.55f, 1.1f};
@@ -335,7 +335,7 @@ namespace Bootstrap
       // The entries of RaiseActions are created once and shared by every caller. Only the array
       // reference is readonly. Its slots, like those of every readonly array in this class, can
       // still be overwritten at run time, and that would affect all users.
-      global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>[] raiseActions = new global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>[] {new global::Pumpkin.HeroEvtAniMod.axa(), new global::Pumpkin.HeroEvtAniMod.axb(), new global::Pumpkin.HeroEvtAniMod.axc(), new global::Pumpkin.HeroEvtAniMod.axd(), new global::Pumpkin.HeroEvtAniMod.axe(), new global::Pumpkin.HeroEvtAniMod.axf(), new global::Pumpkin.HeroEvtAniMod.axg(), new global::Pumpkin.HeroEvtAniMod.axh(), new global::Pumpkin.HeroEvtAniMod.axi(), new global::Pumpkin.HeroEvtAniMod.axj()};
+      global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>[] raiseActions = new global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>[] {new global::Pumpkin.HeroEvtAniMod.PickaxeStartAction(), new global::Pumpkin.HeroEvtAniMod.PickaxeLoopAction(), new global::Pumpkin.HeroEvtAniMod.MineSfxOne(), new global::Pumpkin.HeroEvtAniMod.MineFxOne(), new global::Pumpkin.HeroEvtAniMod.MineSfxTwo(), new global::Pumpkin.HeroEvtAniMod.MineFxTwo(), new global::Pumpkin.HeroEvtAniMod.MineSfxThree(), new global::Pumpkin.HeroEvtAniMod.MineFxThree(), new global::Pumpkin.HeroEvtAniMod.PickaxeEndAction(), new global::Pumpkin.HeroEvtAniMod.IdlePickaxeHideAction()};
       RaiseActions = raiseActions;
       float[] showTimes = new float[] {0f, 0.33f, 0.75f, 1.95f, 3.25f, 3.5f, 4f};
       ShowTimes = showTimes;
@@ -343,7 +343,7 @@ namespace Bootstrap
       ShowLoopTimes = showLoopTimes;
       // ShowActions has one entry per entry of ShowTimes (seven each), matched by index. Adding a
       // time without an action, or the reverse, breaks that pairing.
-      global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>[] showActions = new global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>[] {new global::Pumpkin.HeroEvtAniMod.axl(), new global::Pumpkin.HeroEvtAniMod.axm(), new global::Pumpkin.HeroEvtAniMod.axn(), new global::Pumpkin.HeroEvtAniMod.axo(), new global::Pumpkin.HeroEvtAniMod.axp(), new global::Pumpkin.HeroEvtAniMod.axq(), new global::Pumpkin.HeroEvtAniMod.axr()};
+      global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>[] showActions = new global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>[] {new global::Pumpkin.HeroEvtAniMod.ChopLogStartAction(), new global::Pumpkin.HeroEvtAniMod.ChopLogLoopAction(), new global::Pumpkin.HeroEvtAniMod.CoffinSfxOne(), new global::Pumpkin.HeroEvtAniMod.CoffinSfxTwo(), new global::Pumpkin.HeroEvtAniMod.CoffinSfxThree(), new global::Pumpkin.HeroEvtAniMod.ChopLogEndAction(), new global::Pumpkin.HeroEvtAniMod.ChopLogIdleHideAction()};
       ShowActions = showActions;
       // HeroEvtAniMod.EndRaiseHandSmallTime is read while this class initialises, so
       // HeroEvtAniMod's static state is set up first. The same constant is the third entry of
@@ -355,7 +355,7 @@ namespace Bootstrap
       // one-to-one rule holds for EndTimes/EndActions, LoopTimes/LoopActions,
       // BodyTimes/BodyActions, SoulTimes/SoulActions, SmallRaiseTimes/SmallRaiseActions and
       // SmallEndTimes/SmallEndActions.
-      global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>[] hideActions = new global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>[] {new global::Pumpkin.HeroEvtAniMod.axt(), new global::Pumpkin.HeroEvtAniMod.axu(), new global::Pumpkin.HeroEvtAniMod.axv(), new global::Pumpkin.HeroEvtAniMod.axw()};
+      global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>[] hideActions = new global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>[] {new global::Pumpkin.HeroEvtAniMod.RaiseHandSmallAction1(), new global::Pumpkin.HeroEvtAniMod.SandClockStepAction(), new global::Pumpkin.HeroEvtAniMod.IdleAction1(), new global::Pumpkin.HeroEvtAniMod.DiscardUnitAction1()};
       HideActions = hideActions;
       // A single-element array holding a negative offset. SoulOffsets has the same shape.
       float[] offsetValues = new float[] {-1.515f};
@@ -365,27 +365,27 @@ namespace Bootstrap
       DestroyTimes = destroyTimes;
       float[] endTimes = new float[] {0f, 0.1f, global::Pumpkin.HeroEvtAniMod.EndRaiseHandSmallTime, 1.5f};
       EndTimes = endTimes;
-      global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>[] endActions = new global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>[] {new global::Pumpkin.HeroEvtAniMod.ayj(), new global::Pumpkin.HeroEvtAniMod.ayk(), new global::Pumpkin.HeroEvtAniMod.ayl(), new global::Pumpkin.HeroEvtAniMod.aym()};
+      global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>[] endActions = new global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>[] {new global::Pumpkin.HeroEvtAniMod.RaiseHandSmallAction3(), new global::Pumpkin.HeroEvtAniMod.MagicBallStepAction(), new global::Pumpkin.HeroEvtAniMod.IdleAction3(), new global::Pumpkin.HeroEvtAniMod.DiscardUnitAction2()};
       EndActions = endActions;
       float[] startTimes = new float[] {0f, 0.3f, global::Pumpkin.HeroEvtAniMod.EndRaiseHandSmallTime, 1.5f};
       StartTimes = startTimes;
       float[] loopTimes = new float[] {0f, 0.3f, 1.1f, 1.3f};
       LoopTimes = loopTimes;
-      global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>[] loopActions = new global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>[] {new global::Pumpkin.HeroEvtAniMod.ayt(), new global::Pumpkin.HeroEvtAniMod.ayu(), new global::Pumpkin.HeroEvtAniMod.ayv(), new global::Pumpkin.HeroEvtAniMod.ayw()};
+      global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>[] loopActions = new global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>[] {new global::Pumpkin.HeroEvtAniMod.RaiseHandAction(), new global::Pumpkin.HeroEvtAniMod.CrystalPileStepAction(), new global::Pumpkin.HeroEvtAniMod.IdleAction5(), new global::Pumpkin.HeroEvtAniMod.DiscardUnitAction4()};
       LoopActions = loopActions;
       float[] bodyTimes = new float[] {0f, 0.3f, global::Pumpkin.HeroEvtAniMod.EndRaiseHandSmallTime, 1.5f};
       BodyTimes = bodyTimes;
-      global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>[] bodyActions = new global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>[] {new global::Pumpkin.HeroEvtAniMod.ayy(), new global::Pumpkin.HeroEvtAniMod.ayz(), new global::Pumpkin.HeroEvtAniMod.aza(), new global::Pumpkin.HeroEvtAniMod.azb()};
+      global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>[] bodyActions = new global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>[] {new global::Pumpkin.HeroEvtAniMod.RaiseHandSmallAction5(), new global::Pumpkin.HeroEvtAniMod.FountainStepAction(), new global::Pumpkin.HeroEvtAniMod.IdleAction6(), new global::Pumpkin.HeroEvtAniMod.DiscardUnitAction5()};
       BodyActions = bodyActions;
       float[] soulTimes = new float[] {0f, 0.3f, global::Pumpkin.HeroEvtAniMod.EndRaiseHandSmallTime, 1.5f};
       SoulTimes = soulTimes;
-      global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>[] soulActions = new global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>[] {new global::Pumpkin.HeroEvtAniMod.azd(), new global::Pumpkin.HeroEvtAniMod.aze(), new global::Pumpkin.HeroEvtAniMod.azf(), new global::Pumpkin.HeroEvtAniMod.azg()};
+      global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>[] soulActions = new global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>[] {new global::Pumpkin.HeroEvtAniMod.RaiseHandSmallAction6(), new global::Pumpkin.HeroEvtAniMod.BoilerStepAction(), new global::Pumpkin.HeroEvtAniMod.IdleAction7(), new global::Pumpkin.HeroEvtAniMod.DiscardUnitAction6()};
       SoulActions = soulActions;
       float[] soulOffsets = new float[] {-1.65f};
       SoulOffsets = soulOffsets;
       float[] smallRaiseTimes = new float[] {0f, 1.35f, 1.4f, 1.5f, 1.6f, 2f};
       SmallRaiseTimes = smallRaiseTimes;
-      global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>[] smallRaiseActions = new global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>[] {new global::Pumpkin.HeroEvtAniMod.azj(), new global::Pumpkin.HeroEvtAniMod.azk(), new global::Pumpkin.HeroEvtAniMod.azl(), new global::Pumpkin.HeroEvtAniMod.azm(), new global::Pumpkin.HeroEvtAniMod.azn(), new global::Pumpkin.HeroEvtAniMod.azo()};
+      global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>[] smallRaiseActions = new global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>[] {new global::Pumpkin.HeroEvtAniMod.WalkAction(), new global::Pumpkin.HeroEvtAniMod.BackPortalSfxAction(), new global::Pumpkin.HeroEvtAniMod.BackPortalStepAction(), new global::Pumpkin.HeroEvtAniMod.BackPortalIdleAction(), new global::Pumpkin.HeroEvtAniMod.HideHeroAction(), new global::Pumpkin.HeroEvtAniMod.DiscardUnitAction7()};
       SmallRaiseActions = smallRaiseActions;
       float[] smallStartTimes = new float[] {0f, 0.1f, global::Pumpkin.HeroEvtAniMod.EndRaiseHandSmallTime, 1.5f};
       SmallStartTimes = smallStartTimes;
@@ -393,7 +393,7 @@ namespace Bootstrap
       // matches the 1.35 entry in SmallRaiseTimes.
       float[] smallEndTimes = new float[] {0f, 0.1f, global::Pumpkin.HeroEvtAniMod.EndRaiseHandSmallTime, 1.35f};
       SmallEndTimes = smallEndTimes;
-      global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>[] smallEndActions = new global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>[] {new global::Pumpkin.HeroEvtAniMod.azv(), new global::Pumpkin.HeroEvtAniMod.azw(), new global::Pumpkin.HeroEvtAniMod.azx(), new global::Pumpkin.HeroEvtAniMod.azy()};
+      global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>[] smallEndActions = new global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>[] {new global::Pumpkin.HeroEvtAniMod.RaiseHandSmallAction8(), new global::Pumpkin.HeroEvtAniMod.SpaceBallStepAction(), new global::Pumpkin.HeroEvtAniMod.IdleAction9(), new global::Pumpkin.HeroEvtAniMod.DiscardUnitAction9()};
       SmallEndActions = smallEndActions;
       float[] finalTimes = new float[] {0f, 0.1f, global::Pumpkin.HeroEvtAniMod.EndRaiseHandSmallTime, 1.5f};
       FinalTimes = finalTimes;

@@ -151,12 +151,12 @@ namespace Bootstrap
       // that is not in it throw KeyNotFoundException, so a new family needs its own entry here.
       var iconsByDevice = XInputIcon = ExtraTopLevelOperators.CreateDictionary(array);
       ControllerButtonNames = XInputIcon = iconsByDevice;
-      // These defaults do nothing, or return an empty name, so the callbacks can be called before
-      // a real input backend is attached and later replaced.
-      ResetInputs = new Pumpkin.GameInput.NoOpUnitAction();
-      SetAxisRange = new Pumpkin.GameInput.NoOpVibrationAction();
-      UpdateInputs = new Pumpkin.GameInput.NoOpUnitHandler();
-      ReadDeviceName = new Pumpkin.GameInput.EmptyStringProvider();
+      // These start as the hooks of GameInput, which do nothing or return an empty name, so the
+      // callbacks can be called before a real input backend is attached and later replaced.
+      ResetInputs = Pumpkin.GameInput.btnCore;
+      SetAxisRange = Pumpkin.GameInput.vibCore;
+      UpdateInputs = Pumpkin.GameInput.checkJoystick;
+      ReadDeviceName = Pumpkin.GameInput.joystickName;
       PrimaryKeys = keyInfos = new List<UnityEngine.KeyCode>();
       SecondaryKeys = keyInfos2 = new List<UnityEngine.KeyCode>();
       PrimaryLabels = keyInfos3 = new List<string>();
@@ -267,10 +267,9 @@ namespace Bootstrap
       var tup66 = new Tuple<Pumpkin.GameInput.InputType, string, UnityEngine.KeyCode>(Pumpkin.GameInput.InputType.Menu, "start", UnityEngine.KeyCode.Escape);
       var ts5 = (new Tuple<Pumpkin.GameInput.InputType, string, UnityEngine.KeyCode>[] { tup48, tup49, tup50, tup51, tup52, tup53, tup54, tup55, tup56, tup57, tup58, tup59, tup60, tup61, tup62, tup63, tup64, tup65, tup66 });
       InputBindings = ts5;
-      // The gamepad label map and the keyboard map are built from Pumpkin.GameInput.InputDatas,
-      // not from InputBindings, which is set one line above. Editing the tuples above changes
-      // InputBindings only, unless InputDatas refers to the same array.
-      var xs3 = Pumpkin.GameInput.InputDatas;
+      // The gamepad label map and the keyboard map are built from InputBindings, set one line
+      // above.
+      var xs3 = InputBindings;
       Tuple<Pumpkin.GameInput.InputType, string, UnityEngine.KeyCode>[] list4 = xs3;
       var func4 = new Pumpkin.GameInput.InputTypeNameSelector();
       var array3 = Pumpkin.Utils.op_BarGreaterGreater<Tuple<Pumpkin.GameInput.InputType, string, UnityEngine.KeyCode>, Tuple<Pumpkin.GameInput.InputType, string>>(list4, (FSharpFunc<Tuple<Pumpkin.GameInput.InputType, string, UnityEngine.KeyCode>, Tuple<Pumpkin.GameInput.InputType, string>>) func4);
@@ -286,7 +285,7 @@ namespace Bootstrap
       // runtime. The F# dictionary it is copied from is read-only.
       var dictionary = new Dictionary<Pumpkin.GameInput.InputType, string>(pairs);
       InputLabels = DefaultXBinds = dictionary;
-      var xs5 = Pumpkin.GameInput.InputDatas;
+      var xs5 = InputBindings;
       Tuple<Pumpkin.GameInput.InputType, string, UnityEngine.KeyCode>[] list5 = xs5;
       var func5 = new Pumpkin.GameInput.InputKeyPairSelector();
       var array6 = Pumpkin.Utils.op_BarGreaterGreater<Tuple<Pumpkin.GameInput.InputType, string, UnityEngine.KeyCode>, Tuple<Pumpkin.GameInput.InputType, UnityEngine.KeyCode>>(list5, (FSharpFunc<Tuple<Pumpkin.GameInput.InputType, string, UnityEngine.KeyCode>, Tuple<Pumpkin.GameInput.InputType, UnityEngine.KeyCode>>) func5);

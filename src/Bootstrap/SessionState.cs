@@ -28,7 +28,7 @@ namespace Bootstrap
         /// appended at the end by Utils.addFoot.
         /// </summary>
         internal static readonly string[] FootNames = Utils.addFoot<string>("demon", Utils.toArray<string>().Invoke(DistanceLimits.GiftCntDict.Keys));
-        internal static FSharpFunc<Unit, Unit> UpdateHandler = new TestFightSelPannel.ed();
+        internal static FSharpFunc<Unit, Unit> UpdateHandler = new TestFightSelPannel.NoOpAction();
         internal static bool IsReady = false;
         internal static readonly LineIdx EmptyLineIdx = LineIdx.emp;
         internal static bool IsStarted = false;
@@ -40,7 +40,7 @@ namespace Bootstrap
         /// </summary>
         static SessionState()
         {
-            Pumpkin.TestFightSelPannel._Upd = new TestFightSelPannel.et();
+            Pumpkin.TestFightSelPannel._Upd = new TestFightSelPannel.RefreshPanelAction();
             Pumpkin.TestMenuPannel.Idx.setVerf(3);
         }
     }

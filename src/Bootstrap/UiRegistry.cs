@@ -55,7 +55,7 @@ namespace Bootstrap {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly string[] AlphabetLetters
             = Pumpkin.Utils.op_BarGreaterGreater<char, string>(
-                "abcdefghijklmnopqrstuvwxyz".ToCharArray(), new Pumpkin.EquipUiMod.ahk());
+                "abcdefghijklmnopqrstuvwxyz".ToCharArray(), new Pumpkin.EquipUiMod.CharToStringConverter());
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly Pumpkin.LineIdx EmptyLineIdx
             = Pumpkin.LineIdx.emp;
@@ -72,12 +72,12 @@ namespace Bootstrap {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly Pumpkin.GameInput.InputType[] InputTypes
             = Pumpkin.Utils.filter<Pumpkin.GameInput.InputType>()
-                .Invoke(new Pumpkin.InputPannel.agt(Pumpkin.GameInput.InputType.Explosion))
+                .Invoke(new Pumpkin.InputPannel.ExcludesInpTyp(Pumpkin.GameInput.InputType.Explosion))
                 .Invoke(Pumpkin.Utils.enumVals<Pumpkin.GameInput.InputType>());
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static FSharpFunc<Unit, Unit> InputSelectHandler
-            = new Pumpkin.InputPannel.agu();
+            = new Pumpkin.InputPannel.DoNothing();
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static bool IsInputPanelOpen = false;
@@ -109,13 +109,13 @@ namespace Bootstrap {
                             , Pumpkin.OtherTutTyp.Teleport
                             , Pumpkin.OtherTutTyp.Blood
                         },
-                        new Pumpkin.HelpPannel.agp()),
+                        new Pumpkin.HelpPannel.ToFirstChoice()),
                 Pumpkin.Utils.op_BarGreaterGreater<Pumpkin.Element
                     , FSharpChoice<Pumpkin.OtherTutTyp, Pumpkin.Element>>(
                         Pumpkin.Utils.filter<Pumpkin.Element>()
-                            .Invoke(new Pumpkin.HelpPannel.agq())
+                            .Invoke(new Pumpkin.HelpPannel.IsSelectableElement())
                             .Invoke(Pumpkin.Utils.enumVals<Pumpkin.Element>()),
-                        new Pumpkin.HelpPannel.agr()));
+                        new Pumpkin.HelpPannel.ToSecondChoice()));
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly Pumpkin.LineIdx TutorialEmptyIdx
@@ -135,17 +135,17 @@ namespace Bootstrap {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly Tuple<string, FSharpFunc<int, int>>[] OptionEntries
             = new[] {
-                new Tuple<string, FSharpFunc<int, int>>("主音量", new Pumpkin.OptionPannel.afo())
-                , new Tuple<string, FSharpFunc<int, int>>("音效音量", new Pumpkin.OptionPannel.afp())
-                , new Tuple<string, FSharpFunc<int, int>>("音乐音量", new Pumpkin.OptionPannel.afq())
-                , new Tuple<string, FSharpFunc<int, int>>("手柄震动", new Pumpkin.OptionPannel.afr())
-                , new Tuple<string, FSharpFunc<int, int>>("摄像机晃动", new Pumpkin.OptionPannel.afs())
-                , new Tuple<string, FSharpFunc<int, int>>("语言", new Pumpkin.OptionPannel.aft())
-                , new Tuple<string, FSharpFunc<int, int>>("显示模式", new Pumpkin.OptionPannel.afu())
-                , new Tuple<string, FSharpFunc<int, int>>("分辨率", new Pumpkin.OptionPannel.afv())
-                , new Tuple<string, FSharpFunc<int, int>>("动态模糊", new Pumpkin.OptionPannel.afw())
-                , new Tuple<string, FSharpFunc<int, int>>("饱和度", new Pumpkin.OptionPannel.afx())
-                , new Tuple<string, FSharpFunc<int, int>>("光晕强度", new Pumpkin.OptionPannel.afy())
+                new Tuple<string, FSharpFunc<int, int>>("主音量", new Pumpkin.OptionPannel.MainVolumeStep())
+                , new Tuple<string, FSharpFunc<int, int>>("音效音量", new Pumpkin.OptionPannel.SfxVolumeStep())
+                , new Tuple<string, FSharpFunc<int, int>>("音乐音量", new Pumpkin.OptionPannel.MusicVolumeStep())
+                , new Tuple<string, FSharpFunc<int, int>>("手柄震动", new Pumpkin.OptionPannel.VibrateStep())
+                , new Tuple<string, FSharpFunc<int, int>>("摄像机晃动", new Pumpkin.OptionPannel.CamShakeStep())
+                , new Tuple<string, FSharpFunc<int, int>>("语言", new Pumpkin.OptionPannel.LanguageStep())
+                , new Tuple<string, FSharpFunc<int, int>>("显示模式", new Pumpkin.OptionPannel.FullscreenToggle())
+                , new Tuple<string, FSharpFunc<int, int>>("分辨率", new Pumpkin.OptionPannel.ResolutionStep())
+                , new Tuple<string, FSharpFunc<int, int>>("动态模糊", new Pumpkin.OptionPannel.MotionBlurStep())
+                , new Tuple<string, FSharpFunc<int, int>>("饱和度", new Pumpkin.OptionPannel.SaturationStep())
+                , new Tuple<string, FSharpFunc<int, int>>("光晕强度", new Pumpkin.OptionPannel.FlareStep())
             };
 
         /// <summary>
@@ -159,36 +159,36 @@ namespace Bootstrap {
                     new[] {
                             Tuple.Create("主音量", Tuple.Create<int, FSharpFunc<Unit, Unit>>(
                                     Pumpkin.OptionValue.DefMainVolLv
-                                    , new Pumpkin.OptionPannel.afz()
+                                    , new Pumpkin.OptionPannel.ResetMainVolume()
                                 )
                             )
                             , Tuple.Create("音效音量", Tuple.Create<int, FSharpFunc<Unit, Unit>>(
                                     Pumpkin.OptionValue.DefSfxLv
-                                    , new Pumpkin.OptionPannel.aga())
+                                    , new Pumpkin.OptionPannel.ResetSfxVolume())
                             )
                             , Tuple.Create("音乐音量", Tuple.Create<int, FSharpFunc<Unit, Unit>>(
                                     Pumpkin.OptionValue.DefMusicLv
-                                    , new Pumpkin.OptionPannel.agb())
+                                    , new Pumpkin.OptionPannel.ResetMusicVolume())
                             )
                             , Tuple.Create("手柄震动", Tuple.Create<int, FSharpFunc<Unit, Unit>>(
                                     Pumpkin.OptionValue.DefVibrateLv
-                                    , new Pumpkin.OptionPannel.agc())
+                                    , new Pumpkin.OptionPannel.ResetVibrate())
                             )
                             , Tuple.Create("摄像机晃动", Tuple.Create<int, FSharpFunc<Unit, Unit>>(
                                     Pumpkin.OptionValue.DefCamShakeLv
-                                    , new Pumpkin.OptionPannel.agd())
+                                    , new Pumpkin.OptionPannel.ResetCamShake())
                             )
                             , Tuple.Create("动态模糊", Tuple.Create<int, FSharpFunc<Unit, Unit>>(
                                     Pumpkin.OptionValue.DefMotionBlurLv
-                                    , new Pumpkin.OptionPannel.age())
+                                    , new Pumpkin.OptionPannel.ResetMotionBlur())
                                 )
                             , Tuple.Create("饱和度", Tuple.Create<int, FSharpFunc<Unit, Unit>>(
                                     Pumpkin.OptionValue.DefSaturationLv
-                                    , new Pumpkin.OptionPannel.agf())
+                                    , new Pumpkin.OptionPannel.ResetSaturation())
                              )
                             , Tuple.Create("光晕强度", Tuple.Create<int, FSharpFunc<Unit, Unit>>(
                                     Pumpkin.OptionValue.DefFlareLv
-                                    , new Pumpkin.OptionPannel.agg())
+                                    , new Pumpkin.OptionPannel.ResetFlare())
                              )
                         }
                 );
@@ -207,15 +207,15 @@ namespace Bootstrap {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly string[] OptionNames
             = Pumpkin.Utils.op_BarGreaterGreater<Tuple<string, FSharpFunc<int, int>>, string>(
-                Pumpkin.OptionPannel.Funcs, new Pumpkin.OptionPannel.agh());
+                Pumpkin.OptionPannel.Funcs, new Pumpkin.OptionPannel.FirstItemSelector());
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static FSharpFunc<Unit, Unit> OptionSelectHandler
-            = new Pumpkin.OptionPannel.agi();
+            = new Pumpkin.OptionPannel.NoOpAction();
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static FSharpFunc<Unit, Unit> OptionChangeHandler
-            = new Pumpkin.OptionPannel.agj();
+            = new Pumpkin.OptionPannel.EmptyAction();
 
 
         // FileInfoUi -------------------------
@@ -225,7 +225,7 @@ namespace Bootstrap {
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static FSharpFunc<Unit, Unit> FileInfoHandler
-            = new Pumpkin.FileInfoUi.afj();
+            = new Pumpkin.FileInfoUi.EmptyAction();
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly Pumpkin.LineIdx FileEmptyIdx
@@ -236,10 +236,10 @@ namespace Bootstrap {
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static FSharpFunc<Unit, Unit> FileSelectHandler
-            = new Pumpkin.FilePannel.aet();
+            = new Pumpkin.FilePannel.EmptyUnitHandler();
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static FSharpFunc<bool, Unit> FileDeleteHandler
-            = new Pumpkin.FilePannel.aeu();
+            = new Pumpkin.FilePannel.EmptyBoolHandler();
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static Pumpkin.Task FileTask = Pumpkin.Utils.empTask();
@@ -316,7 +316,7 @@ namespace Bootstrap {
                         Microsoft.FSharp.Collections.SeqModule.ToArray(
                             Microsoft.FSharp.Core.Operators.CreateSequence(
                                 Microsoft.FSharp.Core.Operators.OperatorIntrinsics.RangeInt32(20, 1, 28))),
-                        new Pumpkin.TrueEndPannel.aei()))
+                        new Pumpkin.TrueEndPannel.TrueEndIndexPairer()))
             );
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly float[] BaseScaleValues = new[] { 50f };
@@ -334,7 +334,7 @@ namespace Bootstrap {
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static FSharpFunc<Unit, Unit> TitleSelectHandler
-            = new Pumpkin.TitlePannel.adn();
+            = new Pumpkin.TitlePannel.NoOpAction();
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly float[] TitleAlphaValues
@@ -372,7 +372,7 @@ namespace Bootstrap {
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static FSharpFunc<Tuple<bool, bool>, Unit> BoxToggleHandler
-            = new Pumpkin.BoxPannel.acq();
+            = new Pumpkin.BoxPannel.NoOpUpdate();
 
         /// <summary>
         /// Two values; readers index 0 and 1.
@@ -407,14 +407,14 @@ namespace Bootstrap {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly bool[] CrudMatFlags = Pumpkin.Utils
                 .op_DotDotGreater<bool>(Pumpkin.BodyGiftMod.ExtraMats.Length
-                    , new Pumpkin.CrudChrPannel.aao());
+                    , new Pumpkin.CrudChrPannel.AlwaysFalse());
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly Pumpkin.LineIdx CrudMatIdx = Pumpkin.LineIdx.emp;
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static FSharpFunc<Tuple<bool, bool>, Unit> CrudSelectHandler
-            = new Pumpkin.CrudChrPannel.aap();
+            = new Pumpkin.CrudChrPannel.NoopUpdate();
 
         // SkeletonPannel
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -435,7 +435,7 @@ namespace Bootstrap {
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static FSharpFunc<Tuple<bool, bool, bool>, Unit> SkeletonSelectHandler
-            = new Pumpkin.SkeletonPannel.zu();
+            = new Pumpkin.SkeletonPannel.NoOpUpdate();
         
         /// <summary>
         /// Shared, mutable and initially empty. The readonly modifier fixes only the reference, not
@@ -467,7 +467,7 @@ namespace Bootstrap {
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static FSharpFunc<Tuple<int, bool>, Unit> BonFireToggleHandler
-            = new Pumpkin.BonFirePannel.zn();
+            = new Pumpkin.BonFirePannel.NoOpUpdate();
 
         /// <summary>
         /// Constructed with 0.02, against 0.18 for BonFireSlowTimer, a ratio of 9 to 1. This field
@@ -496,7 +496,7 @@ namespace Bootstrap {
             = Pumpkin.Utils.toArray<string>().Invoke(Pumpkin.DistanceLimits.GiftCntDict.Keys);
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static FSharpFunc<int, Unit> BloodSelectHandler
-            = new Pumpkin.BloodAltarPannel.zg();
+            = new Pumpkin.BloodAltarPannel.EmptyIntAction();
 
         /// <summary>
         /// A snapshot of BloodObjDict keys, in enumeration order, taken once.
@@ -527,7 +527,7 @@ namespace Bootstrap {
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static FSharpFunc<Unit, Unit> ForgeSelectHandler
-            = new Pumpkin.ForgeEquipPannel.yu();
+            = new Pumpkin.ForgeEquipPannel.EmptyStep();
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly Pumpkin.CrossIdx ForgeEmptyIdxA
@@ -578,17 +578,17 @@ namespace Bootstrap {
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static FSharpFunc<int, Unit> ChrSelectHandler
-            = new Pumpkin.ChrPannel.vs();
+            = new Pumpkin.ChrPannel.NullIntHandler();
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static FSharpFunc<int, FSharpFunc<Tuple<bool, bool>, Unit>>
             ChrDetailHandler
-            = new Pumpkin.ChrPannel.vt();
+            = new Pumpkin.ChrPannel.NoOpSelChrHandler();
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static FSharpFunc<int, FSharpFunc<Tuple<bool, bool>, Unit>>
             ChrSkillHandler
-            = new Pumpkin.ChrPannel.vu();
+            = new Pumpkin.ChrPannel.NoOpDetailHandler();
 
         /// <summary>
         /// Seven labels. ChrMaterialLabels repeats the last two and ChrAttackLabels repeats the
@@ -658,11 +658,11 @@ namespace Bootstrap {
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static FSharpFunc<bool, Unit> MapSelectHandler
-            = new Pumpkin.MapPannel.th();
+            = new Pumpkin.MapPannel.NoOpBoolHandler();
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static FSharpFunc<Unit, Unit> MapToggleHandler
-            = new Pumpkin.MapPannel.tj();
+            = new Pumpkin.MapPannel.NoOpUnitHandler();
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static bool IsMapOpen = false;
@@ -689,7 +689,7 @@ namespace Bootstrap {
         // TowerMapSelPannel
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static FSharpFunc<Unit, Unit> TowerSelectHandler
-            = new Pumpkin.TowerMapSelPannel.sr();
+            = new Pumpkin.TowerMapSelPannel.NoOpAction();
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly Pumpkin.LineIdx TowerEmptyIdx
@@ -737,15 +737,15 @@ namespace Bootstrap {
             = new[] { "放弃挑战", "设置", "键盘&手柄", "帮助", "回到主菜单" };
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static FSharpFunc<bool, Unit> SystemSelectHandlerA
-            = new Pumpkin.SystemPannel.rp();
+            = new Pumpkin.SystemPannel.IgnoreBoolHandler();
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static FSharpFunc<Unit, Unit> SystemSelectHandlerB
-            = new Pumpkin.SystemPannel.rq();
+            = new Pumpkin.SystemPannel.EmptyUnitHandler();
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static FSharpFunc<Unit, Unit> SystemSelectHandlerC
-            = new Pumpkin.SystemPannel.rr();
+            = new Pumpkin.SystemPannel.EmptyUnitAction();
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static int SystemIndex = 0;
@@ -753,7 +753,7 @@ namespace Bootstrap {
         // StartStoryPannel
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static FSharpFunc<int, Unit> StoryHandler
-            = new Pumpkin.StartStoryPannel.ri();
+            = new Pumpkin.StartStoryPannel.IdleIndexHandler();
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static string StoryText = "";
@@ -761,7 +761,7 @@ namespace Bootstrap {
         // BookPannel
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static FSharpFunc<Unit, Unit> BookHandler
-            = new Pumpkin.BookPannel.qz();
+            = new Pumpkin.BookPannel.NoOpAction();
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly Pumpkin.LineIdx BookEmptyIdx
@@ -801,7 +801,7 @@ namespace Bootstrap {
         internal static Pumpkin.Task OssuaryTask = Pumpkin.Utils.empTask();
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static FSharpFunc<Unit, Unit> OssuaryHandler
-            = new Pumpkin.OssuaryPannel.qm();
+            = new Pumpkin.OssuaryPannel.NoOpAction();
 
         // TowerAccountPannel
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -835,52 +835,52 @@ namespace Bootstrap {
             // Vertical navigation covers exactly the InpTyps entries. Its length comes from that
             // array, not from InputTypes above.
             Pumpkin.InputPannel.Idx.setVerf(Pumpkin.InputPannel.InpTyps.Length);
-            Pumpkin.InputPannel.Upd = new Pumpkin.InputPannel.ahg();
+            Pumpkin.InputPannel.Upd = new Pumpkin.InputPannel.RefreshPanelCallback();
             // Horizontal navigation length follows TutTyps.Length.
             Pumpkin.HelpPannel.Idx.setLtrtf(Pumpkin.HelpPannel.TutTyps.Length);
             // The option index length follows StrArr.Length. Adding or removing an option row
             // resizes navigation with no change here.
             Pumpkin.OptionPannel.Idx.setVerf(Pumpkin.OptionPannel.StrArr.Length);
-            Pumpkin.OptionPannel.Run = new Pumpkin.OptionPannel.agn();
-            Pumpkin.OptionPannel.Upd = new Pumpkin.OptionPannel.ago();
+            Pumpkin.OptionPannel.Run = new Pumpkin.OptionPannel.RunPanel();
+            Pumpkin.OptionPannel.Upd = new Pumpkin.OptionPannel.RefreshPanel();
             // The file list index is fixed at 3 vertical positions, independent of
             // FileNameOptions.
             Pumpkin.FilePannel.Idx.setVerf(3);
             // The delete prompt index has exactly 2 horizontal positions.
             Pumpkin.FilePannel.DeleteIdx.setLtrtf(2);
-            Pumpkin.FilePannel.Run = new Pumpkin.FilePannel.afh();
-            Pumpkin.FilePannel.Upd = new Pumpkin.FilePannel.afi();
+            Pumpkin.FilePannel.Run = new Pumpkin.FilePannel.EnterFilePannel();
+            Pumpkin.FilePannel.Upd = new Pumpkin.FilePannel.RefreshFromBool();
             Pumpkin.TitlePannel.Idx2.setLtrtf(2);
-            Pumpkin.TitlePannel.Run = new Pumpkin.TitlePannel.aed();
+            Pumpkin.TitlePannel.Run = new Pumpkin.TitlePannel.RunTitleAction();
             // The material index gets one more slot than there are put-in materials. For example,
             // 3 materials give 4 positions. Dropping the +1 makes the last position unreachable.
             Pumpkin.CrudChrPannel.MatIdx.setLtrtf(Pumpkin.CrudChrPannel.PutInMats.Length + 1);
-            Pumpkin.CrudChrPannel._Upd = new Pumpkin.CrudChrPannel.aca();
+            Pumpkin.CrudChrPannel._Upd = new Pumpkin.CrudChrPannel.UpdateTupleHandler();
             Pumpkin.SkeletonPannel.MatIdx.setLtrtf(2);
-            Pumpkin.SkeletonPannel._Upd = new Pumpkin.SkeletonPannel.aam();
-            Pumpkin.BonFirePannel._Upd = new Pumpkin.BonFirePannel.zr();
+            Pumpkin.SkeletonPannel._Upd = new Pumpkin.SkeletonPannel.UpdateFromTuple();
+            Pumpkin.BonFirePannel._Upd = new Pumpkin.BonFirePannel.UpdateHandler();
             // Both dimensions are fixed numbers and are not taken from BloodObjects.Length.
             // Resizing BloodObjDict does not resize this index.
             Pumpkin.BloodAltarPannel.Idx.setf(21, 7);
-            Pumpkin.BloodAltarPannel._Upd = new Pumpkin.BloodAltarPannel.zl();
-            Pumpkin.ForgeEquipPannel._Upd = new Pumpkin.ForgeEquipPannel.zd();
+            Pumpkin.BloodAltarPannel._Upd = new Pumpkin.BloodAltarPannel.UpdateAtIndex();
+            Pumpkin.ForgeEquipPannel._Upd = new Pumpkin.ForgeEquipPannel.RefreshTrigger();
             Pumpkin.ChrEquipPannel.UpdateAction = new Pumpkin.ChrEquipPannel.UpdateInvoker();
-            Pumpkin.ChrPannel._UpdOnSelChr = new Pumpkin.ChrPannel.xq();
-            Pumpkin.ChrPannel._UpdOnDetail = new Pumpkin.ChrPannel.xr();
-            Pumpkin.ChrPannel._Back = new Pumpkin.ChrPannel.xu();
-            Pumpkin.MapPannel._Upd = new Pumpkin.MapPannel.vp();
-            Pumpkin.MapPannel._Back = new Pumpkin.MapPannel.vr();
-            Pumpkin.TowerMapSelPannel.Updf = new Pumpkin.TowerMapSelPannel.tb();
-            Pumpkin.SystemPannel.Run = new Pumpkin.SystemPannel.sf();
-            Pumpkin.StartStoryPannel._Upd = new Pumpkin.StartStoryPannel.rn();
+            Pumpkin.ChrPannel._UpdOnSelChr = new Pumpkin.ChrPannel.SelChrUpdateInvoker();
+            Pumpkin.ChrPannel._UpdOnDetail = new Pumpkin.ChrPannel.DetailUpdateInvoker();
+            Pumpkin.ChrPannel._Back = new Pumpkin.ChrPannel.RunChrPannelAction();
+            Pumpkin.MapPannel._Upd = new Pumpkin.MapPannel.UpdateHandler();
+            Pumpkin.MapPannel._Back = new Pumpkin.MapPannel.RunMapAction();
+            Pumpkin.TowerMapSelPannel.Updf = new Pumpkin.TowerMapSelPannel.UpdateAction();
+            Pumpkin.SystemPannel.Run = new Pumpkin.SystemPannel.RunSystemPannelHandler();
+            Pumpkin.StartStoryPannel._Upd = new Pumpkin.StartStoryPannel.UpdateStoryHandler();
             // The battle flow's end-story hook is assigned from the story panel, so ending a
             // battle reaches StartStoryPannel through this delegate.
-            Pumpkin.BtlFlow.ToEndStory = new Pumpkin.StartStoryPannel.ro();
+            Pumpkin.BtlFlow.ToEndStory = new Pumpkin.StartStoryPannel.OpenStoryHandler();
             Pumpkin.BookPannel.Idx.setHorf(4);
             // The hero module's blink effect delegate is set from the blink panel here. Until this
             // line runs it holds whatever HeroMod gave it.
-            Pumpkin.HeroMod.BlinkUiEft = new Pumpkin.BlinkPannel.qu();
-            Pumpkin.OssuaryPannel._Run = new Pumpkin.OssuaryPannel.qt();
+            Pumpkin.HeroMod.BlinkUiEft = new Pumpkin.BlinkPannel.ResetBlinkStep();
+            Pumpkin.OssuaryPannel._Run = new Pumpkin.OssuaryPannel.RunSceneAction();
         }
     }
 }

@@ -45,8 +45,8 @@ namespace Pumpkin{
                     : atkSegment.Key == CheckTyp.RH ? FSharpOption<bool>.Some(false) : null;
                 Defender.onGoodParried(Attacker, SaveData.btlChrs()[SaveData.BtlChrIdx], defHand);
                 // hitTyp stays None unless the selector set it, giving None here.
-                FSharpOption<bool> atkHand = HashCompare.GenericEqualityIntrinsic<FSharpOption<CheckTyp>>(hitTyp.contents, FSharpOption<CheckTyp>.Some(CheckTyp.LH)) ? FSharpOption<bool>.Some(true)
-                    : HashCompare.GenericEqualityIntrinsic<FSharpOption<CheckTyp>>(hitTyp.contents, FSharpOption<CheckTyp>.Some(CheckTyp.RH)) ? FSharpOption<bool>.Some(false) : null;
+                FSharpOption<bool> atkHand = LanguagePrimitives.HashCompare.GenericEqualityIntrinsic<FSharpOption<CheckTyp>>(hitTyp.contents, FSharpOption<CheckTyp>.Some(CheckTyp.LH)) ? FSharpOption<bool>.Some(true)
+                    : LanguagePrimitives.HashCompare.GenericEqualityIntrinsic<FSharpOption<CheckTyp>>(hitTyp.contents, FSharpOption<CheckTyp>.Some(CheckTyp.RH)) ? FSharpOption<bool>.Some(false) : null;
                 Attacker.onGoodParried(Defender, SaveData.btlChrs()[SaveData.BtlChrIdx], atkHand);
                 BadParryOrGoodParriedTime = Time.time + DmgedDuring;
                 GameInput.goodParriedVib();

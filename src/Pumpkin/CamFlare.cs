@@ -19,7 +19,7 @@ namespace Pumpkin
         /// Starts as a task whose flag is always false, so the first flare can clear it without a
         /// null check.
         /// </summary>
-        internal static Task FlareTask { get; set; } = new Task(new UnitConst<bool>(false), new Empty<Unit>(), new Empty<Unit>(), new Empty<Unit>());
+        internal static Task FlareTask { get; set; } = new Task(FSharpFunc<Unit, bool>.FromConverter(a => Utils.falsef(a)), FSharpFunc<Unit, Unit>.FromConverter(a => { Utils.empf(a); return null; }), FSharpFunc<Unit, Unit>.FromConverter(a => { Utils.empf(a); return null; }), FSharpFunc<Unit, Unit>.FromConverter(a => { Utils.empf(a); return null; }));
 
         /// <summary>
         /// Turns the effect on, then advances t from 0 by deltaTime*spd each frame until it reaches

@@ -15,7 +15,7 @@ namespace Pumpkin
         /// <summary>
         /// Starts as a task whose flag is always false, so the first fade can clear it safely.
         /// </summary>
-        public static Task PaintTask { get; set; } = new Task(new UnitConst<bool>(false), new Empty<Unit>(), new Empty<Unit>(), new Empty<Unit>());
+        public static Task PaintTask { get; set; } = new Task(FSharpFunc<Unit, bool>.FromConverter(a => Utils.falsef(a)), FSharpFunc<Unit, Unit>.FromConverter(a => { Utils.empf(a); return null; }), FSharpFunc<Unit, Unit>.FromConverter(a => { Utils.empf(a); return null; }), FSharpFunc<Unit, Unit>.FromConverter(a => { Utils.empf(a); return null; }));
         /// <summary>
         /// Guards against restarting a fade to the same state; toGray and toBlack run only while it
         /// is false, toNormal only while it is true.

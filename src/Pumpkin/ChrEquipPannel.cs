@@ -178,5 +178,22 @@ namespace Pumpkin {
         return null;
       }));
     }
+
+    internal sealed class UpdateFactory : OptimizedClosures.FSharpFunc<Tuple<bool, bool>, ChrPlus, Unit> {
+      internal UpdateFactory() {
+      }
+      public override Unit Invoke(Tuple<bool, bool> x, ChrPlus chr) {
+        return null;
+      }
+    }
+
+    internal sealed class UpdateInvoker : OptimizedClosures.FSharpFunc<Tuple<bool, bool>, ChrPlus, Unit> {
+      internal UpdateInvoker() {
+      }
+      public override Unit Invoke(Tuple<bool, bool> x, ChrPlus chr) {
+        Update(x.Item1, x.Item2, chr);
+        return null;
+      }
+    }
   }
 }

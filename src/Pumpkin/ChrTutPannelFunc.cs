@@ -30,5 +30,18 @@ namespace Pumpkin
              { Element.Electricity, FSharpFunc<Unit, Unit>.FromConverter(a => null) },
              { Element.Caustic, FSharpFunc<Unit, Unit>.FromConverter(a => null) }
          };
+
+        /// <summary>
+        /// Pairs an element with a hook that does nothing.
+        /// </summary>
+        internal sealed class ElementTupleMapper : FSharpFunc<Element, System.Tuple<Element, FSharpFunc<Unit, Unit>>>
+        {
+            internal ElementTupleMapper()
+            {
+            }
+
+            public override System.Tuple<Element, FSharpFunc<Unit, Unit>> Invoke(Element x) =>
+                new System.Tuple<Element, FSharpFunc<Unit, Unit>>(x, FSharpFunc<Unit, Unit>.FromConverter(a => null));
+        }
     }
 }

@@ -24,11 +24,13 @@ namespace Pumpkin
         , SelChr     = 12
         , DemonSoul  = 13
         , FstBattle  = 14
+        , MonsterSkeleton = 15
             
         , Faint = 100
         , Awake = 101
         , BoneBreak      = 102
         , ComboDamage    = 103
+        , BoneUnreset    = 104
                              
         , BodyRemains    = 200
         , BloodActive    = 201
@@ -42,6 +44,7 @@ namespace Pumpkin
         , BoneMemory2 = 306
         , HP       = 307
         , AreaLevel = 308
+        , DefeatMode = 309
 
         , MagicDef = 400
 
@@ -84,6 +87,15 @@ namespace Pumpkin
 
 
 	, _CorpseExplosion = 777
+
+	// Spaced by ten, so that no value is one more than another and the step to the next lesson
+	// never lands on them.
+	, Attack    = 800
+	, BoneDmged = 810
+	, Dodge     = 820
+	, Evade     = 830
+	, Forward   = 840
+	, GetLp     = 850
     }
 
     /// <summary>
@@ -98,6 +110,11 @@ namespace Pumpkin
     	, LeftHand     = 20
     	, LeftHand2    = 21
     	, RightHand    = 30
+    	, Chest        = 40
+    	, LowerChest   = 50
+    	, Neck         = 60
+    	, Front        = 70
+    	, FrontOnGnd   = 71
     }
     
 
@@ -134,6 +151,19 @@ namespace Pumpkin
       , BoxForce  = 1500
 
       , UseEvt    = 1600
+
+      , TalkExpHalf        = 1700
+      , AtkNorExpDouble    = 1800
+      , AtkCrsExpDouble    = 1801
+      , AtkEleExpDouble    = 1802
+      , SpecSkillExpDouble = 1803
+      , CraftMatExpDouble  = 1804
+      , HdSizeDouble       = 1900
+      , HpSizeDouble       = 1901
+      , BalSizeDouble      = 1902
+      , HpBalRatio         = 2000
+      , BalHpRatio         = 2001
+      , OpenForce          = 2100
     }
     /// <summary>
     /// Fountain is listed late but holds 4, filling the gap between 3 and 5.
@@ -153,6 +183,17 @@ namespace Pumpkin
 	, Locker = 10
 	, Vase = 11
   , Boiler = 12
+  , Battle = 13
+  , Burden = 14
+  , CallEncounterDoom = 15
+  , Cist = 16
+  , Encounter = 17
+  , EquipRack = 18
+  , Forge = 19
+  , IronMaidenOrBone = 20
+  , Mine1 = 21
+  , Trap5 = 22
+  , Wish = 23
   , Fountain = 4
   , TowerCoffins = 100
   , TowerEquipment = 101
@@ -174,9 +215,16 @@ namespace Pumpkin
     	, Shield =   12
     	, Polearm =  13
     	, Staff = 14
+    	, Axe2 = 15
+    	, BoomerangL = 16
+    	, BoomerangR = 17
+    	, ChainSaw = 18
+    	, Shield3 = 19
 
     	, Fist = 100
     	, Magic = 101
+    	, Punch = 102
+    	, Foot = 103
     }
 
 }

@@ -259,7 +259,7 @@ public static class ForgeEquipPannel
       // The base is looked up from the stored entry, but the recast count is read from the
       // captured equip.
       EquipBase equip1 = Icon.equipBase(SaveData.Equips[this.realIdx].nameInfo.Item1, SaveData.Equips[this.realIdx].nameInfo.Item2);
-      SaveData.Equips[this.realIdx].skillName = EquipSkillMod.rdmSkillName((FSharpList<Cond>) equip1.equipCond, FSharpOption<Tuple<string, int>>.Some((Tuple<string, int>) this.equip.skillData));
+      SaveData.Equips[this.realIdx].skillName = EquipSkillMod.rdmSkillName(equip1.equipCond, FSharpOption<Tuple<string, int>>.Some((Tuple<string, int>) this.equip.skillData));
       BackMod.InvokeTopBackAction();
       SoundEffects.playGo("remake");
       return (Unit) null;
@@ -297,7 +297,7 @@ public static class ForgeEquipPannel
       }
       else
       {
-        equipPlus1 = EquipSkillMod.equip((FSharpList<Cond>) equip1.equipCond, this.equip.nameInfo, (uint) ((int) this.equip.level + 1));
+        equipPlus1 = EquipSkillMod.equip(equip1.equipCond, this.equip.nameInfo, (int) this.equip.level + 1);
         equipPlus1.recastTimes = this.equip.recastCount;
         equipPlus1.skillName = this.equip.skillData;
       }

@@ -137,9 +137,8 @@ namespace Pumpkin
         }
 
         /// <summary>
-        /// Default bindings. Both lookup dictionaries are built from this array at startup, and
-        /// isDefault and toDefault compare and restore against it. A KeyCode.None entry has no
-        /// keyboard default.
+        /// A shorter binding table than Bootstrap.InputConfig.InputBindings, which the lookup
+        /// dictionaries, isDefault and toDefault use. A KeyCode.None entry has no keyboard default.
         /// </summary>
         internal static Tuple<InputType, string, KeyCode>[] InputDatas { get; set; } =
             new[]
@@ -164,11 +163,11 @@ namespace Pumpkin
                 Tuple.Create(InputType.Explosion, "Explosion", KeyCode.F),
             };
 
-        public static Dictionary<InputType, string> GamepadInputDict { get; } =
-            InputDatas.ToDictionary(x => x.Item1, x => x.Item2);
+        public static Dictionary<InputType, string> GamepadInputDict =>
+            Bootstrap.InputConfig.InputLabels;
 
-        public static Dictionary<InputType, KeyCode> KeyInputDict { get; } =
-            InputDatas.ToDictionary(x => x.Item1, x => x.Item3);
+        public static Dictionary<InputType, KeyCode> KeyInputDict =>
+            Bootstrap.InputConfig.InputKeys;
 
         /// <summary>
         /// True only if every entry's gamepad string and key equal the defaults. It stops at the
@@ -176,7 +175,7 @@ namespace Pumpkin
         /// </summary>
         public static bool isDefault()
         {
-            var arr = InputDatas;
+            var arr = Bootstrap.InputConfig.InputBindings;
             int len = arr.Length;
             int idx = 0;
             bool isDefault = true;
@@ -203,7 +202,7 @@ namespace Pumpkin
                     KeyInputDict[data.Item1] = data.Item3;
                     return null;
                 }))
-                .Invoke(InputDatas);
+                .Invoke(Bootstrap.InputConfig.InputBindings);
         }
 
         /// <summary>
@@ -361,6 +360,67 @@ namespace Pumpkin
         /// data that was already saved.
         /// </summary>
         [Serializable]
+        internal sealed class KeyCodeNumberLabel : FSharpFunc<int, Tuple<KeyCode, string>>
+        {
+            internal KeyCodeNumberLabel()
+            {
+            }
+
+            /// <summary>
+            /// Key codes 48 to 57 are the digit keys: 48 gets "0" and 57 gets "9".
+            /// </summary>
+            public override Tuple<KeyCode, string> Invoke(int x) =>
+                new Tuple<KeyCode, string>((KeyCode)x, (x - 48).ToString(CultureInfo.InvariantCulture));
+        }
+
+        internal sealed class KeyCodeWithEnumName : FSharpFunc<int, Tuple<KeyCode, string>>
+        {
+            internal KeyCodeWithEnumName()
+            {
+            }
+
+            public override Tuple<KeyCode, string> Invoke(int x) =>
+                new Tuple<KeyCode, string>((KeyCode)x, Utils.enumStr((KeyCode)x));
+        }
+
+        internal sealed class KeyCodeSelector : FSharpFunc<Tuple<KeyCode, string>, KeyCode>
+        {
+            internal KeyCodeSelector()
+            {
+            }
+
+            public override KeyCode Invoke(Tuple<KeyCode, string> tupledArg) => tupledArg.Item1;
+        }
+
+        internal sealed class InputTypeNameSelector : FSharpFunc<Tuple<InputType, string, KeyCode>, Tuple<InputType, string>>
+        {
+            internal InputTypeNameSelector()
+            {
+            }
+
+            public override Tuple<InputType, string> Invoke(Tuple<InputType, string, KeyCode> tupledArg) =>
+                new Tuple<InputType, string>(tupledArg.Item1, tupledArg.Item2);
+        }
+
+        internal sealed class InputKeyPairSelector : FSharpFunc<Tuple<InputType, string, KeyCode>, Tuple<InputType, KeyCode>>
+        {
+            internal InputKeyPairSelector()
+            {
+            }
+
+            public override Tuple<InputType, KeyCode> Invoke(Tuple<InputType, string, KeyCode> tupledArg) =>
+                new Tuple<InputType, KeyCode>(tupledArg.Item1, tupledArg.Item3);
+        }
+
+        internal sealed class ZeroColdTimeFactory : FSharpFunc<int, ColdTime>
+        {
+            internal ZeroColdTimeFactory()
+            {
+            }
+
+            public override ColdTime Invoke(int _arg1) => new ColdTime(0.0f);
+        }
+
         public enum InputType : int
         {
             Atk = 0,
@@ -372,6 +432,7 @@ namespace Pumpkin
             Dge = 60,
             Step = 70,
             Explosion = 80,
+            Alt = 90,
             Confirm = 1000,
             Cancel = 1001,
             Switch = 1002,

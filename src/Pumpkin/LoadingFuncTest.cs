@@ -145,7 +145,7 @@ namespace Pumpkin
 
             internal NameEqualsPredicate(string x) => this.x = x;
 
-            public override bool Invoke(string y) => LanguagePrimitives.HashCompare.GenericEqualityER<string>(this.x, y);
+            public override bool Invoke(string y) => LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<string>(this.x, y);
         }
 
         internal sealed class PruneUnlistedChrFunc : FSharpFunc<ChrPlus, Unit>
@@ -226,7 +226,7 @@ namespace Pumpkin
 
             internal NameMatchPredicate(string x) => this.x = x;
 
-            public override bool Invoke(string y) => LanguagePrimitives.HashCompare.GenericEqualityER<string>(this.x, y);
+            public override bool Invoke(string y) => LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<string>(this.x, y);
         }
 
         internal sealed class PruneUnlistedChrTmpltFunc : FSharpFunc<ChrPlus, Unit>

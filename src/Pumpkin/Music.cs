@@ -184,6 +184,31 @@ namespace Pumpkin
         .Concat(Datas1)
         .Concat(Datas3.Select(t => new Tuple<string, float>(t.Item2, t.Item3)))
         .Concat(Data4));
+
+    internal sealed class LevelMusicMapper : FSharpFunc<Tuple<string, Tuple<string, float>, Tuple<string, float>, Tuple<string, float>>, Tuple<string, Tuple<string, string, string>>>
+    {
+      public override Tuple<string, Tuple<string, string, string>> Invoke(Tuple<string, Tuple<string, float>, Tuple<string, float>, Tuple<string, float>> t) =>
+        new Tuple<string, Tuple<string, string, string>>(t.Item1, new Tuple<string, string, string>(t.Item2.Item1, t.Item3.Item1, t.Item4.Item1));
+    }
+
+    internal sealed class AmbienceMapper : FSharpFunc<Tuple<string, string, float>, Tuple<string, string>>
+    {
+      public override Tuple<string, string> Invoke(Tuple<string, string, float> t) => new Tuple<string, string>(t.Item1, t.Item2);
+    }
+
+    /// <summary>
+    /// The three clips of a map with their volumes, the third with 10% extra as in VolumeDict.
+    /// </summary>
+    internal sealed class TrackSelector : FSharpFunc<Tuple<string, Tuple<string, float>, Tuple<string, float>, Tuple<string, float>>, Tuple<string, float>[]>
+    {
+      public override Tuple<string, float>[] Invoke(Tuple<string, Tuple<string, float>, Tuple<string, float>, Tuple<string, float>> t) =>
+        new Tuple<string, float>[] { t.Item2, t.Item3, new Tuple<string, float>(t.Item4.Item1, t.Item4.Item2 * 1.1f) };
+    }
+
+    internal sealed class TrackMapper : FSharpFunc<Tuple<string, string, float>, Tuple<string, float>>
+    {
+      public override Tuple<string, float> Invoke(Tuple<string, string, float> t) => new Tuple<string, float>(t.Item2, t.Item3);
+    }
     /// <summary>
     /// Target volume for the current clip: its table volume times the player's music setting. For
     /// example, 0.4 with a setting of 0.5 gives 0.2. With no source, no clip or an unlisted clip

@@ -1288,6 +1288,21 @@ namespace Pumpkin
       }
     }
 
+    /// <summary>
+    /// Keeps every name other than the one it was built with.
+    /// </summary>
+    internal sealed class NamePredicate : FSharpFunc<string, bool>
+    {
+      public string x;
+
+      internal NamePredicate(string x)
+      {
+        this.x = x;
+      }
+
+      public override bool Invoke(string y) => !string.Equals(x, y);
+    }
+
     public static string[] chrsFilter(Unit unitVar0, string[] arr)
     {
       string[] arr2;

@@ -274,13 +274,13 @@ namespace Pumpkin
                 // Entries come out in the dictionary's own enumeration order.
                 IEnumerable<Tuple<Attr, Tuple<int, float>>> attrTuples =
                     SeqModule.Map(
-                        new Bootstrap.BalanceTables2.PairToTupleMapper(),
+                        new Bootstrap.BalanceTables2.AttrEntryToTuple(),
                             attrTable);
                 var attrDictStr =
                     Serializer.SerializeArray<Tuple<Attr, Tuple<int, float>>>(
                     Utils.op_BarGreaterGreater<Tuple<Attr, Tuple<int, float>>, object>(
                         Utils.toArray<Tuple<Attr, Tuple<int, float>>>().Invoke(attrTuples),
-                        new Bootstrap.BalanceTables2.TupleToObjectConverter()));
+                        new Bootstrap.BalanceTables2.TupleToObject()));
                 // Fields are written as fitness, name, level, attributes, and Deserialize reads
                 // them back by those indexes, so both sides must change together. Only the first
                 // name part is written, and numbers use the invariant culture so the text reads

@@ -38,6 +38,23 @@ namespace Pumpkin {
 
         internal static FSharpFunc<Unit, Unit> Run { get { return Bootstrap.UiRegistry.TitleSelectHandler; } set { Bootstrap.UiRegistry.TitleSelectHandler = value; } }
 
+        internal sealed class NoOpAction : FSharpFunc<Unit, Unit> {
+            internal NoOpAction() {
+            }
+            public override Unit Invoke(Unit unitVar0) {
+                return null;
+            }
+        }
+
+        internal sealed class RunTitleAction : FSharpFunc<Unit, Unit> {
+            internal RunTitleAction() {
+            }
+            public override Unit Invoke(Unit unitVar0) {
+                run();
+                return null;
+            }
+        }
+
         /// <summary>
         /// Rebuilds the whole menu for the selected entry and binds the confirm button to that
         /// entry's action.

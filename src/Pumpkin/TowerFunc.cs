@@ -60,6 +60,20 @@ namespace Pumpkin
         }
 
         static public RoomObj[] TowerRscs => Bootstrap.BalanceTables.Rewards;
+
+        /// <summary>
+        /// A room holding one box of the given resource and amount.
+        /// </summary>
+        internal sealed class ResourceRoomFunc : FSharpFunc<Tuple<BaseRsc, int>, RoomObj>
+        {
+            internal ResourceRoomFunc()
+            {
+            }
+
+            public override RoomObj Invoke(Tuple<BaseRsc, int> tupledArg) =>
+                RoomObj.NewRoomBox(new[] { Tuple.Create(BoxObj.NewBaseRscBox(tupledArg.Item1), tupledArg.Item2) });
+        }
+
         static public GameEvent[] TowerEvts => Bootstrap.BalanceTables.AllEvents;
         static public GameEvent[] TowerEvtsBoss => Bootstrap.BalanceTables.CoreEvents;
 

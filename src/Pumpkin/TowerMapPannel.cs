@@ -20,6 +20,39 @@ public static partial class TowerMapPannel {
     set => Bootstrap.ModuleData.TowerMapPointHandler = value;
   }
 
+  internal sealed class TowerMapPointHandler : OptimizedClosures.FSharpFunc<Tuple<FSharpOption<Tuple<int, int>>, bool>, Tuple<int, int>, Unit> {
+    internal TowerMapPointHandler() {
+    }
+    public override Unit Invoke(Tuple<FSharpOption<Tuple<int, int>>, bool> x, Tuple<int, int> y) {
+      return null;
+    }
+  }
+
+  /// <summary>
+  /// Calls Run with the selection and lerp flag it was built with, reading Run at call time.
+  /// </summary>
+  internal sealed class TowerMapPointAction : FSharpFunc<Tuple<int, int>, Unit> {
+    public FSharpOption<Tuple<int, int>> curSelIdx;
+    public bool isLerp;
+    internal TowerMapPointAction(FSharpOption<Tuple<int, int>> curSelIdx, bool isLerp) {
+      this.curSelIdx = curSelIdx;
+      this.isLerp = isLerp;
+    }
+    public override Unit Invoke(Tuple<int, int> x) {
+      return FSharpFunc<Tuple<FSharpOption<Tuple<int, int>>, bool>, Tuple<int, int>>.InvokeFast<Unit>(
+        Run, new Tuple<FSharpOption<Tuple<int, int>>, bool>(curSelIdx, isLerp), x);
+    }
+  }
+
+  internal sealed class TowerMapRunHandler : OptimizedClosures.FSharpFunc<Tuple<FSharpOption<Tuple<int, int>>, bool>, Tuple<int, int>, Unit> {
+    internal TowerMapRunHandler() {
+    }
+    public override Unit Invoke(Tuple<FSharpOption<Tuple<int, int>>, bool> x, Tuple<int, int> y) {
+      runCore(x.Item1, x.Item2, y.Item1, y.Item2);
+      return null;
+    }
+  }
+
   /// <summary>
   /// Wraps C# delegates as curried F# functions. The act helpers return null because F# represents
   /// unit as null.

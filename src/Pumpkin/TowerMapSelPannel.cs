@@ -35,6 +35,28 @@ namespace Pumpkin
             get { return UiRegistry.TowerSelectHandler; }
             set { UiRegistry.TowerSelectHandler = value; }
         }
+        internal sealed class NoOpAction : FSharpFunc<Unit, Unit>
+        {
+            internal NoOpAction()
+            {
+            }
+            public override Unit Invoke(Unit unitVar0)
+            {
+                return null;
+            }
+        }
+        internal sealed class UpdateAction : FSharpFunc<Unit, Unit>
+        {
+            internal UpdateAction()
+            {
+            }
+            public override Unit Invoke(Unit unitVar0)
+            {
+                // The cursor has not moved, so the unlocked view is redrawn without the flag lerp.
+                upd(1);
+                return null;
+            }
+        }
         public static void initSelMaps()
         {
             // Empty string marks a free slot. One slot per index from this range; level 0 gives 2

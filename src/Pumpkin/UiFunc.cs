@@ -263,19 +263,12 @@ namespace Bootstrap {
       {
         // A null FSharpOption is None, so no colour is passed here.
         FSharpOption<UnityEngine.Color> color = null;
-        Lang.ars arrayToString = new Lang.ars(color);
+        FSharpFunc<string[], string> arrayToString = Lang.texts;
         // ArrayToString and ElementToString are readonly, so they are built only once, here, and
         // cannot be replaced later.
         UiCallbacks.ArrayToString = arrayToString;
         {
-          FSharpFunc<Element, string> composed;
-          FSharpFunc<Element, string> baseFormat = new Lang.aru();
-          FSharpFunc<string, string> firstMap = new Lang.arv();
-          // baseFormat and firstMap are combined first, and the result is then combined with
-          // secondMap below. Changing this order changes the final string.
-          composed = new Lang.arw(baseFormat, firstMap);
-          FSharpFunc<string, string> secondMap = new Lang.arx();
-          Lang.ary elementToString = new Lang.ary(composed, secondMap);
+          FSharpFunc<Element, string> elementToString = Lang.elementEffect;
           UiCallbacks.ElementToString = elementToString;
         }
       }

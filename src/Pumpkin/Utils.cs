@@ -1525,5 +1525,139 @@ namespace Pumpkin
                     return null;
                 })));
         }
+
+        internal sealed class IntTryParse : FSharpFunc<string, Tuple<bool, int>>
+        {
+            public override Tuple<bool, int> Invoke(string x)
+            {
+                var ok = int.TryParse(x, System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out var v);
+                return new Tuple<bool, int>(ok, v);
+            }
+        }
+
+        internal sealed class FloatTryParse : FSharpFunc<string, Tuple<bool, float>>
+        {
+            public override Tuple<bool, float> Invoke(string x)
+            {
+                var ok = float.TryParse(x, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var v);
+                return new Tuple<bool, float>(ok, v);
+            }
+        }
+
+        /// <summary>
+        /// A failed parse gives None.
+        /// </summary>
+        internal sealed class TryResultToOption<a> : FSharpFunc<Tuple<bool, a>, FSharpOption<a>>
+        {
+            public override FSharpOption<a> Invoke(Tuple<bool, a> x) => x.Item1 ? FSharpOption<a>.Some(x.Item2) : null;
+        }
+
+        internal sealed class ComposedFunc<a, b, c> : FSharpFunc<a, c>
+        {
+            public FSharpFunc<a, b> func1;
+            public FSharpFunc<b, c> func2;
+
+            internal ComposedFunc(FSharpFunc<a, b> func1, FSharpFunc<b, c> func2)
+            {
+                this.func1 = func1;
+                this.func2 = func2;
+            }
+
+            public override c Invoke(a x) => func2.Invoke(func1.Invoke(x));
+        }
+
+        internal sealed class SegmentLerp : FSharpFunc<Tuple<Tuple<Vector3, Vector3>, Tuple<Vector3, Vector3>, float>, Tuple<Vector3, Vector3>>
+        {
+            public override Tuple<Vector3, Vector3> Invoke(Tuple<Tuple<Vector3, Vector3>, Tuple<Vector3, Vector3>, float> x) =>
+                new Tuple<Vector3, Vector3>(Vector3.Lerp(x.Item1.Item1, x.Item2.Item1, x.Item3), Vector3.Lerp(x.Item1.Item2, x.Item2.Item2, x.Item3));
+        }
+
+        internal sealed class FloatLerp : FSharpFunc<Tuple<float, float, float>, float>
+        {
+            public override float Invoke(Tuple<float, float, float> x) => Mathf.Lerp(x.Item1, x.Item2, x.Item3);
+        }
+
+        internal sealed class Vector3LerpFunc : FSharpFunc<Tuple<Vector3, Vector3, float>, Vector3>
+        {
+            public override Vector3 Invoke(Tuple<Vector3, Vector3, float> x) => Vector3.Lerp(x.Item1, x.Item2, x.Item3);
+        }
+
+        internal sealed class Vector4LerpFunc : FSharpFunc<Tuple<Vector4, Vector4, float>, Vector4>
+        {
+            public override Vector4 Invoke(Tuple<Vector4, Vector4, float> x) => Vector4.Lerp(x.Item1, x.Item2, x.Item3);
+        }
+
+        internal sealed class QuaternionLerpFunc : FSharpFunc<Tuple<Quaternion, Quaternion, float>, Quaternion>
+        {
+            public override Quaternion Invoke(Tuple<Quaternion, Quaternion, float> x) => Quaternion.Lerp(x.Item1, x.Item2, x.Item3);
+        }
+
+        internal sealed class ColorLerpFunc : FSharpFunc<Tuple<Color, Color, float>, Color>
+        {
+            public override Color Invoke(Tuple<Color, Color, float> x) => Color.Lerp(x.Item1, x.Item2, x.Item3);
+        }
+
+        /// <summary>
+        /// arrGet01 with its interpolator given: the array first, then t.
+        /// </summary>
+        internal sealed class ArrGet01Sampler<a> : OptimizedClosures.FSharpFunc<a[], float, a>
+        {
+            public FSharpFunc<Tuple<a, a, float>, a> lerpf;
+
+            internal ArrGet01Sampler(FSharpFunc<Tuple<a, a, float>, a> lerpf)
+            {
+                this.lerpf = lerpf;
+            }
+
+            public override a Invoke(a[] arr, float t) => arrGet01(lerpf, arr, t);
+        }
+
+        internal sealed class ChgYFunc : FSharpFunc<Vector3, Vector3>
+        {
+            public float x;
+
+            internal ChgYFunc(float x)
+            {
+                this.x = x;
+            }
+
+            public override Vector3 Invoke(Vector3 v) => chgY(x, v);
+        }
+
+        internal sealed class ChgXFunc : FSharpFunc<Vector3, Vector3>
+        {
+            public float x;
+
+            internal ChgXFunc(float x)
+            {
+                this.x = x;
+            }
+
+            public override Vector3 Invoke(Vector3 v) => chgX(x, v);
+        }
+
+        internal sealed class ChgZFunc : FSharpFunc<Vector3, Vector3>
+        {
+            public float x;
+
+            internal ChgZFunc(float x)
+            {
+                this.x = x;
+            }
+
+            public override Vector3 Invoke(Vector3 v) => chgZ(x, v);
+        }
+
+        internal sealed class FloatTimes : FSharpFunc<float, float>
+        {
+            public float x;
+
+            internal FloatTimes(float x)
+            {
+                this.x = x;
+            }
+
+            public override float Invoke(float y) => x * y;
+        }
     }
 }
