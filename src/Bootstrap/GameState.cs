@@ -180,9 +180,10 @@ namespace Bootstrap
         Tuple.Create(RscChoice.NewChoice1Of2(Pumpkin.BaseRsc.Herb), 0.15f)
       };
 
-      // The drop list is built in three parts, in this order: OtherWorths kept by the cfy filter
-      // (which takes cfw and a check against Blood), then the "bone" entry at weight 0.1, then
-      // BoxChcs. Each entry is then mapped by cga to add an int as a third element.
+      // The drop list is built in three parts, in this order: OtherWorths kept by the
+      // ComposedPredicate filter (which takes TupleFirstSelector and a check against Blood), then
+      // the "bone" entry at weight 0.1, then BoxChcs. Each entry is then mapped by ChoiceWithWorth
+      // to add an int as a third element.
       Tuple<Pumpkin.BaseRsc, int>[] otherWorths = Pumpkin.WorthMod.OtherWorths;
       FSharpFunc<FSharpFunc<Tuple<Pumpkin.BaseRsc, int>, bool>, FSharpFunc<Tuple<Pumpkin.BaseRsc, int>[], Tuple<Pumpkin.BaseRsc, int>[]>> filter = Pumpkin.Utils.filter<Tuple<Pumpkin.BaseRsc, int>>();
       FSharpFunc<Tuple<Pumpkin.BaseRsc, int>, Pumpkin.BaseRsc> resourceOf = new Pumpkin.WorthMod.TupleFirstSelector();
@@ -197,7 +198,7 @@ namespace Bootstrap
 
       // BoxChooser is built from BoxChcs only. The other choices and "bone" that go into
       // DropChoices are not part of it.
-      BoxChooser = Pumpkin.Utils.ChcsObj<object>.crud<RscChoice>(Pumpkin.WorthMod.BoxChcs);
+      BoxChooser = Pumpkin.Utils.ChcsObj<object>.FromWeightedPairs<RscChoice>(Pumpkin.WorthMod.BoxChcs);
 
       // These thresholds rise by 50 each step, from 50 to 200.
       WorthThresholds = new[] { 50, 100, 150, 200 };
@@ -226,7 +227,7 @@ namespace Bootstrap
       AssetBundles = new Dictionary<string, AssetBundle>();
       SharedBundle = null;
       Textures = null;
-      // A new game starts with 55 HP at level 1 and with no gold.
+      // Save version 55; the important file index starts at 1, the other counters at 0.
       StartHp = 55;
       Gold = 0;
       IsLoaded = false;
@@ -248,15 +249,15 @@ namespace Bootstrap
       GiftCounters = new Dictionary<string, int>(ExtraTopLevelOperators.CreateDictionary<string, int>(
         SeqModule.Map<KeyValuePair<string, int>, Tuple<string, int>>(new Pumpkin.SaveData.GiftProcRollPair(), Pumpkin.DistanceLimits.GiftCntDict)));
 
-      // Only one int per BloodObj is kept from BloodObjDict's triple of arrays. ccw picks which
-      // one.
+      // Only one int per BloodObj is kept from BloodObjDict's triple of arrays. BloodRollPair picks
+      // which one.
       BloodObjCounts = new Dictionary<Pumpkin.BloodObj, int>(ExtraTopLevelOperators.CreateDictionary<Pumpkin.BloodObj, int>(
         SeqModule.Map<KeyValuePair<Pumpkin.BloodObj, Tuple<int[], int[], int[]>>, Tuple<Pumpkin.BloodObj, int>>(new Pumpkin.SaveData.BloodRollPair(), Pumpkin.DistanceLimits.BloodObjDict)));
 
       RoomIndex = 0;
       FloorIndex = 0;
       StageIndex = 0;
-      // -1 means nothing is selected. Valid indices start at 0.
+      // -1 means no room yet. Valid indices start at 0.
       SelectedIndex = -1;
       BattleCount = 0;
       EscapeCount = 0;
@@ -264,13 +265,14 @@ namespace Bootstrap
       BodyStats = ArrayModule.Empty<Pumpkin.BodyStat>();
       EventQueue = new List<Tuple<Pumpkin.GameEvent, int[]>>();
       DayCountMax = Pumpkin.DistanceLimits.InitDayCntMax;
-      // There are four save slots, and ccy builds each one as an (int, string, string) triple.
+      // There are four book entries, and ZeroLabelTriple builds each one as an (int, string,
+      // string) triple.
       SaveSlots = Pumpkin.Utils.op_DotDotGreater<Tuple<int, string, string>>(4, new Pumpkin.SaveData.ZeroLabelTriple());
       SaveSlotIndex = 0;
       ItemCounts = ArrayModule.Empty<Tuple<string, int>>();
       BodyGifts = ArrayModule.Empty<Tuple<string, Pumpkin.BodyGift[]>>();
       UnlockedNames = ArrayModule.Empty<string>();
-      // There are five EquipPlus sets, with EquipPlusIndex choosing among them starting from 0.
+      // There are five starting equipment slots, each an EquipPlus array.
       EquipPlusSets = Pumpkin.Utils.op_DotDotGreater<Pumpkin.EquipPlus[]>(5, new Pumpkin.SaveData.EmptyEquipArray());
       EquipPlusIndex = 0;
       ChrPlusList = new List<Pumpkin.ChrPlus>();

@@ -248,12 +248,13 @@ namespace Bootstrap
       RaiseTask = global::Pumpkin.Utils.empTask();
       LowerTask = global::Pumpkin.Utils.empTask();
       ReleaseTask = global::Pumpkin.Utils.empTask();
-      // baz receives false as its starting flag. The resulting function is stored in a readonly
-      // field, so this instance lives for the whole run.
+      // PlayCoreAction receives false as its starting flag. The resulting function is stored in a
+      // readonly field, so this instance lives for the whole run.
       bool initialState = false;
       global::Pumpkin.HeroMod.PlayCoreAction aniChanged = new global::Pumpkin.HeroMod.PlayCoreAction(initialState);
       OnAniChanged = aniChanged;
-      // A null FSharpOption is how F# represents None. bba therefore starts with no position.
+      // A null FSharpOption is how F# represents None. Rotate180Action therefore starts with no
+      // position.
       global::Microsoft.FSharp.Core.FSharpOption<global::UnityEngine.Vector3> noChangedPosition = null;
       global::Pumpkin.HeroMod.Rotate180Action flagChanged = new global::Pumpkin.HeroMod.Rotate180Action(noChangedPosition);
       OnFlagChanged = flagChanged;
@@ -262,7 +263,8 @@ namespace Bootstrap
       float[] chopFactors = new float[] {1f, 0.8f, 0.6f, 0.4f, 0.2f};
       ChopFactors = chopFactors;
       ResetAction = new global::Pumpkin.HeroMod.NoOpCallbackJ();
-      // Likewise None for bbg. This keeps OnFlagSet in the same starting state as OnFlagChanged.
+      // Likewise None for Rotate90Action. This keeps OnFlagSet in the same starting state as
+      // OnFlagChanged.
       global::Microsoft.FSharp.Core.FSharpOption<global::UnityEngine.Vector3> noSetPosition = null;
       global::Pumpkin.HeroMod.Rotate90Action flagSet = new global::Pumpkin.HeroMod.Rotate90Action(noSetPosition);
       OnFlagSet = flagSet;

@@ -56,7 +56,7 @@ public static partial class AniAction {
 	    // These three times are expiry timestamps on the Time.time clock. The condition holds only
 	    // until that moment passes.
 	    case BuffCond _ when cond.IsDmged: return Time.time < DmgedTime;
-	    case BuffCond _ when cond.IsGoodParried: return Time.time < GoodParryTime;
+	    case BuffCond _ when cond.IsGoodParry: return Time.time < GoodParryTime;
 	    case BuffCond _ when cond.IsBadParryOrGoodParried: return Time.time < BadParryOrGoodParriedTime;
 	    case BuffCond.Combo        a: return DistanceLimits.ComboCnt >= a.item;
 	    case BuffCond.MultipleCombo a:
@@ -81,13 +81,13 @@ public static partial class AniAction {
 				var cd = a.item2;
 				var ce = a.item1;
 				return Utils.filter<BodyStat>().Invoke(new HpAtLeastPredicate(cd)).Invoke(SaveData.BodyStats).Length >= ce;
-	    case BuffCond _ when cond.IsSolo: return SaveData.btlChrs().Length == 1;
-	    case BuffCond.MapName                  a: return string.Equals(SaveData.Maps[SaveData.MapIdx].Name, a.item);
+	    case BuffCond _ when cond.IsOnlyOne: return SaveData.btlChrs().Length == 1;
+	    case BuffCond.MapName                  a: return string.Equals(SaveData.Maps[SaveData.MapIdx].mapName, a.item);
 	    // Battle time is truncated before comparing. At 9.9 seconds it counts as 9, so TimeLess 9
 	    // still holds.
 	    case BuffCond.TimeLess                 a: return (int)DistanceLimits.BtlTime <= a.item;
 	    case BuffCond.TimeOver                 a: return (int)DistanceLimits.BtlTime >= a.item;
-	    case BuffCond.OnRoomObj              a: return string.Equals(SaveData.curRoomObj().str, a.item);
+	    case BuffCond.OnRoomObj              a: return string.Equals(SaveData.curRoomObj().Description, a.item);
 	}
 	return false;
     }
@@ -95,17 +95,17 @@ public static partial class AniAction {
     public static bool isCond1(Character selfChr,BuffCond cond) {
 	switch (cond) {
 	    // Holds only while the character's level is strictly below the current map's Lv.
-	    case BuffCond _ when cond.IsStageLv:  return selfChr.bodyStatData.ChrPlusData.Level < SaveData.Maps[SaveData.MapIdx].Lv;
+	    case BuffCond _ when cond.IsChrLvLessMapLv:  return selfChr.bodyStatData.ChrPlusData.Level < SaveData.Maps[SaveData.MapIdx].level;
 	    case BuffCond.DecompOver      a:  return selfChr.bodyStatData.ChrPlusData.DecompValue >= a.item;
 	    case BuffCond.DecompLess        a:  return selfChr.bodyStatData.ChrPlusData.DecompValue <= a.item;
 	    case BuffCond.BoneLvOver         a:  return selfChr.bodyStatData.ChrPlusData.BoneDamageLevel >= a.item;
 	    case BuffCond.BoneLvLess        a:  return selfChr.bodyStatData.ChrPlusData.BoneDamageLevel <= a.item;
-	    case BuffCond _ when cond.IsSelfInRing:  return selfChr.bodyStatData.ChrPlusData.DecompDefValue == 0;
-	    case BuffCond _ when cond.IsSelfStunning:  return selfChr.bodyStatData.CurrentAnimation.AnimType == AnimationType.Stun;
+	    case BuffCond _ when cond.IsNoDecompDef:  return selfChr.bodyStatData.ChrPlusData.DecompDefValue == 0;
+	    case BuffCond _ when cond.IsSelfInStun:  return selfChr.bodyStatData.CurrentAnimation.typeKind == AnimationType.Stun;
 	    // The weapon is read only during an attack. The hand named by the first check event picks
 	    // left or right. No check event, or another hand type, gives false.
-	    case BuffCond.SelfWp         a:  if (selfChr.bodyStatData.CurrentAnimation.AnimType == AnimationType.Atk) {
-						var fo = AniUtils.tryFstCheck(selfChr.bodyStatData.CurrentAnimation.Clip.Events);
+	    case BuffCond.SelfWp         a:  if (selfChr.bodyStatData.CurrentAnimation.typeKind == AnimationType.Atk) {
+						var fo = AniUtils.tryFstCheck(selfChr.bodyStatData.CurrentAnimation.mainInfo.Events);
 						if (fo != null) {
 						    var fo_3 = fo.Value.Item3;
 						    if (fo_3 == CheckTyp.RH) 
@@ -123,7 +123,7 @@ public static partial class AniAction {
 	    case BuffCond.AtkLvOver       a: {
 		var bodyStat = selfChr.bodyStatData;
 		// The inner null test matches the outer IsNone test, because F# represents None as null.
-		if (bodyStat.CurrentAnimation.AnimType == AnimationType.Atk && FSharpOption<string>.get_IsNone(bodyStat.AtkNameTuple.Item2)) {
+		if (bodyStat.CurrentAnimation.typeKind == AnimationType.Atk && FSharpOption<string>.get_IsNone(bodyStat.AtkNameTuple.Item2)) {
 		    int atkLv;
 		    var atkName = bodyStat.AtkNameTuple;
 		    if (string.Equals(atkName.Item1, bodyStat.ChrPlusData.InspireAttack) && atkName.Item2 == null) {
@@ -151,7 +151,7 @@ public static partial class AniAction {
 	    // Same steps as AtkLvOver, with the comparison reversed.
 	    case BuffCond.AtkLvLess        a: {
 		var bodyStat = selfChr.bodyStatData;
-		if (bodyStat.CurrentAnimation.AnimType == AnimationType.Atk && FSharpOption<string>.get_IsNone(bodyStat.AtkNameTuple.Item2)) {
+		if (bodyStat.CurrentAnimation.typeKind == AnimationType.Atk && FSharpOption<string>.get_IsNone(bodyStat.AtkNameTuple.Item2)) {
 		    int atkLv;
 		    var atkName = bodyStat.AtkNameTuple;
 		    if (string.Equals(atkName.Item1, bodyStat.ChrPlusData.InspireAttack) && atkName.Item2 == null) {
@@ -173,16 +173,16 @@ public static partial class AniAction {
 		    return false;
 	    }
 	    case BuffCond.SelfAtkTag      a:  return AtkPlusMod.hasTag(a.item, selfChr.name, selfChr.bodyStatData.AtkNameTuple);
-	    case BuffCond _ when cond.IsSelfDash: {
+	    case BuffCond _ when cond.IsMixAtk: {
 		// Both the current and previous animations must be attacks. Sound values are built from
 		// the weapon type name plus "left" or "right", and empty strings are dropped before
 		// matching.
-		if (selfChr.bodyStatData.CurrentAnimation.AnimType == AnimationType.Atk && selfChr.bodyStatData.PreviousAnimation.AnimType == AnimationType.Atk) {
+		if (selfChr.bodyStatData.CurrentAnimation.typeKind == AnimationType.Atk && selfChr.bodyStatData.PreviousAnimation.typeKind == AnimationType.Atk) {
 		    ChrBase chrBase = ChrDataMod.chrBase(selfChr.name);
 		    string left  = string.Concat(Utils.enumStr<WeaponType>(chrBase.leftWeaponType), "left");
 		    string right = string.Concat(Utils.enumStr<WeaponType>(chrBase.rightWeaponType), "right");
-		    string[] curSounds  = Utils.op_BarGreaterGreater<AnimationEvent,string>(selfChr.bodyStatData.CurrentAnimation.Clip.Events, new FootSoundSelector(left, right));
-		    string[] prevSounds = Utils.op_BarGreaterGreater<AnimationEvent,string>(selfChr.bodyStatData.PreviousAnimation.Clip.Events, new FootSoundResolver(left, right));
+		    string[] curSounds  = Utils.op_BarGreaterGreater<AnimationEvent,string>(selfChr.bodyStatData.CurrentAnimation.mainInfo.Events, new FootSoundSelector(left, right));
+		    string[] prevSounds = Utils.op_BarGreaterGreater<AnimationEvent,string>(selfChr.bodyStatData.PreviousAnimation.mainInfo.Events, new FootSoundResolver(left, right));
 		    string[] curFiltered  = Utils.filter<string>().Invoke(new NotEqualsStringPredicate("")).Invoke(curSounds);
 		    string[] prevFiltered = Utils.filter<string>().Invoke(new NotEqualsNameFilter("")).Invoke(prevSounds);
 		    bool[] matches = Utils.op_BarGreaterGreater<string,bool>(curFiltered, new MatchesAnyPrefix(prevFiltered));
@@ -211,13 +211,13 @@ public static partial class AniAction {
 						return true;
 					    else 
 						return selfChr.chrBase.rightWeaponType == a.item;
-	    case BuffCond _ when cond.IsSelfBothHands:  return selfChr.chrBase.leftWeaponType == selfChr.chrBase.rightWeaponType;
+	    case BuffCond _ when cond.IsSameWp:  return selfChr.chrBase.leftWeaponType == selfChr.chrBase.rightWeaponType;
 	    // item is a collection of names, and any one matching is enough.
 	    case BuffCond.SelfChrName     a:  return Utils.exists<string>().Invoke(new NameEqualsPredicate(selfChr.name)).Invoke(a.item);
 	    // Needs at least two battle characters accepted by SelfBuffMatcher.
-	    case BuffCond _ when cond.IsTwoMore:  return Utils.filter<ChrPlus>().Invoke(new SelfBuffMatcher(selfChr)).Invoke(SaveData.btlChrs()).Length >= 2;
-	    case BuffCond _ when cond.IsFinpowerExists:  return ArrayModule.Exists<BodyGift>(new IsCrystalAutoOrSuper(), selfChr.bodyStatData.ChrPlusData.BodyGiftList);
-	    case BuffCond _ when cond.IsEuropixelExists: return ArrayModule.Exists<BodyGift>(new IsCrystalAuto(), selfChr.bodyStatData.ChrPlusData.BodyGiftList);
+	    case BuffCond _ when cond.IsSameChr:  return Utils.filter<ChrPlus>().Invoke(new SelfBuffMatcher(selfChr)).Invoke(SaveData.btlChrs()).Length >= 2;
+	    case BuffCond _ when cond.IsInAuto:  return ArrayModule.Exists<BodyGift>(new IsCrystalAutoOrSuper(), selfChr.bodyStatData.ChrPlusData.BodyGiftList);
+	    case BuffCond _ when cond.IsInAutoRational: return ArrayModule.Exists<BodyGift>(new IsCrystalAuto(), selfChr.bodyStatData.ChrPlusData.BodyGiftList);
 	}
 	return false;
     }
@@ -226,9 +226,9 @@ public static partial class AniAction {
     /// </summary>
     public static bool isCond2(Character tarChr,BuffCond cond) {
 	switch (cond) {
-	    case BuffCond _ when cond.IsTarStunning:  return tarChr.bodyStatData.CurrentAnimation.AnimType == AnimationType.Stun;
-	    case BuffCond.TarWp          a:  if (tarChr.bodyStatData.CurrentAnimation.AnimType == AnimationType.Atk) {
-						var fo = AniUtils.tryFstCheck(tarChr.bodyStatData.CurrentAnimation.Clip.Events);
+	    case BuffCond _ when cond.IsTarInStun:  return tarChr.bodyStatData.CurrentAnimation.typeKind == AnimationType.Stun;
+	    case BuffCond.TarWp          a:  if (tarChr.bodyStatData.CurrentAnimation.typeKind == AnimationType.Atk) {
+						var fo = AniUtils.tryFstCheck(tarChr.bodyStatData.CurrentAnimation.mainInfo.Events);
 						if (fo != null) {
 						    var fo_3 = fo.Value.Item3;
 						    if (fo_3 == CheckTyp.RH) 
@@ -257,7 +257,7 @@ public static partial class AniAction {
 					    }
 					    else 
 						return false;
-	    case BuffCond _ when cond.IsTarInAir:  return tarChr.bodyStatData.BashFlag;
+	    case BuffCond _ when cond.IsBashAtked:  return tarChr.bodyStatData.BashFlag;
 	    case BuffCond.TarWpParry     a:  if (tarChr.chrBase.leftWeaponType == a.item)
 						return true;
 					    else 
@@ -271,7 +271,7 @@ public static partial class AniAction {
     /// </summary>
     public static bool isCond3(Character selfChr,Character tarChr,BuffCond cond) {
 	switch (cond) {
-	    case BuffCond _ when cond.IsTarChrEqSelfChr:  return string.Equals(selfChr.name,tarChr.name);
+	    case BuffCond _ when cond.IsTarSameChr:  return string.Equals(selfChr.name,tarChr.name);
 	}
 	return false;
     }

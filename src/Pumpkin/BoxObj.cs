@@ -16,6 +16,12 @@ namespace Pumpkin {
 [DebuggerDisplay("{__DebugDisplay(),nq}")]
 [CompilationMapping(SourceConstructFlags.SumType)]
 public abstract class BoxObj : IEquatable<BoxObj>, IStructuralEquatable, IComparable<BoxObj>, IComparable, IStructuralComparable {
+  public static class Tags {
+    public const int Equip = 0;
+    public const int Bone = 1;
+    public const int Skull = 2;
+    public const int BaseRscBox = 3;
+  }
 
   /// <summary>
   /// This constructor is internal and only the four nested cases call it, so every switch over the
@@ -553,10 +559,10 @@ return false;
   }
   /// <summary>
   /// Array.sortWith returns a new array and leaves boxObjs untouched. The order comes from
-  /// BoxTupleComparer, not from CompareTo above.
+  /// GameState.BoxComparer, not from CompareTo above.
   /// </summary>
   public static Tuple<BoxObj, int>[] sort(Tuple<BoxObj, int>[] boxObjs) {
-    return Microsoft.FSharp.Collections.ArrayModule.SortWith<Tuple<BoxObj, int>>(new Bootstrap.WorthTables.BoxTupleComparer(), boxObjs);
+    return Microsoft.FSharp.Collections.ArrayModule.SortWith<Tuple<BoxObj, int>>(new Bootstrap.GameState.BoxComparer(), boxObjs);
   }
 
   public bool Equals(BoxObj obj) {

@@ -35,7 +35,7 @@ namespace Pumpkin
             // wrote.
             var flag = FSharpFunc<Unit, bool>.FromConverter(a => t.contents < 1.0f);
             // Sets the value before advancing t, so the first frame uses t = 0.
-            var core = FSharpFunc<Unit, Unit>.FromConverter(a => { setf.Invoke(Utils.flt01.Invoke(process).Invoke(t.contents)); t.contents += Time.deltaTime * spd; return null; });
+            var core = FSharpFunc<Unit, Unit>.FromConverter(a => { setf.Invoke(Utils.FloatLerp01.Invoke(process).Invoke(t.contents)); t.contents += Time.deltaTime * spd; return null; });
             var on_End = FSharpFunc<Unit, Unit>.FromConverter(a => switchf.Invoke(false));
 
             return Utils.excute(new Task(flag, core, FSharpFunc<Unit, Unit>.FromConverter(a => { Utils.empf(a); return null; }), on_End));

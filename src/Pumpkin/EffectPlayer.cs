@@ -161,26 +161,68 @@ namespace Pumpkin {
             // flat on the ground.
             var rotHori = bloodTyp == BloodTyp.Explosion ? Quaternion.Euler(0, Utils.rdm(0f, 360f), 0) : Quaternion.Euler(0, rot.eulerAngles.y, 0);
             var rndSca = new Vector3(Utils.rdm(0.5f, 0.6f), 1, Utils.rdm(1f, 1.3f));
-            // The decal goes at dno, not at the hit point.
-            blood.transform.position = defChr.bodyTfsData.dno.position; blood.transform.rotation = rotHori; blood.transform.localScale = rndSca;
+            // The decal goes at rootTf, not at the hit point.
+            blood.transform.position = defChr.bodyTfsData.rootTf.position; blood.transform.rotation = rotHori; blood.transform.localScale = rndSca;
             blood.SetActive(true);
             // Params[3] applies to big hits and Params[6] to the rest, times Params[7] for stabs.
             // With 2 and 0.5, a big stab gives 1.0.
             var sca = Params[(isBig ? 3 : 6)] * (bloodTyp == BloodTyp.Stab ? Params[7] : 1);
-            // Picks whichever of dnq, dnr and dnt is nearest the hit point. The spray then follows
+            // Picks whichever of headTf, upperChestTf and hipsTf is nearest the hit point. The spray then follows
             // that transform at a fixed world-space offset, which ignores the part's rotation. A
-            // hit 0.2 above dnr stays 0.2 above it as it moves.
-            var distances = Utils.op_BarGreaterGreater(new[] { defChr.bodyTfsData.dnq, defChr.bodyTfsData.dnr, defChr.bodyTfsData.dnt }, FSharpFunc<Transform, Tuple<Transform, float>>.FromConverter(x => Tuple.Create(x, Vector3.Distance(x.position, pos))));
+            // hit 0.2 above upperChestTf stays 0.2 above it as it moves.
+            var distances = Utils.op_BarGreaterGreater(new[] { defChr.bodyTfsData.headTf, defChr.bodyTfsData.upperChestTf, defChr.bodyTfsData.hipsTf }, FSharpFunc<Transform, Tuple<Transform, float>>.FromConverter(x => Tuple.Create(x, Vector3.Distance(x.position, pos))));
             var closest = ArrayModule.MinBy(FSharpFunc<Tuple<Transform, float>, float>.FromConverter(x => x.Item2), distances);
             var foot = closest.Item1;
             var posDif = pos - foot.position;
             showBloodEftCore(bloodTyp, FSharpOption<FSharpFunc<Unit, Vector3>>.Some(FSharpFunc<Unit, Vector3>.FromConverter(posArg => foot.position + posDif)), pos, rot, sca);
+        }
+        // An explosion of blood around the body, as a hit with no weapon direction.
+        public static void bloodExplosion(Character chr) {
+            showBloodEft(chr, chr.bodyTfsData.upperChestTf.position, Quaternion.identity, false, BloodTyp.Explosion);
+        }
+        public static void bloodExplosionBig(Character chr) {
+            showBloodEft(chr, chr.bodyTfsData.upperChestTf.position, Quaternion.identity, true, BloodTyp.Explosion);
+        }
+        public static GameObject getOneObj(string name) {
+            return OneDict[name];
+        }
+        // Turning the object off and on again restarts it if it was already showing.
+        public static void showOneObj(string name, Vector3 pos) {
+            var go = getOneObj(name);
+            go.SetActive(false);
+            go.transform.position = pos;
+            go.SetActive(true);
+        }
+        public static GameObject getLoopObj(string name) {
+            return FxDict[name].NextItem.Item1;
+        }
+        public static void showLoopObj(string name, Vector3 pos) {
+            var go = getLoopObj(name);
+            go.SetActive(false);
+            go.transform.position = pos;
+            go.SetActive(true);
         }
         public static void parryEft(bool isGood, Vector3 pos) {
             CamFlare.parry();
             // These names must match children of loopObj, because FxDict is keyed by child name.
             var eft = isGood ? "wpHitGood" : "wpHit";
             showLoopObj(eft, pos);
+        }
+        /// <summary>
+        /// The shared loop-effect hook: a pooled loop object shown at tf and, when the flag is set,
+        /// parented to it so it moves with the body. The caller keeps it to release it later.
+        /// </summary>
+        internal sealed class LoopFxFactory : FSharpFunc<Tuple<string, Transform, bool>, GameObject> {
+            public override GameObject Invoke(Tuple<string, Transform, bool> tupledArg) {
+                var go = getLoopObj(tupledArg.Item1);
+                go.SetActive(false);
+                go.transform.position = tupledArg.Item2.position;
+                if (tupledArg.Item3) {
+                    go.transform.SetParent(tupledArg.Item2);
+                }
+                go.SetActive(true);
+                return go;
+            }
         }
         internal static Task AbsorbSoulTask { get { return Bootstrap.SoundConfig.IdleTaskA; } set { Bootstrap.SoundConfig.IdleTaskA = value; } }
         internal static Task AbsorbMeatTask { get { return Bootstrap.SoundConfig.IdleTaskB; } set { Bootstrap.SoundConfig.IdleTaskB = value; } }
@@ -193,10 +235,10 @@ namespace Pumpkin {
             var tarPos = OneDict["absorbSoul"].transform.Find("TarPosPar/TarPos");
             tarPos.gameObject.SetActive(true);
 
-            showOneObj("absorbSoul", tar.bodyTfsData.dnr.position);
+            showOneObj("absorbSoul", tar.bodyTfsData.upperChestTf.position);
             FSharpFunc<Unit, Unit> updf = FSharpFunc<Unit, Unit>.FromConverter(delegate (Unit a) {
-                // TarPos tracks a point 1.2 units above self's dno for the whole duration.
-                tarPos.position = self.bodyTfsData.dno.position + Vector3.up * 1.2f;
+                // TarPos tracks a point 1.2 units above self's rootTf for the whole duration.
+                tarPos.position = self.bodyTfsData.rootTf.position + Vector3.up * 1.2f;
                 return null;
             });
             // Running once here places TarPos before the first task update.
@@ -214,10 +256,10 @@ namespace Pumpkin {
             var tarPos = OneDict["absorbMeat"].transform.Find("TarPosPar/TarPos");
             tarPos.gameObject.SetActive(true);
 
-            // Meat starts from the target's dno, where soul uses dnr. The target is also hidden.
-            showOneObj("absorbMeat", tar.bodyTfsData.dno.position);
+            // Meat starts from the target's rootTf, where soul uses upperChestTf. The target is also hidden.
+            showOneObj("absorbMeat", tar.bodyTfsData.rootTf.position);
             FSharpFunc<Unit, Unit> updf = FSharpFunc<Unit, Unit>.FromConverter(delegate (Unit a) {
-                tarPos.position = self.bodyTfsData.dno.position + Vector3.up * 1.2f;
+                tarPos.position = self.bodyTfsData.rootTf.position + Vector3.up * 1.2f;
                 return null;
             });
             updf.Invoke(null);

@@ -105,7 +105,7 @@ internal static string buffStr(Tuple<string, int> equipSkillName, int equipSkill
       break;
     default:
       // Both crystal conditions show the same two gift names as arguments.
-      if (buff.condition.Tag == BuffCond.Tags.Crystal_Auto || buff.condition.Tag == BuffCond.Tags.Crystal_AutoSuper)
+      if (buff.condition.IsInAuto || buff.condition.IsInAutoRational)
       {
         condArgs = new string[] { Lang.text(Utils.enumStr<BodyGift>(BodyGift.Crystal_Auto)), Lang.text(Utils.enumStr<BodyGift>(BodyGift.Crystal_AutoSuper)) };
       }
@@ -417,13 +417,13 @@ internal sealed class EquipSlotUpdater : OptimizedClosures.FSharpFunc<int, Tuple
       {
         string name = chrName.Value;
         int equipCond = Icon.equipBase(equip.nameInfo.Item1, equip.nameInfo.Item2).equipCond;
-        // A heavy-only item is disabled for a character whose dhc is 1, and a light-only item for
-        // one whose dhc is 0.
-        if (equipCond == 0 && ChrDataMod.chrBase(name).dhc == 1)
+        // A heavy-only item is disabled for a character whose armorType is 1, and a light-only item for
+        // one whose armorType is 0.
+        if (equipCond == 0 && ChrDataMod.chrBase(name).armorType == 1)
         {
           disabled = true;
         }
-        else if (equipCond == 1 && ChrDataMod.chrBase(name).dhc == 0)
+        else if (equipCond == 1 && ChrDataMod.chrBase(name).armorType == 0)
         {
           disabled = true;
         }

@@ -233,7 +233,7 @@ namespace Pumpkin
                 CamPaint.toNormal();
                 SoundEffects.playGo("newPlace");
                 UiManager.closeOpened();
-                UiManager.OpenPannelObj("areaText").drq.text.text = Lang.text(SaveData.Maps[SaveData.MapIdx].mapName);
+                UiManager.OpenPannelObj("areaText").TextImage.text.text = Lang.text(SaveData.Maps[SaveData.MapIdx].mapName);
                 BtlMode.setBtlData();
                 var map = SaveData.Maps[SaveData.MapIdx];
                 var r = map.roomList[SaveData.RoomIdx];
@@ -449,7 +449,7 @@ namespace Pumpkin
                             if(isTeleport)
                             {
                                 SoundEffects.playGo("backPortal");
-                                EffectPlayer.showOneObj("teleportByPortal", HeroMod.chr().bodyTfsData.dno.position);
+                                EffectPlayer.showOneObj("teleportByPortal", HeroMod.chr().bodyTfsData.rootTf.position);
                             }
                         });
                         var f2 = Utils.excute<Task>(Utils.timeLineTask(ToNextDoorTimes, ToNextDoorFuncss, new Tuple<int, int, FSharpFunc<float, Unit>>[0], 0f, f1));
@@ -567,7 +567,7 @@ namespace Pumpkin
                 var ToOssuaryByBtlFuncs3 = FuncConvert.FromAction<Unit>(unused =>
                 {
                     SoundEffects.playGo("newPlace");
-                    UiManager.OpenPannelObj("areaText").drq.text.text = Lang.text("藏骨堂");
+                    UiManager.OpenPannelObj("areaText").TextImage.text.text = Lang.text("藏骨堂");
                 });
                 var ToOssuaryByBtlFuncs4 = FuncConvert.FromAction<Unit>(unused =>
                 {
@@ -619,12 +619,12 @@ namespace Pumpkin
                         HeroMod.PlayAnimation.Invoke(HeroAniTyp.Idle);
                         var t = HeroMod.chr();
                         SoundEffects.playGo("blink1");
-                        EffectPlayer.showOneObj("blinkLine", new Vector3(0f, 0f, t.bodyTfsData.dno.position.z));
+                        EffectPlayer.showOneObj("blinkLine", new Vector3(0f, 0f, t.bodyTfsData.rootTf.position.z));
                         EffectPlayer.showOneObj("blinkCircle", defaultBookShelfPos);
-                        t.bodyTfsData.dno.rotation = AniUtils.MiddleRot;
+                        t.bodyTfsData.rootTf.rotation = AniUtils.MiddleRot;
                         // The hero is turned to MiddleRot and placed at the bookshelf position
                         // where the blink circle appears.
-                        t.bodyTfsData.dno.position = defaultBookShelfPos;
+                        t.bodyTfsData.rootTf.position = defaultBookShelfPos;
                     }),
                 FuncConvert.FromAction<Unit>(dummy => CamPaint.toBlack()),
                 FuncConvert.FromAction<Unit>(dummy =>

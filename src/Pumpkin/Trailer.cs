@@ -55,6 +55,12 @@ namespace Pumpkin
             RoomProp = UnityEngine.Object.Instantiate<GameObject>(RoomBundle.LoadAsset<GameObject>(name1));
         }
 
+        // Cast members are not the player's; CharacterPlacer turns each one afterwards.
+        public static Character crudChr(string name)
+        {
+            return Character.crud(ChrObjs.chrGo(name), false, false);
+        }
+
         public static float[] Params
         {
             get { return Bootstrap.AssetStore.MoveSpeedValues; }
@@ -72,8 +78,8 @@ namespace Pumpkin
         /// </summary>
         public static void Run()
         {
-            AniEvtMod.load();
-            AtkVecDataMod.load();
+            AniEvtMod.LoadAnimationEvents();
+            AtkVecDataMod.LoadAttackVectors();
             AtkPlusMod.load();
 
             UiHelper.setResolution();
@@ -151,10 +157,10 @@ namespace Pumpkin
                 // axes.
                 if (string.Equals(Target.name, "inquisitor"))
                 {
-                    Target.dpu.dno.localScale = UnityEngine.Vector3.one * 1.131f;
+                    Target.bodyTfsData.rootTf.localScale = UnityEngine.Vector3.one * 1.131f;
                 }
-                Target.dpu.dno.position = new UnityEngine.Vector3(0f, 0f, pos);
-                Target.dpu.dno.rotation = UnityEngine.Quaternion.Euler(0f, rot, 0f);
+                Target.bodyTfsData.rootTf.position = new UnityEngine.Vector3(0f, 0f, pos);
+                Target.bodyTfsData.rootTf.rotation = UnityEngine.Quaternion.Euler(0f, rot, 0f);
                 return null;
             }
         }
