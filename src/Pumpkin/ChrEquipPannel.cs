@@ -29,7 +29,7 @@ namespace Pumpkin {
       }
     }
     public static void updSide(ChrPlus chr) {
-      ChrEquipIdx.SetFilter(chr.EquipList.Count, Column.many);
+      ChrEquipIdx.SetFilter(chr.EquipList.Count, EquipUiMod.Column);
       var x0 = UiHelper.g("sideItems").activeArr;
       for (int i = 0; i < x0.Length; i++) {
         var img = x0[i].Item1;
