@@ -25,9 +25,10 @@ namespace Bootstrap {
 	    // Reads a static of Pumpkin.EnemyEleBuffMod before any table is built, so that type is set
 	    // up first; Ele0 and Ele1 below come from the same type. The value itself is never used.
 	    int p = Pumpkin.EnemyEleBuffMod.DecayAdd;
-	    // Each row is (element, first float, second float, float pair); the cun mapping reshapes
-	    // every row into a key and value before CreateDictionary. A repeated element would make
-	    // CreateDictionary throw, so each element may appear only once.
+	    // Each row is (element, first float, second float, float pair); the
+	    // ElementBuffTupleMapper mapping reshapes every row into a key and value before
+	    // CreateDictionary. A repeated element would make CreateDictionary throw, so each
+	    // element may appear only once.
 	    ElementBuffStats = (IDictionary<Pumpkin.Element,Tuple<float,float,Tuple<float,float>>>)CreateDictionary<Pumpkin.Element,Tuple<float,float,Tuple<float,float>>>(
 		Pumpkin.Utils.op_BarGreaterGreater(
 		    new Tuple<Pumpkin.Element,float,float,Tuple<float,float>>[] {
@@ -40,7 +41,7 @@ namespace Bootstrap {
 			new Tuple<Pumpkin.Element,float,float,Tuple<float,float>>(Pumpkin.Element.Decay, 18f, 0f, new Tuple<float,float>(0f, 0f)),
 			new Tuple<Pumpkin.Element,float,float,Tuple<float,float>>(Pumpkin.Element.HolyAtk, 0f, 0f, new Tuple<float,float>(3f, 15f)),
 		    },
-		    new Pumpkin.EnemyEleBuffMod.cun()));
+		    new Pumpkin.EnemyEleBuffMod.ElementBuffTupleMapper()));
 
 	    // Curse, Crazy and Decay: the same three rows above whose first float is 18, with the
 	    // other values zero.
@@ -57,10 +58,10 @@ namespace Bootstrap {
 	    // before any table uses it.
 	    CorrosionElements = Pumpkin.Utils.addFoot(Pumpkin.Element.Corrosion, Ele0);
 
-	    // Maps an enemy type name to two element arrays, which cuq turns into a pair of ChcsObj
-	    // choices. Names are case-sensitive string keys and must be unique, or CreateDictionary
-	    // throws. Most rows repeat Ele0 or Ele1 on both sides; rows such as crossSpear or viking
-	    // hold a wider first set and a single fixed element in the second.
+	    // Maps an enemy type name to two element arrays, which ChrDictEntryBuilder turns into a
+	    // pair of ChcsObj choices. Names are case-sensitive string keys and must be unique, or
+	    // CreateDictionary throws. Most rows repeat Ele0 or Ele1 on both sides; rows such as
+	    // crossSpear or viking hold a wider first set and a single fixed element in the second.
 	    EnemyElementBuffs = (IDictionary<string,Tuple<Pumpkin.Utils.ChcsObj<Pumpkin.Element>,Pumpkin.Utils.ChcsObj<Pumpkin.Element>>>)CreateDictionary<string, Tuple<Pumpkin.Utils.ChcsObj<Pumpkin.Element>, Pumpkin.Utils.ChcsObj<Pumpkin.Element>>>(
 		Pumpkin.Utils.op_BarGreaterGreater(
 		    new Tuple<string,Pumpkin.Element[],Pumpkin.Element[]>[] {
@@ -97,35 +98,35 @@ namespace Bootstrap {
 			new Tuple<string,Pumpkin.Element[],Pumpkin.Element[]>("ass1", Ele0, Ele0),
 			new Tuple<string,Pumpkin.Element[],Pumpkin.Element[]>("assLeader", Ele0, Ele0),
 		    },
-		    new Pumpkin.EnemyEleBuffMod.cuq()));
+		    new Pumpkin.EnemyEleBuffMod.ChrDictEntryBuilder()));
 	    
-	    // Every BodyGift enum value, kept only where cuh accepts it. Adding an enum member puts it
-	    // here automatically unless cuh rejects it.
+	    // Every BodyGift enum value, kept only where IsFilterableGiftFunc accepts it. Adding an
+	    // enum member puts it here automatically unless IsFilterableGiftFunc rejects it.
 	    FilteredBodyGifts = Pumpkin.Utils.filter<Pumpkin.BodyGift>()
-		.Invoke(new Pumpkin.BodyGiftMod.cuh())
+		.Invoke(new Pumpkin.BodyGiftMod.IsFilterableGiftFunc())
 		.Invoke(Pumpkin.Utils.enumVals<Pumpkin.BodyGift>());
 
-	    // The four base resources, converted by cui into ExtraMat values; the order of this array
-	    // is kept in the result.
+	    // The four base resources, converted by ToExtraMatFunc into ExtraMat values; the order
+	    // of this array is kept in the result.
 	    ExtraMaterials = Pumpkin.Utils.op_BarGreaterGreater(
 		new[]{
 		    Pumpkin.BaseRsc.BoneDust, Pumpkin.BaseRsc.Herb, Pumpkin.BaseRsc.Heart, Pumpkin.BaseRsc.Crystal
 		},
-		new Pumpkin.BodyGiftMod.cui());
+		new Pumpkin.BodyGiftMod.ToExtraMatFunc());
 
 	    // Keyed by the ExtraMats list of BodyGiftMod rather than the ExtraMaterials array above,
 	    // so the two lists must agree for lookups by ExtraMaterials entries to find a key.
 	    GiftsByMaterial = (IDictionary<Pumpkin.ExtraMat,Pumpkin.BodyGift[]>)CreateDictionary<Pumpkin.ExtraMat,Pumpkin.BodyGift[]>(
-		    Pumpkin.Utils.op_BarGreaterGreater(Pumpkin.BodyGiftMod.ExtraMats, new Pumpkin.BodyGiftMod.cuk()));
+		    Pumpkin.Utils.op_BarGreaterGreater(Pumpkin.BodyGiftMod.ExtraMats, new Pumpkin.BodyGiftMod.GiftsForExtraMatFunc()));
 	    
-	    // BodyGiftMod.BodyGifts filtered by cul; this is a separate list from FilteredBodyGifts,
-	    // which starts from all enum values.
+	    // BodyGiftMod.BodyGifts filtered by IsNotAutoGiftFunc; this is a separate list from
+	    // FilteredBodyGifts, which starts from all enum values.
 	    AvailableBodyGifts = Microsoft.FSharp.Collections.ArrayModule.Filter<Pumpkin.BodyGift>(
-		    new Pumpkin.BodyGiftMod.cul(), Pumpkin.BodyGiftMod.BodyGifts);
+		    new Pumpkin.BodyGiftMod.IsNotAutoGiftFunc(), Pumpkin.BodyGiftMod.BodyGifts);
 	    
-	    // Each row is (attribute, lower bound, upper bound); cud builds the dictionary entry from
-	    // it. Keep lower ≤ upper: for example HpMax spans 120 to 300, a width of 180, while
-	    // RollDis spans only 2.2 to 2.3.
+	    // Each row is (attribute, lower bound, upper bound); ToRangePairFunc builds the
+	    // dictionary entry from it. Keep lower ≤ upper: for example HpMax spans 120 to 300, a
+	    // width of 180, while RollDis spans only 2.2 to 2.3.
 	    AttrRanges = (IDictionary<Pumpkin.Attr,Tuple<float,float>>)CreateDictionary<Pumpkin.Attr,Tuple<float,float>>(Pumpkin.Utils.op_BarGreaterGreater(new[]{
 			    new Tuple<Pumpkin.Attr,float,float>(Pumpkin.Attr.HpDmg, 7.5f, 22.5f),
 			    new Tuple<Pumpkin.Attr,float,float>(Pumpkin.Attr.BalDmg, 7.5f, 22.5f),
@@ -142,14 +143,14 @@ namespace Bootstrap {
 			    new Tuple<Pumpkin.Attr,float,float>(Pumpkin.Attr.DashBwdDis, 0.95f, 1.35f),
 			    new Tuple<Pumpkin.Attr,float,float>(Pumpkin.Attr.RollDis, 2.2f, 2.3f),
 		    },
-		    new Pumpkin.ChrDataMod.cud()));
+		    new Pumpkin.ChrDataMod.ToRangePairFunc()));
 		
-	    // Built from ChrDataMod.ChrValueDict mapped by cue and copied into an array, so it follows
-	    // that source rather than the literal rows above; an attribute present in both tables may
-	    // have different bounds in each.
+	    // Built from ChrDataMod.ChrValueDict mapped by MakeRangeDiffFunc and copied into an
+	    // array, so it follows that source rather than the literal rows above; an attribute
+	    // present in both tables may have different bounds in each.
 	    ChrValueRanges = (IDictionary<Pumpkin.Attr,Tuple<float,float>>)CreateDictionary<Pumpkin.Attr,Tuple<float,float>>(
 			Pumpkin.Utils.toArray<Tuple<Pumpkin.Attr,Tuple<float,float>>>().Invoke(
-			    Microsoft.FSharp.Collections.SeqModule.Map(new Pumpkin.ChrDataMod.cue(), Pumpkin.ChrDataMod.ChrValueDict)));
+			    Microsoft.FSharp.Collections.SeqModule.Map(new Pumpkin.ChrDataMod.MakeRangeDiffFunc(), Pumpkin.ChrDataMod.ChrValueDict)));
 
 	    // Left empty here; these two are not readonly and must be set elsewhere before they are
 	    // read.
@@ -157,23 +158,23 @@ namespace Bootstrap {
 	    CharacterAis = null;
 	    // Every callback slot gets a default function object, so a slot is non-null after this
 	    // constructor even if nothing else assigns it.
-	    CreateChildObject = new Pumpkin.FSharpFunc.ctm();
-	    PairAction = new Pumpkin.FSharpFunc.ctn();
-	    StartAction = new Pumpkin.FSharpFunc.cto();
-	    StopAction = new Pumpkin.FSharpFunc.ctp();
-	    ResetAction = new Pumpkin.FSharpFunc.ctq();
-	    PauseAction = new Pumpkin.FSharpFunc.ctr();
-	    ResumeAction = new Pumpkin.FSharpFunc.cts();
-	    ClearAction = new Pumpkin.FSharpFunc.ctt();
-	    FinishAction = new Pumpkin.FSharpFunc.ctu();
-	    ApplyElementAction = new Pumpkin.FSharpFunc.ctv();
-	    SetFlagAction = new Pumpkin.FSharpFunc.ctw();
-	    SetEnabledAction = new Pumpkin.FSharpFunc.ctx();
-	    RemoveElementAction = new Pumpkin.FSharpFunc.cty();
-	    ShowTutorialAction = new Pumpkin.FSharpFunc.ctz();
-	    CheckCondition = new Pumpkin.FSharpFunc.cua();
-	    MoveToAction = new Pumpkin.FSharpFunc.cub();
-	    ResizeAction = new Pumpkin.FSharpFunc.cuc();
+	    CreateChildObject = new Pumpkin.FSharpFunc.ShowLoopFxFunc();
+	    PairAction = new Pumpkin.FSharpFunc.ShowDmgedPartFunc();
+	    StartAction = new Pumpkin.FSharpFunc.EndCamDarkFunc();
+	    StopAction = new Pumpkin.FSharpFunc.RefreshSelChrsFunc();
+	    ResetAction = new Pumpkin.FSharpFunc.BigBoneBreakFunc();
+	    PauseAction = new Pumpkin.FSharpFunc.StopBottomMenuUiFunc();
+	    ResumeAction = new Pumpkin.FSharpFunc.RefreshBottomMenuImgUiFunc();
+	    ClearAction = new Pumpkin.FSharpFunc.RunSelChrsUiFunc();
+	    FinishAction = new Pumpkin.FSharpFunc.ReduceBoneInjCntFunc();
+	    ApplyElementAction = new Pumpkin.FSharpFunc.ReduceEleCntFunc();
+	    SetFlagAction = new Pumpkin.FSharpFunc.ToCrazyFunc();
+	    SetEnabledAction = new Pumpkin.FSharpFunc.SetAiAndInputFunc();
+	    RemoveElementAction = new Pumpkin.FSharpFunc.RunElementTutFunc();
+	    ShowTutorialAction = new Pumpkin.FSharpFunc.RunOtherTutFunc();
+	    CheckCondition = new Pumpkin.FSharpFunc.IsCaveRoomFunc();
+	    MoveToAction = new Pumpkin.FSharpFunc.HolyAtkFunc();
+	    ResizeAction = new Pumpkin.FSharpFunc.OpenDecompUiFunc();
 	}
 
         /// <summary>
@@ -246,8 +247,8 @@ namespace Bootstrap {
 	}
 
 	/// <summary>
-	/// True only when x is strictly greater than the character's dih at the moment of the call;
-	/// equal values give false. The character is held by reference, so later changes to dih change
+	/// True only when x is strictly greater than the character's ExpValue at the moment of the call;
+	/// equal values give false. The character is held by reference, so later changes to ExpValue change
 	/// the result.
 	/// </summary>
 	[Serializable]
@@ -257,7 +258,7 @@ namespace Bootstrap {
                 this.Character = s;
             }
             public override bool Invoke(int x) {
-                return x > Character.dih;
+                return x > Character.ExpValue;
             }
         }
     }

@@ -1,12 +1,11 @@
-using Pumpkin;
-
 namespace Bootstrap
 {
     /// <summary>
-    /// The loading screen's work list, shared by every loader in LoadingFunc.
+    /// The load tasks LoadingFunc is running.
     /// </summary>
     internal static class PendingWork
     {
-        internal static TaskArr Items = new TaskArr(new Pumpkin.Task[0]);
+        // Nothing is loading at start.
+        internal static Pumpkin.TaskArr Items = new Pumpkin.TaskArr(new Pumpkin.Task[0]);
     }
 }

@@ -103,10 +103,10 @@ public static partial class BaseUiMod
                                          bool isLtrt, bool isBlue)
   {
     GridObj gridObj = UiManager.OpenGridObj("menuMiddle");
-    RectTransform component = ((Component) gridObj.RootObject).GetComponent<RectTransform>();
+    RectTransform component = gridObj.RootObject.GetComponent<RectTransform>();
     component.pivot = new Vector2(0.5f, isTitle ? 1f : 0.5f);
     component.anchoredPosition = isTitle ? new Vector2(-404f, 242.76f) : new Vector2(0.0f, 251.0749f);
-    ((LayoutGroup) ((Component) gridObj.RootObject).GetComponent<GridLayoutGroup>()).childAlignment = isTitle ? TextAnchor.UpperCenter : TextAnchor.MiddleCenter;
+    ((LayoutGroup) gridObj.RootObject.GetComponent<GridLayoutGroup>()).childAlignment = isTitle ? TextAnchor.UpperCenter : TextAnchor.MiddleCenter;
     gridObj.setCnt(strs.Length);
     Tuple<TextImg, IDictionary<string, TextImg>>[] tupleArray = gridObj.Entries;
     Utils.iteri<Tuple<TextImg, IDictionary<string, TextImg>>>().Invoke((FSharpFunc<int, FSharpFunc<Tuple<TextImg, IDictionary<string, TextImg>>, Unit>>) new BaseUiMod.MiddleMenuItemSetter(strs, isLtrt, isBlue, idx)).Invoke(tupleArray);
@@ -185,7 +185,7 @@ public static partial class BaseUiMod
     EquipTyp equipTyp = tuple.Item1;
     tuple = equip.nameInfo;
     int num = tuple.Item2;
-    Sprite sprite = Icon.equipBase(equipTyp, num).dhq;
+    Sprite sprite = Icon.equipBase(equipTyp, num).icon;
     img.sprite = sprite;
     ((Graphic) td["equipSprite"].img).color = isRed ? new Color(0.9f, 0.0f, 0.0f) : new Color(0.9f, 0.9f, 0.9f);
   }

@@ -55,16 +55,14 @@ namespace Pumpkin
         }
 
         /// <summary>
-        /// Reading lifts the hero's state and may bring a buff; the account then goes on as after
-        /// an expedition.
+        /// The book read and the hero's state are shown; the account then goes on as after an
+        /// expedition.
         /// </summary>
         internal static void read(FSharpFunc<Unit, Unit> endf)
         {
             UiInputMod.stopAll();
             UiManager.closeOpened();
             BookName = SaveData.BookNames[BookPannel.Idx.ValueStore].Item2;
-            SaveData.HeroStatValue = SaveDataFunc.heroStatValueByRead();
-            SaveDataFunc.setHeroBuff();
             BaseAccountUi.updHeroStat(UiManager.OpenPannelObj("heroStat").TextByName);
             UiManager.OpenPannelObj("story").TextImage.text.text = BookName;
             BaseAccountUi.openBottomBtn(FSharpFunc<Unit, Unit>.FromConverter(_ => { UiManager.closeOpened(); BaseAccountUi.RunAccountFlow(endf); return null; }));

@@ -86,9 +86,9 @@ public static partial class BottomBtn {
   }
 
   public static void setPosX(float x) {
-    var uiBottom = UiHelper.OpenPannelObj("bottomBtn").drq.activeGo.GetComponent<RectTransform>();
+    var uiBottom = UiHelper.OpenPannelObj("bottomBtn").TextImage.activeGo.GetComponent<RectTransform>();
     uiBottom.anchoredPosition = new Vector2(x, uiBottom.anchoredPosition.y);
-    UiHelper.OpenPannelObj("bottomBtn").run();
+    UiHelper.OpenPannelObj("bottomBtn").Run();
   }
 
   internal static Color Black {
@@ -157,7 +157,7 @@ public static partial class BottomBtn {
     showCircleBtn(isA);
     CSharpFunc.setCenterText.Invoke(Tuple.Create(f("centerBtn").activeGo, str));
 
-    UiHelper.OpenPannelObj("bottomBtn").run();
+    UiHelper.OpenPannelObj("bottomBtn").Run();
   }
 
   public static FSharpFunc<Tuple<bool,bool,bool,string>,Unit> openBtn {

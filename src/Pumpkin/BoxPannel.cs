@@ -42,6 +42,11 @@ namespace Pumpkin {
 
 [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Module)]
 public static partial class BoxPannel {
+  // Slots of the bag grid and of the box beside it, out in the rooms and when getting ready in
+  // the ossuary. Not implied by the code; a room box holds at most six things.
+  public const int BagMax = 16;
+  public const int OutBoxMax = 8;
+  public const int ReadyOutBoxMax = 8;
 
   public static CrossIdx MainIdx {
 get {
@@ -71,14 +76,8 @@ return Bootstrap.UiRegistry.BoxResources;
 }
 
   /// <summary>
-  /// The bag is one page of the "mainItems" grid, which the equipment screens share.
+  /// The bag is shown in the "mainItems" grid, which the equipment screens share.
   /// </summary>
-  public static int BagMax {
-get {
-return EquipUiMod.StorageEachPgeCnt;
-}
-}
-
   public static int BoxColumCnt {
 get {
 return EquipUiMod.Column;
@@ -86,22 +85,9 @@ return EquipUiMod.Column;
 }
 
   /// <summary>
-  /// The "sideItems" grid holds rows of four, as the four equipment slots of a body: two rows
-  /// outside, one when preparing in the ossuary.
+  /// The "sideItems" grid holds rows of four, as the four equipment slots of a body.
   /// </summary>
   public static int OutBoxColumCnt {
-get {
-return 4;
-}
-}
-
-  public static int OutBoxMax {
-get {
-return 8;
-}
-}
-
-  public static int ReadyOutBoxMax {
 get {
 return 4;
 }
@@ -397,7 +383,7 @@ switch (stat.Tag) {
 case BoxStat.Tags.ItemBack:
 updNoSwap(true);
 return;
-case BoxStat.Tags.Safe:
+case BoxStat.Tags.Backpack:
 IsMain = true;
 MainIdx.SetFilter(SaveData.BoxObjs.Count, BoxPannel.BoxColumCnt);
 updNoSwap(false);

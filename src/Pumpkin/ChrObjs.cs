@@ -35,6 +35,22 @@ namespace Pumpkin
         public static IDictionary<string, Texture> EnemyTexDict { get; set; }
 
         /// <summary>
+        /// Loads the enemy textures, keyed by texture name, that loadFuncsTask puts on Tar
+        /// characters. The bundle name follows the chr/ bundles.
+        /// </summary>
+        public static void init() {
+            EnemyTexAb = Utils.loadAb("chr/enemytex");
+            EnemyTexDict = ExtraTopLevelOperators.CreateDictionary(Utils.op_BarGreaterGreater(EnemyTexAb.LoadAllAssets<Texture>(), FSharpFunc<Texture, Tuple<string, Texture>>.FromConverter(x => Tuple.Create(x.name, x))));
+        }
+
+        /// <summary>
+        /// The textures taken by init stay loaded once their bundle is unloaded.
+        /// </summary>
+        public static void unLoad() {
+            Utils.unload(EnemyTexAb);
+        }
+
+        /// <summary>
         /// Unloads every cached bundle before emptying the cache, so chrGo loads each bundle again
         /// on its next request.
         /// </summary>
@@ -75,8 +91,8 @@ namespace Pumpkin
             chrGo.GetComponent<Animator>().updateMode = AnimatorUpdateMode.UnscaledTime;
             Character character = Character.crud(chrGo, true, true);
             character.antrData.isUnscaledTime = true;
-            character.bodyTfsData.go.transform.position = DistanceLimits.ChrRenderCamPos;
-            character.bodyTfsData.go.transform.rotation = Quaternion.identity;
+            character.bodyTfsData.rootTf.transform.position = DistanceLimits.ChrRenderCamPos;
+            character.bodyTfsData.rootTf.transform.rotation = Quaternion.identity;
             character.hide();
             ChrTmplts.Add(name, character);
         }

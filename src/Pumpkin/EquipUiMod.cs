@@ -9,6 +9,10 @@ using static Microsoft.FSharp.Collections.ListModule;
 namespace Pumpkin{
 
 public static class EquipUiMod{
+// Storage grid layout, not implied by the code: five columns, three rows a page.
+public const int Column = 5;
+public const int StorageEachPgeCnt = 15;
+
 internal static string[] letters
 {
   get
@@ -105,7 +109,7 @@ internal static string buffStr(Tuple<string, int> equipSkillName, int equipSkill
       break;
     default:
       // Both crystal conditions show the same two gift names as arguments.
-      if (buff.condition.Tag == BuffCond.Tags.Crystal_Auto || buff.condition.Tag == BuffCond.Tags.Crystal_AutoSuper)
+      if (buff.condition.IsInAuto || buff.condition.IsInAutoRational)
       {
         condArgs = new string[] { Lang.text(Utils.enumStr<BodyGift>(BodyGift.Crystal_Auto)), Lang.text(Utils.enumStr<BodyGift>(BodyGift.Crystal_AutoSuper)) };
       }
@@ -205,7 +209,7 @@ public static void showInMiddleText(EquipPlus equip)
   string[] lines = tuple.Item1;
   // The menu gets every line but the last (skill) line. The middle text shows the skill line above
   // the buff text.
-  BaseUiMod.setMenu(Utils.removeFoot<string>(lines), false, (FSharpOption<string>)null);
+  BaseUiMod.setMenu(Utils.removeFoot<string>(lines), false, (FSharpOption<int>)null);
   BaseUiMod.setMiddleText(false, string.Concat(string.Concat(Utils.LastElement<string>(lines), Utils.NewLine), buffText));
 }
 
@@ -235,9 +239,9 @@ public static void updStorage(int pgeIdx, CrossIdx idx, FSharpOption<string> chr
   GridObj item = UiManager.OpenGridObj("mainItems");
   // Every slot on the page is set. Slots past the real item count take the empty branch in
   // EquipSlotUpdater.
-  item.setCnt(Env.StorageEachPgeCnt);
-  int[] numArray = PgeUiMod.realIdxs(Env.StorageEachPgeCnt, pgeIdx, SaveData.Equips.Count);
-  idx.SetFilter(numArray.Length, Env.Column);
+  item.setCnt(EquipUiMod.StorageEachPgeCnt);
+  int[] numArray = PgeUiMod.realIdxs(EquipUiMod.StorageEachPgeCnt, pgeIdx, SaveData.Equips.Count);
+  idx.SetFilter(numArray.Length, EquipUiMod.Column);
   Tuple<TextImg, IDictionary<string, TextImg>>[] tupleArrays = item.activeArr;
   Utils.iteri<Tuple<TextImg, IDictionary<string, TextImg>>>().Invoke(new EquipSlotUpdater(chrName, numArray)).Invoke(tupleArrays);
 }
@@ -438,13 +442,13 @@ internal sealed class EquipSlotUpdater : OptimizedClosures.FSharpFunc<int, Tuple
       {
         string name = chrName.Value;
         int equipCond = Icon.equipBase(equip.nameInfo.Item1, equip.nameInfo.Item2).equipCond;
-        // A heavy-only item is disabled for a character whose dhc is 1, and a light-only item for
-        // one whose dhc is 0.
-        if (equipCond == 0 && ChrDataMod.chrBase(name).dhc == 1)
+        // A heavy-only item is disabled for a character whose armorType is 1, and a light-only item for
+        // one whose armorType is 0.
+        if (equipCond == 0 && ChrDataMod.chrBase(name).armorType == 1)
         {
           disabled = true;
         }
-        else if (equipCond == 1 && ChrDataMod.chrBase(name).dhc == 0)
+        else if (equipCond == 1 && ChrDataMod.chrBase(name).armorType == 0)
         {
           disabled = true;
         }

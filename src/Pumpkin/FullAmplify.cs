@@ -11,6 +11,8 @@ using ClipEntry = System.Tuple<string, float, System.Tuple<UnityEngine.Vector3, 
 
 namespace Pumpkin {
   public static partial class AtkVecDataMod {
+    // File under StreamingAssets holding every character's attack vectors.
+    public const string FileName = "atkVec";
     /// <summary>
     /// Backed by Bootstrap.SkillDelegates, so every reader sees whatever was last loaded or
     /// assigned.
@@ -71,6 +73,12 @@ namespace Pumpkin {
 }
 namespace Pumpkin {
   public static partial class AniEvtMod {
+    // Files under StreamingAssets: the animation events, then the names of stab, spin and fly
+    // clips.
+    public const string FileName = "aniEvt";
+    public const string StabFile = "stabClips";
+    public const string RotFile = "rotClips";
+    public const string FlyFile = "flyClips";
     public static IDictionary<string, AniInfo> Dict {
       get { return Bootstrap.SkillDelegates.AniInfoByName; }
       set { Bootstrap.SkillDelegates.AniInfoByName = value; }

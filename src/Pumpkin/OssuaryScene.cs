@@ -164,7 +164,7 @@ namespace Pumpkin
         {
             Single curPosZ;
             {
-                var outputPattern = HeroMod.chr().bodyTfsData.dno.position;
+                var outputPattern = HeroMod.chr().bodyTfsData.rootTf.position;
                 curPosZ = outputPattern.z;
             }
             Tuple<string, Single, int> tupledArg;
@@ -433,6 +433,36 @@ namespace Pumpkin
             Utils.iteri<Tuple<Transform, GameObject, Light>>().Invoke(new CoffinVisualUpdater(idx)).Invoke(source);
         }
 
+        public static void updCoffins()
+        {
+            updCoffinsCore(null);
+        }
+
+        /// <summary>
+        /// The coffin of the body just made is lit yellow.
+        /// </summary>
+        public static void updCoffinsOnCrud(int idx)
+        {
+            updCoffinsCore(FSharpOption<int>.Some(idx));
+        }
+
+        /// <summary>
+        /// The red light burns over the demon while any soul crystal is set.
+        /// </summary>
+        public static void updDemonRedLight()
+        {
+            DemonRedLight.SetActive(SaveData.Difficulty > 0);
+        }
+
+        /// <summary>
+        /// Turning the fire off and on again restarts it if it was already showing.
+        /// </summary>
+        public static void playBigFire()
+        {
+            BigFire.SetActive(false);
+            BigFire.SetActive(true);
+        }
+
         /// <summary>
         /// Bone footsteps play while the hero's z lies strictly inside any bone line span; concrete
         /// plays everywhere else.
@@ -441,7 +471,7 @@ namespace Pumpkin
         {
             Single posz;
             {
-                var posx = HeroMod.chr().bodyTfsData.dno.position;
+                var posx = HeroMod.chr().bodyTfsData.rootTf.position;
                 posz = posx.z;
             }
             var isBone = Utils.exists<Tuple<Single, Single>>().Invoke(new BoneLineCrossFilter(posz)).Invoke(BoneLines);
@@ -479,7 +509,7 @@ namespace Pumpkin
             var bc = mc;
             Single curPosZ;
             {
-                var outputPattern = chr.bodyTfsData.dno.position;
+                var outputPattern = chr.bodyTfsData.rootTf.position;
                 curPosZ = outputPattern.z;
             }
             Tuple<string, Single, int> tupledArg;

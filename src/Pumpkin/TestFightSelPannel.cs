@@ -9,6 +9,9 @@ namespace Pumpkin {
     using chri = FSharpFunc<int, FSharpFunc<Tuple<TextImg, IDictionary<string, TextImg>>, Unit>>;
     using cell = FSharpFunc<Tuple<TextImg, IDictionary<string, TextImg>>, Unit>;
     public static partial class TestFightSelPannel {
+        // Grid columns, not implied by the code.
+        public const int Column = 5;
+
         /// <summary>
         /// All panel state lives in Bootstrap.SessionState; this class keeps none of its own.
         /// </summary>
@@ -124,7 +127,7 @@ namespace Pumpkin {
             var items = UiManager.OpenGridObj("fightTestItems");
             switch (Step) {
                 case 0:
-                    UiManager.OpenPannelObj("fightTestTitle").drr["text"].text.text = Lang.textNoUpper("Choose your corpses");
+                    UiManager.OpenPannelObj("fightTestTitle").TextByName["text"].text.text = Lang.textNoUpper("Choose your corpses");
                     items.setCnt(AllCanUseChrs.Length);
                     Utils.iteri<Tuple<TextImg, IDictionary<string, TextImg>>>().Invoke(chri.FromConverter(i => cell.FromConverter(x => {
                         var go = x.Item1;
@@ -170,7 +173,7 @@ namespace Pumpkin {
                     // Continue is offered only once at least one character is picked.
                     if (SelfChrNames.Count > 0) {
                         CSharpFunc.setCenterText.Invoke(Tuple.Create(
-                            UiManager.OpenPannelObj("topBtn2").drr["center"].activeGo,
+                            UiManager.OpenPannelObj("topBtn2").TextByName["center"].activeGo,
                             Lang.text("继续")));
                         UiInputMod.setOnBtnX(FSharpFunc<Unit, Unit>.FromConverter(_ => {
                             // Advances the step and pushes a back handler that returns to this
@@ -186,7 +189,7 @@ namespace Pumpkin {
 
                     break;
                 case 1:
-                    UiManager.OpenPannelObj("fightTestTitle").drr["text"].text.text = Lang.textNoUpper("选择区域");
+                    UiManager.OpenPannelObj("fightTestTitle").TextByName["text"].text.text = Lang.textNoUpper("选择区域");
                     var scenes = Utils.addFoot<string>("caveRoom", DistanceLimits.Scenes);
                     items.setCnt(scenes.Length);
                     Utils.iteri<Tuple<TextImg, IDictionary<string, TextImg>>>().Invoke(chri.FromConverter(i => cell.FromConverter(x => {
@@ -209,7 +212,7 @@ namespace Pumpkin {
                         return UpdAction.Invoke(null);
                     }));
                     CSharpFunc.setCenterText.Invoke(Tuple.Create(
-                        UiManager.OpenPannelObj("topBtn2").drr["center"].activeGo,
+                        UiManager.OpenPannelObj("topBtn2").TextByName["center"].activeGo,
                         Lang.text("继续")));
                     UiInputMod.setOnBtnX(FSharpFunc<Unit, Unit>.FromConverter(_ => {
                         moveStep(1);
@@ -223,7 +226,7 @@ namespace Pumpkin {
                     break;
 
                 case 2:
-                    UiManager.OpenPannelObj("fightTestTitle").drr["text"].text.text = Lang.textNoUpper("Choose Room Content");
+                    UiManager.OpenPannelObj("fightTestTitle").TextByName["text"].text.text = Lang.textNoUpper("Choose Room Content");
                     var roomObjs = TestFightSelPannel.roomObjs();
                     items.setCnt(roomObjs.Length);
                     Utils.iteri<Tuple<TextImg, IDictionary<string, TextImg>>>().Invoke(chri.FromConverter(i => cell.FromConverter(x => {
@@ -270,7 +273,7 @@ namespace Pumpkin {
                     }
 
                     CSharpFunc.setCenterText.Invoke(Tuple.Create(
-                        UiManager.OpenPannelObj("topBtn2").drr["center"].activeGo,
+                        UiManager.OpenPannelObj("topBtn2").TextByName["center"].activeGo,
                         Lang.text("开始游戏")));
                     UiInputMod.setOnBtnX(FSharpFunc<Unit, Unit>.FromConverter(_ => {
                         // The menus, input handlers and back stack are cleared before loading, so

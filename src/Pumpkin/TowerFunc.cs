@@ -8,6 +8,17 @@ namespace Pumpkin
 {
     static public partial class TowerFunc
     {
+        // A map is LayerCnt rows of ObjCnt rooms, OpenObjCnt of them open in each row, and every
+        // open room takes one of the TotalOpenCnt rooms built for it. A map has two coffin rooms,
+        // its first room and one among its EvtCnt events. The sizes and the event and resource
+        // counts are not implied by the code.
+        public const int LayerCnt = 4;
+        public const int ObjCnt = 5;
+        public const int OpenObjCnt = 3;
+        public const int CoffinCnt = 2;
+        public const int EvtCnt = 3;
+        public const int RscCnt = 3;
+
         static public int[] lvs(int cnt, int baseLv, float[] highLvChcs)
         {
             // Each chance x at index i gives (int)(cnt * x) entries at level baseLv+i+1, and the
@@ -40,6 +51,9 @@ namespace Pumpkin
             return Utils.addFoot(Utils.clamp(min, max, err), ss);
         }
 
+        // The best of ten draws; ten is the plainest count of tries.
+        static public float[] rdmVals(int cnt, float sumVal) => rdmValsCore(10, cnt, 0f, 1f, sumVal);
+
         static public void setCoffinChr(float value, ChrPlus chr)
         {
             var rdms = rdmVals(4, value);
@@ -64,6 +78,26 @@ namespace Pumpkin
         static public GameEvent[] TowerEvtsBoss => Bootstrap.BalanceTables.CoreEvents;
 
         static public bool[] objFlags() => Enumerable.Repeat(true, OpenObjCnt).Concat(Enumerable.Repeat(false, ObjCnt - OpenObjCnt)).ToArray();
+
+        // Every open room of a map: enemies, events, resources and equipment share them.
+        static public int TotalOpenCnt => LayerCnt * OpenObjCnt;
+
+        /// <summary>
+        /// In the tower, what the box brings is stocked at once, as addRscFromBox does on return.
+        /// </summary>
+        static public void addRsc()
+        {
+            Microsoft.FSharp.Collections.SeqModule.Iterate(new SaveData.AddRscFromBox(), SaveData.OutBoxObjs);
+            SaveData.OutBoxObjs.Clear();
+        }
+
+        internal sealed class ResourceRoomFunc : FSharpFunc<Tuple<BaseRsc, int>, RoomObj>
+        {
+            public override RoomObj Invoke(Tuple<BaseRsc, int> x)
+            {
+                return RoomObj.NewRoomBox(new[] { Tuple.Create(BoxObj.NewBaseRscBox(x.Item1), x.Item2) });
+            }
+        }
 
         static public int EnemyCnt => Bootstrap.BalanceTables.PartialOpenCount;
         static public int EquipmentCnt => Bootstrap.BalanceTables.EmptyCount;

@@ -20,27 +20,16 @@ public static partial class TowerMapPannel {
     set => Bootstrap.ModuleData.TowerMapPointHandler = value;
   }
 
-  /// <summary>
-  /// Run before ModuleData sets it: draws nothing.
-  /// </summary>
   internal sealed class TowerMapPointHandler : OptimizedClosures.FSharpFunc<Tuple<FSharpOption<Tuple<int, int>>, bool>, Tuple<int, int>, Unit> {
+    internal TowerMapPointHandler() {
+    }
     public override Unit Invoke(Tuple<FSharpOption<Tuple<int, int>>, bool> x, Tuple<int, int> y) {
       return null;
     }
   }
 
   /// <summary>
-  /// Run: (selection, isLerp), then (map index, typ), into runCore.
-  /// </summary>
-  internal sealed class TowerMapRunHandler : OptimizedClosures.FSharpFunc<Tuple<FSharpOption<Tuple<int, int>>, bool>, Tuple<int, int>, Unit> {
-    public override Unit Invoke(Tuple<FSharpOption<Tuple<int, int>>, bool> x, Tuple<int, int> y) {
-      runCore(x.Item1, x.Item2, y.Item1, y.Item2);
-      return null;
-    }
-  }
-
-  /// <summary>
-  /// Run with the selection and lerp flag fixed, through whatever Run holds when called.
+  /// Calls Run with the selection and lerp flag it was built with, reading Run at call time.
   /// </summary>
   internal sealed class TowerMapPointAction : FSharpFunc<Tuple<int, int>, Unit> {
     public FSharpOption<Tuple<int, int>> curSelIdx;
@@ -50,7 +39,17 @@ public static partial class TowerMapPannel {
       this.isLerp = isLerp;
     }
     public override Unit Invoke(Tuple<int, int> x) {
-      return FSharpFunc<Tuple<FSharpOption<Tuple<int, int>>, bool>, Tuple<int, int>>.InvokeFast(Run, new Tuple<FSharpOption<Tuple<int, int>>, bool>(curSelIdx, isLerp), x);
+      return FSharpFunc<Tuple<FSharpOption<Tuple<int, int>>, bool>, Tuple<int, int>>.InvokeFast<Unit>(
+        Run, new Tuple<FSharpOption<Tuple<int, int>>, bool>(curSelIdx, isLerp), x);
+    }
+  }
+
+  internal sealed class TowerMapRunHandler : OptimizedClosures.FSharpFunc<Tuple<FSharpOption<Tuple<int, int>>, bool>, Tuple<int, int>, Unit> {
+    internal TowerMapRunHandler() {
+    }
+    public override Unit Invoke(Tuple<FSharpOption<Tuple<int, int>>, bool> x, Tuple<int, int> y) {
+      runCore(x.Item1, x.Item2, y.Item1, y.Item2);
+      return null;
     }
   }
 

@@ -1,5 +1,5 @@
 using Microsoft.FSharp.Core;
-using UnityEngine;
+using System;
 
 namespace Pumpkin
 {
@@ -13,7 +13,7 @@ namespace Pumpkin
             public override string Invoke(string str)
             {
                 var col = this.TintColor;
-                return string.Format("<color=#{0:X2}{1:X2}{2:X2}>{3}</color>", Mathf.RoundToInt(col.r * 255f), Mathf.RoundToInt(col.g * 255f), Mathf.RoundToInt(col.b * 255f), str);
+                return string.Format("<color=#{0:X2}{1:X2}{2:X2}>{3}</color>", (int)Math.Round(col.r * 255f), (int)Math.Round(col.g * 255f), (int)Math.Round(col.b * 255f), str);
             }
         }
     }
