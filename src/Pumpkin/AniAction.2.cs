@@ -33,6 +33,16 @@ namespace Pumpkin
         .Invoke(EquipBuffs);
     }
 
+    // How long the "damaged", "bad parry or good parried" and "good parry" buff conditions hold
+    // after the event. Nothing else sets them, so they take a plain 3 seconds.
+    public const float DmgedDuring = 3f;
+    public const float GoodParryDuring = 3f;
+
+    /// <summary>
+    /// A broken balance sounds; the argument (whether it is the player's) plays no part.
+    /// </summary>
+    public static void balZero<a>(a isPlayer) => SoundEffects.balZero();
+
     public static float[] Params1 => Bootstrap.GameDefaults.ParryTuning;
     public static float[] Params2 => Bootstrap.GameDefaults.CombatTuning;
     public static float[] CamOfstParam => Bootstrap.GameDefaults.ScaleDefaults;

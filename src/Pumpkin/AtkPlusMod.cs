@@ -138,7 +138,7 @@ namespace Pumpkin
                 }
 
                 string[] kyas = Utils.join(atkPairs.Select(
-                    x => x.Value.Keys.ToArray().Where(tmp_0 => tmp_0.Item2 == null || !DistanceLimits.SkillDataDict[tmp_0.Item2.Value].diw).Select(tmp_0 => tmp_0.Item1).ToArray()).ToArray());
+                    x => x.Value.Keys.ToArray().Where(tmp_0 => tmp_0.Item2 == null || !DistanceLimits.SkillDataDict[tmp_0.Item2.Value].magicOnlyFlag).Select(tmp_0 => tmp_0.Item1).ToArray()).ToArray());
                 float[] times = timeDict.Values.SelectMany(tmp_0 => tmp_0.Select(tmp_1 => tmp_1.Item2)).OrderBy(tmp_0 => tmp_0).ToArray();
                 float timeMin = Utils.head(times);
                 float timeMax = Utils.LastElement(times);
@@ -221,7 +221,7 @@ namespace Pumpkin
             string aniKey = aniName.Item1;
             FSharpOption<string> id = aniName.Item2;
             // Skills whose magicOnlyFlag flag is set never carry any tag.
-            if (id != null && DistanceLimits.SkillDataDict[id.Value].diw) {
+            if (id != null && DistanceLimits.SkillDataDict[id.Value].magicOnlyFlag) {
                 return false;
             }
 

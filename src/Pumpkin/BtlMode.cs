@@ -616,7 +616,7 @@ namespace Pumpkin
     /// <summary>
     /// Decides whether the current attack may extend the combo. Repeating the exact combo attack
     /// (same name and same option) never does. Any other normal attack always does. A magic attack
-    /// does unless its skill data is marked isComboFail.
+    /// does unless its skill is magic only.
     /// </summary>
     public static bool notSameAni()
     {
@@ -632,7 +632,7 @@ namespace Pumpkin
         {
           return true;
         }
-        flag = !DistanceLimits.SkillDataDict[atkName.Item2.Value].isComboFail;
+        flag = !DistanceLimits.SkillDataDict[atkName.Item2.Value].magicOnlyFlag;
       }
       return flag;
     }

@@ -188,11 +188,11 @@ namespace Pumpkin
                 BtlMode.setBodyAction(chr);
                 if (rlxTy == AniTyp.Idle)
                 {
-                    chr.dpy.dpe.Invoke(null);
+                    chr.bodyActionData.IdleCallback.Invoke(null);
                 }
                 else if (rlxTy == AniTyp.RlxIdle)
                 {
-                    chr.dpy.dpr.Invoke(AniTyp.RlxIdle);
+                    chr.bodyActionData.RelaxCallback.Invoke(AniTyp.RlxIdle);
                 }
                 Utils.excute(Utils.waitTask(1f, new CharacterPlacer(rot, pos, chr)));
                 return null;

@@ -634,6 +634,7 @@ namespace Pumpkin
         public static bool truef<a>(a x) => true;
 
         public static bool falsef<a>(a x) => false;
+        public static Unit fSharpUnit => null;
 
         public static FSharpFunc<string, FSharpOption<int>> tryInt => Bootstrap.SharedData.ParseIntOption;
 

@@ -137,6 +137,7 @@ namespace UnityEngine
             return d > 0.999999f ? 0f : 2f * MathF.Acos(d) * Mathf.Rad2Deg;
         }
 
+        public static Quaternion Lerp(Quaternion a, Quaternion b, float t) => Slerp(a, b, t);
         public static Quaternion Slerp(Quaternion a, Quaternion b, float t) => SlerpUnclamped(a, b, Mathf.Clamp01(t));
 
         public static Quaternion SlerpUnclamped(Quaternion a, Quaternion b, float t)

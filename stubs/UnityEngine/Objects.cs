@@ -110,7 +110,7 @@ namespace UnityEngine
             return c;
         }
 
-        public T GetComponent<T>() where T : Component => (T)GetComponent(typeof(T));
+        public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
 
         internal Component GetComponent(Type type)
         {
@@ -212,7 +212,7 @@ namespace UnityEngine
         public GameObject gameObject => go;
         public Transform transform => go.transform;
         public override string name { get => go.name; set => go.name = value; }
-        public T GetComponent<T>() where T : Component => go.GetComponent<T>();
+        public T GetComponent<T>() => go.GetComponent<T>();
         public T GetComponentInChildren<T>() where T : Component => go.GetComponentInChildren<T>();
         public T GetComponentInChildren<T>(bool includeInactive) where T : Component => go.GetComponentInChildren<T>(includeInactive);
         public T[] GetComponentsInChildren<T>() where T : Component => go.GetComponentsInChildren<T>();
