@@ -197,12 +197,18 @@ public static partial class BaseUiMod
   }
 
   /// <summary>
-  /// With the level frame, which the callers colour.
+  /// The picture with one of the entry's marks shown: "bone", "skull", "skeleton", or the level
+  /// frame "statFrame", which the callers colour.
   /// </summary>
-  public static void chrObj2(IDictionary<string, TextImg> td, string name)
+  internal static void markedChrObj(IDictionary<string, TextImg> td, string name, string mark)
   {
     BaseUiMod.chrObj(td, name);
-    GameObject statFrame = td["statFrame"].activeGo;
+    GameObject markGo = td[mark].activeGo;
+  }
+
+  public static void chrObj2(IDictionary<string, TextImg> td, string name)
+  {
+    BaseUiMod.markedChrObj(td, name, "statFrame");
   }
 
   public static void eventObjCore(IDictionary<string, TextImg> td, string name)
@@ -222,23 +228,20 @@ public static partial class BaseUiMod
 
   public static void skeletonObj(IDictionary<string, TextImg> td, string name)
   {
-    BaseUiMod.chrObj(td, name);
-    GameObject skeleton = td["skeleton"].activeGo;
+    BaseUiMod.markedChrObj(td, name, "skeleton");
   }
 
   [CompilationArgumentCounts(new int[] {1, 1, 1})]
   public static void boneObj(IDictionary<string, TextImg> td, string name, int num)
   {
-    BaseUiMod.chrObj(td, name);
-    GameObject bone = td["bone"].activeGo;
+    BaseUiMod.markedChrObj(td, name, "bone");
     BaseUiMod.numObj(td, num);
   }
 
   [CompilationArgumentCounts(new int[] {1, 1, 1})]
   public static void skullObj(IDictionary<string, TextImg> td, string name, int num)
   {
-    BaseUiMod.chrObj(td, name);
-    GameObject skull = td["skull"].activeGo;
+    BaseUiMod.markedChrObj(td, name, "skull");
     BaseUiMod.numObj(td, num);
   }
 
@@ -277,22 +280,23 @@ public static partial class BaseUiMod
     BaseUiMod.setRscCore("rsc1", isLeft, rsc1, addCnt1);
   }
 
+  internal static void setChrRscCore(bool isLeft, string name, string mark, int cnt, int addCnt)
+  {
+    IDictionary<string, TextImg> td = BaseUiMod.rscTd("rsc0", isLeft);
+    BaseUiMod.markedChrObj(td, name, mark);
+    td["num"].text.text = BaseUiMod.rscStr(cnt, addCnt);
+  }
+
   [CompilationArgumentCounts(new int[] {1, 1, 1})]
   public static void setSkullRsc(bool isLeft, string name, int addCnt)
   {
-    IDictionary<string, TextImg> td = BaseUiMod.rscTd("rsc0", isLeft);
-    BaseUiMod.chrObj(td, name);
-    GameObject skull = td["skull"].activeGo;
-    td["num"].text.text = BaseUiMod.rscStr(SaveData.skullCnt(name), addCnt);
+    BaseUiMod.setChrRscCore(isLeft, name, "skull", SaveData.skullCnt(name), addCnt);
   }
 
   [CompilationArgumentCounts(new int[] {1, 1, 1})]
   public static void setBoneRsc(bool isLeft, string name, int addCnt)
   {
-    IDictionary<string, TextImg> td = BaseUiMod.rscTd("rsc0", isLeft);
-    BaseUiMod.chrObj(td, name);
-    GameObject bone = td["bone"].activeGo;
-    td["num"].text.text = BaseUiMod.rscStr(SaveData.boneCnt(name), addCnt);
+    BaseUiMod.setChrRscCore(isLeft, name, "bone", SaveData.boneCnt(name), addCnt);
   }
 
   // Selection frames, each a panel placed over the chosen entry.
