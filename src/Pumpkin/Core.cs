@@ -279,8 +279,8 @@ namespace Pumpkin{
 	}
 	[Serializable]
 	public class TaskMgr{
-		internal List<Task> tasks;
-		internal List<Task> tempTasks;
+		internal List<Task> tasks = new List<Task>();
+		internal List<Task> tempTasks = new List<Task>();
 		public void Update(){
 			// The count is read once, so tasks added during this pass wait until the next frame.
 			ForDo.Repeat(tasks.Count, new Bootstrap.TaskRegistry.TaskMgrUpdater(this));
@@ -304,8 +304,8 @@ namespace Pumpkin{
 	}
 	[Serializable]
 	public class TaskArrMgr{
-		internal List<TaskArr> tasks;
-		internal List<TaskArr> tempTasks;
+		internal List<TaskArr> tasks = new List<TaskArr>();
+		internal List<TaskArr> tempTasks = new List<TaskArr>();
 		public void Update(){
 			ForDo.Repeat(tasks.Count, new Bootstrap.TaskRegistry.TaskArrMgrUpdater(this));
 			ForDo.Repeat(tempTasks.Count, new Bootstrap.TaskRegistry.TaskArrMgrRemover(this));

@@ -10,9 +10,12 @@ namespace Pumpkin
     {
         /// <summary>Set in the trailer's scene.</summary>
         public bool isTrailer;
+        /// <summary>The scene's object that holds the interface sounds, one child a sound.</summary>
+        public GameObject uiSfx;
 
         void Start()
         {
+            SoundEffects.UiSfx = uiSfx;
             if (isTrailer) Trailer.Run(); else Main.startCore(true);
         }
 

@@ -13,7 +13,9 @@ foreach (var name in new[] { "Canvas", "Canvas2", "__Cam", "__UiCam", "__UiImg" 
 var camera = new GameObject("Camera");
 camera.AddComponent<Camera>();
 camera.transform.SetParent(PlayerLoop.CreatePlaceholder("__RenderTexCam").transform);
-new GameObject("Main").AddComponent<Pumpkin.Entry>().isTrailer = args.Contains("--trailer");
+var entry = new GameObject("Main").AddComponent<Pumpkin.Entry>();
+entry.isTrailer = args.Contains("--trailer");
+entry.uiSfx = PlayerLoop.CreatePlaceholder("UiSfx");
 PlayerLoop.RunFrame(FrameTime);
 ShowScreen();
 string line;
