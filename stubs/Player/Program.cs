@@ -4,11 +4,14 @@
 // a number of frames to wait. The log goes to the console as it is written; after each line the
 // texts of the active Text components (the screen) are printed. `--trailer` starts the trailer mode.
 using System;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
 const float FrameTime = 1f / 60f;
+// The saves go to the documents folder, which .NET gives only where it exists.
+Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "Documents"));
 foreach (var name in new[] { "Canvas", "Canvas2", "__Cam", "__UiCam", "__UiImg" }) PlayerLoop.CreatePlaceholder(name);
 var camera = new GameObject("Camera");
 camera.AddComponent<Camera>();
