@@ -72,6 +72,12 @@ namespace UnityEngine
 
         public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, false, false) { Scene.roots.Add(this); }
+        public GameObject(string name, params Type[] types) : this(name)
+        {
+            foreach (var type in types)
+                if (type == typeof(RectTransform)) components[0] = new RectTransform { go = this };
+                else AddComponent(type);
+        }
 
         internal GameObject(string name, bool placeholder, bool asset)
         {

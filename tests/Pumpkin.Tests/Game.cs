@@ -1,0 +1,111 @@
+using System;
+using System.IO;
+using System.Linq;
+using Pumpkin;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Pumpkin.Tests
+{
+    /// <summary>
+    /// The game as the tests run it: data files and saves in a temporary folder, the scene's named
+    /// roots, a Canvas built from Scene.txt, the start component, and frames fed with keys. The
+    /// game keeps its state in statics, so it boots once per test run and every test goes on from
+    /// where the last one left it, setting up what it needs through the game's own flows.
+    /// </summary>
+    public static class Game
+    {
+        public const float FrameTime = 1f / 60f;
+        public static readonly string Temp = Path.Combine(Path.GetTempPath(), "pumpkin-tests-" + Guid.NewGuid().ToString("N"));
+        public static string SaveDir => Path.Combine(Temp, "Documents", "Pumpkin");
+        static bool booted;
+
+        /// <summary>Boots the game the first time, up to the intro story's first page.</summary>
+        public static void Boot()
+        {
+            if (booted) return;
+            booted = true;
+            var root = AppContext.BaseDirectory;
+            while (!File.Exists(Path.Combine(root, "Pumpkin.sln"))) root = Path.GetDirectoryName(root);
+            var assets = Path.Combine(Temp, "StreamingAssets");
+            foreach (var f in Directory.GetFiles(Path.Combine(root, "StreamingAssets"), "*", SearchOption.AllDirectories))
+            {
+                var to = Path.Combine(assets, Path.GetRelativePath(Path.Combine(root, "StreamingAssets"), f));
+                Directory.CreateDirectory(Path.GetDirectoryName(to));
+                File.Copy(f, to);
+            }
+            Directory.CreateDirectory(Path.Combine(Temp, "Documents"));
+            Environment.SetEnvironmentVariable("PUMPKIN_STREAMING_ASSETS", assets);
+            Environment.SetEnvironmentVariable("HOME", Temp);
+            BuildCanvas(File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "Scene.txt")));
+            foreach (var name in new[] { "Canvas2", "__Cam", "__UiCam", "__UiImg" }) PlayerLoop.CreatePlaceholder(name);
+            var camera = new GameObject("Camera");
+            camera.AddComponent<Camera>();
+            camera.transform.SetParent(PlayerLoop.CreatePlaceholder("__RenderTexCam").transform);
+            new GameObject("Main").AddComponent<Entry>().uiSfx = PlayerLoop.CreatePlaceholder("UiSfx");
+            Until(() => UiManager.isOn("startStory"), 600);
+        }
+
+        static void BuildCanvas(string[] lines)
+        {
+            string[] List(string head) => lines.First(l => l.StartsWith(head + ":")).Substring(head.Length + 1).Split(' ', StringSplitOptions.RemoveEmptyEntries);
+            var parts = List("parts");
+            lists = List("lists").Select(l => l.Split(':')).ToDictionary(l => l[0], l => int.Parse(l[1]));
+            var canvas = new GameObject("Canvas");
+            canvas.AddComponent<CanvasScaler>();
+            var panels = Child(canvas.transform, "_panels");
+            foreach (var name in List("panels")) AddParts(Child(panels, name), parts);
+            var grids = Child(canvas.transform, "_grids");
+            foreach (var name in List("grids"))
+            {
+                var grid = Child(grids, "GRID_" + name);
+                grid.gameObject.AddComponent<GridLayoutGroup>();
+                for (var i = 0; i < 20; i++) AddParts(Child(grid, "entry" + i), parts);
+            }
+        }
+
+        static System.Collections.Generic.Dictionary<string, int> lists;
+
+        static void AddParts(Transform parent, string[] parts)
+        {
+            parent.gameObject.AddComponent<Image>();
+            foreach (var part in parts)
+            {
+                var go = Child(parent, "_" + part).gameObject;
+                go.AddComponent<Text>();
+                go.AddComponent<Image>();
+                if (lists.TryGetValue(part, out var count))
+                    for (var i = 0; i < count; i++) Child(go.transform, i.ToString()).gameObject.AddComponent<Image>();
+            }
+        }
+
+        static Transform Child(Transform parent, string name)
+        {
+            var go = new GameObject(name, typeof(RectTransform));
+            go.transform.SetParent(parent);
+            return go.transform;
+        }
+
+        /// <summary>Runs frames, holding the keys in the first one.</summary>
+        public static void Frames(int count, params KeyCode[] keys)
+        {
+            for (var i = 0; i < count; i++) PlayerLoop.RunFrame(FrameTime, i == 0 ? keys : new KeyCode[0]);
+        }
+
+        /// <summary>A key pressed for one frame, then a few frames for the game to answer.</summary>
+        public static void Press(KeyCode key, int after = 5) => Frames(after + 1, key);
+
+        /// <summary>Runs frames until the condition holds; fails after the given number.</summary>
+        public static void Until(Func<bool> condition, int maxFrames = 300)
+        {
+            for (var i = 0; i < maxFrames && !condition(); i++) PlayerLoop.RunFrame(FrameTime);
+            Assert.True(condition(), "still waiting after " + maxFrames + " frames; log:\n" + string.Join("\n", PlayerLoop.LogLines.TakeLast(20)));
+        }
+
+        /// <summary>The text of a named part of an open panel.</summary>
+        public static string Text(string panel, string part) => UiManager.PannelObjDict[panel].TextByName[part].text.text;
+    }
+}
