@@ -16,6 +16,12 @@ namespace Pumpkin
         void Start()
         {
             SoundEffects.UiSfx = uiSfx;
+            // A character's animations: each clip of its animator on the base layer, typed by the
+            // clip's animation events.
+            CSharpFunc.aniObjs = Microsoft.FSharp.Core.FSharpFunc<GameObject, System.Tuple<AniObj[], AvatarMask[], System.Tuple<AniObj, string>[]>>.FromConverter(go =>
+                System.Tuple.Create(System.Array.ConvertAll(go.GetComponent<Animator>().runtimeAnimatorController.animationClips,
+                    clip => AniObj.CreateFromClips(new[] { clip }, new[] { 0 }, System.Tuple.Create(Vector3.zero, Quaternion.identity), null, false)),
+                    new AvatarMask[0], new System.Tuple<AniObj, string>[0]));
             if (isTrailer) Trailer.Run(); else Main.startCore(true);
         }
 

@@ -7,8 +7,9 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    // A bundle file, when it is there, is read as the list of its assets' names, one a line; a
-    // missing file is an empty bundle. LoadAsset gives a placeholder for any name.
+    // A bundle file, when it is there, is read as the list of its assets' names, one a line (a
+    // path "asset/child/…" names a child of an asset); a missing file is an empty bundle.
+    // LoadAsset gives a placeholder for any name.
     public class AssetBundle : Object
     {
         readonly string[] names;
@@ -24,11 +25,23 @@ namespace UnityEngine
 
         public T LoadAsset<T>(string name) where T : Object
         {
-            if (!loaded.TryGetValue((name, typeof(T)), out var o)) loaded[(name, typeof(T))] = o = Blank.Make<T>(name);
+            if (!loaded.TryGetValue((name, typeof(T)), out var o))
+            {
+                loaded[(name, typeof(T))] = o = Blank.Make<T>(name);
+                // A listed path "asset/child/…" is a child of that asset, and an object's animator
+                // plays the bundle's other assets.
+                if (o is GameObject g)
+                {
+                    foreach (var n in names.Where(n => n.StartsWith(name + "/"))) g.transform.Find(n.Substring(name.Length + 1));
+                    g.GetComponent<Animator>().runtimeAnimatorController = new RuntimeAnimatorController { animationClips = Assets().Where(n => n != name).Select(LoadAsset<AnimationClip>).ToArray() };
+                }
+            }
             return (T)o;
         }
 
-        public T[] LoadAllAssets<T>() where T : Object => names.Select(LoadAsset<T>).ToArray();
+        public T[] LoadAllAssets<T>() where T : Object => Assets().Select(LoadAsset<T>).ToArray();
+
+        IEnumerable<string> Assets() => names.Where(n => !n.Contains('/'));
 
         public void Unload(bool unloadAllLoadedObjects)
         {

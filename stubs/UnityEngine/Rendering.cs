@@ -46,9 +46,15 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         public AnimatorUpdateMode updateMode { get; set; }
+        public RuntimeAnimatorController runtimeAnimatorController { get; set; }
 
         // A placeholder answers with a blank child named after the bone; other objects have no rig.
         public Transform GetBoneTransform(HumanBodyBones humanBoneId) => go.placeholder ? transform.Find(humanBoneId.ToString()) : null;
+    }
+
+    public class RuntimeAnimatorController : Object
+    {
+        public AnimationClip[] animationClips { get; internal set; } = new AnimationClip[0];
     }
 
     public class ParticleSystem : Component
