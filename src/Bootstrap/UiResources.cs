@@ -51,14 +51,15 @@ namespace Bootstrap
         // UiInputData
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static IDictionary<string, Tuple<int, Vector2, bool>> ButtonLayouts = null;
+        // The four input icon groups hold no icons until the Canvas's icon groups are read.
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static IDictionary<string, Image> Icons = null;
+        internal static IDictionary<string, Image> Icons = new Dictionary<string, Image>();
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static IDictionary<string, Image> Frames = null;
+        internal static IDictionary<string, Image> Frames = new Dictionary<string, Image>();
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static IDictionary<string, Image> Backgrounds = null;
+        internal static IDictionary<string, Image> Backgrounds = new Dictionary<string, Image>();
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static IDictionary<string, Image> Borders = null;
+        internal static IDictionary<string, Image> Borders = new Dictionary<string, Image>();
         /// <summary>Icons are placed at the label's own position.</summary>
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly FSharpFunc<Tuple<int, bool, bool, GameInput.InputType, Text>, bool> InputMatcher
