@@ -294,6 +294,18 @@ namespace Bootstrap {
         new string[] { "骷髅刺横", "骷髅刺环", "闪电斩", "落雷", "高速火球", "火焰冲击", "十字环", "黑暗球", "十字柱", "腐蚀柱一",
           "火焰二连", "十字柱二", "腐烂冲击", "寒冰冲击", "冰刺一" }.Select(x => Tuple.Create(x, skill(x, true, 15, 30)))
           .Concat(new[] { Tuple.Create("后撤斩", skill("后撤斩", false, 15, 0)), Tuple.Create("坚韧", skill("坚韧", false, 0, 0)) }));
+      // Equipment. Every kind shares one row: defence and skill level by equipment level 0 to 3.
+      // Nothing in the code names the equipment skills, so there is one, which always raises hit
+      // damage, with no wear condition of its own.
+      EquipSlots = ExtraTopLevelOperators.CreateDictionary(Utils.op_BarGreaterGreater(Utils.enumVals<EquipTyp>().Select(x => Tuple.Create(x, 0)).ToArray(),
+        new EquipSkillMod.EquipLevelLookup(ExtraTopLevelOperators.CreateDictionary(Utils.op_BarGreaterGreater(
+          new[] { Tuple.Create(0, new int[] { 1, 2, 3, 4 }, new int[] { 0, 1, 2, 3 }) }, new EquipSkillMod.TripleToNestedPair())))));
+      AttrWeights = ExtraTopLevelOperators.CreateDictionary(new[] { Tuple.Create(Attr.HpDmg, 1f) });
+      BuffRules = new[] { Tuple.Create("HpDmg", BuffCond.NewLvOver(0), 1, new[] { Attr.HpDmg }) };
+      BuffTable = ExtraTopLevelOperators.CreateDictionary(Utils.op_BarGreaterGreater(BuffRules, new EquipSkillMod.EquipBuffMapper()));
+      EquipNames = BuffRules.Select(x => x.Item1).ToArray();
+      SlotNames = new string[0];
+      SlotLabels = new string[0];
       AttrBase = new Dictionary<Attr, float>();
       EquipList = new List<EquipPlus>();
       DefaultName = "";

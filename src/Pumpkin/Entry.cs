@@ -22,6 +22,9 @@ namespace Pumpkin
                 System.Tuple.Create(System.Array.ConvertAll(go.GetComponent<Animator>().runtimeAnimatorController.animationClips,
                     clip => AniObj.CreateFromClips(new[] { clip }, new[] { 0 }, System.Tuple.Create(Vector3.zero, Quaternion.identity), null, false)),
                     new AvatarMask[0], new System.Tuple<AniObj, string>[0]));
+            // A sound's clips: those of the audio sources it holds.
+            CSharpFunc.audioClips = Microsoft.FSharp.Core.FSharpFunc<GameObject, AudioClip[]>.FromConverter(go =>
+                System.Array.ConvertAll(go.GetComponentsInChildren<AudioSource>(true), src => src.clip));
             if (isTrailer) Trailer.Run(); else Main.startCore(true);
         }
 
