@@ -1081,12 +1081,12 @@ namespace Bootstrap
                 }
                 switch (ani)
                 {
-                    case AniTyp.Atk:
+                    case AniTyp.Parry:
                         self.bodyActionData.BlockCallback.Invoke(null);
-                        // Locks the character for Params[11] seconds after the attack is started.
+                        // Locks the character for Params[11] seconds after the parry is started.
                         self.bodyStatData.lockTime = Time.time + AI.Params[11];
                         break;
-                    case AniTyp.DgeBwd:
+                    case AniTyp.RollBwd:
                         self.bodyActionData.RollBwdCallback.Invoke(null);
                         break;
                     case AniTyp.Roll45R:
@@ -1142,7 +1142,7 @@ namespace Bootstrap
                     case AniTyp.RollInPlaceR:
                         self.bodyActionData.StepHorCallback.Invoke(true);
                         break;
-                    case AniTyp.AtkUpd:
+                    case AniTyp.Atk:
                         Utils.dLog("atk");
                         s.atkUpd(self, tar);
                         break;

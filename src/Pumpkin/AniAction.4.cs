@@ -22,13 +22,13 @@ namespace Pumpkin
     }
 
     /// <summary>
-    /// Both sides must be in AtkLf and facing opposite ways. chr1's colliders are tested, with chr2
+    /// Both sides must be in Atk and facing opposite ways. chr1's colliders are tested, with chr2
     /// passed first to the handler.
     /// </summary>
     public static void checkAtk2(Character chr1, Character chr2)
     {
       Tuple<AnimationType, AnimationType> tuple = new Tuple<AnimationType, AnimationType>(chr1.bodyStatData.CurrentAnimation.typeKind, chr2.bodyStatData.CurrentAnimation.typeKind);
-      if (tuple.Item1 == AnimationType.AtkLf && tuple.Item2 == AnimationType.AtkLf)
+      if (tuple.Item1 == AnimationType.Atk && tuple.Item2 == AnimationType.Atk)
       {
         if (chr1.bodyStatData.FwdRightFlag != chr2.bodyStatData.FwdRightFlag)
         {
@@ -122,7 +122,7 @@ namespace Pumpkin
 
     /// <summary>
     /// Checks run in a fixed order and each match returns, so a parry or dodge always wins over a
-    /// hit. Only AtkLf attacks do anything here.
+    /// hit. Only Atk attacks do anything here.
     /// </summary>
     public static void chekAtk(Character atkChr, Character defChr)
     {
@@ -130,28 +130,28 @@ namespace Pumpkin
       Tuple<AnimationType, AnimationType> tuple2 = new Tuple<AnimationType, AnimationType>(atkChr.bodyStatData.CurrentAnimation.typeKind, defChr.bodyStatData.CurrentAnimation.typeKind);
       // A defender in Def stance who faces the other way from the attacker gets a parry check
       // instead of a hit.
-      if (tuple2.Item1 == AnimationType.AtkLf && tuple2.Item2 == AnimationType.Def && atkChr.bodyStatData.FwdRightFlag != defChr.bodyStatData.FwdRightFlag)
+      if (tuple2.Item1 == AnimationType.Atk && tuple2.Item2 == AnimationType.Def && atkChr.bodyStatData.FwdRightFlag != defChr.bodyStatData.FwdRightFlag)
       {
         checkParry(atkChr, defChr, isStab);
         return;
       }
       // Gold men with ParryStatValue 1 parry even outside Def stance.
-      if (tuple2.Item1 == AnimationType.AtkLf && DistanceLimits.isGoldMan(defChr.name) && defChr.bodyStatData.ParryStatValue == 1)
+      if (tuple2.Item1 == AnimationType.Atk && DistanceLimits.isGoldMan(defChr.name) && defChr.bodyStatData.ParryStatValue == 1)
       {
         checkParry(atkChr, defChr, isStab);
         return;
       }
-      // The "demon" takes nothing from AtkLf attacks while InvincibleDuration is still ahead of
+      // The "demon" takes nothing from Atk attacks while InvincibleDuration is still ahead of
       // Time.time.
-      if (tuple2.Item1 == AnimationType.AtkLf && string.Equals(defChr.name, "demon") && defChr.bodyStatData.InvincibleDuration > Time.time)
+      if (tuple2.Item1 == AnimationType.Atk && string.Equals(defChr.name, "demon") && defChr.bodyStatData.InvincibleDuration > Time.time)
         return;
       // Players dodge with a window of 1; other characters get 1.5.
-      if (tuple2.Item1 == AnimationType.AtkLf && (tuple2.Item2 == AnimationType.Dodge || tuple2.Item2 == AnimationType.Jump || tuple2.Item2 == AnimationType.Flip) && defChr.isDge(defChr.playerFlag ? 1f : 1.5f))
+      if (tuple2.Item1 == AnimationType.Atk && (tuple2.Item2 == AnimationType.Dodge || tuple2.Item2 == AnimationType.Jump || tuple2.Item2 == AnimationType.Flip) && defChr.isDge(defChr.playerFlag ? 1f : 1.5f))
         return;
       // Only non-player defenders can slip out of a hit during their own AtkNt or AtkJp attack.
-      if (tuple2.Item1 == AnimationType.AtkLf && (tuple2.Item2 == AnimationType.AtkNt || tuple2.Item2 == AnimationType.AtkJp) && !defChr.playerFlag && defChr.isDge(1f))
+      if (tuple2.Item1 == AnimationType.Atk && (tuple2.Item2 == AnimationType.AtkNt || tuple2.Item2 == AnimationType.AtkJp) && !defChr.playerFlag && defChr.isDge(1f))
         return;
-      if (tuple2.Item1 == AnimationType.AtkLf)
+      if (tuple2.Item1 == AnimationType.Atk)
       {
         Vector3 defPos = defChr.bodyTfsData.rootTf.position;
         Vector3 atkPos = atkChr.bodyTfsData.rootTf.position;

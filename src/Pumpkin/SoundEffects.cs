@@ -303,7 +303,7 @@ namespace Pumpkin
             }
             else
             {
-                Utils.dLog1(":::sfx不存在", "name");
+                Utils.dLog1(":::sfx不存在", name);
             }
         }
 

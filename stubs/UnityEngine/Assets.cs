@@ -8,7 +8,8 @@ using System.Linq;
 namespace UnityEngine
 {
     // A bundle file, when it is there, is read as the list of its assets' names, one a line (a
-    // path "asset/child/…" names a child of an asset); a missing file is an empty bundle.
+    // path "asset/child/…", maybe followed by a local position x y z, names a child of an asset);
+    // a missing file is an empty bundle.
     // LoadAsset gives a placeholder for any name.
     public class AssetBundle : Object
     {
@@ -28,11 +29,16 @@ namespace UnityEngine
             if (!loaded.TryGetValue((name, typeof(T)), out var o))
             {
                 loaded[(name, typeof(T))] = o = Blank.Make<T>(name);
-                // A listed path "asset/child/…" is a child of that asset, and an object's animator
-                // plays the bundle's other assets.
+                // A listed path "asset/child/…" is a child of that asset, at the local position x y z
+                // that may follow it, and an object's animator plays the bundle's other assets.
                 if (o is GameObject g)
                 {
-                    foreach (var n in names.Where(n => n.StartsWith(name + "/"))) g.transform.Find(n.Substring(name.Length + 1));
+                    foreach (var n in names.Where(n => n.StartsWith(name + "/")))
+                    {
+                        var p = n.Substring(name.Length + 1).Split(' ');
+                        var child = g.transform.Find(p[0]);
+                        if (p.Length == 4) child.localPosition = new Vector3(Blank.Float(p[1]), Blank.Float(p[2]), Blank.Float(p[3]));
+                    }
                     g.GetComponent<Animator>().runtimeAnimatorController = new RuntimeAnimatorController { animationClips = Assets().Where(n => n != name).Select(LoadAsset<AnimationClip>).ToArray() };
                 }
             }
@@ -70,6 +76,8 @@ namespace UnityEngine
 
     internal static class Blank
     {
+        internal static float Float(string s) => float.Parse(s, System.Globalization.CultureInfo.InvariantCulture);
+
         internal static string[] ReadNames(string path) =>
             File.Exists(path) ? File.ReadAllLines(path).Select(l => l.Trim()).Where(l => l != "").ToArray() : new string[0];
 
