@@ -346,7 +346,7 @@ namespace Pumpkin
       );
     }
 
-    // While invincible the demon is drawn in shadow (Character.upd) and AtkLf attacks pass
+    // While invincible the demon is drawn in shadow (Character.upd) and Atk attacks pass
     // through it; 0.35 s, as long as it is shadowed when it first appears.
     public static void inShadow(Character chr)
     {

@@ -12,10 +12,13 @@ namespace Pumpkin
         public bool isTrailer;
         /// <summary>The scene's object that holds the interface sounds, one child a sound.</summary>
         public GameObject uiSfx;
+        /// <summary>The scene's heartbeat, shown when the last body falls.</summary>
+        public GameObject heartBeat;
 
         void Start()
         {
             SoundEffects.UiSfx = uiSfx;
+            EffectPlayer.HeartBeat = heartBeat;
             // A character's animations: each clip of its animator on the base layer, typed by the
             // clip's animation events.
             CSharpFunc.aniObjs = Microsoft.FSharp.Core.FSharpFunc<GameObject, System.Tuple<AniObj[], AvatarMask[], System.Tuple<AniObj, string>[]>>.FromConverter(go =>

@@ -19,6 +19,7 @@ camera.transform.SetParent(PlayerLoop.CreatePlaceholder("__RenderTexCam").transf
 var entry = new GameObject("Main").AddComponent<Pumpkin.Entry>();
 entry.isTrailer = args.Contains("--trailer");
 entry.uiSfx = PlayerLoop.CreatePlaceholder("UiSfx");
+entry.heartBeat = PlayerLoop.CreatePlaceholder("HeartBeat");
 PlayerLoop.RunFrame(FrameTime);
 ShowScreen();
 string line;
