@@ -1,5 +1,9 @@
 namespace Pumpkin
 {
+    using System;
+    using System.Collections.Generic;
+    using System.Linq;
+    using Microsoft.FSharp.Core;
     using UnityEngine;
 
     /// <summary>
@@ -21,14 +25,14 @@ namespace Pumpkin
             EffectPlayer.HeartBeat = heartBeat;
             // A character's animations: each clip of its animator on the base layer, typed by the
             // clip's animation events.
-            CSharpFunc.aniObjs = Microsoft.FSharp.Core.FSharpFunc<GameObject, System.Tuple<AniObj[], AvatarMask[], System.Tuple<AniObj, string>[]>>.FromConverter(go =>
-                System.Tuple.Create(System.Array.ConvertAll(go.GetComponent<Animator>().runtimeAnimatorController.animationClips,
-                    clip => AniObj.CreateFromClips(new[] { clip }, new[] { 0 }, System.Tuple.Create(Vector3.zero, Quaternion.identity), null, false)),
-                    new AvatarMask[0], new System.Tuple<AniObj, string>[0]));
-            CSharpFunc.antr = Microsoft.FSharp.Core.FSharpFunc<System.Tuple<GameObject, AvatarMask[]>, Antr>.FromConverter(_ => new Layers().antr);
+            CSharpFunc.aniObjs = FSharpFunc<GameObject, Tuple<AniObj[], AvatarMask[], Tuple<AniObj, string>[]>>.FromConverter(go =>
+                Tuple.Create(Array.ConvertAll(go.GetComponent<Animator>().runtimeAnimatorController.animationClips,
+                    clip => AniObj.CreateFromClips(new[] { clip }, new[] { 0 }, Tuple.Create(Vector3.zero, Quaternion.identity), null, false)),
+                    new AvatarMask[0], new Tuple<AniObj, string>[0]));
+            CSharpFunc.antr = FSharpFunc<Tuple<GameObject, AvatarMask[]>, Antr>.FromConverter(_ => new Layers().antr);
             // A sound's clips: those of the audio sources it holds.
-            CSharpFunc.audioClips = Microsoft.FSharp.Core.FSharpFunc<GameObject, AudioClip[]>.FromConverter(go =>
-                System.Array.ConvertAll(go.GetComponentsInChildren<AudioSource>(true), src => src.clip));
+            CSharpFunc.audioClips = FSharpFunc<GameObject, AudioClip[]>.FromConverter(go =>
+                Array.ConvertAll(go.GetComponentsInChildren<AudioSource>(true), src => src.clip));
             if (isTrailer) Trailer.Run(); else Main.startCore(true);
         }
 
@@ -48,28 +52,29 @@ namespace Pumpkin
 
         /// <summary>
         /// A character's animator: each layer plays one clip, its time (0 at the start, 1 at the
-        /// end) running at the clip's speed; layer 0 is the body, the others the masks.
+        /// end) running at the clip's speed; layer 0 is the body, the others the masks. Nothing is
+        /// drawn, so the feet are not adjusted and the weapons' contact effects show nothing.
         /// </summary>
         sealed class Layers
         {
             internal readonly Antr antr;
-            readonly System.Collections.Generic.Dictionary<int, (AnimationClip clip, float time, float at)> layers = new System.Collections.Generic.Dictionary<int, (AnimationClip, float, float)>();
-            readonly System.Collections.Generic.Dictionary<AnimationClip, float> speeds = new System.Collections.Generic.Dictionary<AnimationClip, float>();
+            readonly Dictionary<int, (AnimationClip clip, float time, float at)> layers = new Dictionary<int, (AnimationClip, float, float)>();
+            readonly Dictionary<AnimationClip, float> speeds = new Dictionary<AnimationClip, float>();
 
             internal Layers()
             {
-                antr = Antr.Create(Fn<System.Tuple<AnimationClip, float, int, bool>>(x => Play(x.Item3, x.Item1, 0f)),
-                    Fn<System.Tuple<AnimationClip, int, float>>(x => Play(x.Item2, x.Item1, x.Item3)),
-                    Fn<System.Tuple<AnimationClip, float, int>>(x => Play(x.Item3, x.Item1, 0f)),
+                antr = Antr.Create(Fn<Tuple<AnimationClip, float, int, bool>>(x => Play(x.Item3, x.Item1, 0f)),
+                    Fn<Tuple<AnimationClip, int, float>>(x => Play(x.Item2, x.Item1, x.Item3)),
+                    Fn<Tuple<AnimationClip, float, int>>(x => Play(x.Item3, x.Item1, 0f)),
                     Fn<int>(layer => layers.Remove(layer)),
-                    Microsoft.FSharp.Core.FSharpFunc<int, float>.FromConverter(TimeOf),
-                    Microsoft.FSharp.Core.FSharpFunc<AnimationClip, float>.FromConverter(Speed),
-                    Fn<System.Tuple<AnimationClip, float>>(x => { foreach (var l in new System.Collections.Generic.List<int>(layers.Keys)) Play(l, layers[l].clip, TimeOf(l)); speeds[x.Item1] = x.Item2; }),
-                    Fn<Microsoft.FSharp.Core.Unit>(_ => { foreach (var l in new System.Collections.Generic.List<int>(layers.Keys)) if (l > 0) layers.Remove(l); }),
+                    FSharpFunc<int, float>.FromConverter(TimeOf),
+                    FSharpFunc<AnimationClip, float>.FromConverter(Speed),
+                    Fn<Tuple<AnimationClip, float>>(x => { foreach (var l in new List<int>(layers.Keys)) Play(l, layers[l].clip, TimeOf(l)); speeds[x.Item1] = x.Item2; }),
+                    Fn<Unit>(_ => { foreach (var l in new List<int>(layers.Keys)) if (l > 0) layers.Remove(l); }),
                     Fn<float>(_ => { }),
-                    Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, string[]>.FromConverter(_ => System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Select(layers.Values, l => l.clip.name))),
-                    new System.Tuple<int, Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, System.Tuple<float, float>>, Microsoft.FSharp.Core.FSharpFunc<System.Tuple<float, float>, Microsoft.FSharp.Core.Unit>>[0],
-                    Fn<System.Tuple<bool, int, bool>>(_ => { }), Fn<System.Tuple<bool, int, bool>>(_ => { }), Fn<System.Tuple<bool, int, bool>>(_ => { }), Fn<System.Tuple<bool, int, bool>>(_ => { }));
+                    FSharpFunc<Unit, string[]>.FromConverter(_ => layers.Values.Select(l => l.clip.name).ToArray()),
+                    new Tuple<int, FSharpFunc<Unit, Tuple<float, float>>, FSharpFunc<Tuple<float, float>, Unit>>[0],
+                    Fn<Tuple<bool, int, bool>>(_ => { }), Fn<Tuple<bool, int, bool>>(_ => { }), Fn<Tuple<bool, int, bool>>(_ => { }), Fn<Tuple<bool, int, bool>>(_ => { }));
             }
 
             float Now => antr.isUnscaledTime ? Time.unscaledTime : Time.time;
@@ -77,8 +82,8 @@ namespace Pumpkin
             void Play(int layer, AnimationClip clip, float time) => layers[layer] = (clip, time, Now);
             float TimeOf(int layer) => layers.TryGetValue(layer, out var l) ? l.time + (Now - l.at) * Speed(l.clip) / l.clip.length : 0f;
 
-            static Microsoft.FSharp.Core.FSharpFunc<T, Microsoft.FSharp.Core.Unit> Fn<T>(System.Action<T> f) =>
-                Microsoft.FSharp.Core.FSharpFunc<T, Microsoft.FSharp.Core.Unit>.FromConverter(x => { f(x); return null; });
+            static FSharpFunc<T, Unit> Fn<T>(Action<T> f) =>
+                FSharpFunc<T, Unit>.FromConverter(x => { f(x); return null; });
         }
     }
 }
