@@ -1,9 +1,5 @@
 namespace Pumpkin
 {
-    using System;
-    using System.Collections.Generic;
-    using System.Linq;
-    using Microsoft.FSharp.Core;
     using UnityEngine;
 
     /// <summary>
@@ -23,16 +19,6 @@ namespace Pumpkin
         {
             SoundEffects.UiSfx = uiSfx;
             EffectPlayer.HeartBeat = heartBeat;
-            // A character's animations: each clip of its animator on the base layer, typed by the
-            // clip's animation events.
-            CSharpFunc.aniObjs = FSharpFunc<GameObject, Tuple<AniObj[], AvatarMask[], Tuple<AniObj, string>[]>>.FromConverter(go =>
-                Tuple.Create(Array.ConvertAll(go.GetComponent<Animator>().runtimeAnimatorController.animationClips,
-                    clip => AniObj.CreateFromClips(new[] { clip }, new[] { 0 }, Tuple.Create(Vector3.zero, Quaternion.identity), null, false)),
-                    new AvatarMask[0], new Tuple<AniObj, string>[0]));
-            CSharpFunc.antr = FSharpFunc<Tuple<GameObject, AvatarMask[]>, Antr>.FromConverter(_ => new Layers().antr);
-            // A sound's clips: those of the audio sources it holds.
-            CSharpFunc.audioClips = FSharpFunc<GameObject, AudioClip[]>.FromConverter(go =>
-                Array.ConvertAll(go.GetComponentsInChildren<AudioSource>(true), src => src.clip));
             if (isTrailer) Trailer.Run(); else Main.startCore(true);
         }
 
@@ -48,42 +34,6 @@ namespace Pumpkin
         {
             TaskMgrMod.TaskLateUpd.Update();
             TaskMgrMod.TaskArrLateUpd.Update();
-        }
-
-        /// <summary>
-        /// A character's animator: each layer plays one clip, its time (0 at the start, 1 at the
-        /// end) running at the clip's speed; layer 0 is the body, the others the masks. Nothing is
-        /// drawn, so the feet are not adjusted and the weapons' contact effects show nothing.
-        /// </summary>
-        sealed class Layers
-        {
-            internal readonly Antr antr;
-            readonly Dictionary<int, (AnimationClip clip, float time, float at)> layers = new Dictionary<int, (AnimationClip, float, float)>();
-            readonly Dictionary<AnimationClip, float> speeds = new Dictionary<AnimationClip, float>();
-
-            internal Layers()
-            {
-                antr = Antr.Create(Fn<Tuple<AnimationClip, float, int, bool>>(x => Play(x.Item3, x.Item1, 0f)),
-                    Fn<Tuple<AnimationClip, int, float>>(x => Play(x.Item2, x.Item1, x.Item3)),
-                    Fn<Tuple<AnimationClip, float, int>>(x => Play(x.Item3, x.Item1, 0f)),
-                    Fn<int>(layer => layers.Remove(layer)),
-                    FSharpFunc<int, float>.FromConverter(TimeOf),
-                    FSharpFunc<AnimationClip, float>.FromConverter(Speed),
-                    Fn<Tuple<AnimationClip, float>>(x => { foreach (var l in new List<int>(layers.Keys)) Play(l, layers[l].clip, TimeOf(l)); speeds[x.Item1] = x.Item2; }),
-                    Fn<Unit>(_ => { foreach (var l in new List<int>(layers.Keys)) if (l > 0) layers.Remove(l); }),
-                    Fn<float>(_ => { }),
-                    FSharpFunc<Unit, string[]>.FromConverter(_ => layers.Values.Select(l => l.clip.name).ToArray()),
-                    new Tuple<int, FSharpFunc<Unit, Tuple<float, float>>, FSharpFunc<Tuple<float, float>, Unit>>[0],
-                    Fn<Tuple<bool, int, bool>>(_ => { }), Fn<Tuple<bool, int, bool>>(_ => { }), Fn<Tuple<bool, int, bool>>(_ => { }), Fn<Tuple<bool, int, bool>>(_ => { }));
-            }
-
-            float Now => antr.isUnscaledTime ? Time.unscaledTime : Time.time;
-            float Speed(AnimationClip clip) => speeds.TryGetValue(clip, out var s) ? s : 1f;
-            void Play(int layer, AnimationClip clip, float time) => layers[layer] = (clip, time, Now);
-            float TimeOf(int layer) => layers.TryGetValue(layer, out var l) ? l.time + (Now - l.at) * Speed(l.clip) / l.clip.length : 0f;
-
-            static FSharpFunc<T, Unit> Fn<T>(Action<T> f) =>
-                FSharpFunc<T, Unit>.FromConverter(x => { f(x); return null; });
         }
     }
 }

@@ -11,8 +11,8 @@ using Xunit;
 namespace Pumpkin.Tests
 {
     /// <summary>
-    /// The game as the tests run it: data files and saves in a temporary folder, the scene's named
-    /// roots, a Canvas built from Scene.txt, the start component, and frames fed with keys. The
+    /// The game as the tests run it: data files and saves in a temporary folder, the host's scene
+    /// with a Canvas built from Scene.txt, and frames fed with keys. The
     /// game keeps its state in statics, so it boots once per test run and every test goes on from
     /// where the last one left it, setting up what it needs through the game's own flows.
     /// </summary>
@@ -37,19 +37,13 @@ namespace Pumpkin.Tests
                 Directory.CreateDirectory(Path.GetDirectoryName(to));
                 File.Copy(f, to);
             }
-            Directory.CreateDirectory(Path.Combine(Temp, "Documents"));
             Environment.SetEnvironmentVariable("PUMPKIN_STREAMING_ASSETS", assets);
             Environment.SetEnvironmentVariable("HOME", Temp);
-            BuildCanvas(File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "Scene.txt")));
-            foreach (var name in new[] { "Canvas2", "__Cam", "__UiCam", "__UiImg" }) PlayerLoop.CreatePlaceholder(name);
-            var camera = new GameObject("Camera");
-            camera.AddComponent<Camera>();
-            camera.transform.SetParent(PlayerLoop.CreatePlaceholder("__RenderTexCam").transform);
-            new GameObject("Main").AddComponent<Entry>().uiSfx = PlayerLoop.CreatePlaceholder("UiSfx");
+            Host.Start(BuildCanvas(File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "Scene.txt"))));
             Until(() => UiManager.isOn("startStory"), 600);
         }
 
-        static void BuildCanvas(string[] lines)
+        static GameObject BuildCanvas(string[] lines)
         {
             string[] List(string head) => lines.First(l => l.StartsWith(head + ":")).Substring(head.Length + 1).Split(' ', StringSplitOptions.RemoveEmptyEntries);
             var parts = List("parts");
@@ -65,6 +59,7 @@ namespace Pumpkin.Tests
                 grid.gameObject.AddComponent<GridLayoutGroup>();
                 for (var i = 0; i < 20; i++) AddParts(Child(grid, "entry" + i), parts);
             }
+            return canvas;
         }
 
         static System.Collections.Generic.Dictionary<string, int> lists;
