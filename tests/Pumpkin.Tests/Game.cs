@@ -59,6 +59,17 @@ namespace Pumpkin.Tests
                 grid.gameObject.AddComponent<GridLayoutGroup>();
                 for (var i = 0; i < 20; i++) AddParts(Child(grid, "entry" + i), parts);
             }
+            var sprites = Child(canvas.transform, "DICT_SPRITE");
+            foreach (var name in List("sprites")) Child(sprites, name);
+            var other = Child(canvas.transform, "DICT_OTHER");
+            var book = Child(other, "book");
+            for (var i = 0; i < int.Parse(List("books")[0]); i++) Child(book, i.ToString()).gameObject.AddComponent<Image>();
+            var colors = List("colors");
+            var color = Child(other, "color");
+            for (var i = 0; i < colors.Length; i++) Child(color, colors[i]).gameObject.AddComponent<Image>().color = new Color(i / (float)colors.Length, 0.5f, 1f);
+            var rsc = Child(other, "rsc");
+            foreach (var name in Enum.GetNames(typeof(BaseRsc))) Child(rsc, name).gameObject.AddComponent<Image>();
+            Child(other, "inputStr");
             return canvas;
         }
 
@@ -98,6 +109,23 @@ namespace Pumpkin.Tests
         {
             for (var i = 0; i < maxFrames && !condition(); i++) PlayerLoop.RunFrame(FrameTime);
             Assert.True(condition(), "still waiting after " + maxFrames + " frames; log:\n" + string.Join("\n", PlayerLoop.LogLines.TakeLast(20)));
+        }
+
+        /// <summary>
+        /// The keys of the default key table (Bootstrap/InputConfig.cs): J confirms, K goes back,
+        /// W, S, A and D move the cursor, Escape opens the menu.
+        /// </summary>
+        public const KeyCode Confirm = KeyCode.J, Back = KeyCode.K, Up = KeyCode.W, Down = KeyCode.S, Left = KeyCode.A, Right = KeyCode.D, Menu = KeyCode.Escape;
+
+        /// <summary>Drops what is open and opens the title menu, as the intro story's last page does.</summary>
+        public static void ToTitle()
+        {
+            Boot();
+            UiInputMod.stopAll();
+            UiManager.closeOpened();
+            BackMod.clear();
+            TitlePannel.run();
+            Frames(5);
         }
 
         /// <summary>The text of a named part of an open panel.</summary>
