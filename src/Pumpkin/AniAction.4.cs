@@ -128,9 +128,9 @@ namespace Pumpkin
     {
       bool isStab = AniEvtMod.isStab(atkChr.bodyStatData.CurrentAnimation.mainAnimClip.name);
       Tuple<AnimationType, AnimationType> tuple2 = new Tuple<AnimationType, AnimationType>(atkChr.bodyStatData.CurrentAnimation.typeKind, defChr.bodyStatData.CurrentAnimation.typeKind);
-      // A defender in Def stance who faces the other way from the attacker gets a parry check
+      // A defender in Parry stance who faces the other way from the attacker gets a parry check
       // instead of a hit.
-      if (tuple2.Item1 == AnimationType.Atk && tuple2.Item2 == AnimationType.Def && atkChr.bodyStatData.FwdRightFlag != defChr.bodyStatData.FwdRightFlag)
+      if (tuple2.Item1 == AnimationType.Atk && tuple2.Item2 == AnimationType.Parry && atkChr.bodyStatData.FwdRightFlag != defChr.bodyStatData.FwdRightFlag)
       {
         checkParry(atkChr, defChr, isStab);
         return;
@@ -145,8 +145,9 @@ namespace Pumpkin
       // Time.time.
       if (tuple2.Item1 == AnimationType.Atk && string.Equals(defChr.name, "demon") && defChr.bodyStatData.InvincibleDuration > Time.time)
         return;
-      // Players dodge with a window of 1; other characters get 1.5.
-      if (tuple2.Item1 == AnimationType.Atk && (tuple2.Item2 == AnimationType.Dodge || tuple2.Item2 == AnimationType.Jump || tuple2.Item2 == AnimationType.Flip) && defChr.isDge(defChr.playerFlag ? 1f : 1.5f))
+      // Players dodge with a window of 1; other characters get 1.5. The dodges are the side steps
+      // and rolls, after which the fight runs its dodge check (BtlMode.checkDge).
+      if (tuple2.Item1 == AnimationType.Atk && (tuple2.Item2 == AnimationType.StepLeft || tuple2.Item2 == AnimationType.StepRight || tuple2.Item2 == AnimationType.RollLeft || tuple2.Item2 == AnimationType.RollRight || tuple2.Item2 == AnimationType.RollBwd || tuple2.Item2 == AnimationType.Jump || tuple2.Item2 == AnimationType.Flip) && defChr.isDge(defChr.playerFlag ? 1f : 1.5f))
         return;
       // Only non-player defenders can slip out of a hit during their own AtkNt or AtkJp attack.
       if (tuple2.Item1 == AnimationType.Atk && (tuple2.Item2 == AnimationType.AtkNt || tuple2.Item2 == AnimationType.AtkJp) && !defChr.playerFlag && defChr.isDge(1f))

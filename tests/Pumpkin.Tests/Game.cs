@@ -46,7 +46,7 @@ namespace Pumpkin.Tests
         static GameObject BuildCanvas(string[] lines)
         {
             string[] List(string head) => lines.First(l => l.StartsWith(head + ":")).Substring(head.Length + 1).Split(' ', StringSplitOptions.RemoveEmptyEntries);
-            var parts = List("parts");
+            var parts = List("parts").Select(p => p.Trim('"')).ToArray();
             lists = List("lists").Select(l => l.Split(':')).ToDictionary(l => l[0], l => int.Parse(l[1]));
             var canvas = new GameObject("Canvas");
             canvas.AddComponent<CanvasScaler>();
@@ -84,7 +84,7 @@ namespace Pumpkin.Tests
                 go.AddComponent<Text>();
                 go.AddComponent<Image>();
                 if (lists.TryGetValue(part, out var count))
-                    for (var i = 0; i < count; i++) Child(go.transform, i.ToString()).gameObject.AddComponent<Image>();
+                    for (var i = 0; i < count; i++) Child(go.transform, i.ToString()).gameObject.AddComponent<Image>().gameObject.AddComponent<Text>();
             }
         }
 
