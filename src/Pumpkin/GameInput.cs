@@ -416,7 +416,6 @@ namespace Pumpkin
             Dge = 60,
             Step = 70,
             Explosion = 80,
-            Alt = 90,
             Confirm = 1000,
             Cancel = 1001,
             Switch = 1002,

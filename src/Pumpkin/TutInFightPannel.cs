@@ -490,10 +490,11 @@ public static partial class TutInFightPannel {
       var step = tupledArg.Item3;
       var idx = tupledArg.Item4;
       var nextAni1 = aniTyp;
-      // DashBack counts only while RotatingFlag is false. SoulAtk maps to Alt or Atk depending on CrystalFlag.
-      var text1 = nextAni1 == AnimationType.DashForward ? "前冲"
-        : nextAni1 == AnimationType.DashBack && !self.bodyStatData.RotatingFlag ? "后撤"
-        : nextAni1 == AnimationType.SoulAtk ? Utils.enumStr(self.bodyStatData.CrystalFlag ? GameInput.InputType.Alt : GameInput.InputType.Atk)
+      // A step back counts only while RotatingFlag is false. An attack counts as the soul attack
+      // when CrystalFlag is set, else as an attack.
+      var text1 = nextAni1 == AnimationType.StepFwd ? "前冲"
+        : nextAni1 == AnimationType.StepBwd && !self.bodyStatData.RotatingFlag ? "后撤"
+        : nextAni1 == AnimationType.Atk ? Utils.enumStr(self.bodyStatData.CrystalFlag ? GameInput.InputType.SoulAtk : GameInput.InputType.Atk)
         : nextAni1 == AnimationType.RollLeft || nextAni1 == AnimationType.RollRight ? Utils.enumStr(GameInput.InputType.Roll)
         : nextAni1 == AnimationType.StepLeft || nextAni1 == AnimationType.StepRight ? Utils.enumStr(GameInput.InputType.Dge)
         : nextAni1 == AnimationType.Explosion ? Utils.enumStr(GameInput.InputType.Explosion) : "";
