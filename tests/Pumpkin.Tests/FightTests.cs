@@ -1,0 +1,89 @@
+using System;
+using System.Linq;
+using Microsoft.FSharp.Core;
+using UnityEngine;
+using Xunit;
+
+namespace Pumpkin.Tests
+{
+    /// <summary>The battle: blows, parries, rolls, the enemy's answers, the body swap, the new attack.</summary>
+    public class FightTests
+    {
+        internal static BodyStat Self => BtlMode.SelfChr.Value.bodyStatData;
+        internal static BodyStat Tar => BtlMode.TarChr.Value.bodyStatData;
+        internal static int Exceptions => PlayerLoop.LogLines.Count(l => l.StartsWith("Exception:"));
+
+        /// <summary>
+        /// Starts a fight as the battle test's start button does (the fight tasks, the loading
+        /// screen, then the room), and walks right until the fight opens and its HUD shows.
+        /// </summary>
+        internal static void StartFight(string enemy, params string[] bodies)
+        {
+            Game.Boot();
+            UiInputMod.stopAll(); UiManager.closeOpened(); BackMod.clear(); SaveData.FightTut = null;
+            var room = RoomObj.NewRoomBattle(enemy);
+            LoadingFuncTest.excuteFightTasks("hall", room, bodies);
+            LoadingPannel.runProcess(FSharpFunc<Unit, bool>.FromConverter(_ => LoadingFunc.isLoading()),
+                FSharpFunc<Unit, Unit>.FromConverter(_ => { UiManager.closeOpened(); TimeScale.run(); CamPaint.toNormal(); ExplorationPannel.run(room); return null; }));
+            Game.Frames(120);
+            for (var i = 0; i < 600 && BtlFlow.Step != StepIdx.InFight; i++) PlayerLoop.RunFrame(Game.FrameTime, Game.Right);
+            Game.Until(() => UiManager.isOn("tarHp") && Self.canAction, 120);
+        }
+
+        /// <summary>Waits until the enemy's blow (its check starts at 0.3 of the clip) is about to land.</summary>
+        static void WaitForEnemyBlow(float progress) =>
+            Game.Until(() => Tar.CurrentAnimation.typeKind == AniTyp.Atk && Tar.ProgressValue >= progress && Self.canAction, 3000);
+
+        [Fact]
+        public void APlayersBlowTakesTheHpTheRulesGiveAndTheHudShowsIt()
+        {
+            StartFight("knightA0", "knightSword");
+            var before = Exceptions;
+            DistanceLimits.MustIgnoreAtk = true;
+            try
+            {
+                Game.Until(() => Tar.CurrentAnimation.typeKind != AniTyp.Atk && Self.canAction);
+                var hp = Tar.hp;
+                Game.Frames(1, Game.Confirm);
+                Game.Until(() => Tar.hp != hp, 120);
+                // A player's blow on an enemy: HP damage × the attack level's ratio × bash ×
+                // the equipment's ratios × the defender's defence, cut to a whole number.
+                var expected = (int)(BtlMode.SelfChr.Value.attr(Attr.HpDmg) * DistanceLimits.AtkAniLvDmg[Self.NormalAtkLevel]
+                    * (Self.BashFlag ? DistanceLimits.BashRatio : 1f) * DistanceLimits.equipAttr(true, Attr.HpDmgRatio)
+                    * DistanceLimits.equipAttr(true, Attr.HpBalDmgRatio) * DistanceLimits.dmgDef(DistanceLimits.equipAttr(false, Attr.HpDef)));
+                Assert.Equal(expected, hp - Tar.hp);
+                Game.Frames(2);
+                Assert.Equal((float)Tar.hp / Tar.ChrPlusData.HpMaxValue, UiManager.PannelObjDict["tarHp"].TextByName["hpImg"].img.fillAmount, 3);
+            }
+            finally { DistanceLimits.MustIgnoreAtk = false; }
+            Assert.Equal(before, Exceptions);
+        }
+
+        [Fact]
+        public void AParryInTimeStaggersTheAttackerAndARollSlipsTheBlow()
+        {
+            StartFight("knightA0", "knightSword");
+            var before = Exceptions;
+            // The parry pressed a few frames before the blow lands meets it early in the stance.
+            WaitForEnemyBlow(0.2f);
+            var hp = Self.hp;
+            var bal = Tar.BalCount;
+            var stagger = Math.Max(5f, BtlMode.SelfChr.Value.attr(Attr.ParryEft)
+                - BtlMode.TarChr.Value.attr(Attr.AtkStability) * DistanceLimits.equipAttr(false, Attr.AtkStability));
+            Game.Frames(1, Game.Back);
+            Game.Until(() => Tar.BalCount != bal || Self.hp != hp, 60);
+            Assert.Equal(AniTyp.Parry, Self.CurrentAnimation.typeKind);
+            Assert.Equal(hp, Self.hp);
+            Assert.Equal(bal - (int)stagger, Tar.BalCount);
+            // A roll started just before the blow lands carries the fighter through it.
+            WaitForEnemyBlow(0.24f);
+            hp = Self.hp;
+            var blow = Tar.CurrentAnimation;
+            Game.Frames(2, KeyCode.L);
+            Assert.Contains(Self.CurrentAnimation.typeKind, new[] { AniTyp.RollLeft, AniTyp.RollRight });
+            Game.Until(() => Tar.CurrentAnimation != blow || Tar.ProgressValue > 0.5f, 120);
+            Assert.Equal(hp, Self.hp);
+            Assert.Equal(before, Exceptions);
+        }
+    }
+}
