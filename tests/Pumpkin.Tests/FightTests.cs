@@ -85,5 +85,44 @@ namespace Pumpkin.Tests
             Assert.Equal(hp, Self.hp);
             Assert.Equal(before, Exceptions);
         }
+
+        /// <summary>Neither fighter busy, and the enemy's AI past its opening wait.</summary>
+        static bool EnemyIsReady() => BtlMode.TarAi.Value.fstTime <= 0f && Tar.canAction && Self.canAction
+            && Tar.CurrentAnimation.typeKind != AniTyp.Atk && Tar.CurrentAnimation.typeKind != AniTyp.Parry;
+
+        [Fact]
+        public void TheEnemyAnswersABlowWithTheParryOrDodgeItsAiIsToldToChoose()
+        {
+            StartFight("knightA0", "knightSword");
+            var before = Exceptions;
+            try
+            {
+                // Told to parry perfectly, the enemy meets the blow in its parry stance, takes
+                // nothing and staggers the player by its parry effect (times the AI's ratio).
+                DistanceLimits.MustPerfectParry = true;
+                Game.Until(EnemyIsReady, 600);
+                var hp = Tar.hp;
+                var bal = Self.BalCount;
+                var stagger = Math.Max(5f, BtlMode.TarChr.Value.attr(Attr.ParryEft) * DistanceLimits.aiParryEftRatio()
+                    - BtlMode.SelfChr.Value.attr(Attr.AtkStability) * DistanceLimits.equipAttr(true, Attr.AtkStability));
+                Game.Frames(1, Game.Confirm);
+                Game.Until(() => Self.BalCount < bal || Tar.hp != hp, 120);
+                Assert.Equal(AniTyp.Parry, Tar.CurrentAnimation.typeKind);
+                Assert.Equal(hp, Tar.hp);
+                Assert.Equal(bal - (int)stagger, Self.BalCount);
+                // Told to dodge, it rolls or steps out of the blow.
+                DistanceLimits.MustPerfectParry = false;
+                DistanceLimits.MustDge = true;
+                Game.Until(EnemyIsReady, 600);
+                Game.Frames(2, Game.Confirm);
+                var blow = Self.CurrentAnimation;
+                var answers = new System.Collections.Generic.HashSet<AniTyp>();
+                for (var i = 0; i < 120 && Self.CurrentAnimation == blow && Self.ProgressValue <= 0.5f; i++) { Game.Frames(1); answers.Add(Tar.CurrentAnimation.typeKind); }
+                Assert.Contains(answers, a => new[] { AniTyp.RollLeft, AniTyp.RollRight, AniTyp.RollBwd, AniTyp.StepLeft, AniTyp.StepRight }.Contains(a));
+                Assert.Equal(hp, Tar.hp);
+            }
+            finally { DistanceLimits.MustPerfectParry = false; DistanceLimits.MustDge = false; }
+            Assert.Equal(before, Exceptions);
+        }
     }
 }
