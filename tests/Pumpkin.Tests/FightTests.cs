@@ -124,5 +124,49 @@ namespace Pumpkin.Tests
             finally { DistanceLimits.MustPerfectParry = false; DistanceLimits.MustDge = false; }
             Assert.Equal(before, Exceptions);
         }
+
+        [Fact]
+        public void WhenTheBodyFallsThePlayerTakesUpAnotherAndFightsOn()
+        {
+            StartFight("knightA0", "knightSword", "scout");
+            var before = Exceptions;
+            // The test build's debug key N leaves the body one HP; the next blow fells it.
+            Game.Frames(1, KeyCode.N);
+            Main.testUpdf();
+            Assert.Equal(1, Self.hp);
+            Game.Until(() => Self.hp <= 0, 3000);
+            // The menu opens on the bodies; the fallen one can't be chosen, the next one can.
+            Game.Until(() => BtlFlow.Step == StepIdx.ChgBody && UiManager.isOn("topMenu"), 120);
+            Game.Press(Game.Right, 10);
+            Assert.Equal(1, ChrPannel.ChrIdx.ValueStore);
+            Game.Press(Game.Confirm, 30);
+            Assert.Equal(StepIdx.InFight, BtlFlow.Step);
+            Assert.Equal("scout", BtlMode.SelfChr.Value.name);
+            Assert.Equal(Self.ChrPlusData.HpMaxValue, Self.hp);
+            Assert.True(SaveData.BodyStats[0].hp <= 0);
+            Assert.Equal(before, Exceptions);
+        }
+
+        [Fact]
+        public void AWinOffersANewAttackThatTakesTheSlotItIsShownFor()
+        {
+            StartFight("knightSword", "graveyardKeeper");
+            var before = Exceptions;
+            // Debug key S leaves the enemy one HP, so the next blow wins the fight.
+            Game.Frames(1, KeyCode.S);
+            Main.testUpdf();
+            Assert.Equal(1, Tar.hp);
+            for (var i = 0; i < 10 && Tar.hp > 0; i++) Game.Press(Game.Confirm, 40);
+            var atks = SaveData.btlChrs()[SaveData.BtlChrIdx].AttackList;
+            var old = atks.ToArray();
+            Game.Until(() => UiManager.isOn("newAtkOther"), 600);
+            Assert.Equal(before, Exceptions);
+            // Right picks the new attack; holding A takes it.
+            Game.Press(Game.Right, 10);
+            Assert.Equal(1, NewAtkPannel.Idx.ValueStore);
+            for (var i = 0; i < 90 && UiManager.isOn("newAtkOther"); i++) PlayerLoop.RunFrame(Game.FrameTime, Game.Confirm);
+            Assert.False(UiManager.isOn("newAtkOther"));
+            Assert.Single(Enumerable.Range(0, atks.Length).Where(i => !atks[i].Equals(old[i])));
+        }
     }
 }
