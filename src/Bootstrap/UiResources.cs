@@ -15,6 +15,17 @@ namespace Bootstrap
     /// </summary>
     internal static class UiResources
     {
+        /// <summary>
+        /// BaseUiMod hands the fight its small alerts (a refused move, the crazy state) and the
+        /// decay notice.
+        /// </summary>
+        static UiResources()
+        {
+            Pumpkin.BtlMode.OpenAlertUi = new BaseUiMod.AlertUiOpener();
+            Pumpkin.BtlMode.OpenAlertUiCrazy = new BaseUiMod.AlertUiCrazyOpener();
+            Pumpkin.FSharpFunc.openDecompUi = new BaseUiMod.DecompUiOpener();
+        }
+
         // UiManager
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static RenderTexture PreviewTexture = null;

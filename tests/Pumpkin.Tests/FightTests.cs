@@ -14,20 +14,28 @@ namespace Pumpkin.Tests
         internal static int Exceptions => PlayerLoop.LogLines.Count(l => l.StartsWith("Exception:"));
 
         /// <summary>
-        /// Starts a fight as the battle test's start button does (the fight tasks, the loading
-        /// screen, then the room), and walks right until the fight opens and its HUD shows.
+        /// Starts a fight from the test menu (which clears any fight going on) as the battle
+        /// test's start button does: the fight tasks, the loading screen, then the room. Walks
+        /// right until the fight opens and its HUD shows.
         /// </summary>
         internal static void StartFight(string enemy, params string[] bodies)
         {
             Game.Boot();
-            UiInputMod.stopAll(); UiManager.closeOpened(); BackMod.clear(); SaveData.FightTut = null;
+            TestMenuPannel.Open();
+            TestMenuPannel.IsOn = false;
+            InputAuthMod.NeedAuth = 0;
+            UiManager.closeOpened(); UiInputMod.stopAll(); BackMod.clear();
             var room = RoomObj.NewRoomBattle(enemy);
             LoadingFuncTest.excuteFightTasks("hall", room, bodies);
             LoadingPannel.runProcess(FSharpFunc<Unit, bool>.FromConverter(_ => LoadingFunc.isLoading()),
                 FSharpFunc<Unit, Unit>.FromConverter(_ => { UiManager.closeOpened(); TimeScale.run(); CamPaint.toNormal(); ExplorationPannel.run(room); return null; }));
-            Game.Frames(120);
+            Game.Until(() => !LoadingFunc.isLoading() && BtlFlow.Step == StepIdx.Exploration, 600);
+            Game.Frames(30);
             for (var i = 0; i < 600 && BtlFlow.Step != StepIdx.InFight; i++) PlayerLoop.RunFrame(Game.FrameTime, Game.Right);
             Game.Until(() => UiManager.isOn("tarHp") && Self.canAction, 120);
+            // The battle test's bodies come with random broken bones; at the last level a blow
+            // can kill outright, so the body starts whole.
+            Self.ChrPlusData.boneDmgLv = 0;
         }
 
         /// <summary>Waits until the enemy's blow (its check starts at 0.3 of the clip) is about to land.</summary>
@@ -39,23 +47,20 @@ namespace Pumpkin.Tests
         {
             StartFight("knightA0", "knightSword");
             var before = Exceptions;
-            DistanceLimits.MustIgnoreAtk = true;
-            try
-            {
-                Game.Until(() => Tar.CurrentAnimation.typeKind != AniTyp.Atk && Self.canAction);
-                var hp = Tar.hp;
-                Game.Frames(1, Game.Confirm);
-                Game.Until(() => Tar.hp != hp, 120);
-                // A player's blow on an enemy: HP damage × the attack level's ratio × bash ×
-                // the equipment's ratios × the defender's defence, cut to a whole number.
-                var expected = (int)(BtlMode.SelfChr.Value.attr(Attr.HpDmg) * DistanceLimits.AtkAniLvDmg[Self.NormalAtkLevel]
-                    * (Self.BashFlag ? DistanceLimits.BashRatio : 1f) * DistanceLimits.equipAttr(true, Attr.HpDmgRatio)
-                    * DistanceLimits.equipAttr(true, Attr.HpBalDmgRatio) * DistanceLimits.dmgDef(DistanceLimits.equipAttr(false, Attr.HpDef)));
-                Assert.Equal(expected, hp - Tar.hp);
-                Game.Frames(2);
-                Assert.Equal((float)Tar.hp / Tar.ChrPlusData.HpMaxValue, UiManager.PannelObjDict["tarHp"].TextByName["hpImg"].img.fillAmount, 3);
-            }
-            finally { DistanceLimits.MustIgnoreAtk = false; }
+            // Without its AI the enemy stands still.
+            BtlMode.TarAi = null;
+            Game.Until(() => Tar.CurrentAnimation.typeKind != AniTyp.Atk && Self.canAction);
+            var hp = Tar.hp;
+            Game.Frames(1, Game.Confirm);
+            Game.Until(() => Tar.hp != hp, 120);
+            // A player's blow on an enemy: HP damage × the attack level's ratio × bash ×
+            // the equipment's ratios × the defender's defence, cut to a whole number.
+            var expected = (int)(BtlMode.SelfChr.Value.attr(Attr.HpDmg) * DistanceLimits.AtkAniLvDmg[Self.NormalAtkLevel]
+                * (Self.BashFlag ? DistanceLimits.BashRatio : 1f) * DistanceLimits.equipAttr(true, Attr.HpDmgRatio)
+                * DistanceLimits.equipAttr(true, Attr.HpBalDmgRatio) * DistanceLimits.dmgDef(DistanceLimits.equipAttr(false, Attr.HpDef)));
+            Assert.Equal(expected, hp - Tar.hp);
+            Game.Frames(2);
+            Assert.Equal((float)Tar.hp / Tar.ChrPlusData.HpMaxValue, UiManager.PannelObjDict["tarHp"].TextByName["hpImg"].img.fillAmount, 3);
             Assert.Equal(before, Exceptions);
         }
 
@@ -110,15 +115,22 @@ namespace Pumpkin.Tests
                 Assert.Equal(AniTyp.Parry, Tar.CurrentAnimation.typeKind);
                 Assert.Equal(hp, Tar.hp);
                 Assert.Equal(bal - (int)stagger, Self.BalCount);
-                // Told to dodge, it rolls or steps out of the blow.
+                // Told to dodge, it rolls or steps out of the blow (unless it was already
+                // swinging itself; then the next blow is tried).
                 DistanceLimits.MustPerfectParry = false;
                 DistanceLimits.MustDge = true;
-                Game.Until(EnemyIsReady, 600);
-                Game.Frames(2, Game.Confirm);
-                var blow = Self.CurrentAnimation;
+                var dodges = new[] { AniTyp.RollLeft, AniTyp.RollRight, AniTyp.RollBwd, AniTyp.StepLeft, AniTyp.StepRight };
                 var answers = new System.Collections.Generic.HashSet<AniTyp>();
-                for (var i = 0; i < 120 && Self.CurrentAnimation == blow && Self.ProgressValue <= 0.5f; i++) { Game.Frames(1); answers.Add(Tar.CurrentAnimation.typeKind); }
-                Assert.Contains(answers, a => new[] { AniTyp.RollLeft, AniTyp.RollRight, AniTyp.RollBwd, AniTyp.StepLeft, AniTyp.StepRight }.Contains(a));
+                for (var tries = 0; tries < 5 && !answers.Overlaps(dodges); tries++)
+                {
+                    Game.Until(EnemyIsReady, 600);
+                    hp = Tar.hp;
+                    Game.Frames(2, Game.Confirm);
+                    var blow = Self.CurrentAnimation;
+                    answers.Clear();
+                    for (var i = 0; i < 120 && Self.CurrentAnimation == blow && Self.ProgressValue <= 0.5f; i++) { Game.Frames(1); answers.Add(Tar.CurrentAnimation.typeKind); }
+                }
+                Assert.True(answers.Overlaps(dodges));
                 Assert.Equal(hp, Tar.hp);
             }
             finally { DistanceLimits.MustPerfectParry = false; DistanceLimits.MustDge = false; }
@@ -152,6 +164,7 @@ namespace Pumpkin.Tests
         {
             StartFight("knightSword", "graveyardKeeper");
             var before = Exceptions;
+            BtlMode.TarAi = null;
             // Debug key S leaves the enemy one HP, so the next blow wins the fight.
             Game.Frames(1, KeyCode.S);
             Main.testUpdf();
@@ -167,6 +180,29 @@ namespace Pumpkin.Tests
             for (var i = 0; i < 90 && UiManager.isOn("newAtkOther"); i++) PlayerLoop.RunFrame(Game.FrameTime, Game.Confirm);
             Assert.False(UiManager.isOn("newAtkOther"));
             Assert.Single(Enumerable.Range(0, atks.Length).Where(i => !atks[i].Equals(old[i])));
+        }
+
+        [Fact]
+        public void ASoulAttackSpendsCrystalsAndIsRefusedWhileItCoolsDown()
+        {
+            SaveData.setBoxBaseRscCnt(BaseRsc.Crystal, 20);
+            StartFight("knightSword", "knightA0");
+            var before = Exceptions;
+            BtlMode.TarAi = null;
+            Assert.Equal(20, BtlMode.Crystal);
+            // The cooldown starts with the fight: I is refused with an alert and costs nothing.
+            Game.Press(KeyCode.I, 2);
+            Assert.Equal(Lang.text("冷却中"), Game.Text("smallMidInfo", "text"));
+            Assert.Equal(20, BtlMode.Crystal);
+            Assert.NotEqual(AniTyp.Atk, Self.CurrentAnimation.typeKind);
+            Game.Until(() => BtlMode.CrystalCd.isOver && Self.canAction, 900);
+            Game.Frames(2, KeyCode.I);
+            Assert.Equal(AniTyp.Atk, Self.CurrentAnimation.typeKind);
+            Assert.True(Self.CrystalFlag);
+            Assert.Equal(20 - BtlMode.NeedCrystal, BtlMode.Crystal);
+            Game.Frames(1);
+            Assert.Equal(BtlMode.NeedCrystal + "/" + BtlMode.Crystal, Game.Text("crystal", "cnt"));
+            Assert.Equal(before, Exceptions);
         }
     }
 }
