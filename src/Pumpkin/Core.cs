@@ -334,6 +334,19 @@ namespace Pumpkin{
 		internal UnityEngine.Vector3 rdmRotVec;
 		internal float rdmRotSpd2;
 
+		/// <summary>
+		/// Each piece drifts on its own random offset, turning axes and speeds, so no two move
+		/// alike. The ranges are plain ones: unit offsets and axes, speeds from 0.5 to 1.5.
+		/// </summary>
+		public BrownMovementData(){
+			var unit = new float[]{-1f, 1f, -1f, 1f, -1f, 1f};
+			rdmPos = Utils.rdmVec(unit);
+			rdmRot = Utils.rdmVec(unit);
+			rdmRotSpd = Utils.rdm(0.5f, 1.5f);
+			rdmRotVec = Utils.rdmVec(unit);
+			rdmRotSpd2 = Utils.rdm(0.5f, 1.5f);
+		}
+
 		public UnityEngine.Vector3 GetPosition(float rge){
 			UnityEngine.Quaternion rot2 = UnityEngine.Quaternion.Euler( rdmRot * UnityEngine.Time.time * rdmRotSpd );
 			// v1 and v3 are equal, so the rotated offset counts twice.
