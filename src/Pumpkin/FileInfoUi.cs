@@ -20,6 +20,8 @@ namespace Pumpkin
             SaveData.LastPlayTime = UiTool.lastPlayTime();
             SaveData.MaxDiffculty = 0;
             SaveData.Difficulty = 0;
+            // A new file's first save goes to the main copy, the one existsImportant looks for.
+            SaveData.IsImportantFileBackup = false;
             // Keys are copied first because assigning through the indexer while enumerating Keys
             // throws on this runtime.
             var giftKeys = Utils.toArray<string>().Invoke(SaveData.GiftProcDict.Keys);

@@ -75,6 +75,8 @@ namespace Pumpkin {
     }
     public static void deleteImportant(int x) {
       delete(ImportantFileName + x.ToString(System.Globalization.CultureInfo.InvariantCulture));
+      // The backup goes too, or loadImportant could read the deleted game back into a new file.
+      delete(ImportantFileNameBackup + x.ToString(System.Globalization.CultureInfo.InvariantCulture));
     }
     [CompilationArgumentCounts(new int[] { 1, 1 })]
     public static string loadImportant(bool isSet, int x) {

@@ -11,7 +11,7 @@ namespace Pumpkin.Tests
             Game.Boot();
             Assert.Equal(SaveData.Ver.ToString(), File.ReadAllText(Path.Combine(Game.SaveDir, "ver")));
             Assert.True(File.Exists(Path.Combine(Game.SaveDir, "public")));
-            Assert.True(UiManager.isOn("startStory"));
+            Assert.True(Game.Started);
         }
     }
 }

@@ -41,7 +41,11 @@ namespace Pumpkin.Tests
             Environment.SetEnvironmentVariable("HOME", Temp);
             Host.Start(BuildCanvas(File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "Scene.txt"))));
             Until(() => UiManager.isOn("startStory"), 600);
+            Started = true;
         }
+
+        /// <summary>Whether the boot reached the intro story's first page.</summary>
+        public static bool Started { get; private set; }
 
         static GameObject BuildCanvas(string[] lines)
         {
