@@ -131,8 +131,9 @@ namespace Pumpkin.Tests
             Assert.True(PlayerLoop.QuitRequested);
             PlayerLoop.QuitRequested = false;
             PickTitle("继续");
+            SaveData.GameTime = 777;
             Game.Press(Game.Confirm);
-            Assert.Equal(0, SaveData.FileIdx);
+            Assert.Equal((0, 0), (SaveData.FileIdx, SaveData.GameTime));
             Game.Until(() => UiManager.isOn("mapInfo"), 600);
             NoFaults();
         }
@@ -157,6 +158,7 @@ namespace Pumpkin.Tests
             Game.Press(Game.Confirm);
             Game.Until(() => UiManager.isOn("mapInfo"), 600);
             Assert.Equal(1, SaveData.FileIdx);
+            Assert.True(File.Exists(Save("important1")));
             GameIO.saveImportant();
             Game.ToTitle();
             PickTitle("载入");
@@ -164,6 +166,8 @@ namespace Pumpkin.Tests
             Assert.Equal(1, FilePannel.Idx.value);
             Assert.Equal(SaveData.LastPlayTime, Row(1));
             Game.Press(KeyCode.E);
+            Game.Press(Game.Confirm);
+            Assert.True(File.Exists(Save("important1")));
             Hold(Game.Confirm);
             Assert.False(File.Exists(Save("important1")) || File.Exists(Save("importantBackup1")));
             Assert.Equal(Lang.text("空"), Row(1));
@@ -231,7 +235,7 @@ namespace Pumpkin.Tests
         }
 
         [Fact]
-        public void AReboundKeySwapsWithItsNeighbourTheMenuKeyStaysFreeAllIsSavedAndAHoldRestoresDefaults()
+        public void AReboundKeySwapsWithItsNeighbourIsSavedAndHoldingOnTheMenuKeyWhichTakesNoBoundKeyRestoresAll()
         {
             GI.toDefault();
             SystemMenu();
@@ -244,12 +248,6 @@ namespace Pumpkin.Tests
             Game.Press(KeyCode.K);
             Assert.Equal(new[] { KeyCode.K, KeyCode.J, KeyCode.J }, new[] { GI.InputType.Atk, GI.InputType.Parry, GI.InputType.Confirm }.Select(t => GI.KeyInputDict[t]));
             Game.Press(KeyCode.Return);
-            Game.Press(Game.Up);
-            Assert.Equal(GI.InputType.Menu, InputPannel.InpTyps[InputPannel.Idx.value]);
-            Game.Press(KeyCode.Return);
-            Game.Press(KeyCode.J);
-            Assert.Equal(KeyCode.Escape, GI.KeyInputDict[GI.InputType.Menu]);
-            Game.Press(KeyCode.Return);
             Game.Press(Game.Back);
             Assert.False(InputPannel.IsOn);
             GI.toDefault();
@@ -257,8 +255,11 @@ namespace Pumpkin.Tests
             Assert.Equal(KeyCode.K, GI.KeyInputDict[GI.InputType.Atk]);
             PickSystem("键盘&手柄");
             Game.Press(Game.Confirm);
+            Game.Press(Game.Up);
+            Assert.Equal(GI.InputType.Menu, InputPannel.InpTyps[InputPannel.Idx.value]);
             Game.Press(KeyCode.Return);
             Hold(Game.Confirm);
+            Assert.Equal(KeyCode.Escape, GI.KeyInputDict[GI.InputType.Menu]);
             Assert.True(GI.isDefault());
             Game.Press(KeyCode.Return);
             Game.Press(Game.Back);
