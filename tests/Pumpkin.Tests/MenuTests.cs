@@ -316,19 +316,28 @@ namespace Pumpkin.Tests
         }
 
         [Fact]
-        public void InAChallengeTheSystemMenuOffersAbandonInsteadOfRestartWhichGoesBackToTheNormalGame()
+        public void InAChallengeTheSystemMenuAbandonsItInsteadOfRestartingAndWarnsBeforeTheMainMenu()
         {
-            InGame();
-            TowerMapSelPannel.startTowerFight(new[] { "hall" });
-            Game.Frames(300);
-            SystemMenu();
-            Watch();
-            Assert.Equal(Texts("放弃挑战", "设置", "键盘&手柄", "帮助", "回到主菜单"), Menu());
-            Hold(Game.Confirm);
-            Assert.Equal(0, SaveData.GameMode);
-            Assert.NotNull(SaveData.FightTut);
-            Game.Until(() => UiManager.isOn("mapInfo"), 600);
-            NoFaults();
+            foreach (var item in new[] { "放弃挑战", "回到主菜单" })
+            {
+                InGame();
+                TowerMapSelPannel.startTowerFight(new[] { "hall" });
+                Game.Frames(300);
+                SystemMenu();
+                Watch();
+                Assert.Equal(Texts("放弃挑战", "设置", "键盘&手柄", "帮助", "回到主菜单"), Menu());
+                PickSystem(item);
+                Assert.Equal(item == "回到主菜单", UiManager.isOn("middleText"));
+                Hold(Game.Confirm);
+                Assert.Equal(0, SaveData.GameMode);
+                if (item == "回到主菜单") Assert.True(UiManager.isOn("titleFlag"));
+                else
+                {
+                    Assert.NotNull(SaveData.FightTut);
+                    Game.Until(() => UiManager.isOn("mapInfo"), 600);
+                }
+                NoFaults();
+            }
         }
     }
 }
