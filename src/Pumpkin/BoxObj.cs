@@ -445,8 +445,7 @@ return false;
         }
         case 3: {
           BaseRscBox _this1 = (BaseRscBox)_this;
-          // Every BaseRsc value needs an entry in one of these two switches. A value listed in
-          // neither throws MatchFailureException whenever a capacity is asked for.
+          // Every BaseRsc value has an entry in one of these two switches.
           switch (_this1.item) {
             case BaseRsc.RoughCrystal: {
               return 10;
@@ -494,6 +493,13 @@ return false;
                 }
                 case BaseRsc.Leather: {
                   return 15;
+                }
+                // Not implied by the code: the remains, materials and souls stack ten to a slot,
+                // as rough crystal does.
+                case BaseRsc.Herb: case BaseRsc.BoneDust: case BaseRsc.Meat: case BaseRsc.RottenMeat:
+                case BaseRsc.Heart: case BaseRsc.Eye: case BaseRsc.Blood: case BaseRsc.HeroSoul:
+                case BaseRsc.Acid: case BaseRsc.Ammo: {
+                  return 10;
                 }
                 default: {
                   throw new MatchFailureException("E:\\VisualStudio\\Cyber\\Cyber\\SaveData.fs", 152, 14);

@@ -45,7 +45,7 @@ namespace Pumpkin.Tests
 
         static GameObject BuildCanvas(string[] lines)
         {
-            string[] List(string head) => lines.First(l => l.StartsWith(head + ":")).Substring(head.Length + 1).Split(' ', StringSplitOptions.RemoveEmptyEntries);
+            string[] List(string head) => lines.First(l => l.StartsWith(head + ":")).Substring(head.Length + 1).Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(n => n == "\"\"" ? "" : n).ToArray();
             var parts = List("parts");
             lists = List("lists").Select(l => l.Split(':')).ToDictionary(l => l[0], l => int.Parse(l[1]));
             var canvas = new GameObject("Canvas");
@@ -70,6 +70,8 @@ namespace Pumpkin.Tests
             var rsc = Child(other, "rsc");
             foreach (var name in Enum.GetNames(typeof(BaseRsc))) Child(rsc, name).gameObject.AddComponent<Image>();
             Child(other, "inputStr");
+            foreach (var o in List("offsets").Select(o => o.Split(':')))
+                Child(canvas.transform, "_" + string.Concat(Enumerable.Range(0, int.Parse(o[1])).Select(i => "<a," + i + ">")) + o[0]);
             return canvas;
         }
 
@@ -78,13 +80,14 @@ namespace Pumpkin.Tests
         static void AddParts(Transform parent, string[] parts)
         {
             parent.gameObject.AddComponent<Image>();
+            parent.gameObject.AddComponent<Text>();
             foreach (var part in parts)
             {
                 var go = Child(parent, "_" + part).gameObject;
                 go.AddComponent<Text>();
                 go.AddComponent<Image>();
                 if (lists.TryGetValue(part, out var count))
-                    for (var i = 0; i < count; i++) Child(go.transform, i.ToString()).gameObject.AddComponent<Image>();
+                    for (var i = 0; i < count; i++) Child(go.transform, i.ToString()).gameObject.AddComponent<Text>();
             }
         }
 
