@@ -2,61 +2,243 @@ using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
-using Xunit.Abstractions;
 
 namespace Pumpkin.Tests
 {
+    /// <summary>Area select and bag, rooms, doors, boxes and events, the way home, game over and the endings.</summary>
     public class ExpeditionTests
     {
-        readonly ITestOutputHelper output;
-        public ExpeditionTests(ITestOutputHelper o) { output = o; }
+        /// <summary>A new game in slot 0, past its first fight and its tips, with one body chosen for the expedition.</summary>
+        static ChrPlus NewGame()
+        {
+            Game.Boot();
+            UiInputMod.stopAll();
+            UiManager.closeOpened();
+            BackMod.clear();
+            FileInfoUi.setInfo();
+            FileInfoUi.crudNewFile(0);
+            SaveData.FightTut = null;
+            foreach (var tut in SaveData.OtherTutDict.Keys.ToArray()) SaveData.OtherTutDict[tut] = false;
+            var body = SaveDataFunc.chrPlus("knightA0", new BodyGift[0]);
+            body.isBtl = true;
+            SaveData.ChrPluss.Add(body);
+            return body;
+        }
 
-        int Mark() => PlayerLoop.LogLines.Count;
-        string Since(int m) => string.Join("\n", PlayerLoop.LogLines.Skip(m));
+        static Tuple<BoxObj, int> Rsc(BaseRsc rsc, int cnt) => Tuple.Create(BoxObj.NewBaseRscBox(rsc), cnt);
 
-        void Walk(KeyCode key, Func<bool> until) { for (int i = 0; i < 1200 && !until(); i++) PlayerLoop.RunFrame(Game.FrameTime, key); Assert.True(until()); }
-        void Show(string what) => output.WriteLine(what + ": room " + SaveData.RoomIdx + " z " + HeroMod.chr().bodyTfsData.rootTf.position.z + " btn " + BottomBtn.isBtnOn() + " work " + SaveData.HasWork + " bag " + string.Join(",", SaveData.BoxObjs.Select(b => b.Item1.ToString() + b.Item2)) + " out " + string.Join(",", SaveData.OutBoxObjs.Select(b => b.Item1.ToString() + b.Item2)) + " | " + string.Join(",", UiManager.OpenedPannelObjNames.Concat(UiManager.OpenedGridObjNames)));
+        /// <summary>The first area gets the given rooms; its start button opens the bag, Enter sets out.</summary>
+        static void SetOut(params RoomObj[] rooms)
+        {
+            var map = SaveData.Maps[0];
+            SaveData.Maps[0] = new MapInfo(map.eyeFlags, map.mapName, map.level, rooms);
+            MapPannel.run(0, 0);
+            Game.Press(Game.Confirm);
+            Game.Press(KeyCode.Return);
+            Game.Until(() => UiManager.isOn("mapInfo"), 600);
+        }
+
+        /// <summary>Holds D (walk towards the door) until the condition holds.</summary>
+        static void Walk(Func<bool> until)
+        {
+            for (var i = 0; i < 1200 && !until(); i++) PlayerLoop.RunFrame(Game.FrameTime, KeyCode.D);
+            Assert.True(until());
+            Game.Frames(5);
+        }
+
+        static void NoNewException(int mark) =>
+            Assert.DoesNotContain(PlayerLoop.LogLines.Skip(mark), l => l.StartsWith("Exception:"));
 
         [Fact]
-        public void Scratch()
+        public void TheAreaSelectOpensTheBagAndWhatIsPackedLeavesTheStockWhenTheExpeditionSetsOut()
         {
-            Game.Boot(); UiInputMod.stopAll(); UiManager.closeOpened(); BackMod.clear();
-            FileInfoUi.setInfo(); FileInfoUi.crudNewFile(0);
-            SaveData.FightTut = null;
-            var m = Mark();
-            FileInfoUi.Start.Invoke(null);
-            Game.Frames(400);
-            output.WriteLine("opened: " + string.Join(",", UiManager.OpenedPannelObjNames.Concat(UiManager.OpenedGridObjNames)));
-            var c = SaveDataFunc.chrPlus("knightA0", new BodyGift[0]); c.isBtl = true; SaveData.ChrPluss.Add(c);
-            UiInputMod.stopAll(); UiManager.closeOpened(); BackMod.clear();
+            var body = NewGame();
+            var mark = PlayerLoop.LogLines.Count;
+            body.isBtl = false;
             MapPannel.run(0, 0);
-            Game.Frames(5);
-            output.WriteLine("after map: " + string.Join(",", UiManager.OpenedPannelObjNames.Concat(UiManager.OpenedGridObjNames)));
             Game.Press(Game.Confirm);
-            output.WriteLine("after confirm: " + string.Join(",", UiManager.OpenedPannelObjNames.Concat(UiManager.OpenedGridObjNames)));
-            var box = RoomObj.NewRoomBox(new[] { Tuple.Create(BoxObj.NewBaseRscBox(BaseRsc.Meat), 2) });
-            SaveData.Maps[0] = new MapInfo(SaveData.Maps[0].eyeFlags, SaveData.Maps[0].mapName, 0, new[] { box, RoomObj.NewRoomEvt(GameEvent.Fountain), box });
-            Game.Press(UnityEngine.KeyCode.Return);
+            Assert.False(UiManager.isOn("sideItems"));
+            body.isBtl = true;
+            foreach (var rsc in BoxPannel.BaseCanOutRsc) SaveData.BaseRscDict[rsc] = 0;
+            SaveData.BaseRscDict[BaseRsc.Crystal] = 3;
+            SaveData.BaseRscDict[BaseRsc.Key] = 2;
+            var map = SaveData.Maps[0];
+            SaveData.Maps[0] = new MapInfo(map.eyeFlags, map.mapName, map.level, new[] { RoomObj.NewRoomEvt(GameEvent.Fountain) });
+            MapPannel.run(0, 0);
+            Game.Press(Game.Confirm);
+            Assert.True(UiManager.isOn("sideItems"));
+            Assert.Equal(new[] { Rsc(BaseRsc.Crystal, 3), Rsc(BaseRsc.Key, 2) }, SaveData.OutBoxObjs);
+            Game.Press(Game.Right);
+            Game.Press(Game.Confirm);
+            Assert.Equal(new[] { Rsc(BaseRsc.Key, 1) }, SaveData.BoxObjs);
+            Game.Press(KeyCode.Return);
+            Game.Until(() => UiManager.isOn("mapInfo"), 600);
+            Assert.Equal(1, SaveData.BaseRscDict[BaseRsc.Key]);
+            Assert.Equal(new[] { Rsc(BaseRsc.Key, 1) }, SaveData.BoxObjs);
+            Assert.Equal(0, SaveData.RoomIdx);
+            Assert.Equal(StepIdx.Exploration, BtlFlow.Step);
+            NoNewException(mark);
+        }
+
+        [Fact]
+        public void ABoxOpensWithAKeyFromTheBagOrByForceAndWhatIsInItCanGoIntoTheBag()
+        {
+            NewGame();
+            SaveData.BaseRscDict[BaseRsc.Key] = 1;
+            SaveData.BoxObjs.Add(Rsc(BaseRsc.Key, 1));
+            var mark = PlayerLoop.LogLines.Count;
+            var loot = new[] { Rsc(BaseRsc.Meat, 2), Rsc(BaseRsc.Eye, 1), Rsc(BaseRsc.Herb, 1), Rsc(BaseRsc.Iron, 3) };
+            SetOut(RoomObj.NewRoomBox(new[] { Rsc(BaseRsc.Meat, 2) }), RoomObj.NewRoomBox(loot));
+            Walk(OtherScene.isInMiddle);
+            Game.Press(Game.Confirm);
+            Assert.True(UiManager.isOn("evt"));
+            Game.Press(Game.Confirm);
+            Assert.True(UiManager.isOn("sideItems"));
+            Assert.Equal(new[] { Rsc(BaseRsc.Meat, 2) }, SaveData.OutBoxObjs);
+            Game.Press(Game.Confirm);
+            Assert.Equal(new[] { Rsc(BaseRsc.Meat, 2) }, SaveData.BoxObjs);
+            Game.Press(Game.Back);
+            Walk(OtherScene.isFaceDoor);
+            Game.Press(Game.Confirm);
+            Game.Until(() => SaveData.RoomIdx == 1 && UiManager.isOn("mapInfo"));
+            Walk(OtherScene.isInMiddle);
+            Game.Press(Game.Confirm);
+            Game.Press(Game.Confirm);
+            Assert.True(UiManager.isOn("sideItems"));
+            Assert.Equal(2, SaveData.OutBoxObjs.Count);
+            Assert.Subset(loot.ToHashSet(), SaveData.OutBoxObjs.ToHashSet());
+            NoNewException(mark);
+        }
+
+        [Fact]
+        public void AnEventWorksOnAChosenBodyAndTheLastRoomsDoorLeadsHome()
+        {
+            var body = NewGame();
+            body.decomp = 50;
+            var mark = PlayerLoop.LogLines.Count;
+            SetOut(RoomObj.NewRoomEvt(GameEvent.Fountain), RoomObj.NewRoomBox(new[] { Rsc(BaseRsc.Meat, 2) }));
+            Walk(OtherScene.isInMiddle);
+            Game.Press(Game.Confirm);
+            Assert.True(UiManager.isOn("evt"));
+            Game.Press(Game.Confirm);
+            Assert.Equal(50 - DistanceLimits.EvtDict[GameEvent.Fountain][0].intVal, body.DecompValue);
+            Game.Until(() => UiManager.isOn("mapInfo"), 900);
+            Walk(OtherScene.isFaceDoor);
+            Game.Press(Game.Confirm);
+            Game.Until(() => SaveData.RoomIdx == 1 && UiManager.isOn("mapInfo"));
+            Walk(OtherScene.isFaceDoor);
+            Game.Press(Game.Confirm);
+            Game.Until(() => UiManager.isOn("account"), 600);
+            NoNewException(mark);
+        }
+
+        [Fact]
+        public void ComingHomeTheBagIsEmptiedIntoTheStockADayPassesAndTheGameIsSaved()
+        {
+            NewGame();
+            SetOut(RoomObj.NewRoomEvt(GameEvent.Fountain));
+            var mark = PlayerLoop.LogLines.Count;
+            SaveData.BoxObjs.Add(Rsc(BaseRsc.Meat, 2));
+            var meat = SaveData.BaseRscDict[BaseRsc.Meat];
+            var days = SaveData.DayCnt;
+            ExplorationPannel.backSafe();
+            Game.Until(() => UiManager.isOn("account"), 600);
+            Game.Until(() => BottomBtn.isBtnOn(), 600);
+            Game.Press(Game.Confirm);
+            Assert.True(UiManager.isOn("mainItems"));
+            Assert.Empty(SaveData.BoxObjs);
+            Assert.Equal(meat + 2, SaveData.BaseRscDict[BaseRsc.Meat]);
+            Game.Press(Game.Confirm);
+            Assert.True(UiManager.isOn("areaText"));
+            Assert.Equal(days - 1, SaveData.DayCnt);
+            Game.Press(Game.Confirm);
+            Game.Until(() => UiManager.isOn("rscBg"), 120);
+            SaveData.DayCnt = 99;
+            GameIO.loadOther(0);
+            Assert.Equal(days - 1, SaveData.DayCnt);
+            Assert.Equal(meat + 2, SaveData.BaseRscDict[BaseRsc.Meat]);
+            NoNewException(mark);
+        }
+
+        /// <summary>Goes home through the last room's door and on past the account and the haul.</summary>
+        static string HomeToTheVerdict()
+        {
+            ExplorationPannel.backSafe();
+            Game.Until(() => UiManager.isOn("account") && BottomBtn.isBtnOn(), 600);
+            Game.Press(Game.Confirm);
+            Game.Press(Game.Confirm);
+            return UiManager.PannelObjDict["story"].TextImage.text.text;
+        }
+
+        [Fact]
+        public void TheGameIsOverWhenNoBodyIsLeftOrTheDaysRunOutAndANewRunBegins()
+        {
+            NewGame();
+            var days = SaveData.DayCnt;
+            SetOut(RoomObj.NewRoomEvt(GameEvent.Fountain));
+            var mark = PlayerLoop.LogLines.Count;
+            SaveData.ChrPluss.Clear();
+            SaveData.BaseRscDict[BaseRsc.Meat] = 0;
+            Assert.Equal(Lang.text("无法制作新肉体"), HomeToTheVerdict());
+            Game.Press(Game.Confirm);
+            Assert.True(UiManager.isOn("gameOver"));
+            Game.Frames(450);
+            Assert.Equal(days, SaveData.DayCnt);
+            Assert.True(GameIO.existsOther(0));
+            NewGame();
+            SetOut(RoomObj.NewRoomEvt(GameEvent.Fountain));
+            SaveData.DayCnt = 1;
+            Assert.Equal(Lang.text("时间到了"), HomeToTheVerdict());
+            NoNewException(mark);
+        }
+
+        [Fact]
+        public void TheDemonsDeathRollsTheCreditsOrWithTheGoldDaggersTheTrueEndingAndANewRunIsSaved()
+        {
+            NewGame();
+            var days = SaveData.DayCnt;
+            SetOut(RoomObj.NewRoomEvt(GameEvent.Fountain));
+            var mark = PlayerLoop.LogLines.Count;
+            SaveData.DayCnt = 2;
+            SaveData.GoldDaggerProc = 2;
+            new BtlFlow.ShowEndCredits().Invoke(null);
+            Assert.True(UiManager.isOn("credits"));
+            Assert.Equal(0, SaveData.GoldDaggerProc);
+            SaveData.DayCnt = 0;
+            GameIO.loadOther(0);
+            Assert.Equal(days, SaveData.DayCnt);
+            Game.Until(() => UiManager.isOn("gameLogo"), 60 * 160);
+            SaveData.GoldDaggerProc = 3;
+            new BtlFlow.ShowEndCredits().Invoke(null);
+            Assert.True(UiManager.isOn("endStory"));
             Game.Frames(600);
-            output.WriteLine("room " + SaveData.RoomIdx + " step " + BtlFlow.Step + " z " + HeroMod.chr().bodyTfsData.rootTf.position.z);
-            Walk(KeyCode.D, () => OtherScene.isInMiddle());
-            Game.Frames(3);
-            Show("middle");
-            Game.Press(Game.Confirm, 30);
-            Show("inspect");
-            Game.Press(Game.Confirm, 30);
-            Show("force");
-            Game.Press(Game.Confirm, 30);
-            Show("take");
-            Game.Press(Game.Back, 30);
-            Show("back");
-            Walk(KeyCode.D, () => OtherScene.isFaceDoor());
-            Game.Frames(3);
-            Show("door");
-            Game.Press(Game.Confirm, 200);
-            Show("next");
-            output.WriteLine("after explore: " + string.Join(",", UiManager.OpenedPannelObjNames.Concat(UiManager.OpenedGridObjNames)));
-            output.WriteLine(Since(m));
+            Assert.True(TrueEndPannel.Idx > 0);
+            Game.Press(Game.Back);
+            Assert.True(UiManager.isOn("gameLogo"));
+            EndBlackPannel.run();
+            Game.Frames(120);
+            Assert.Equal(1f, UiManager.PannelObjDict["endBlack"].TextByName["bg"].img.color.a);
+            NoNewException(mark);
+        }
+
+        [Fact]
+        public void LookingAtTheSlainLesserDemonOpensTheEndStoryWhoseLastPageBeginsANewRun()
+        {
+            NewGame();
+            var days = SaveData.DayCnt;
+            SetOut(RoomObj.NewRoomBattle("goat"));
+            var mark = PlayerLoop.LogLines.Count;
+            SaveData.DayCnt = 2;
+            var wins = SaveData.getChrRecord("knightA0", ChrRecordTyp.winDemon);
+            new BtlFlow.RestartAfterDefeat().Invoke(null);
+            Walk(OtherScene.isInMiddle);
+            Game.Press(Game.Confirm);
+            Game.Until(() => UiManager.isOn("startStory"), 300);
+            Assert.Equal(wins + 1, SaveData.getChrRecord("knightA0", ChrRecordTyp.winDemon));
+            Game.Press(Game.Confirm);
+            Assert.Equal(days, SaveData.DayCnt);
+            Game.Until(() => !LoadingFunc.isLoading(), 300);
+            NoNewException(mark);
         }
     }
 }

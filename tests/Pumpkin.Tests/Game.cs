@@ -87,7 +87,7 @@ namespace Pumpkin.Tests
                 go.AddComponent<Text>();
                 go.AddComponent<Image>();
                 if (lists.TryGetValue(part, out var count))
-                    for (var i = 0; i < count; i++) Child(go.transform, i.ToString()).gameObject.AddComponent<Text>();
+                    for (var i = 0; i < count; i++) Child(go.transform, i.ToString()).gameObject.AddComponent<Image>().gameObject.AddComponent<Text>();
             }
         }
 
