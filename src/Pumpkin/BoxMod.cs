@@ -16,13 +16,11 @@ namespace Pumpkin
 
         public static int[] MapLvWorths { get; } = new int[] { 10, 20, 30, 40, 50, 60, 70, 80, 90, 100 };
 
-        public static IDictionary<string, float> MapWorthRatioDict { get; } = new Dictionary<string, float>
-        {
-                { "クロス", 1.0f }, { "ジーロ", 1.1f }, { "ベロム", 1.5f }
-        };
+        // The worth ratio of each room, from the game's table of room names.
+        public static IDictionary<string, float> MapWorthRatioDict { get; } = Bootstrap.GameState.RoomWorthFactors;
         /// <summary>
         /// mapLv must be 0 to 9 and mapName a key of MapWorthRatioDict, or this throws. The worth
-        /// is truncated: index 2 on ジーロ gives (int)(30 × 1.1) = 33.
+        /// is truncated: index 2 on court gives (int)(30 × 1.15) = 34.
         /// </summary>
         public static Tuple<BoxObj, int>[] boxObjs(string mapName, int mapLv) {
             //mapLvが何かよく分からないから、マップによってWorthMulを定義してworthを分けることにする。

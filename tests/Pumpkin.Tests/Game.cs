@@ -46,7 +46,7 @@ namespace Pumpkin.Tests
         static GameObject BuildCanvas(string[] lines)
         {
             string[] List(string head) => lines.First(l => l.StartsWith(head + ":")).Substring(head.Length + 1).Split(' ', StringSplitOptions.RemoveEmptyEntries);
-            var parts = List("parts");
+            var parts = List("parts").Select(p => p.Trim('"')).ToArray();
             lists = List("lists").Select(l => l.Split(':')).ToDictionary(l => l[0], l => int.Parse(l[1]));
             var canvas = new GameObject("Canvas");
             canvas.AddComponent<CanvasScaler>();
@@ -58,6 +58,11 @@ namespace Pumpkin.Tests
                 var grid = Child(grids, "GRID_" + name);
                 grid.gameObject.AddComponent<GridLayoutGroup>();
                 for (var i = 0; i < 20; i++) AddParts(Child(grid, "entry" + i), parts);
+            }
+            foreach (var name in List("rscGrids"))
+            {
+                var grid = Child(grids, "GRID_" + name);
+                foreach (var rscName in Enum.GetNames(typeof(BaseRsc))) AddParts(Child(grid, rscName), parts);
             }
             var sprites = Child(canvas.transform, "DICT_SPRITE");
             foreach (var name in List("sprites")) Child(sprites, name);
@@ -84,7 +89,7 @@ namespace Pumpkin.Tests
                 go.AddComponent<Text>();
                 go.AddComponent<Image>();
                 if (lists.TryGetValue(part, out var count))
-                    for (var i = 0; i < count; i++) Child(go.transform, i.ToString()).gameObject.AddComponent<Image>();
+                    for (var i = 0; i < count; i++) Child(go.transform, i.ToString()).gameObject.AddComponent<Image>().gameObject.AddComponent<Text>();
             }
         }
 
