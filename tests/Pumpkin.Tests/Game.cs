@@ -53,11 +53,12 @@ namespace Pumpkin.Tests
             var panels = Child(canvas.transform, "_panels");
             foreach (var name in List("panels")) AddParts(Child(panels, name), parts);
             var grids = Child(canvas.transform, "_grids");
-            foreach (var name in List("grids"))
+            foreach (var line in List("grids"))
             {
-                var grid = Child(grids, "GRID_" + name);
+                var name = line.Split(':');
+                var grid = Child(grids, "GRID_" + name[0]);
                 grid.gameObject.AddComponent<GridLayoutGroup>();
-                for (var i = 0; i < 20; i++) AddParts(Child(grid, "entry" + i), parts);
+                for (var i = 0; i < (name.Length > 1 ? int.Parse(name[1]) : 20); i++) AddParts(Child(grid, "entry" + i), parts);
             }
             foreach (var name in List("rscGrids"))
             {
@@ -75,6 +76,8 @@ namespace Pumpkin.Tests
             var rsc = Child(other, "rsc");
             foreach (var name in Enum.GetNames(typeof(BaseRsc))) Child(rsc, name).gameObject.AddComponent<Image>();
             Child(other, "inputStr");
+            foreach (var o in List("offsets").Select(o => o.Split(':')))
+                Child(canvas.transform, "_" + string.Concat(Enumerable.Range(0, int.Parse(o[1])).Select(i => "<a," + i + ">")) + o[0]);
             return canvas;
         }
 
@@ -83,6 +86,7 @@ namespace Pumpkin.Tests
         static void AddParts(Transform parent, string[] parts)
         {
             parent.gameObject.AddComponent<Image>();
+            parent.gameObject.AddComponent<Text>();
             foreach (var part in parts)
             {
                 var go = Child(parent, "_" + part).gameObject;
