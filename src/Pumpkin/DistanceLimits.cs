@@ -43,7 +43,8 @@ namespace Pumpkin
         public const float TowerExpValueHighLv = 0.25f;
         public const int TowerReduceHpOnDecomp = 5;
         public const int MeatConsume = 20;
-        public const int BoneConsume = 10;
+        // The first battle's tutorial gives three stacks of five bones for its three skeletons.
+        public const int BoneConsume = 5;
         public const int ChrBloodConsume = 1;
         public const int ExtraCrystalConsume = 2;
         public const int ExtraBoneDustConsume = 3;

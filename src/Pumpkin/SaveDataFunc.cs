@@ -321,7 +321,7 @@ namespace Pumpkin
       int num4 = num3;
       int item2 = num4;
       // Bone: (1 - boneLv/top level) * 0.8 * BoneConsume, at least 1. Example: level 2 of 4 with
-      // BoneConsume 10 gives 4.
+      // BoneConsume 5 gives 2.
       int num5 = (int)((1f - (float)boneLv / (float)Utils.LastElement<int>(DistanceLimits.BoneDmgedLvs)) * 0.8f * (float)DistanceLimits.BoneConsume);
       int num6 = 1;
       int num7 = num5;

@@ -45,8 +45,8 @@ namespace Pumpkin.Tests
 
         static GameObject BuildCanvas(string[] lines)
         {
-            string[] List(string head) => lines.First(l => l.StartsWith(head + ":")).Substring(head.Length + 1).Split(' ', StringSplitOptions.RemoveEmptyEntries);
-            var parts = List("parts").Select(p => p.Trim('"')).ToArray();
+            string[] List(string head) => lines.First(l => l.StartsWith(head + ":")).Substring(head.Length + 1).Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(n => n == "\"\"" ? "" : n).ToArray();
+            var parts = List("parts");
             lists = List("lists").Select(l => l.Split(':')).ToDictionary(l => l[0], l => int.Parse(l[1]));
             var canvas = new GameObject("Canvas");
             canvas.AddComponent<CanvasScaler>();
