@@ -42,7 +42,8 @@ namespace Pumpkin
         public const float TowerExpValue = 1f;
         public const float TowerExpValueHighLv = 0.25f;
         public const int TowerReduceHpOnDecomp = 5;
-        public const int MeatConsume = 20;
+        // The first battle's tutorial gives 40 meat for its three bodies.
+        public const int MeatConsume = 10;
         // The first battle's tutorial gives three stacks of five bones for its three skeletons.
         public const int BoneConsume = 5;
         public const int ChrBloodConsume = 1;

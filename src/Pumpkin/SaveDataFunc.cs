@@ -305,7 +305,7 @@ namespace Pumpkin
     public static Tuple<int, int> bodySalvageInfo(int decomp, int boneLv)
     {
       // Meat: (1 - decomp/100) * MeatConsume * 0.8, at least 1. Example: decomp 25 and MeatConsume
-      // 20 give 12.
+      // 10 give 6.
       int item = (int)((1f - (float)decomp * (1f / 100f)) * (float)DistanceLimits.MeatConsume * 0.8f);
       int num = 1;
       int num2 = item;
