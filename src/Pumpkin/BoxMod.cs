@@ -14,15 +14,12 @@ namespace Pumpkin
     public static class BoxMod
     {
 
-        public static int[] MapLvWorths { get; } = new int[] { 10, 20, 30, 40, 50, 60, 70, 80, 90, 100 };
+        public static int[] MapLvWorths => Bootstrap.GameState.WorthThresholds;
 
-        public static IDictionary<string, float> MapWorthRatioDict { get; } = new Dictionary<string, float>
-        {
-                { "クロス", 1.0f }, { "ジーロ", 1.1f }, { "ベロム", 1.5f }
-        };
+        public static IDictionary<string, float> MapWorthRatioDict => Bootstrap.GameState.RoomWorthFactors;
         /// <summary>
-        /// mapLv must be 0 to 9 and mapName a key of MapWorthRatioDict, or this throws. The worth
-        /// is truncated: index 2 on ジーロ gives (int)(30 × 1.1) = 33.
+        /// mapLv must be 0 to 3 and mapName a key of MapWorthRatioDict, or this throws. The worth
+        /// is truncated: level 2 in the library gives (int)(150 × 1.05) = 157.
         /// </summary>
         public static Tuple<BoxObj, int>[] boxObjs(string mapName, int mapLv) {
             //mapLvが何かよく分からないから、マップによってWorthMulを定義してworthを分けることにする。

@@ -190,7 +190,6 @@ namespace Pumpkin
   , Encounter = 17
   , EquipRack = 18
   , Forge = 19
-  , IronMaidenOrBone = 20
   , Mine1 = 21
   , Trap5 = 22
   , Wish = 23

@@ -159,7 +159,7 @@ public static partial class EvtPannel {
   }
 
   public static void runEvt(GameEvent evt, FSharpFunc<Unit, Unit> endf) {
-    // Idx2 starts at 0 so IronMaidenOrBone opens on the flesh repair option.
+    // Idx2 starts at 0 so TowerIronMaiden opens on the flesh repair option.
     Idx2.value = 0;
     SoundEffects.playGo("a");
     UiInputMod.ColdTime.reset();
@@ -515,7 +515,7 @@ public static partial class EvtPannel {
         );
         selChr(updf3, false);
         return;
-      case GameEvent.IronMaidenOrBone:
+      case GameEvent.TowerIronMaiden:
         FSharpFunc<Unit, Unit> updf7 = FSharpFunc<Unit, Unit>.FromConverter(
           delegate(Unit unitVar0){
             if (SaveData.btlChrs().Length > 0) {
@@ -592,6 +592,23 @@ public static partial class EvtPannel {
           }
         );
         selChr(updf2, false);
+        return;
+      case GameEvent.TowerCoffins:
+        // The tower's coffins: the bodies of the current coffin are chosen as in the ossuary, and
+        // going back returns to the room.
+        BottomBtn.openBtnA(Lang.text("使用"));
+        UiInputMod.setOnBtnA(
+          FSharpFunc<Unit, Unit>.FromConverter(
+            delegate(Unit unitVar0){
+              UiManager.clearRetain();
+              UiManager.closeOpened();
+              CamPaint.toGray();
+              ChrPannel.run(0, 0, true, StepIdx.InOssuary);
+              BackMod.add(endf);
+              return null;
+            }
+          )
+        );
         return;
       case GameEvent.EquipRack:
         BottomBtn.openBtnA(Lang.text("使用"));

@@ -723,7 +723,7 @@ namespace Pumpkin
 
             public override string Invoke(AtkTag value)
             {
-                return ((IFormattable)value).ToString(null, CultureInfo.InvariantCulture);
+                return value.ToString();
             }
         }
 

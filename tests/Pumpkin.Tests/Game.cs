@@ -46,18 +46,24 @@ namespace Pumpkin.Tests
         static GameObject BuildCanvas(string[] lines)
         {
             string[] List(string head) => lines.First(l => l.StartsWith(head + ":")).Substring(head.Length + 1).Split(' ', StringSplitOptions.RemoveEmptyEntries);
-            var parts = List("parts");
+            var parts = List("parts").Select(p => p.Trim('"')).ToArray();
             lists = List("lists").Select(l => l.Split(':')).ToDictionary(l => l[0], l => int.Parse(l[1]));
             var canvas = new GameObject("Canvas");
             canvas.AddComponent<CanvasScaler>();
             var panels = Child(canvas.transform, "_panels");
             foreach (var name in List("panels")) AddParts(Child(panels, name), parts);
             var grids = Child(canvas.transform, "_grids");
-            foreach (var name in List("grids"))
+            foreach (var line in List("grids"))
+            {
+                var name = line.Split(':');
+                var grid = Child(grids, "GRID_" + name[0]);
+                grid.gameObject.AddComponent<GridLayoutGroup>();
+                for (var i = 0; i < (name.Length > 1 ? int.Parse(name[1]) : 20); i++) AddParts(Child(grid, "entry" + i), parts);
+            }
+            foreach (var name in List("rscGrids"))
             {
                 var grid = Child(grids, "GRID_" + name);
-                grid.gameObject.AddComponent<GridLayoutGroup>();
-                for (var i = 0; i < 20; i++) AddParts(Child(grid, "entry" + i), parts);
+                foreach (var rscName in Enum.GetNames(typeof(BaseRsc))) AddParts(Child(grid, rscName), parts);
             }
             var sprites = Child(canvas.transform, "DICT_SPRITE");
             foreach (var name in List("sprites")) Child(sprites, name);
@@ -70,6 +76,8 @@ namespace Pumpkin.Tests
             var rsc = Child(other, "rsc");
             foreach (var name in Enum.GetNames(typeof(BaseRsc))) Child(rsc, name).gameObject.AddComponent<Image>();
             Child(other, "inputStr");
+            foreach (var o in List("offsets").Select(o => o.Split(':')))
+                Child(canvas.transform, "_" + string.Concat(Enumerable.Range(0, int.Parse(o[1])).Select(i => "<a," + i + ">")) + o[0]);
             return canvas;
         }
 
@@ -78,13 +86,16 @@ namespace Pumpkin.Tests
         static void AddParts(Transform parent, string[] parts)
         {
             parent.gameObject.AddComponent<Image>();
+            parent.gameObject.AddComponent<Text>();
             foreach (var part in parts)
             {
                 var go = Child(parent, "_" + part).gameObject;
                 go.AddComponent<Text>();
                 go.AddComponent<Image>();
+                // The attack pictures are drawn into the rawImg part.
+                if (part == "rawImg") go.AddComponent<RawImage>();
                 if (lists.TryGetValue(part, out var count))
-                    for (var i = 0; i < count; i++) Child(go.transform, i.ToString()).gameObject.AddComponent<Image>();
+                    for (var i = 0; i < count; i++) Child(go.transform, i.ToString()).gameObject.AddComponent<Image>().gameObject.AddComponent<Text>();
             }
         }
 
