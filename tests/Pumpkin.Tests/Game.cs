@@ -92,6 +92,8 @@ namespace Pumpkin.Tests
                 var go = Child(parent, "_" + part).gameObject;
                 go.AddComponent<Text>();
                 go.AddComponent<Image>();
+                // The attack pictures are drawn into the rawImg part.
+                if (part == "rawImg") go.AddComponent<RawImage>();
                 if (lists.TryGetValue(part, out var count))
                     for (var i = 0; i < count; i++) Child(go.transform, i.ToString()).gameObject.AddComponent<Image>().gameObject.AddComponent<Text>();
             }
