@@ -53,11 +53,17 @@ namespace Pumpkin.Tests
             var panels = Child(canvas.transform, "_panels");
             foreach (var name in List("panels")) AddParts(Child(panels, name), parts);
             var grids = Child(canvas.transform, "_grids");
-            foreach (var name in List("grids"))
+            foreach (var line in List("grids"))
+            {
+                var name = line.Split(':');
+                var grid = Child(grids, "GRID_" + name[0]);
+                grid.gameObject.AddComponent<GridLayoutGroup>();
+                for (var i = 0; i < (name.Length > 1 ? int.Parse(name[1]) : 20); i++) AddParts(Child(grid, "entry" + i), parts);
+            }
+            foreach (var name in List("rscGrids"))
             {
                 var grid = Child(grids, "GRID_" + name);
-                grid.gameObject.AddComponent<GridLayoutGroup>();
-                for (var i = 0; i < 20; i++) AddParts(Child(grid, "entry" + i), parts);
+                foreach (var rscName in Enum.GetNames(typeof(BaseRsc))) AddParts(Child(grid, rscName), parts);
             }
             var sprites = Child(canvas.transform, "DICT_SPRITE");
             foreach (var name in List("sprites")) Child(sprites, name);
@@ -86,6 +92,8 @@ namespace Pumpkin.Tests
                 var go = Child(parent, "_" + part).gameObject;
                 go.AddComponent<Text>();
                 go.AddComponent<Image>();
+                // The attack pictures are drawn into the rawImg part.
+                if (part == "rawImg") go.AddComponent<RawImage>();
                 if (lists.TryGetValue(part, out var count))
                     for (var i = 0; i < count; i++) Child(go.transform, i.ToString()).gameObject.AddComponent<Image>().gameObject.AddComponent<Text>();
             }
