@@ -8,34 +8,47 @@ namespace Pumpkin.Tests
     /// <summary>Area select and bag, rooms, doors, boxes and events, the way home, game over and the endings.</summary>
     public class ExpeditionTests
     {
-        /// <summary>A new game in slot 0, past its first fight and its tips, with one body chosen for the expedition.</summary>
+        /// <summary>
+        /// A new game started from the title, past its first fight and its tips, with one body
+        /// chosen for the expedition, in the ossuary.
+        /// </summary>
         static ChrPlus NewGame()
         {
-            Game.Boot();
-            UiInputMod.stopAll();
-            UiManager.closeOpened();
-            BackMod.clear();
-            FileInfoUi.setInfo();
-            FileInfoUi.crudNewFile(0);
+            Game.ToTitle();
+            // A challenge is left for the main menu, as the system menu leaves it.
+            SaveData.GameMode = 0;
+            FileInfoUi.crudNewFile(SaveData.FileIdx);
             SaveData.FightTut = null;
             foreach (var tut in SaveData.OtherTutDict.Keys.ToArray()) SaveData.OtherTutDict[tut] = false;
             var body = SaveDataFunc.chrPlus("knightA0", new BodyGift[0]);
             body.isBtl = true;
             SaveData.ChrPluss.Add(body);
+            FileInfoUi.Start.Invoke(null);
+            Game.Until(() => UiManager.isOn("rscBg"), 600);
             return body;
         }
 
         static Tuple<BoxObj, int> Rsc(BaseRsc rsc, int cnt) => Tuple.Create(BoxObj.NewBaseRscBox(rsc), cnt);
 
-        /// <summary>The first area gets the given rooms; its start button opens the bag, Enter sets out.</summary>
+        /// <summary>
+        /// The first area gets the given rooms; at the ossuary's door the area select opens, its
+        /// start button opens the bag, Enter sets out.
+        /// </summary>
         static void SetOut(params RoomObj[] rooms)
         {
             var map = SaveData.Maps[0];
             SaveData.Maps[0] = new MapInfo(map.eyeFlags, map.mapName, map.level, rooms);
-            MapPannel.run(0, 0);
+            ToAreaSelect();
             Game.Press(Game.Confirm);
             Game.Press(KeyCode.Return);
             Game.Until(() => UiManager.isOn("mapInfo"), 600);
+        }
+
+        static void ToAreaSelect()
+        {
+            Walk(() => OssuaryScene.curObjStr.Invoke(null) == "选择区域");
+            Game.Press(Game.Confirm);
+            Assert.True(UiManager.isOn("bigPhoto"));
         }
 
         /// <summary>Holds D (walk towards the door) until the condition holds.</summary>
@@ -55,16 +68,17 @@ namespace Pumpkin.Tests
             var body = NewGame();
             var mark = PlayerLoop.LogLines.Count;
             body.isBtl = false;
-            MapPannel.run(0, 0);
+            ToAreaSelect();
             Game.Press(Game.Confirm);
             Assert.False(UiManager.isOn("sideItems"));
+            Game.Press(Game.Back);
             body.isBtl = true;
             foreach (var rsc in BoxPannel.BaseCanOutRsc) SaveData.BaseRscDict[rsc] = 0;
             SaveData.BaseRscDict[BaseRsc.Crystal] = 3;
             SaveData.BaseRscDict[BaseRsc.Key] = 2;
             var map = SaveData.Maps[0];
             SaveData.Maps[0] = new MapInfo(map.eyeFlags, map.mapName, map.level, new[] { RoomObj.NewRoomEvt(GameEvent.Fountain) });
-            MapPannel.run(0, 0);
+            ToAreaSelect();
             Game.Press(Game.Confirm);
             Assert.True(UiManager.isOn("sideItems"));
             Assert.Equal(new[] { Rsc(BaseRsc.Crystal, 3), Rsc(BaseRsc.Key, 2) }, SaveData.OutBoxObjs);
@@ -154,7 +168,7 @@ namespace Pumpkin.Tests
             Game.Press(Game.Confirm);
             Game.Until(() => UiManager.isOn("rscBg"), 120);
             SaveData.DayCnt = 99;
-            GameIO.loadOther(0);
+            GameIO.loadOther(SaveData.FileIdx);
             Assert.Equal(days - 1, SaveData.DayCnt);
             Assert.Equal(meat + 2, SaveData.BaseRscDict[BaseRsc.Meat]);
             NoNewException(mark);
@@ -184,7 +198,7 @@ namespace Pumpkin.Tests
             Assert.True(UiManager.isOn("gameOver"));
             Game.Frames(450);
             Assert.Equal(days, SaveData.DayCnt);
-            Assert.True(GameIO.existsOther(0));
+            Assert.True(GameIO.existsOther(SaveData.FileIdx));
             NewGame();
             SetOut(RoomObj.NewRoomEvt(GameEvent.Fountain));
             SaveData.DayCnt = 1;
@@ -205,7 +219,7 @@ namespace Pumpkin.Tests
             Assert.True(UiManager.isOn("credits"));
             Assert.Equal(0, SaveData.GoldDaggerProc);
             SaveData.DayCnt = 0;
-            GameIO.loadOther(0);
+            GameIO.loadOther(SaveData.FileIdx);
             Assert.Equal(days, SaveData.DayCnt);
             Game.Until(() => UiManager.isOn("gameLogo"), 60 * 160);
             SaveData.GoldDaggerProc = 3;
@@ -222,22 +236,22 @@ namespace Pumpkin.Tests
         }
 
         [Fact]
-        public void LookingAtTheSlainLesserDemonOpensTheEndStoryWhoseLastPageBeginsANewRun()
+        public void LookingAtTheSlainLesserDemonSavesTheNewDifficultyAndTheEndStorysLastPageBeginsANewRun()
         {
             NewGame();
             var days = SaveData.DayCnt;
-            SetOut(RoomObj.NewRoomBattle("goat"));
+            SetOut(RoomObj.NewRoomEvt(GameEvent.Fountain));
             var mark = PlayerLoop.LogLines.Count;
             SaveData.DayCnt = 2;
-            var wins = SaveData.getChrRecord("knightA0", ChrRecordTyp.winDemon);
-            new BtlFlow.RestartAfterDefeat().Invoke(null);
-            Walk(OtherScene.isInMiddle);
-            Game.Press(Game.Confirm);
+            SaveData.MaxDiffculty = SaveData.Difficulty + 1;
+            ExplorationPannel.lookDemon();
             Game.Until(() => UiManager.isOn("startStory"), 300);
-            Assert.Equal(wins + 1, SaveData.getChrRecord("knightA0", ChrRecordTyp.winDemon));
+            SaveData.MaxDiffculty = 0;
+            GameIO.loadImportant(true, SaveData.FileIdx);
+            Assert.Equal(SaveData.Difficulty + 1, SaveData.MaxDiffculty);
             Game.Press(Game.Confirm);
             Assert.Equal(days, SaveData.DayCnt);
-            Game.Until(() => !LoadingFunc.isLoading(), 300);
+            Game.Until(() => UiManager.isOn("rscBg"), 600);
             NoNewException(mark);
         }
     }
