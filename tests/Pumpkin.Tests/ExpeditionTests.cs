@@ -67,6 +67,7 @@ namespace Pumpkin.Tests
         {
             var body = NewGame();
             var mark = PlayerLoop.LogLines.Count;
+            // With no body chosen the start button only warns.
             body.isBtl = false;
             ToAreaSelect();
             Game.Press(Game.Confirm);
@@ -81,6 +82,7 @@ namespace Pumpkin.Tests
             ToAreaSelect();
             Game.Press(Game.Confirm);
             Assert.True(UiManager.isOn("sideItems"));
+            // The ossuary's stock lies beside the bag; one key at a time goes in.
             Assert.Equal(new[] { Rsc(BaseRsc.Crystal, 3), Rsc(BaseRsc.Key, 2) }, SaveData.OutBoxObjs);
             Game.Press(Game.Right);
             Game.Press(Game.Confirm);
@@ -103,6 +105,7 @@ namespace Pumpkin.Tests
             var mark = PlayerLoop.LogLines.Count;
             var loot = new[] { Rsc(BaseRsc.Meat, 2), Rsc(BaseRsc.Eye, 1), Rsc(BaseRsc.Herb, 1), Rsc(BaseRsc.Iron, 3) };
             SetOut(RoomObj.NewRoomBox(new[] { Rsc(BaseRsc.Meat, 2) }), RoomObj.NewRoomBox(loot));
+            // The key in the bag opens the first box and is used up.
             Walk(OtherScene.isInMiddle);
             Game.Press(Game.Confirm);
             Assert.True(UiManager.isOn("evt"));
@@ -115,6 +118,7 @@ namespace Pumpkin.Tests
             Walk(OtherScene.isFaceDoor);
             Game.Press(Game.Confirm);
             Game.Until(() => SaveData.RoomIdx == 1 && UiManager.isOn("mapInfo"));
+            // With no key left the second box is forced open and half of what it holds breaks.
             Walk(OtherScene.isInMiddle);
             Game.Press(Game.Confirm);
             Game.Press(Game.Confirm);
@@ -134,6 +138,7 @@ namespace Pumpkin.Tests
             Walk(OtherScene.isInMiddle);
             Game.Press(Game.Confirm);
             Assert.True(UiManager.isOn("evt"));
+            // The fountain takes decay off the one body of the party.
             Game.Press(Game.Confirm);
             Assert.Equal(50 - DistanceLimits.EvtDict[GameEvent.Fountain][0].intVal, body.DecompValue);
             Game.Until(() => UiManager.isOn("mapInfo"), 900);
@@ -158,6 +163,7 @@ namespace Pumpkin.Tests
             ExplorationPannel.backSafe();
             Game.Until(() => UiManager.isOn("account"), 600);
             Game.Until(() => BottomBtn.isBtnOn(), 600);
+            // The account, then what was brought back, then the days left.
             Game.Press(Game.Confirm);
             Assert.True(UiManager.isOn("mainItems"));
             Assert.Empty(SaveData.BoxObjs);
@@ -194,6 +200,7 @@ namespace Pumpkin.Tests
             SaveData.ChrPluss.Clear();
             SaveData.BaseRscDict[BaseRsc.Meat] = 0;
             Assert.Equal(Lang.text("无法制作新肉体"), HomeToTheVerdict());
+            // The game over screen restarts the run after seven seconds.
             Game.Press(Game.Confirm);
             Assert.True(UiManager.isOn("gameOver"));
             Game.Frames(450);
@@ -221,6 +228,7 @@ namespace Pumpkin.Tests
             SaveData.DayCnt = 0;
             GameIO.loadOther(SaveData.FileIdx);
             Assert.Equal(days, SaveData.DayCnt);
+            // The credits roll to their end and give way to the title.
             Game.Until(() => UiManager.isOn("gameLogo"), 60 * 160);
             SaveData.GoldDaggerProc = 3;
             new BtlFlow.ShowEndCredits().Invoke(null);
@@ -229,6 +237,7 @@ namespace Pumpkin.Tests
             Assert.True(TrueEndPannel.Idx > 0);
             Game.Press(Game.Back);
             Assert.True(UiManager.isOn("gameLogo"));
+            // The screen fades to black and stays black.
             EndBlackPannel.run();
             Game.Frames(120);
             Assert.Equal(1f, UiManager.PannelObjDict["endBlack"].TextByName["bg"].img.color.a);
@@ -243,6 +252,7 @@ namespace Pumpkin.Tests
             SetOut(RoomObj.NewRoomEvt(GameEvent.Fountain));
             var mark = PlayerLoop.LogLines.Count;
             SaveData.DayCnt = 2;
+            // The lesser demon's death opened the next difficulty; looking at it saves that.
             SaveData.MaxDiffculty = SaveData.Difficulty + 1;
             ExplorationPannel.lookDemon();
             Game.Until(() => UiManager.isOn("startStory"), 300);
