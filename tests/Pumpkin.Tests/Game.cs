@@ -41,11 +41,7 @@ namespace Pumpkin.Tests
             Environment.SetEnvironmentVariable("HOME", Temp);
             Host.Start(BuildCanvas(File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "Scene.txt"))));
             Until(() => UiManager.isOn("startStory"), 600);
-            Started = true;
         }
-
-        /// <summary>Whether the boot reached the intro story's first page.</summary>
-        public static bool Started { get; private set; }
 
         static GameObject BuildCanvas(string[] lines)
         {
@@ -96,6 +92,8 @@ namespace Pumpkin.Tests
                 var go = Child(parent, "_" + part).gameObject;
                 go.AddComponent<Text>();
                 go.AddComponent<Image>();
+                // The attack pictures are drawn into the rawImg part.
+                if (part == "rawImg") go.AddComponent<RawImage>();
                 if (lists.TryGetValue(part, out var count))
                     for (var i = 0; i < count; i++) Child(go.transform, i.ToString()).gameObject.AddComponent<Image>().gameObject.AddComponent<Text>();
             }
