@@ -321,10 +321,10 @@ namespace Pumpkin.Tests
             foreach (var item in new[] { "放弃挑战", "回到主菜单" })
             {
                 InGame();
+                Watch();
                 TowerMapSelPannel.startTowerFight(new[] { "hall" });
                 Game.Frames(300);
                 SystemMenu();
-                Watch();
                 Assert.Equal(Texts("放弃挑战", "设置", "键盘&手柄", "帮助", "回到主菜单"), Menu());
                 PickSystem(item);
                 Assert.Equal(item == "回到主菜单", UiManager.isOn("middleText"));
