@@ -178,7 +178,8 @@ namespace Bootstrap {
       HitRates = new float[] { 5f, 2f };
       // By equipment level 0 to 3.
       SkillCosts = new float[] { 0.4f, 0.3f, 0.2f, 0.1f };
-      GrowthSteps = new int[] { 1, 3, 6, 10, 15, 21, 28, 36 };
+      // Skulls burnt at which each gift level starts: level 1 at none, where a new file starts.
+      GrowthSteps = new int[] { 0, 1, 3, 6, 10, 15, 21, 28, 36 };
       EnemyCounts = new int[] { 0, 2, 4 };
       ElementOrder = new int[] { 10, 20, 30 };
       ItemNames = new string[0];
@@ -295,13 +296,14 @@ namespace Bootstrap {
           "火焰二连", "十字柱二", "腐烂冲击", "寒冰冲击", "冰刺一" }.Select(x => Tuple.Create(x, skill(x, true, 15, 30)))
           .Concat(new[] { Tuple.Create("后撤斩", skill("后撤斩", false, 15, 0)), Tuple.Create("坚韧", skill("坚韧", false, 0, 0)) }));
       // Equipment. Every kind shares one row: defence and skill level by equipment level 0 to 3.
-      // Nothing in the code names the equipment skills, so there is one, which always raises hit
-      // damage, with no wear condition of its own.
+      // Nothing in the code names the equipment skills, so there is one, with no wear condition of
+      // its own; it raises hit damage or balance damage, two variants, as recasting at the forge
+      // must give a skill other than the one the equipment has.
       EquipSlots = ExtraTopLevelOperators.CreateDictionary(Utils.op_BarGreaterGreater(Utils.enumVals<EquipTyp>().Select(x => Tuple.Create(x, 0)).ToArray(),
         new EquipSkillMod.EquipLevelLookup(ExtraTopLevelOperators.CreateDictionary(Utils.op_BarGreaterGreater(
           new[] { Tuple.Create(0, new int[] { 1, 2, 3, 4 }, new int[] { 0, 1, 2, 3 }) }, new EquipSkillMod.TripleToNestedPair())))));
-      AttrWeights = ExtraTopLevelOperators.CreateDictionary(new[] { Tuple.Create(Attr.HpDmg, 1f) });
-      BuffRules = new[] { Tuple.Create("HpDmg", BuffCond.NewLvOver(0), 1, new[] { Attr.HpDmg }) };
+      AttrWeights = ExtraTopLevelOperators.CreateDictionary(new[] { Tuple.Create(Attr.HpDmg, 1f), Tuple.Create(Attr.BalDmg, 1f) });
+      BuffRules = new[] { Tuple.Create("HpDmg", BuffCond.NewLvOver(0), 1, new[] { Attr.HpDmg, Attr.BalDmg }) };
       BuffTable = ExtraTopLevelOperators.CreateDictionary(Utils.op_BarGreaterGreater(BuffRules, new EquipSkillMod.EquipBuffMapper()));
       EquipNames = BuffRules.Select(x => x.Item1).ToArray();
       SlotNames = new string[0];

@@ -93,7 +93,8 @@ public static class ForgeEquipPannel
     // this index, not the slot.
     int num = EquipUiMod.curRealIdxInStorage(ForgeEquipPannel.StorageIdx.value, ForgeEquipPannel.PgeIdx.ValueStore);
     EquipPlus equip = SaveData.Equips[num];
-    if (!ForgeEquipPannel.IsForge)
+    // At the forge: the jobs and their costs. Otherwise the stored equipment is browsed.
+    if (ForgeEquipPannel.IsForge)
     {
       RedBg.down();
       BaseUiMod.setMenu(Utils.op_BarGreaterGreater<string, string>(ForgeEquipPannel.Datas, (FSharpFunc<string, string>) new ForgeEquipPannel.Translator()), true, FSharpOption<int>.Some(ForgeEquipPannel.ForgeIdx.ValueStore));

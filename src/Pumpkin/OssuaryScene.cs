@@ -591,10 +591,10 @@ namespace Pumpkin
                 {
                     switch (stat)
                     {
-                        case BackOssuaryStat.BackDoor0:
+                        case BackOssuaryStat.BackSafe:
                             beg = ("door");
                             break;
-                        case BackOssuaryStat.BackBook:
+                        case BackOssuaryStat.Book:
                             beg = ("book");
                             break;
                         default:
@@ -610,15 +610,15 @@ namespace Pumpkin
             Int32 createHp;
             {
                 Int32 mc;
-                // This int goes to HeroMod.run as its first argument. It is 1 for BackBth and
-                // BackDie, 2 for BackTwr, and 0 otherwise.
+                // This int goes to HeroMod.run as its first argument: 1 (the teleport effect) after
+                // a teleport, 2 (the portal effect) after a portal, and 0 otherwise.
                 switch (stat)
                 {
-                    case BackOssuaryStat.BackBth:
-                    case BackOssuaryStat.BackDie:
+                    case BackOssuaryStat.TeleportEmer:
+                    case BackOssuaryStat.TeleportNormal:
                         mc = 1;
                         break;
-                    case BackOssuaryStat.BackTwr:
+                    case BackOssuaryStat.TeleportByPortal:
                         mc = 2;
                         break;
                     default:
@@ -644,13 +644,14 @@ namespace Pumpkin
             }
             Int32 bcl;
             {
-                // The hero faces forward on every return except BackDoor0 and BackBook.
+                // The hero faces forward on every return except through the door and from the
+                // book.
                 switch (stat)
                 {
-                    case BackOssuaryStat.BackDoor0:
+                    case BackOssuaryStat.BackSafe:
                         bcl = 0;
                         break;
-                    case BackOssuaryStat.BackBook:
+                    case BackOssuaryStat.Book:
                         bcl = 0;
                         break;
                     default:
