@@ -164,5 +164,132 @@ namespace Pumpkin.Tests
             Assert.Equal(OssuaryScene.OssuaryObjDict["coffins"], Z);
             Assert.True(HeroMod.IsFwdRight);
         }
+
+        static string Middle => UiManager.PannelObjDict["middleText"].TextImage.text.text;
+
+        [Fact]
+        public void BodiesShowTheirCardsWearEquipmentAndRankOnTheShelf()
+        {
+            var log = ToHub(() =>
+            {
+                Seasoned();
+                // Expeditions and safe returns: knightA0 explored most, ass1 came back safe most often.
+                SaveData.addChrRecord("knightA0", ChrRecordTyp.explore, 1000);
+                SaveData.addChrRecord("ass1", ChrRecordTyp.explore, 999);
+                SaveData.addChrRecord("ass1", ChrRecordTyp.saveBack, 999);
+            });
+            WalkTo("coffins");
+            Game.Press(Game.Confirm, 10);
+            Assert.Equal(UiTool.smallChrName(SaveData.ChrPluss[0].ChrName), UiManager.GridObjDict["bigPhoto"].activeArr[0].Item2["name0"].text.text);
+            // X manages the body; its fourth entry is its equipment, where A puts the first piece on.
+            Game.Press(KeyCode.L, 10);
+            for (var i = 0; i < 3; i++) Game.Press(Game.Down, 10);
+            Game.Press(Game.Confirm, 10);
+            Game.Press(Game.Confirm, 10);
+            Assert.Equal(new[] { 0 }, SaveData.ChrPluss[0].EquipList);
+            for (var i = 0; i < 3; i++) Game.Press(Game.Back, 10);
+            Assert.True(UiManager.isOn("blink"));
+            GameIO.loadOther(SaveData.FileIdx);
+            Assert.Equal(new[] { 0 }, SaveData.ChrPluss[0].EquipList);
+
+            WalkTo("shelf");
+            Game.Press(Game.Confirm, 10);
+            Assert.StartsWith(Lang.text(ChrRecordPannel.Menu[0]) + UiTool.Dot + UiManager.hexC("blue").Invoke(Lang.text("knightA0")), Middle);
+            Game.Press(KeyCode.E, 10);
+            Assert.StartsWith(Lang.text(ChrRecordPannel.Menu[1]) + UiTool.Dot + UiManager.hexC("blue").Invoke(Lang.text("ass1")), Middle);
+            NoFaults(log);
+        }
+
+        [Fact]
+        public void ForgeRecastsUpgradesAndMeltsAndTheBonfireBurnsSkulls()
+        {
+            var log = ToHub(() =>
+            {
+                Seasoned();
+                SaveData.Equips.Clear();
+                SaveData.Equips.Add(EquipSkillMod.equip(2, Tuple.Create(EquipTyp.necklace, 0), 0));
+                SaveData.Skulls.Add(Tuple.Create(BonFirePannel.Names[0], 2));
+            });
+            var skill = SaveData.Equips[0].skillData;
+            WalkTo("equipment");
+            Game.Press(Game.Confirm, 10);
+            // A takes the chosen piece to the forge; a long A does the job: recast, upgrade, melt.
+            Game.Press(Game.Confirm, 10);
+            Hold(Game.Confirm);
+            Assert.Equal(50 - SaveDataFunc.recastIronConsume(0), SaveData.BaseRscDict[BaseRsc.Iron]);
+            Assert.NotEqual(skill, SaveData.Equips[0].skillData);
+            Game.Press(Game.Confirm, 10);
+            Game.Press(Game.Down, 10);
+            Hold(Game.Confirm);
+            Assert.Equal(1, (int)SaveData.Equips[0].level);
+            Assert.Equal(50 - DistanceLimits.equipGoldConsume(0), SaveData.BaseRscDict[BaseRsc.Gold]);
+            Game.Press(Game.Confirm, 10);
+            Game.Press(Game.Down, 10);
+            Hold(Game.Confirm);
+            Assert.Empty(SaveData.Equips);
+            Assert.Equal(50 - SaveDataFunc.recastIronConsume(0) + SaveDataFunc.equipBreakIronAdd(), SaveData.BaseRscDict[BaseRsc.Iron]);
+            Assert.True(UiManager.isOn("blink"));
+
+            // Each skull burnt is a step of the body's memory; the first one reaches level 2.
+            var name = BonFirePannel.Names[0];
+            WalkTo("boneFire");
+            Game.Press(Game.Confirm, 10);
+            Assert.Equal(1, SaveDataFunc.giftLv(false, name));
+            Game.Press(Game.Confirm, 10);
+            Assert.Equal(1, SaveData.skullCnt(name));
+            Assert.Equal(2, SaveDataFunc.giftLv(false, name));
+            Game.Press(Game.Back, 10);
+            GameIO.loadImportant(true, SaveData.FileIdx);
+            Assert.Equal(1, SaveData.GiftProcDict[name]);
+            NoFaults(log);
+        }
+
+        [Fact]
+        public void BloodAltarKeepsThePouredBloodAndTheDemonAltarSetsTheDifficulty()
+        {
+            var log = ToHub(Seasoned);
+            var meat = BloodObj.NewRsc(BaseRsc.Meat);
+            WalkTo("bloodAltar");
+            Game.Press(Game.Confirm, 10);
+            Hold(Game.Confirm, 60);
+            var poured = SaveData.BloodProcDict[meat];
+            Assert.True(poured > 0);
+            Assert.Equal(50 - poured, SaveData.BaseRscDict[BaseRsc.Blood]);
+            Game.Press(Game.Back, 10);
+            SaveData.BloodProcDict[meat] = 0;
+            GameIO.loadImportant(true, SaveData.FileIdx);
+            Assert.Equal(poured, SaveData.BloodProcDict[meat]);
+
+            // One soul crystal set at the demon altar: the difficulty is saved and the run begins anew.
+            WalkTo("demonMeat");
+            Game.Press(Game.Confirm, 10);
+            Game.Press(KeyCode.E, 10);
+            Hold(Game.Confirm);
+            Assert.Equal(1, SaveData.Difficulty);
+            Game.Until(() => UiManager.isOn("blink"), 600);
+            SaveData.Difficulty = 0;
+            GameIO.loadImportant(true, SaveData.FileIdx);
+            Assert.Equal(1, SaveData.Difficulty);
+            NoFaults(log);
+        }
+
+        [Fact]
+        public void ReadingABookTakesADayAndEndsAtTheBookshelf()
+        {
+            var log = ToHub(Seasoned);
+            var day = SaveData.DayCnt;
+            WalkTo("book");
+            Game.Press(Game.Confirm, 10);
+            Game.Press(Game.Confirm, 10);
+            Assert.Equal(day - 1, SaveData.DayCnt);
+            Game.Until(() => UiManager.isOn("books"), 600);
+            Game.Press(Game.Right, 10);
+            Game.Press(Game.Confirm, 10);
+            Assert.Equal(SaveData.BookNames[1].Item2, UiManager.PannelObjDict["story"].TextImage.text.text);
+            for (var i = 0; i < 10 && !UiManager.isOn("blink"); i++) Game.Press(Game.Confirm, 60);
+            Assert.True(UiManager.isOn("blink"));
+            Assert.Equal(OssuaryScene.OssuaryObjDict["book"], Z);
+            NoFaults(log);
+        }
     }
 }
