@@ -128,14 +128,15 @@ namespace Pumpkin.Tests
         /// </summary>
         public const KeyCode Confirm = KeyCode.J, Back = KeyCode.K, Up = KeyCode.W, Down = KeyCode.S, Left = KeyCode.A, Right = KeyCode.D, Menu = KeyCode.Escape;
 
-        /// <summary>Drops what is open and opens the title menu, as the intro story's last page does.</summary>
+        /// <summary>
+        /// Stops what is running and opens the title menu, as the system menu's main menu entry does
+        /// (a challenge left that way ends there).
+        /// </summary>
         public static void ToTitle()
         {
             Boot();
-            UiInputMod.stopAll();
-            UiManager.closeOpened();
-            BackMod.clear();
-            TitlePannel.run();
+            if (SaveData.GameMode == 1) { SaveDataFunc.crudSaveData(); SaveData.GameMode = 0; }
+            SystemPannel.ToMainMenu.Invoke(true);
             Frames(5);
         }
 
