@@ -14,6 +14,8 @@ namespace Pumpkin.Tests
         /// </summary>
         static int ToHub(Action setup = null)
         {
+            // A hall left open is left as the player leaves it, through the system menu.
+            if (UiManager.isOn("blink")) Game.Press(Game.Menu);
             Game.ToTitle();
             FileInfoUi.crudNewFile(SaveData.FileIdx);
             SaveData.FightTut = null;
@@ -65,7 +67,10 @@ namespace Pumpkin.Tests
         {
             var log = ToHub();
             Assert.Equal(OssuaryScene.OssuaryObjDict["coffins"], Z);
+            // The station to go to is outlined in red.
+            Assert.Equal(Color.red, OssuaryScene.BoneMat0.GetColor("_OutlineColor"));
             // Only the skeleton table is open at first: the coffins give an alert and A does nothing.
+            Assert.True(UiManager.PannelObjDict["bottomBtn"].TextByName["alert"].go.activeSelf);
             Assert.False(BottomBtn.isBtnOn());
             Game.Press(Game.Confirm, 10);
             Assert.True(UiManager.isOn("blink"));
@@ -84,6 +89,8 @@ namespace Pumpkin.Tests
             Assert.Equal(3, SaveData.Skeletons.Count);
             Assert.Empty(SaveData.Bones);
             Game.Press(Game.Back, 10);
+            Assert.Equal(Color.red, OssuaryScene.CoffinMat.GetColor("_OutlineColor"));
+            Assert.Equal(Color.black, OssuaryScene.BoneMat0.GetColor("_OutlineColor"));
             // Leaving the station saved the skeletons.
             SaveData.Skeletons.Clear();
             GameIO.loadOther(SaveData.FileIdx);
@@ -132,6 +139,7 @@ namespace Pumpkin.Tests
             foreach (var station in new[] { "equipment", "demonMeat" })
             {
                 WalkTo(station);
+                Assert.True(UiManager.PannelObjDict["bottomBtn"].TextByName["alert"].go.activeSelf);
                 Assert.False(BottomBtn.isBtnOn());
                 Game.Press(Game.Confirm, 10);
                 Assert.True(UiManager.isOn("blink"));
