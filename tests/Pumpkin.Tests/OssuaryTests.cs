@@ -58,6 +58,7 @@ namespace Pumpkin.Tests
         }
 
         static string Top => UiManager.isOn("topBtn3") ? UiManager.PannelObjDict["topBtn3"].TextImage.text.text : "";
+        static string Middle => UiManager.PannelObjDict["middleText"].TextImage.text.text;
 
         static void NoFaults(int from) =>
             Assert.DoesNotContain(PlayerLoop.LogLines.Skip(from), l => l.StartsWith("Exception:"));
@@ -162,7 +163,7 @@ namespace Pumpkin.Tests
         [Fact]
         public void TheHeroComesBackWhereTheWayHomeEnds()
         {
-            ToHub();
+            var log = ToHub();
             OssuaryScene.run(BackOssuaryStat.BackSafe);
             Assert.Equal(OssuaryScene.OssuaryObjDict["door"], Z);
             Assert.False(HeroMod.IsFwdRight);
@@ -171,9 +172,8 @@ namespace Pumpkin.Tests
             OssuaryScene.run(BackOssuaryStat.TeleportNormal);
             Assert.Equal(OssuaryScene.OssuaryObjDict["coffins"], Z);
             Assert.True(HeroMod.IsFwdRight);
+            NoFaults(log);
         }
-
-        static string Middle => UiManager.PannelObjDict["middleText"].TextImage.text.text;
 
         [Fact]
         public void BodiesShowTheirCardsWearEquipmentAndRankOnTheShelf()
