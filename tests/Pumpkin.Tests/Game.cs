@@ -45,8 +45,8 @@ namespace Pumpkin.Tests
 
         static GameObject BuildCanvas(string[] lines)
         {
-            string[] List(string head) => lines.First(l => l.StartsWith(head + ":")).Substring(head.Length + 1).Split(' ', StringSplitOptions.RemoveEmptyEntries);
-            var parts = List("parts").Select(p => p.Trim('"')).ToArray();
+            string[] List(string head) => lines.First(l => l.StartsWith(head + ":")).Substring(head.Length + 1).Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(n => n == "\"\"" ? "" : n).ToArray();
+            var parts = List("parts");
             lists = List("lists").Select(l => l.Split(':')).ToDictionary(l => l[0], l => int.Parse(l[1]));
             var canvas = new GameObject("Canvas");
             canvas.AddComponent<CanvasScaler>();
@@ -59,6 +59,11 @@ namespace Pumpkin.Tests
                 var grid = Child(grids, "GRID_" + name[0]);
                 grid.gameObject.AddComponent<GridLayoutGroup>();
                 for (var i = 0; i < (name.Length > 1 ? int.Parse(name[1]) : 20); i++) AddParts(Child(grid, "entry" + i), parts);
+            }
+            foreach (var name in List("rscGrids"))
+            {
+                var grid = Child(grids, "GRID_" + name);
+                foreach (var rscName in Enum.GetNames(typeof(BaseRsc))) AddParts(Child(grid, rscName), parts);
             }
             var sprites = Child(canvas.transform, "DICT_SPRITE");
             foreach (var name in List("sprites")) Child(sprites, name);
@@ -88,7 +93,8 @@ namespace Pumpkin.Tests
                 go.AddComponent<Text>();
                 go.AddComponent<Image>();
                 go.AddComponent<Outline>();
-                go.AddComponent<RawImage>();
+                // The attack pictures are drawn into the rawImg part.
+                if (part == "rawImg") go.AddComponent<RawImage>();
                 if (lists.TryGetValue(part, out var count))
                     for (var i = 0; i < count; i++) Child(go.transform, i.ToString()).gameObject.AddComponent<Image>().gameObject.AddComponent<Text>();
             }
@@ -123,14 +129,15 @@ namespace Pumpkin.Tests
         /// </summary>
         public const KeyCode Confirm = KeyCode.J, Back = KeyCode.K, Up = KeyCode.W, Down = KeyCode.S, Left = KeyCode.A, Right = KeyCode.D, Menu = KeyCode.Escape;
 
-        /// <summary>Drops what is open and opens the title menu, as the intro story's last page does.</summary>
+        /// <summary>
+        /// Stops what is running and opens the title menu, as the system menu's main menu entry does
+        /// (a challenge left that way ends there).
+        /// </summary>
         public static void ToTitle()
         {
             Boot();
-            UiInputMod.stopAll();
-            UiManager.closeOpened();
-            BackMod.clear();
-            TitlePannel.run();
+            if (SaveData.GameMode == 1) { SaveDataFunc.crudSaveData(); SaveData.GameMode = 0; }
+            SystemPannel.ToMainMenu.Invoke(true);
             Frames(5);
         }
 
