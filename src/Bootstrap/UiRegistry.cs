@@ -66,17 +66,14 @@ namespace Bootstrap {
         internal static bool IsInputReady = false;
 
         /// <summary>
-        /// Every InputType value is listed and then filtered through ExcludesInpTyp, built with
-        /// Explosion and with Alt, which no key table binds. A new enum member joins the list
-        /// unless a filter drops it.
+        /// Every InputType value is listed and then filtered through ExcludesInpTyp, which is built
+        /// with Explosion. A new enum member joins the list unless that filter drops it.
         /// </summary>
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly Pumpkin.GameInput.InputType[] InputTypes
             = Pumpkin.Utils.filter<Pumpkin.GameInput.InputType>()
                 .Invoke(new Pumpkin.InputPannel.ExcludesInpTyp(Pumpkin.GameInput.InputType.Explosion))
-                .Invoke(Pumpkin.Utils.filter<Pumpkin.GameInput.InputType>()
-                    .Invoke(new Pumpkin.InputPannel.ExcludesInpTyp(Pumpkin.GameInput.InputType.Alt))
-                    .Invoke(Pumpkin.Utils.enumVals<Pumpkin.GameInput.InputType>()));
+                .Invoke(Pumpkin.Utils.enumVals<Pumpkin.GameInput.InputType>());
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static FSharpFunc<Unit, Unit> InputSelectHandler

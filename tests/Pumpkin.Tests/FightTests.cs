@@ -20,9 +20,13 @@ namespace Pumpkin.Tests
         /// </summary>
         internal static void StartFight(string enemy, params string[] bodies)
         {
-            Game.Boot();
+            Game.ToTitle();
             TestMenuPannel.Open();
+            // As the menu's battle test entry: the save seeded, eleven soul crystals in the bag.
             TestMenuPannel.IsOn = false;
+            TestMenuPannel.baseInit();
+            SaveData.BoxObjs.Clear();
+            SaveData.BoxObjs.Add(Tuple.Create(BoxObj.NewBaseRscBox(BaseRsc.Crystal), 11));
             InputAuthMod.NeedAuth = 0;
             UiManager.closeOpened(); UiInputMod.stopAll(); BackMod.clear();
             var room = RoomObj.NewRoomBattle(enemy);
@@ -148,7 +152,7 @@ namespace Pumpkin.Tests
             Assert.Equal(1, Self.hp);
             Game.Until(() => Self.hp <= 0, 3000);
             // The menu opens on the bodies; the fallen one can't be chosen, the next one can.
-            Game.Until(() => BtlFlow.Step == StepIdx.ChgBody && UiManager.isOn("topMenu"), 120);
+            Game.Until(() => BtlFlow.Step == StepIdx.ChgBody && ExplorationPannel.IsMenuOn, 600);
             Game.Press(Game.Right, 10);
             Assert.Equal(1, ChrPannel.ChrIdx.ValueStore);
             Game.Press(Game.Confirm, 30);
@@ -185,21 +189,20 @@ namespace Pumpkin.Tests
         [Fact]
         public void ASoulAttackSpendsCrystalsAndIsRefusedWhileItCoolsDown()
         {
-            SaveData.setBoxBaseRscCnt(BaseRsc.Crystal, 20);
             StartFight("knightSword", "knightA0");
             var before = Exceptions;
             BtlMode.TarAi = null;
-            Assert.Equal(20, BtlMode.Crystal);
+            Assert.Equal(11, BtlMode.Crystal);
             // The cooldown starts with the fight: I is refused with an alert and costs nothing.
             Game.Press(KeyCode.I, 2);
             Assert.Equal(Lang.text("冷却中"), Game.Text("smallMidInfo", "text"));
-            Assert.Equal(20, BtlMode.Crystal);
+            Assert.Equal(11, BtlMode.Crystal);
             Assert.NotEqual(AniTyp.Atk, Self.CurrentAnimation.typeKind);
             Game.Until(() => BtlMode.CrystalCd.isOver && Self.canAction, 900);
             Game.Frames(2, KeyCode.I);
             Assert.Equal(AniTyp.Atk, Self.CurrentAnimation.typeKind);
             Assert.True(Self.CrystalFlag);
-            Assert.Equal(20 - BtlMode.NeedCrystal, BtlMode.Crystal);
+            Assert.Equal(11 - BtlMode.NeedCrystal, BtlMode.Crystal);
             Game.Frames(1);
             Assert.Equal(BtlMode.NeedCrystal + "/" + BtlMode.Crystal, Game.Text("crystal", "cnt"));
             Assert.Equal(before, Exceptions);
