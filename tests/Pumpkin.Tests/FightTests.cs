@@ -207,5 +207,43 @@ namespace Pumpkin.Tests
             Assert.Equal(BtlMode.NeedCrystal + "/" + BtlMode.Crystal, Game.Text("crystal", "cnt"));
             Assert.Equal(before, Exceptions);
         }
+
+        [Fact]
+        public void TheNewGamesFirstFightTeachesAttacksThenStepsThenRolls()
+        {
+            Game.ToTitle();
+            var before = Exceptions;
+            FileInfoUi.crudNewFile(SaveData.FileIdx);
+            FileInfoUi.Start.Invoke(null);
+            Game.Until(() => UiManager.isOn("mapInfo"), 600);
+            // Through the first room's door into the second, where the first fight waits.
+            for (var i = 0; i < 2400 && BtlFlow.Step != StepIdx.InFight; i++)
+                PlayerLoop.RunFrame(Game.FrameTime, OtherScene.isFaceDoor() && i % 2 == 0 ? Game.Confirm : Game.Right);
+            Game.Until(() => UiManager.isOn("tutBg") && Self.canAction && TutInFightPannel.Cd.isOver, 240);
+            string Count() => UiManager.GridObjDict["tut"].activeArr[0].Item2["num"].text.text;
+            // The free lesson counts five attacks, then asks for steps back and dashes.
+            Assert.Equal((FightTutTyp.Free, 0), (SaveData.FightTut.Value, SaveData.FightTutIdx));
+            for (var n = 1; n <= 5; n++)
+            {
+                Game.Press(Game.Confirm, 50);
+                Assert.Equal(n < 5 ? n + "/5" : "√", Count());
+            }
+            Game.Until(() => UiManager.isOn("tut0"), 240);
+            Assert.Equal((FightTutTyp.Free, 1), (SaveData.FightTut.Value, SaveData.FightTutIdx));
+            Assert.Contains("T_Free1", Game.Text("tut0", "text"));
+            Game.Press(Game.Back, 30);
+            // Space steps back; with the key the fighter faces, it dashes forward. A step taken
+            // while the last one still plays would chain into a roll, so each waits for rest.
+            foreach (var keys in new[] { new[] { KeyCode.Space }, new[] { KeyCode.Space }, new[] { Game.Right, KeyCode.Space }, new[] { Game.Right, KeyCode.Space } })
+            {
+                Game.Until(() => Self.canAction && Self.CurrentAnimation.typeKind != AniTyp.StepBwd && Self.CurrentAnimation.typeKind != AniTyp.StepFwd, 240);
+                Game.Frames(1, keys);
+                Game.Frames(10);
+            }
+            Game.Until(() => UiManager.isOn("tut0"), 240);
+            Assert.Equal((FightTutTyp.Roll, 0), (SaveData.FightTut.Value, SaveData.FightTutIdx));
+            Assert.Contains("T_Roll", Game.Text("tut0", "text"));
+            Assert.Equal(before, Exceptions);
+        }
     }
 }
