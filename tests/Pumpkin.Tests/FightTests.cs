@@ -245,5 +245,50 @@ namespace Pumpkin.Tests
             Assert.Contains("T_Roll", Game.Text("tut0", "text"));
             Assert.Equal(before, Exceptions);
         }
+
+        [Fact]
+        public void TheTestMenusBattleTestStartsTheChosenFightWhereTheDebugKeysWork()
+        {
+            Game.ToTitle();
+            var before = Exceptions;
+            // The test build's start: its menu, whose third entry is the battle test.
+            TestMenuPannel.run();
+            Game.Press(Game.Down);
+            Game.Press(Game.Down);
+            Game.Press(Game.Confirm);
+            Assert.Equal("Choose your corpses", Game.Text("fightTestTitle", "text"));
+            // A picks a body, X goes on to the areas (A picks the first), then to the rooms,
+            // where Right moves from the empty room to a fight with the first character.
+            Game.Press(Game.Confirm);
+            var body = TestFightSelPannel.AllCanUseChrs[0];
+            Assert.Equal(new[] { body }, TestFightSelPannel.SelfChrNames);
+            Game.Press(KeyCode.L);
+            Game.Press(Game.Confirm);
+            Game.Press(KeyCode.L);
+            Game.Press(Game.Right);
+            Game.Press(Game.Confirm);
+            Assert.Equal(body, ((RoomObj.RoomBattle)TestFightSelPannel.RoomObj).item);
+            Game.Press(KeyCode.L);
+            Game.Until(() => !LoadingFunc.isLoading() && UiManager.isOn("mapInfo"), 600);
+            for (var i = 0; i < 600 && BtlFlow.Step != StepIdx.InFight; i++) PlayerLoop.RunFrame(Game.FrameTime, Game.Right);
+            Assert.Equal((body, body, DistanceLimits.Scenes[0]), (BtlMode.SelfChr.Value.name, BtlMode.TarChr.Value.name, SaveData.Maps[0].mapName));
+            // Main.testUpdf's keys: W and Q take and give 50 HP, Z leaves the enemy one balance.
+            Self.ChrPlusData.boneDmgLv = 0;
+            var hp = Self.hp;
+            Game.Frames(1, KeyCode.W);
+            Main.testUpdf();
+            Assert.Equal(hp - 50, Self.hp);
+            Game.Frames(1, KeyCode.Q);
+            Main.testUpdf();
+            Assert.Equal(hp, Self.hp);
+            Game.Frames(1, KeyCode.Z);
+            Main.testUpdf();
+            Assert.Equal(1, Tar.BalCount);
+            // The menu's own F4 fells the enemy, and the fight is won.
+            Game.Press(KeyCode.F4);
+            Assert.True(Tar.hp <= 0);
+            Assert.Equal(StepIdx.Other0, BtlFlow.Step);
+            Assert.Equal(before, Exceptions);
+        }
     }
 }
