@@ -257,21 +257,26 @@ namespace Pumpkin.Tests
             Game.Press(Game.Down);
             Game.Press(Game.Confirm);
             Assert.Equal("Choose your corpses", Game.Text("fightTestTitle", "text"));
-            // A picks a body, X goes on to the areas (A picks the first), then to the rooms,
-            // where Right moves from the empty room to a fight with the first character.
+            // A picks a body (one whose win offers a new attack: it has more attacks than it
+            // holds), X goes on to the areas (A picks the first), then to the rooms, where Right
+            // moves from the empty room to a fight with the first character.
+            var body = "graveyardKeeper";
+            var at = Array.IndexOf(TestFightSelPannel.AllCanUseChrs, body);
+            for (var i = 0; i < at / TestFightSelPannel.Column; i++) Game.Press(Game.Down);
+            for (var i = 0; i < at % TestFightSelPannel.Column; i++) Game.Press(Game.Right);
             Game.Press(Game.Confirm);
-            var body = TestFightSelPannel.AllCanUseChrs[0];
             Assert.Equal(new[] { body }, TestFightSelPannel.SelfChrNames);
+            var enemy = TestFightSelPannel.AllCanUseChrs[0];
             Game.Press(KeyCode.L);
             Game.Press(Game.Confirm);
             Game.Press(KeyCode.L);
             Game.Press(Game.Right);
             Game.Press(Game.Confirm);
-            Assert.Equal(body, ((RoomObj.RoomBattle)TestFightSelPannel.RoomObj).item);
+            Assert.Equal(enemy, ((RoomObj.RoomBattle)TestFightSelPannel.RoomObj).item);
             Game.Press(KeyCode.L);
             Game.Until(() => !LoadingFunc.isLoading() && UiManager.isOn("mapInfo"), 600);
             for (var i = 0; i < 600 && BtlFlow.Step != StepIdx.InFight; i++) PlayerLoop.RunFrame(Game.FrameTime, Game.Right);
-            Assert.Equal((body, body, DistanceLimits.Scenes[0]), (BtlMode.SelfChr.Value.name, BtlMode.TarChr.Value.name, SaveData.Maps[0].mapName));
+            Assert.Equal((body, enemy, DistanceLimits.Scenes[0]), (BtlMode.SelfChr.Value.name, BtlMode.TarChr.Value.name, SaveData.Maps[0].mapName));
             // Main.testUpdf's keys: W and Q take and give 50 HP, Z leaves the enemy one balance.
             Self.ChrPlusData.boneDmgLv = 0;
             var hp = Self.hp;
@@ -284,11 +289,55 @@ namespace Pumpkin.Tests
             Game.Frames(1, KeyCode.Z);
             Main.testUpdf();
             Assert.Equal(1, Tar.BalCount);
-            // The menu's own F4 fells the enemy, and the fight is won.
+            // The menu's own F4 fells the enemy: the fight is won and a new attack offered.
             Game.Press(KeyCode.F4);
             Assert.True(Tar.hp <= 0);
             Assert.Equal(StepIdx.Other0, BtlFlow.Step);
+            Game.Until(() => UiManager.isOn("newAtkOther"), 600);
             Assert.Equal(before, Exceptions);
+            for (var i = 0; i < 90 && UiManager.isOn("newAtkOther"); i++) PlayerLoop.RunFrame(Game.FrameTime, Game.Confirm);
+        }
+
+        [Fact]
+        public void TheTrailerStandsTheCourtsCastInARowAndAGlidesTheCamera()
+        {
+            // The trailer's scene has no game in it: the game's own start (its second resolution
+            // pass, two seconds in, reads the Canvas) is let finish first.
+            Game.ToTitle();
+            Game.Frames(130);
+            var before = Exceptions;
+            var hidden = new[] { "Canvas", "Canvas2", "__UiCam" }.Select(GameObject.Find).ToArray();
+            var cam = GameObject.Find("__Cam").transform;
+            try
+            {
+                // As the start component runs it in the trailer's scene.
+                Trailer.Run();
+                Assert.All(hidden, go => Assert.False(go.activeSelf));
+                // The cast comes in after two seconds and takes its places a second later.
+                Game.Frames(200);
+                foreach (var (name, z, yaw, _) in Trailer.DataDict["court"].Item2)
+                {
+                    var chr = GameObject.Find(name).transform;
+                    Assert.Equal(new Vector3(0f, 0f, z), chr.position);
+                    Assert.Equal(yaw, chr.eulerAngles.y, 3);
+                    Assert.Equal(name == "inquisitor" ? 1.131f : 1f, chr.localScale.x, 3);
+                }
+                // A starts the glide, Params[0] a second along z; A again puts the camera at z 4.
+                var z0 = cam.position.z;
+                Game.Frames(61, KeyCode.A);
+                Assert.Equal(z0 + Trailer.Params[0] * 61 * Game.FrameTime, cam.position.z, 3);
+                Game.Frames(1, KeyCode.A);
+                Assert.Equal(4f, cam.position.z);
+                Assert.Equal(before, Exceptions);
+            }
+            finally
+            {
+                foreach (var go in hidden) go.SetActive(true);
+                foreach (var t in TaskMgrMod.TaskLateUpd.tasks.Where(t => t.updateFunc is Trailer.CameraFollower)) t.flag = false;
+                foreach (var (name, _, _, _) in Trailer.DataDict["court"].Item2) UnityEngine.Object.Destroy(GameObject.Find(name));
+                UnityEngine.Object.Destroy(Trailer.RoomRoot);
+                UnityEngine.Object.Destroy(Trailer.RoomProp);
+            }
         }
     }
 }
