@@ -164,6 +164,25 @@ namespace Pumpkin.Tests
         }
 
         [Fact]
+        public void AnEmergencyTeleportEndsTheFightAndTakesTheBodiesHome()
+        {
+            StartFight("knightA0", "knightSword");
+            var before = Exceptions;
+            var days = SaveData.DayCnt;
+            // In a fight the menu opens on the emergency teleport; holding A takes it.
+            Game.Press(Game.Menu, 10);
+            Assert.Contains("D_紧急传送2", Game.Text("teleport", "text"));
+            for (var i = 0; i < 90 && ExplorationPannel.IsMenuOn; i++) PlayerLoop.RunFrame(Game.FrameTime, Game.Confirm);
+            Game.Frames(30);
+            Assert.Equal(AniTyp.Sleep, Self.CurrentAnimation.typeKind);
+            Assert.False(BtlMode.IsAi);
+            // Home in the hall a day has passed, and the account of the trip opens.
+            Game.Until(() => BtlMode.SelfChr == null && UiManager.isOn("bottomBtn"), 1800);
+            Assert.Equal(days - 1, SaveData.DayCnt);
+            Assert.Equal(before, Exceptions);
+        }
+
+        [Fact]
         public void AWinOffersANewAttackThatTakesTheSlotItIsShownFor()
         {
             StartFight("knightSword", "graveyardKeeper");
