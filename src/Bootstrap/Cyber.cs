@@ -353,11 +353,6 @@ namespace Pumpkin
         TeleportByPortal,
         BackSafe,
         Book,
-        Abandon,
-        BackSucc,
-        Backing,
-        SaveBack,
-        Suc,
     }
 
     public enum BaseRsc

@@ -420,18 +420,18 @@ namespace Pumpkin
                     SaveData.addChrRecord(x.ChrName, ChrRecordTyp.winHero, 1);
                 }
 
-                // Backing and BackSucc both count as notSafeBack. Any other BackOssuaryStat adds
-                // no return record.
+                // Both teleports home count as notSafeBack, and coming home through the last door
+                // as saveBack. Any other BackOssuaryStat adds no return record.
                 switch (backStat)
                 {
-                    case BackOssuaryStat.Backing:
-                    case BackOssuaryStat.BackSucc:
+                    case BackOssuaryStat.TeleportEmer:
+                    case BackOssuaryStat.TeleportNormal:
                         {
                             SaveData.addChrRecord(x.ChrName, ChrRecordTyp.notSafeBack, 1);
                         }
 
                         break;
-                    case BackOssuaryStat.SaveBack:
+                    case BackOssuaryStat.BackSafe:
                         {
                             SaveData.addChrRecord(x.ChrName, ChrRecordTyp.saveBack, 1);
                         }

@@ -553,14 +553,14 @@ namespace Pumpkin
                 InputAuthMod.stopInput();
                 UiInputMod.stopAll();
 
-                // Abandon and Suc both settle carried items, with different flags. Other outcomes
-                // settle nothing.
+                // The emergency and the normal teleport both settle carried items, with different
+                // flags. Other outcomes settle nothing.
                 switch(x)
                 {
-                    case BackOssuaryStat.Abandon:
+                    case BackOssuaryStat.TeleportEmer:
                         SaveDataFunc.accountItemBack(true);
                         break;
-                    case BackOssuaryStat.Suc:
+                    case BackOssuaryStat.TeleportNormal:
                         SaveDataFunc.accountItemBack(false);
                         break;
                     default:

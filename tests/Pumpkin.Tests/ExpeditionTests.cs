@@ -180,6 +180,24 @@ namespace Pumpkin.Tests
             NoNewException(mark);
         }
 
+        [Fact]
+        public void AWayHomeThroughTheDoorIsRecordedAsSafeAndATeleportHomeAsNotSafe()
+        {
+            foreach (var (way, safe) in new[] { (BackOssuaryStat.BackSafe, 1), (BackOssuaryStat.TeleportEmer, 0) })
+            {
+                var body = NewGame();
+                SetOut(RoomObj.NewRoomEvt(GameEvent.Fountain));
+                var mark = PlayerLoop.LogLines.Count;
+                var safeBefore = SaveData.getChrRecord(body.ChrName, ChrRecordTyp.saveBack);
+                var notSafeBefore = SaveData.getChrRecord(body.ChrName, ChrRecordTyp.notSafeBack);
+                BtlFlow.ToOssuary.Invoke(way);
+                Game.Until(() => UiManager.isOn("account"), 600);
+                Assert.Equal(safeBefore + safe, SaveData.getChrRecord(body.ChrName, ChrRecordTyp.saveBack));
+                Assert.Equal(notSafeBefore + 1 - safe, SaveData.getChrRecord(body.ChrName, ChrRecordTyp.notSafeBack));
+                NoNewException(mark);
+            }
+        }
+
         /// <summary>Goes home through the last room's door and on past the account and the haul.</summary>
         static string HomeToTheVerdict()
         {
