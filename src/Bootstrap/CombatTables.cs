@@ -153,7 +153,7 @@ namespace Bootstrap {
 			    Microsoft.FSharp.Collections.SeqModule.Map(new Pumpkin.ChrDataMod.MakeRangeDiffFunc(), Pumpkin.ChrDataMod.ChrValueDict)));
 
 	    // One row for each character the rosters name: the scenes' own, the free ones, the hidden
-	    // ones, the bosses and the last hall's goat; any other name reads knightA0's row. Nothing
+	    // ones, the bosses, the last hall's goat and the demon; any other name reads knightA0's row. Nothing
 	    // sets them apart, so every row is the plainest: each attribute in the middle of its range,
 	    // one kill worth the first level's experience, no element, a sword in the right hand only,
 	    // the room's own least distance, heavy armour and its steps, and the default AI.
@@ -161,7 +161,7 @@ namespace Bootstrap {
 		"knightSpear", "knightSword", "darkKnight", "crossSpear", "zombieHammer", "prisonerKnight", "axeMan", "tunic",
 		"mageKnight0", "rapier", "joker", "mageKnight1", "robber", "graveyardKeeper", "thirdKnight", "hunter",
 		"heavyKnight", "nun", "inquisitor", "paladin1", "knightA0", "scout", "plague", "wandering",
-		"ass1", "assLeader", "mummy", "mummy2", "scout2", "knightA1", "superHammer", "viking", "graveyardKeeper2", "nun2", "goat" };
+		"ass1", "assLeader", "mummy", "mummy2", "scout2", "knightA1", "superHammer", "viking", "graveyardKeeper2", "nun2", "goat", "demon" };
 	    Tuple<Pumpkin.Attr, int>[] middle = System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Select(AttrRanges.Keys, a => Tuple.Create(a, 50)));
 	    CharacterBases = CreateDictionary(System.Linq.Enumerable.Select(names, x =>
 		Pumpkin.ChrDataMod.chrBaseKeyValue(x, middle, 80, "", "heavy", "0,0", "", 1.2f, (int)Pumpkin.ChrBase.Armor.Heavy, "sword", "sword")));

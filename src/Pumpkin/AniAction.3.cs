@@ -51,8 +51,8 @@ namespace Pumpkin
 
                 case AnimationType.RollLeft:
                 case AnimationType.RollRight:
-                case AnimationType.DashFwd:
-                case AnimationType.DashBwd:
+                case AnimationType.StepFwd:
+                case AnimationType.StepBwd:
                     baseSpeed = self.attr(Attr.MoveSpd);
                     break;
 
@@ -98,7 +98,7 @@ namespace Pumpkin
             SeqModule.Iterate<FSharpFunc<Tuple<bool, int, bool>, Unit>>(new InvokeDefaultCallback(), callbacks);
             // The move distance comes from the attribute that matches the clip kind. Only a
             // backward dash is scaled by equipment, and any other kind uses 1.
-            float moveDis = (((kind == AnimationType.HitHeadLeft) || (kind == AnimationType.HitHeadMid)) || (kind == AnimationType.HitHeadRight)) ? self.attr(Attr.HitDis) : ((kind == AnimationType.DashFwd) ? self.attr(Attr.DashFwdDis) : ((kind == AnimationType.DashBwd) ? (self.attr(Attr.DashBwdDis) * DistanceLimits.equipAttr(self.playerFlag, Attr.DashBwdDis)) : (((kind == AnimationType.RollLeft) || (kind == AnimationType.RollRight)) ? self.attr(Attr.RollDis) : 1f)));
+            float moveDis = (((kind == AnimationType.HitHeadLeft) || (kind == AnimationType.HitHeadMid)) || (kind == AnimationType.HitHeadRight)) ? self.attr(Attr.HitDis) : ((kind == AnimationType.StepFwd) ? self.attr(Attr.DashFwdDis) : ((kind == AnimationType.StepBwd) ? (self.attr(Attr.DashBwdDis) * DistanceLimits.equipAttr(self.playerFlag, Attr.DashBwdDis)) : (((kind == AnimationType.RollLeft) || (kind == AnimationType.RollRight)) ? self.attr(Attr.RollDis) : 1f)));
             AnimationEvent[] events = info.Events;
             Tuple<float, float, float>[] moveFixes = Utils.op_BarGreaterGreater<AnimationEvent, Tuple<float, float, float>>(Utils.filter<AnimationEvent>().Invoke(new IsMoveFixEvent()).Invoke(events), new MoveFixToTuple(moveDis));
             // Attack, roll, sidestep and Action13 clips always run their full length. Other clips

@@ -460,8 +460,8 @@ namespace Pumpkin
                     switch (aniTyp) {
                         case AnimationType.RollFwd:
                         case AnimationType.RollBwd:
-                        case AnimationType.DashFwd:
-                        case AnimationType.DashBwd:
+                        case AnimationType.StepFwd:
+                        case AnimationType.StepBwd:
                             EffectPlayer.showLoopObj("groundDust", self.bodyTfsData.rootTf.position);
                             break;
                     }
@@ -472,10 +472,10 @@ namespace Pumpkin
                         case AnimationType.RollBwd:
                             SoundEffects.roll(self.chrBase.stepName);
                             break;
-                        case AnimationType.DashFwd:
+                        case AnimationType.StepFwd:
                             SoundEffects.dashFwd(self.chrBase.stepName);
                             break;
-                        case AnimationType.DashBwd:
+                        case AnimationType.StepBwd:
                         case AnimationType.BackStep:
                         case AnimationType.BackStepLong:
                             SoundEffects.dashBwd(self.chrBase.stepName);

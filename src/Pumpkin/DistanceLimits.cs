@@ -207,13 +207,14 @@ namespace Pumpkin
 
         /// <summary>
         /// The enemies of one map: the scene's own characters, one free character and, by chance,
-        /// one hidden character, in random order. The final hall holds the goat alone.
+        /// one hidden character, in random order. The final hall holds the goat alone, and at the
+        /// last difficulty the demon, whose death ends the game.
         /// </summary>
         public static string[] enemyChr(int diff, string sceneName)
         {
             if (string.Equals(sceneName, Utils.LastElement(Scenes)))
             {
-                return new string[] { "goat" };
+                return new string[] { diff == LastDiff ? "demon" : "goat" };
             }
             string[] free = FreeChrs.Where(x => diff >= 3 || !isFreeChr2(x)).ToArray();
             string[] fix = FixChrDict[diff].ContainsKey(sceneName) ? FixChrDict[diff][sceneName] : new string[0];

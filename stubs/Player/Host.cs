@@ -22,11 +22,19 @@ public static class Host
         camera.AddComponent<Camera>();
         camera.transform.SetParent(PlayerLoop.CreatePlaceholder("__RenderTexCam").transform);
         // A character's animations: each clip of its animator on the base layer, typed by the
-        // clip's animation events.
+        // clip's animation events (a character inside another prefab, as the prince among the
+        // effects, plays those of the character bundle named after it); its skill attacks: each
+        // clip that its attack list names with a skill, paired with that skill.
         CSharpFunc.aniObjs = FSharpFunc<GameObject, Tuple<AniObj[], AvatarMask[], Tuple<AniObj, string>[]>>.FromConverter(go =>
-            Tuple.Create(Array.ConvertAll(go.GetComponent<Animator>().runtimeAnimatorController.animationClips,
-                clip => AniObj.CreateFromClips(new[] { clip }, new[] { 0 }, Tuple.Create(Vector3.zero, Quaternion.identity), null, false)),
-                new AvatarMask[0], new Tuple<AniObj, string>[0]));
+        {
+            var controller = go.GetComponent<Animator>().runtimeAnimatorController ?? AssetBundle.LoadFromFile(
+                Application.streamingAssetsPath + "/chr/" + go.name.ToLower()).LoadAsset<GameObject>(go.name).GetComponent<Animator>().runtimeAnimatorController;
+            var anis = Array.ConvertAll(controller.animationClips,
+                clip => AniObj.CreateFromClips(new[] { clip }, new[] { 0 }, Tuple.Create(Vector3.zero, Quaternion.identity), null, false));
+            var skills = AtkPlusMod.AiAtksDict.TryGetValue(go.name, out var atks) ? atks.Keys.Where(k => k.Item2 != null)
+                .SelectMany(k => anis.Where(a => a.mainClip.name == k.Item1).Select(a => Tuple.Create(a, k.Item2.Value))).ToArray() : new Tuple<AniObj, string>[0];
+            return Tuple.Create(anis, new AvatarMask[0], skills);
+        });
         CSharpFunc.antr = FSharpFunc<Tuple<GameObject, AvatarMask[]>, Antr>.FromConverter(_ => new Layers().antr);
         // A sound's clips: those of the audio sources it holds.
         CSharpFunc.audioClips = FSharpFunc<GameObject, AudioClip[]>.FromConverter(go =>
