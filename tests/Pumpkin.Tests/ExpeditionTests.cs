@@ -62,6 +62,44 @@ namespace Pumpkin.Tests
         static void NoNewException(int mark) =>
             Assert.DoesNotContain(PlayerLoop.LogLines.Skip(mark), l => l.StartsWith("Exception:"));
 
+        /// <summary>
+        /// Walks into the room's fight and wins it: without its AI the enemy stands, debug key S
+        /// leaves it one HP, and blows fell it.
+        /// </summary>
+        static void WinTheFight()
+        {
+            Walk(() => BtlFlow.Step == StepIdx.InFight);
+            BtlMode.TarAi = null;
+            Game.Until(() => UiManager.isOn("tarHp") && FightTests.Self.canAction);
+            Game.Frames(1, KeyCode.S);
+            Main.testUpdf();
+            for (var i = 0; i < 10 && FightTests.Tar.hp > 0; i++) Game.Press(Game.Confirm, 40);
+        }
+
+        [Fact]
+        public void ABattleRoomIsFoughtWhenEnteredAndAfterTheWinItsRemainsOpenAndTheDoorLeadsOn()
+        {
+            NewGame();
+            var mark = PlayerLoop.LogLines.Count;
+            SetOut(RoomObj.NewRoomBattle("zombieHammer"), RoomObj.NewRoomEvt(GameEvent.Fountain));
+            WinTheFight();
+            // A new attack is offered; holding A takes it. Then the remains open, with the
+            // enemy's bones, and what is taken (A, once let go) goes into the bag.
+            Game.Until(() => UiManager.isOn("newAtkOther"), 600);
+            for (var i = 0; i < 90 && UiManager.isOn("newAtkOther"); i++) PlayerLoop.RunFrame(Game.FrameTime, Game.Confirm);
+            Game.Until(() => UiManager.isOn("sideItems"));
+            Game.Frames(5);
+            Assert.Contains(SaveData.OutBoxObjs, x => x.Item1.Equals(BoxObj.NewBone("zombieHammer")));
+            var first = SaveData.OutBoxObjs[0];
+            Game.Press(Game.Confirm);
+            Assert.Equal(new[] { first }, SaveData.BoxObjs);
+            Game.Press(Game.Back);
+            Walk(OtherScene.isFaceDoor);
+            Game.Press(Game.Confirm);
+            Game.Until(() => SaveData.RoomIdx == 1 && UiManager.isOn("mapInfo"));
+            NoNewException(mark);
+        }
+
         [Fact]
         public void TheAreaSelectOpensTheBagAndWhatIsPackedLeavesTheStockWhenTheExpeditionSetsOut()
         {
@@ -236,21 +274,27 @@ namespace Pumpkin.Tests
         {
             NewGame();
             var days = SaveData.DayCnt;
-            SetOut(RoomObj.NewRoomEvt(GameEvent.Fountain));
+            // At the last difficulty the last hall holds the demon.
+            SaveData.Difficulty = DistanceLimits.LastDiff;
+            SaveDataFunc.setMaps();
+            Assert.Equal("demon", SaveData.Maps.Last().roomList.Last().Description);
+            SetOut(RoomObj.NewRoomBattle("demon"));
             var mark = PlayerLoop.LogLines.Count;
             SaveData.DayCnt = 2;
             SaveData.GoldDaggerProc = 2;
-            new BtlFlow.ShowEndCredits().Invoke(null);
-            Assert.True(UiManager.isOn("credits"));
+            WinTheFight();
+            Game.Until(() => UiManager.isOn("credits"), 1200);
             Assert.Equal(0, SaveData.GoldDaggerProc);
             SaveData.DayCnt = 0;
             GameIO.loadOther(SaveData.FileIdx);
             Assert.Equal(days, SaveData.DayCnt);
             // The credits roll to their end and give way to the title.
             Game.Until(() => UiManager.isOn("gameLogo"), 60 * 160);
+            NewGame();
+            SetOut(RoomObj.NewRoomBattle("demon"));
             SaveData.GoldDaggerProc = 3;
-            new BtlFlow.ShowEndCredits().Invoke(null);
-            Assert.True(UiManager.isOn("endStory"));
+            WinTheFight();
+            Game.Until(() => UiManager.isOn("endStory"), 1500);
             Game.Frames(600);
             Assert.True(TrueEndPannel.Idx > 0);
             Game.Press(Game.Back);
@@ -263,16 +307,21 @@ namespace Pumpkin.Tests
         }
 
         [Fact]
-        public void LookingAtTheSlainLesserDemonSavesTheNewDifficultyAndTheEndStorysLastPageBeginsANewRun()
+        public void TheGoatsDeathOpensTheNextDifficultyLookingAtItSavesThatAndTheEndStorysLastPageBeginsANewRun()
         {
             NewGame();
             var days = SaveData.DayCnt;
-            SetOut(RoomObj.NewRoomEvt(GameEvent.Fountain));
+            SetOut(RoomObj.NewRoomBattle("goat"));
             var mark = PlayerLoop.LogLines.Count;
             SaveData.DayCnt = 2;
-            // The lesser demon's death opened the next difficulty; looking at it saves that.
-            SaveData.MaxDiffculty = SaveData.Difficulty + 1;
-            ExplorationPannel.lookDemon();
+            // The goat, the lesser demon, won at the highest difficulty opened so far opens the
+            // next; its soul is taken and looking at its body saves that.
+            WinTheFight();
+            Game.Until(() => UiManager.isOn("demonText"), 600);
+            Assert.Equal(SaveData.Difficulty + 1, SaveData.MaxDiffculty);
+            Game.Until(() => BtlFlow.Step == StepIdx.Exploration, 600);
+            Walk(OtherScene.isInMiddle);
+            Game.Press(Game.Confirm);
             Game.Until(() => UiManager.isOn("startStory"), 300);
             SaveData.MaxDiffculty = 0;
             GameIO.loadImportant(true, SaveData.FileIdx);

@@ -185,7 +185,8 @@ namespace Pumpkin.Tests
         [Fact]
         public void AWinOffersANewAttackThatTakesTheSlotItIsShownFor()
         {
-            StartFight("knightSword", "graveyardKeeper");
+            // A knight with a sword, whose own attacks are the plainest.
+            StartFight("graveyardKeeper", "knightSword");
             var before = Exceptions;
             BtlMode.TarAi = null;
             // Debug key S leaves the enemy one HP, so the next blow wins the fight.
@@ -203,6 +204,61 @@ namespace Pumpkin.Tests
             for (var i = 0; i < 90 && UiManager.isOn("newAtkOther"); i++) PlayerLoop.RunFrame(Game.FrameTime, Game.Confirm);
             Assert.False(UiManager.isOn("newAtkOther"));
             Assert.Single(Enumerable.Range(0, atks.Length).Where(i => !atks[i].Equals(old[i])));
+        }
+
+        [Fact]
+        public void EveryBodyHasANewAttackToOfferWinAfterWin()
+        {
+            Game.Boot();
+            // The attack offered is one that the body holds in no slot, nor as its inspired
+            // attack; after it is taken there is another.
+            foreach (var name in DistanceLimits.GiftCntDict.Keys)
+            {
+                var body = SaveDataFunc.chrPlus(name, new BodyGift[0]);
+                for (var win = 0; win < 2; win++)
+                {
+                    var atk = SaveDataFunc.newAtkAni(body);
+                    Assert.DoesNotContain(body.AttackList, x => x.Item1.Equals(atk));
+                    Assert.NotEqual(body.InspireAttack, atk.Item1);
+                    body.AttackList[win] = Tuple.Create(atk, 0);
+                }
+            }
+        }
+
+        [Fact]
+        public void ASoulAttackThatIsASkillCastsItAndTheSkillTakesItsOwnPower()
+        {
+            // The scout's soul attack is a slash with the skill 后撤斩.
+            StartFight("knightA0", "scout");
+            var before = Exceptions;
+            BtlMode.TarAi = null;
+            Game.Until(() => BtlMode.CrystalCd.isOver && Self.canAction, 900);
+            var hp = Tar.hp;
+            Game.Frames(2, KeyCode.I);
+            Assert.Equal("后撤斩", Self.atkName.Item2.Value);
+            Game.Until(() => Tar.hp != hp, 120);
+            // A skill's blow is its power times the attack level's ratio, whatever the
+            // attacker's HP damage or the defender's defence.
+            Assert.Equal((int)(DistanceLimits.SkillDataDict["后撤斩"].magicValue * DistanceLimits.AtkAniLvDmg[Self.MagicAtkLevel]), hp - Tar.hp);
+            Assert.True(SkillMod.SkillGoDict["后撤斩"].all.Any(x => x.root.gameObject.activeSelf));
+            Assert.Equal(before, Exceptions);
+        }
+
+        [Fact]
+        public void AStepIsPlayedAtTheFightersMoveSpeed()
+        {
+            StartFight("knightA0", "knightSword");
+            var before = Exceptions;
+            BtlMode.TarAi = null;
+            // With the key it faces, Space steps forward; alone, it steps back.
+            foreach (var (keys, step) in new[] { (new[] { Game.Right, KeyCode.Space }, AniTyp.StepFwd), (new[] { KeyCode.Space }, AniTyp.StepBwd) })
+            {
+                Game.Until(() => Self.canAction && Self.CurrentAnimation.typeKind == AniTyp.Idle, 300);
+                Game.Frames(2, keys);
+                Assert.Equal(step, Self.CurrentAnimation.typeKind);
+                Assert.Equal(BtlMode.SelfChr.Value.attr(Attr.MoveSpd), BtlMode.SelfChr.Value.antrData.Speed.Invoke(Self.CurrentAnimation.mainClip), 4);
+            }
+            Assert.Equal(before, Exceptions);
         }
 
         [Fact]
