@@ -245,6 +245,22 @@ namespace Pumpkin.Tests
         }
 
         [Fact]
+        public void AToughBodyKnockedOffBalanceInItsToughWindowAwakensWithItsToughnessSkill()
+        {
+            StartFight("knightA0", "knightSword");
+            var before = Exceptions;
+            BtlMode.TarAi = null;
+            // The body's tough roll came up and its balance is broken.
+            Self.toughTime = FSharpOption<float>.Some(Time.time);
+            Self.bal = 0;
+            Self.stunTime = Time.time + DistanceLimits.Params[5];
+            Game.Frames(2);
+            Assert.Equal("坚韧", Self.atkName.Item2.Value);
+            Assert.Equal((int)BtlMode.SelfChr.Value.attr(Attr.BalMax), Self.BalCount);
+            Assert.Equal(before, Exceptions);
+        }
+
+        [Fact]
         public void AStepIsPlayedAtTheFightersMoveSpeed()
         {
             StartFight("knightA0", "knightSword");
