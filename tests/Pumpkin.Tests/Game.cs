@@ -92,6 +92,7 @@ namespace Pumpkin.Tests
                 var go = Child(parent, "_" + part).gameObject;
                 go.AddComponent<Text>();
                 go.AddComponent<Image>();
+                go.AddComponent<Outline>();
                 // The attack pictures are drawn into the rawImg part.
                 if (part == "rawImg") go.AddComponent<RawImage>();
                 if (lists.TryGetValue(part, out var count))
