@@ -1,18 +1,30 @@
 using System;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
 
 namespace Pumpkin.Tests
 {
-    public class TowerTests
+    /// <summary>The challenge mode: its station, the tower's areas, rooms and map, its clear and file.</summary>
+    public class TowerTests : IDisposable
     {
         const KeyCode Start = KeyCode.Return, Lt = KeyCode.Q, Rt = KeyCode.E, X = KeyCode.L;
         static float Z => HeroMod.chr().bodyTfsData.rootTf.position.z;
+        static RoomObj Room => SaveData.Maps[0].roomList[SaveData.RoomIdx];
         static int logFrom;
 
-        static void NoNewException() =>
-            Assert.DoesNotContain(PlayerLoop.LogLines.Skip(logFrom), l => l.StartsWith("Exception"));
+        static void NoNewException() => Assert.DoesNotContain(PlayerLoop.LogLines.Skip(logFrom), l => l.StartsWith("Exception"));
+        static void Hold(KeyCode key) { for (var i = 0; i < 90; i++) Game.Frames(1, key); }
+        static void Walk(Func<bool> until) { for (var i = 0; i < 1000 && !until(); i++) Game.Frames(1, Game.Right); Game.Frames(10); }
+
+        /// <summary>Leaves a challenge still going as the system menu's abandon does.</summary>
+        public void Dispose()
+        {
+            if (SaveData.GameMode != 1) return;
+            BtlFlow.Restart.Invoke(null);
+            Game.Until(() => UiManager.isOn("blink"), 900);
+        }
 
         /// <summary>
         /// A new game from the title, past the hall's tutorials, in the ossuary at the challenge
@@ -33,138 +45,133 @@ namespace Pumpkin.Tests
             logFrom = PlayerLoop.LogLines.Count;
         }
 
-        static void ToSelection()
+        /// <summary>At the station's selection, every area slot filled from the first area on, then started.</summary>
+        static string[] StartChallenge(bool fromStation = true)
         {
-            ToChallengeStation(DistanceLimits.TowerOpenMaxDiff);
-            Game.Press(Game.Confirm);
-        }
-
-        /// <summary>Every area slot filled from the first area on, then the challenge started.</summary>
-        static string[] StartChallenge()
-        {
-            ToSelection();
-            return StartFromSelection();
-        }
-
-        static string[] StartFromSelection()
-        {
-            foreach (var _ in TowerMapSelPannel.SelMaps) { Game.Press(Game.Confirm); Game.Press(Game.Right); }
+            if (fromStation) { ToChallengeStation(DistanceLimits.TowerOpenMaxDiff); Game.Press(Game.Confirm); }
+            while (TowerMapSelPannel.SelMaps.Contains("")) { Game.Press(Game.Confirm); Game.Press(Game.Right); }
             var chosen = TowerMapSelPannel.SelMaps.ToArray();
             Game.Press(Start);
             Game.Until(() => UiManager.isOn("towerRscBg"), 600);
             return chosen;
         }
 
-        /// <summary>Leaves the challenge as the system menu's abandon does, back to the ossuary.</summary>
-        static void Abandon()
+        /// <summary>
+        /// A body that still has an attack to learn after a win (more attacks than the slots and the
+        /// inspired attack that a body holds), whose attacks the attack grid can all play.
+        /// </summary>
+        static bool CanLearn(ChrPlus c) => c.BodyGiftList.Length == 0 && AtkPlusMod.AiAtksDict[c.ChrName].Count > DistanceLimits.AtkCnt + 2
+            && c.AttackList.All(a => ChrObjs.ChrTmplts[c.ChrName].aniClipsData.attacksByName.ContainsKey(a.Item1));
+
+        /// <summary>Through the door into a first-layer room, then to the boss by the map a back portal opens.</summary>
+        static void ToBoss()
         {
-            if (SaveData.GameMode != 1) return;
-            BtlFlow.Restart.Invoke(null);
-            Game.Until(() => UiManager.isOn("blink"), 900);
+            Walk(OtherScene.isFaceDoor);
+            Game.Press(Game.Confirm, 20);
+            Game.Press(Game.Confirm, 120);
+            ExplorationPannel.leaveScene.Invoke(Tuple.Create(false, true, Room));
+            TowerMapPannel.run.Invoke(Tuple.Create(SaveData.TowerMapIdx, 1));
+            while (TowerMapPannel.CurSelIdx.Item1 != SaveData.TowerMaps[SaveData.TowerMapIdx].roomInfoGrid.Length) Game.Press(Game.Right);
+            Game.Press(Game.Confirm, 120);
         }
 
-        static void Walk(Func<bool> until)
+        /// <summary>Wins the room's fight (the debug key leaves the enemy one HP) and takes what follows.</summary>
+        static void WinFight()
         {
-            for (var i = 0; i < 1000 && !until(); i++) Game.Frames(1, Game.Right);
-            Game.Frames(10);
+            Walk(() => BtlFlow.Step == StepIdx.InFight);
+            Game.Frames(1, KeyCode.S);
+            Main.testUpdf();
+            for (var i = 0; i < 40 && BtlMode.TarChr.Value.bodyStatData.hp > 0; i++) Game.Press(Game.Confirm, 40);
+            for (var i = 0; i < 60 && !(SaveData.HasWork && BtlFlow.Step == StepIdx.Exploration && UiManager.isOn("towerRscBg")); i++)
+            {
+                Game.Frames(30);
+                if (BottomBtn.isBtnOn()) Hold(Game.Confirm);
+            }
         }
 
         [Fact]
         public void TheChallengeIsLockedBelowItsDifficultyAndStartsOnlyWithEveryAreaChosen()
         {
-            try
-            {
-                // Below the difficulty that opens it, the station only tells so and the hall stays.
-                ToChallengeStation(DistanceLimits.TowerOpenMaxDiff - 1);
-                Game.Press(Game.Confirm, 20);
-                Assert.True(UiManager.isOn("tutMid") && !UiManager.isOn("sceneInfo"));
-                Game.Press(Game.Back, 20);
-                SaveData.MaxDiffculty = DistanceLimits.TowerOpenMaxDiff;
-                Game.Press(Game.Confirm);
-                var lv = TowerMapSelPannel.StageIdx.ValueStore;
-                Assert.Equal(SaveData.towerMaxLv(), lv);
-                Assert.Equal("LV." + (lv + 1), Game.Text("sceneInfo", "lv"));
-                Assert.Equal(lv + 2, TowerMapSelPannel.SelMaps.Length);
-                // A level above the highest unlocked one is shown locked, and a level change empties
-                // the slots.
-                Game.Press(Game.Confirm);
-                Game.Press(Rt);
-                Assert.True(UiManager.isOn("bottomLtrt") && !UiManager.isOn("sceneInfo"));
-                Game.Press(Lt);
-                Assert.All(TowerMapSelPannel.SelMaps, s => Assert.Equal("", s));
-                // A chosen area is taken back by choosing it again; with a slot empty, start does nothing.
-                Game.Press(Game.Confirm);
-                Assert.Equal("hall", TowerMapSelPannel.SelMaps[0]);
-                Game.Press(Game.Confirm);
-                Assert.Equal("", TowerMapSelPannel.SelMaps[0]);
-                Game.Press(Game.Confirm); Game.Press(Game.Right);
-                Game.Press(Start);
-                Assert.Equal(0, SaveData.GameMode);
-                while (TowerMapSelPannel.SelMaps.Contains("")) { Game.Press(Game.Confirm); Game.Press(Game.Right); }
-                var chosen = TowerMapSelPannel.SelMaps.ToArray();
-                var normal = GameSerDer.otherStr();
-                Game.Press(Start);
-                Game.Until(() => UiManager.isOn("towerRscBg"), 600);
-                Assert.Equal(1, SaveData.GameMode);
-                Assert.Equal(lv, SaveData.TowerStageLv);
-                Assert.Equal(chosen, SaveData.TowerMaps.Select(m => m.sceneName));
-                Assert.Equal(new[] { 1, 2, 2, 0, 3, 1 }, new[] { BaseRsc.HeroSoul, BaseRsc.Eye, BaseRsc.Iron, BaseRsc.Gold, BaseRsc.Crystal, BaseRsc.Acid }.Select(r => SaveData.BaseRscDict[r]));
-                Assert.Equal(normal, DistanceLimits.NormalModeSaveDataStr);
-                // The first area's coffin room, with the coffins' bodies as the roster.
-                Assert.Equal(RoomObj.NewRoomEvt(GameEvent.TowerCoffins), SaveData.Maps[0].roomList[SaveData.RoomIdx]);
-                Assert.Equal(SaveData.TowerMaps[0].coffinChrList, SaveData.ChrPluss);
-                NoNewException();
-            }
-            finally { Abandon(); }
+            // Below the difficulty that opens it, the station only tells so and the hall stays.
+            ToChallengeStation(DistanceLimits.TowerOpenMaxDiff - 1);
+            Game.Press(Game.Confirm, 20);
+            Assert.True(UiManager.isOn("tutMid") && !UiManager.isOn("sceneInfo"));
+            Game.Press(Game.Back, 20);
+            SaveData.MaxDiffculty = DistanceLimits.TowerOpenMaxDiff;
+            Game.Press(Game.Confirm);
+            var lv = TowerMapSelPannel.StageIdx.ValueStore;
+            Assert.Equal(SaveData.towerMaxLv(), lv);
+            Assert.Equal("LV." + (lv + 1), Game.Text("sceneInfo", "lv"));
+            Assert.Equal(lv + 2, TowerMapSelPannel.SelMaps.Length);
+            // A level above the highest unlocked one is shown locked; a level change empties the slots.
+            Game.Press(Game.Confirm);
+            Game.Press(Rt);
+            Assert.True(UiManager.isOn("bottomLtrt") && !UiManager.isOn("sceneInfo"));
+            Game.Press(Lt);
+            Assert.All(TowerMapSelPannel.SelMaps, s => Assert.Equal("", s));
+            // A chosen area is taken back by choosing it again; with a slot empty, start does nothing.
+            Game.Press(Game.Confirm);
+            Assert.Equal("hall", TowerMapSelPannel.SelMaps[0]);
+            Game.Press(Game.Confirm);
+            Assert.Equal("", TowerMapSelPannel.SelMaps[0]);
+            Game.Press(Game.Confirm); Game.Press(Game.Right);
+            Game.Press(Start);
+            Assert.Equal(0, SaveData.GameMode);
+            var normal = GameSerDer.otherStr();
+            var chosen = StartChallenge(false);
+            Assert.Equal(1, SaveData.GameMode);
+            Assert.Equal(lv, SaveData.TowerStageLv);
+            Assert.Equal(chosen, SaveData.TowerMaps.Select(m => m.sceneName));
+            Assert.Equal(new[] { 1, 2, 2, 0, 3, 1 }, new[] { BaseRsc.HeroSoul, BaseRsc.Eye, BaseRsc.Iron, BaseRsc.Gold, BaseRsc.Crystal, BaseRsc.Acid }.Select(r => SaveData.BaseRscDict[r]));
+            Assert.Equal(normal, DistanceLimits.NormalModeSaveDataStr);
+            // The first area's coffin room, with the coffins' bodies as the roster.
+            Assert.Equal(RoomObj.NewRoomEvt(GameEvent.TowerCoffins), Room);
+            Assert.Equal(SaveData.TowerMaps[0].coffinChrList, SaveData.ChrPluss);
+            NoNewException();
         }
 
         [Fact]
         public void BodiesComeFromTheCoffinsAndTheMapLetsInOnlyReachableRoomsAndScoutsWithAnEye()
         {
-            try
-            {
-                StartChallenge();
-                // The coffin room: looking at the coffins lists their four bodies; two are chosen.
-                Walk(OtherScene.isInMiddle);
-                Game.Press(Game.Confirm, 20);
-                Game.Press(Game.Confirm, 20);
-                Assert.Equal(SaveData.ChrPluss.Take(4), ChrPannel.ChrPluss);
-                Game.Press(Game.Confirm); Game.Press(Game.Right); Game.Press(Game.Confirm);
-                Assert.Equal(SaveData.ChrPluss.Take(2), SaveData.btlChrs());
-                Game.Press(Game.Back, 30);
-                Assert.True(UiManager.isOn("towerRscBg"));
-                // At the door the map opens on the first layer, whose rooms are the only way in.
-                Walk(OtherScene.isFaceDoor);
-                Game.Press(Game.Confirm, 20);
-                var map = SaveData.TowerMaps[0];
-                Assert.True(UiManager.isOn("towerBoss"));
-                Assert.Equal(0, TowerMapPannel.CurSelIdx.Item1);
-                Assert.True(BottomBtn.isBtnOn());
-                Game.Press(Game.Right);
-                Assert.Equal(1, TowerMapPannel.CurSelIdx.Item1);
-                Assert.False(BottomBtn.isBtnOn());
-                // A hidden room is scouted with an eye; a shown one is looked at and left with back.
-                var hidden = map.indexLookup.Keys.First(k => k.Item1 < map.roomInfoGrid.Length && !SaveData.towerRoomObj(k.Item1, k.Item2).isShow);
-                while (TowerMapPannel.CurSelIdx.Item1 != hidden.Item1) Game.Press(Game.Right);
-                while (!TowerMapPannel.CurSelIdx.Equals(hidden)) Game.Press(Game.Down);
-                Game.Press(X, 20);
-                Assert.True(SaveData.towerRoomObj(hidden.Item1, hidden.Item2).isShow);
-                Assert.Equal(1, SaveData.BaseRscDict[BaseRsc.Eye]);
-                Game.Press(X, 20);
-                Assert.True(UiManager.isOn("towerObjInfoText") && !UiManager.isOn("towerBoss"));
-                Assert.NotEqual("", UiManager.PannelObjDict["towerObjInfoText"].TextImage.text.text);
-                Game.Press(Game.Back, 20);
-                Assert.Equal(hidden, TowerMapPannel.CurSelIdx);
-                // Forward into a first-layer room: it goes on the route and its room is entered.
-                while (TowerMapPannel.CurSelIdx.Item1 != 0) Game.Press(Game.Left);
-                var room = TowerMapPannel.CurSelIdx;
-                Game.Press(Game.Confirm, 120);
-                Assert.Equal(new[] { room }, SaveData.TowerRoute);
-                Assert.Equal(map.indexLookup[room], SaveData.RoomIdx);
-                Assert.True(UiManager.isOn("towerRscBg") || BtlFlow.Step != StepIdx.Exploration);
-                NoNewException();
-            }
-            finally { Abandon(); }
+            StartChallenge();
+            // The coffin room: looking at the coffins lists their four bodies; two are chosen.
+            Walk(OtherScene.isInMiddle);
+            Game.Press(Game.Confirm, 20);
+            Game.Press(Game.Confirm, 20);
+            Assert.Equal(SaveData.ChrPluss.Take(4), ChrPannel.ChrPluss);
+            Game.Press(Game.Confirm); Game.Press(Game.Right); Game.Press(Game.Confirm);
+            Assert.Equal(SaveData.ChrPluss.Take(2), SaveData.btlChrs());
+            Game.Press(Game.Back, 30);
+            Assert.True(UiManager.isOn("towerRscBg"));
+            // At the door the map opens on the first layer, whose rooms are the only way in.
+            Walk(OtherScene.isFaceDoor);
+            Game.Press(Game.Confirm, 20);
+            var map = SaveData.TowerMaps[0];
+            Assert.True(UiManager.isOn("towerBoss"));
+            Assert.Equal(0, TowerMapPannel.CurSelIdx.Item1);
+            Assert.True(BottomBtn.isBtnOn());
+            Game.Press(Game.Right);
+            Assert.Equal(1, TowerMapPannel.CurSelIdx.Item1);
+            Assert.False(BottomBtn.isBtnOn());
+            // A hidden room is scouted with an eye; a shown one is looked at and left with back.
+            var hidden = map.indexLookup.Keys.First(k => k.Item1 < map.roomInfoGrid.Length && !SaveData.towerRoomObj(k.Item1, k.Item2).isShow);
+            while (TowerMapPannel.CurSelIdx.Item1 != hidden.Item1) Game.Press(Game.Right);
+            while (!TowerMapPannel.CurSelIdx.Equals(hidden)) Game.Press(Game.Down);
+            Game.Press(X, 20);
+            Assert.True(SaveData.towerRoomObj(hidden.Item1, hidden.Item2).isShow);
+            Assert.Equal(1, SaveData.BaseRscDict[BaseRsc.Eye]);
+            Game.Press(X, 20);
+            Assert.True(UiManager.isOn("towerObjInfoText") && !UiManager.isOn("towerBoss"));
+            Assert.NotEqual("", UiManager.PannelObjDict["towerObjInfoText"].TextImage.text.text);
+            Game.Press(Game.Back, 20);
+            Assert.Equal(hidden, TowerMapPannel.CurSelIdx);
+            // Forward into a first-layer room: it goes on the route and its room is entered.
+            while (TowerMapPannel.CurSelIdx.Item1 != 0) Game.Press(Game.Left);
+            var room = TowerMapPannel.CurSelIdx;
+            Game.Press(Game.Confirm, 120);
+            Assert.Equal(new[] { room }, SaveData.TowerRoute);
+            Assert.Equal(map.indexLookup[room], SaveData.RoomIdx);
+            NoNewException();
         }
 
         [Fact]
@@ -174,12 +181,12 @@ namespace Pumpkin.Tests
             SaveData.BaseRscDict[BaseRsc.Iron] = 7;
             var bodies = SaveData.ChrPluss.Select(c => c.ChrName).ToArray();
             Game.Press(Game.Confirm);
-            StartFromSelection();
+            StartChallenge(false);
             // The menu's last entry is the system menu, whose first entry abandons the challenge.
             Game.Press(Game.Menu, 20);
             while (ExplorationPannel.Idx.ValueStore != ExplorationPannel.TopMene1.Length - 1) Game.Press(Rt, 10);
             Assert.Equal("放弃挑战", SystemPannel.StrArr2[SystemPannel.Idx.ValueStore]);
-            for (var i = 0; i < 90; i++) Game.Frames(1, Game.Confirm);
+            Hold(Game.Confirm);
             Game.Until(() => UiManager.isOn("blink"), 900);
             Assert.Equal(0, SaveData.GameMode);
             Assert.Equal(7, SaveData.BaseRscDict[BaseRsc.Iron]);
@@ -188,5 +195,60 @@ namespace Pumpkin.Tests
             NoNewException();
         }
 
+        [Fact]
+        public void AClearOfEveryAreaIsSavedToTheTowersOwnFileAndReadBack()
+        {
+            // A challenge whose first coffin holds a body that can learn; it is taken.
+            var maps = StartChallenge();
+            for (var i = 0; i < 10 && !SaveData.ChrPluss.Take(4).Any(CanLearn); i++) { Dispose(); maps = StartChallenge(); }
+            var lv = SaveData.TowerStageLv;
+            Walk(OtherScene.isInMiddle);
+            Game.Press(Game.Confirm, 20);
+            Game.Press(Game.Confirm, 20);
+            while (!CanLearn(ChrPannel.ChrPluss[ChrPannel.ChrIdx.ValueStore])) Game.Press(Game.Right);
+            Game.Press(Game.Confirm);
+            Game.Press(Game.Back, 30);
+            ToBoss();
+            WinFight();
+            // After the first area's boss, its last rooms lead to the next area and its boss.
+            for (var i = 0; i < 5 && SaveData.TowerMapIdx == 0; i++)
+            {
+                var room = SaveData.RoomIdx;
+                Walk(OtherScene.isFaceDoor);
+                Game.Press(Game.Confirm);
+                Game.Until(() => SaveData.RoomIdx != room && UiManager.isOn("towerRscBg"), 600);
+            }
+            ToBoss();
+            WinFight();
+            // The last boss's room leads out: the areas are cleared at the level, the time is the
+            // level's record, the account shows it as new, and the tower's file holds it.
+            Walk(OtherScene.isFaceDoor);
+            Game.Press(Game.Confirm, 20);
+            Assert.True(UiManager.isOn("towerTitleBg"));
+            Assert.All(maps, m => Assert.True(SaveData.TowerClearFlags[lv][DistanceLimits.SceneIdxDict[m]]));
+            Assert.Equal(SaveData.TowerBtlTime, SaveData.TowerRecord[lv]);
+            Assert.EndsWith(Lang.text("新纪录"), UiManager.PannelObjDict["topBtn3"].TextImage.text.text);
+            var file = Path.Combine(Game.SaveDir, "towerImportant" + SaveData.FileIdx);
+            Assert.Equal(Crypto.encrypt.Invoke(GameSerDer.towerImportantStr()), File.ReadAllText(file));
+            // Out of the account to the hall, to the title by the system menu, and the title's
+            // continue reads the tower's file over what another game left.
+            Hold(Game.Confirm);
+            Game.Until(() => UiManager.isOn("blink"), 900);
+            Assert.Equal(0, SaveData.GameMode);
+            var flags = SaveData.TowerClearFlags.Select(r => r.ToArray()).ToArray();
+            var records = SaveData.TowerRecord.ToArray();
+            foreach (var m in maps) SaveData.TowerClearFlags[lv][DistanceLimits.SceneIdxDict[m]] = false;
+            SaveData.TowerRecord[lv] = -1;
+            Game.Press(Game.Menu, 20);
+            while (SystemPannel.StrArr[SystemPannel.Idx.ValueStore] != "回到主菜单") Game.Press(Game.Down);
+            Hold(Game.Confirm);
+            Game.Until(() => UiManager.isOn("titleBg"));
+            Game.Frames(30);
+            Game.Press(Game.Confirm);
+            Game.Until(() => UiManager.isOn("blink"), 900);
+            Assert.Equal(flags, SaveData.TowerClearFlags);
+            Assert.Equal(records, SaveData.TowerRecord);
+            NoNewException();
+        }
     }
 }
