@@ -353,16 +353,6 @@ namespace Pumpkin
         TeleportByPortal,
         BackSafe,
         Book,
-        Abandon,
-        BackBook,
-        BackBth,
-        BackDie,
-        BackDoor0,
-        BackSucc,
-        BackTwr,
-        Backing,
-        SaveBack,
-        Suc,
     }
 
     public enum BaseRsc
