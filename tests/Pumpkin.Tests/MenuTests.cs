@@ -292,6 +292,7 @@ namespace Pumpkin.Tests
                 Game.Press(key);
                 Assert.Equal(page + "/" + pages, Game.Text("bottomLtrt2", "text"));
             }
+            Game.Press(Game.Back);
             NoFaults();
         }
 

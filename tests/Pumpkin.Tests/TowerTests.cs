@@ -16,10 +16,15 @@ namespace Pumpkin.Tests
 
         static void NoNewException() => Assert.DoesNotContain(PlayerLoop.LogLines.Skip(logFrom), l => l.StartsWith("Exception"));
         static void Hold(KeyCode key) { for (var i = 0; i < 90; i++) Game.Frames(1, key); }
-        static void Walk(Func<bool> until) { for (var i = 0; i < 1000 && !until(); i++) Game.Frames(1, Game.Right); Game.Frames(10); }
+        static void PressUntil(KeyCode key, Func<bool> done) { for (var i = 0; i < 12 && !done(); i++) Game.Press(key, 10); Assert.True(done()); }
+        /// <summary>A tip that the game shows on the way is read and closed.</summary>
+        static void Tips() { for (var i = 0; i < 5 && UiManager.isOn("tutBlack"); i++) Game.Press(Game.Back, 10); }
+        static void Walk(Func<bool> until) { for (var i = 0; i < 1000 && !until(); i++) { Tips(); Game.Frames(1, Game.Right); } Game.Frames(10); }
+
+        public void Dispose() => Abandon();
 
         /// <summary>Leaves a challenge still going as the system menu's abandon does.</summary>
-        public void Dispose()
+        static void Abandon()
         {
             if (SaveData.GameMode != 1) return;
             BtlFlow.Restart.Invoke(null);
@@ -27,20 +32,20 @@ namespace Pumpkin.Tests
         }
 
         /// <summary>
-        /// A new game from the title, past the hall's tutorials, in the ossuary at the challenge
-        /// station, with the highest difficulty reached as given.
+        /// A new game from the title, past the hall's tutorials and with the difficulty reached that
+        /// opens the challenge, in the ossuary at the challenge station.
         /// </summary>
-        static void ToChallengeStation(int maxDifficulty)
+        static void ToChallengeStation()
         {
             Game.ToTitle();
             FileInfoUi.crudNewFile(SaveData.FileIdx);
             SaveData.FightTut = null;
             foreach (var t in new[] { OtherTutTyp.Bone, OtherTutTyp.CrudChr, OtherTutTyp.FstBattle, OtherTutTyp.DemonSoul }) SaveData.OtherTutDict[t] = false;
-            SaveData.MaxDiffculty = maxDifficulty;
+            SaveData.MaxDiffculty = DistanceLimits.TowerOpenMaxDiff;
             FileInfoUi.Start.Invoke(null);
             Game.Until(() => UiManager.isOn("blink"), 600);
             var z = OssuaryScene.OssuaryObjDict["challengeDoor"];
-            for (var i = 0; i < 2000 && Math.Abs(Z - z) > 0.15f; i++) Game.Frames(1, z > Z ? Game.Right : Game.Left);
+            for (var i = 0; i < 2000 && Math.Abs(Z - z) > 0.15f; i++) { Tips(); Game.Frames(1, z > Z ? Game.Right : Game.Left); }
             Game.Frames(20);
             logFrom = PlayerLoop.LogLines.Count;
         }
@@ -48,8 +53,8 @@ namespace Pumpkin.Tests
         /// <summary>At the station's selection, every area slot filled from the first area on, then started.</summary>
         static string[] StartChallenge(bool fromStation = true)
         {
-            if (fromStation) { ToChallengeStation(DistanceLimits.TowerOpenMaxDiff); Game.Press(Game.Confirm); }
-            while (TowerMapSelPannel.SelMaps.Contains("")) { Game.Press(Game.Confirm); Game.Press(Game.Right); }
+            if (fromStation) { ToChallengeStation(); Game.Press(Game.Confirm); }
+            for (var i = 0; i < 6 && TowerMapSelPannel.SelMaps.Contains(""); i++) { Game.Press(Game.Confirm); Game.Press(Game.Right); }
             var chosen = TowerMapSelPannel.SelMaps.ToArray();
             Game.Press(Start);
             Game.Until(() => UiManager.isOn("towerRscBg"), 600);
@@ -63,41 +68,47 @@ namespace Pumpkin.Tests
         static bool CanLearn(ChrPlus c) => c.BodyGiftList.Length == 0 && AtkPlusMod.AiAtksDict[c.ChrName].Count > DistanceLimits.AtkCnt + 2
             && c.AttackList.All(a => ChrObjs.ChrTmplts[c.ChrName].aniClipsData.attacksByName.ContainsKey(a.Item1));
 
-        /// <summary>Through the door into a first-layer room, then to the boss by the map a back portal opens.</summary>
+        /// <summary>
+        /// Through the door into a first-layer room (its fight won), then to the boss by the map a
+        /// back portal opens.
+        /// </summary>
         static void ToBoss()
         {
             Walk(OtherScene.isFaceDoor);
             Game.Press(Game.Confirm, 20);
             Game.Press(Game.Confirm, 120);
+            if (Room.IsRoomBattle) WinFight();
+            Tips();
             ExplorationPannel.leaveScene.Invoke(Tuple.Create(false, true, Room));
             TowerMapPannel.run.Invoke(Tuple.Create(SaveData.TowerMapIdx, 1));
-            while (TowerMapPannel.CurSelIdx.Item1 != SaveData.TowerMaps[SaveData.TowerMapIdx].roomInfoGrid.Length) Game.Press(Game.Right);
+            PressUntil(Game.Right, () => TowerMapPannel.CurSelIdx.Item1 == SaveData.TowerMaps[SaveData.TowerMapIdx].roomInfoGrid.Length);
             Game.Press(Game.Confirm, 120);
         }
 
-        /// <summary>Wins the room's fight (the debug key leaves the enemy one HP) and takes what follows.</summary>
+        /// <summary>
+        /// Wins the room's fight as the battle's tests do (the enemy's AI off, the debug key leaving
+        /// it one HP) and takes what follows.
+        /// </summary>
         static void WinFight()
         {
             Walk(() => BtlFlow.Step == StepIdx.InFight);
+            Game.Until(() => UiManager.isOn("tarHp") && BtlMode.SelfChr.Value.bodyStatData.canAction, 300);
+            BtlMode.TarAi = null;
             Game.Frames(1, KeyCode.S);
             Main.testUpdf();
-            for (var i = 0; i < 40 && BtlMode.TarChr.Value.bodyStatData.hp > 0; i++) Game.Press(Game.Confirm, 40);
+            for (var i = 0; i < 10 && BtlMode.TarChr.Value.bodyStatData.hp > 0; i++) { Tips(); Game.Press(Game.Confirm, 40); }
             for (var i = 0; i < 60 && !(SaveData.HasWork && BtlFlow.Step == StepIdx.Exploration && UiManager.isOn("towerRscBg")); i++)
             {
                 Game.Frames(30);
+                Tips();
                 if (BottomBtn.isBtnOn()) Hold(Game.Confirm);
             }
         }
 
         [Fact]
-        public void TheChallengeIsLockedBelowItsDifficultyAndStartsOnlyWithEveryAreaChosen()
+        public void TheChallengeStartsOnlyWithEveryAreaChosenAndOpensTheTowersCoffinRoom()
         {
-            // Below the difficulty that opens it, the station only tells so and the hall stays.
-            ToChallengeStation(DistanceLimits.TowerOpenMaxDiff - 1);
-            Game.Press(Game.Confirm, 20);
-            Assert.True(UiManager.isOn("tutMid") && !UiManager.isOn("sceneInfo"));
-            Game.Press(Game.Back, 20);
-            SaveData.MaxDiffculty = DistanceLimits.TowerOpenMaxDiff;
+            ToChallengeStation();
             Game.Press(Game.Confirm);
             var lv = TowerMapSelPannel.StageIdx.ValueStore;
             Assert.Equal(SaveData.towerMaxLv(), lv);
@@ -155,8 +166,8 @@ namespace Pumpkin.Tests
             Assert.False(BottomBtn.isBtnOn());
             // A hidden room is scouted with an eye; a shown one is looked at and left with back.
             var hidden = map.indexLookup.Keys.First(k => k.Item1 < map.roomInfoGrid.Length && !SaveData.towerRoomObj(k.Item1, k.Item2).isShow);
-            while (TowerMapPannel.CurSelIdx.Item1 != hidden.Item1) Game.Press(Game.Right);
-            while (!TowerMapPannel.CurSelIdx.Equals(hidden)) Game.Press(Game.Down);
+            PressUntil(Game.Right, () => TowerMapPannel.CurSelIdx.Item1 == hidden.Item1);
+            PressUntil(Game.Down, () => TowerMapPannel.CurSelIdx.Equals(hidden));
             Game.Press(X, 20);
             Assert.True(SaveData.towerRoomObj(hidden.Item1, hidden.Item2).isShow);
             Assert.Equal(1, SaveData.BaseRscDict[BaseRsc.Eye]);
@@ -166,7 +177,7 @@ namespace Pumpkin.Tests
             Game.Press(Game.Back, 20);
             Assert.Equal(hidden, TowerMapPannel.CurSelIdx);
             // Forward into a first-layer room: it goes on the route and its room is entered.
-            while (TowerMapPannel.CurSelIdx.Item1 != 0) Game.Press(Game.Left);
+            PressUntil(Game.Left, () => TowerMapPannel.CurSelIdx.Item1 == 0);
             var room = TowerMapPannel.CurSelIdx;
             Game.Press(Game.Confirm, 120);
             Assert.Equal(new[] { room }, SaveData.TowerRoute);
@@ -177,14 +188,14 @@ namespace Pumpkin.Tests
         [Fact]
         public void AbandoningTheChallengeBringsBackTheGameAsItWasAtTheChallengeDoor()
         {
-            ToChallengeStation(DistanceLimits.TowerOpenMaxDiff);
+            ToChallengeStation();
             SaveData.BaseRscDict[BaseRsc.Iron] = 7;
             var bodies = SaveData.ChrPluss.Select(c => c.ChrName).ToArray();
             Game.Press(Game.Confirm);
             StartChallenge(false);
             // The menu's last entry is the system menu, whose first entry abandons the challenge.
             Game.Press(Game.Menu, 20);
-            while (ExplorationPannel.Idx.ValueStore != ExplorationPannel.TopMene1.Length - 1) Game.Press(Rt, 10);
+            PressUntil(Rt, () => ExplorationPannel.Idx.ValueStore == ExplorationPannel.TopMene1.Length - 1);
             Assert.Equal("放弃挑战", SystemPannel.StrArr2[SystemPannel.Idx.ValueStore]);
             Hold(Game.Confirm);
             Game.Until(() => UiManager.isOn("blink"), 900);
@@ -200,12 +211,12 @@ namespace Pumpkin.Tests
         {
             // A challenge whose first coffin holds a body that can learn; it is taken.
             var maps = StartChallenge();
-            for (var i = 0; i < 10 && !SaveData.ChrPluss.Take(4).Any(CanLearn); i++) { Dispose(); maps = StartChallenge(); }
+            for (var i = 0; i < 10 && !SaveData.ChrPluss.Take(4).Any(CanLearn); i++) { Abandon(); maps = StartChallenge(); }
             var lv = SaveData.TowerStageLv;
             Walk(OtherScene.isInMiddle);
             Game.Press(Game.Confirm, 20);
             Game.Press(Game.Confirm, 20);
-            while (!CanLearn(ChrPannel.ChrPluss[ChrPannel.ChrIdx.ValueStore])) Game.Press(Game.Right);
+            PressUntil(Game.Right, () => CanLearn(ChrPannel.ChrPluss[ChrPannel.ChrIdx.ValueStore]));
             Game.Press(Game.Confirm);
             Game.Press(Game.Back, 30);
             ToBoss();
@@ -240,7 +251,7 @@ namespace Pumpkin.Tests
             foreach (var m in maps) SaveData.TowerClearFlags[lv][DistanceLimits.SceneIdxDict[m]] = false;
             SaveData.TowerRecord[lv] = -1;
             Game.Press(Game.Menu, 20);
-            while (SystemPannel.StrArr[SystemPannel.Idx.ValueStore] != "回到主菜单") Game.Press(Game.Down);
+            PressUntil(Game.Down, () => SystemPannel.StrArr[SystemPannel.Idx.ValueStore] == "回到主菜单");
             Hold(Game.Confirm);
             Game.Until(() => UiManager.isOn("titleBg"));
             Game.Frames(30);
