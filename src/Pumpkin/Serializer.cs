@@ -49,11 +49,11 @@ namespace Pumpkin
         /// bracketStrs with its regex and brackets fixed; takes isAddBracket, then the text.
         /// </summary>
         [Serializable]
-        internal sealed class AngleBracketSplitter : OptimizedClosures.FSharpFunc<bool, string, string[]>{
+        internal class BracketSplitter : OptimizedClosures.FSharpFunc<bool, string, string[]>{
             public Regex reg;
             public string bracket0;
             public string bracket1;
-            internal AngleBracketSplitter(Regex reg, string bracket0, string bracket1){
+            internal BracketSplitter(Regex reg, string bracket0, string bracket1){
                 this.reg = reg;
                 this.bracket0 = bracket0;
                 this.bracket1 = bracket1;
@@ -62,33 +62,14 @@ namespace Pumpkin
                 return bracketStrs(reg, bracket0, bracket1, isAddBracket, str);
             }
         }
-        [Serializable]
-        internal sealed class SquareBracketSplitter : OptimizedClosures.FSharpFunc<bool, string, string[]>{
-            public Regex reg;
-            public string bracket0;
-            public string bracket1;
-            internal SquareBracketSplitter(Regex reg, string bracket0, string bracket1){
-                this.reg = reg;
-                this.bracket0 = bracket0;
-                this.bracket1 = bracket1;
-            }
-            public override string[] Invoke(bool isAddBracket, string str){
-                return bracketStrs(reg, bracket0, bracket1, isAddBracket, str);
-            }
+        internal sealed class AngleBracketSplitter : BracketSplitter{
+            internal AngleBracketSplitter(Regex reg, string bracket0, string bracket1) : base(reg, bracket0, bracket1){}
         }
-        [Serializable]
-        internal sealed class BigBracketSplitter : OptimizedClosures.FSharpFunc<bool, string, string[]>{
-            public Regex reg;
-            public string bracket0;
-            public string bracket1;
-            internal BigBracketSplitter(Regex reg, string bracket0, string bracket1){
-                this.reg = reg;
-                this.bracket0 = bracket0;
-                this.bracket1 = bracket1;
-            }
-            public override string[] Invoke(bool isAddBracket, string str){
-                return bracketStrs(reg, bracket0, bracket1, isAddBracket, str);
-            }
+        internal sealed class SquareBracketSplitter : BracketSplitter{
+            internal SquareBracketSplitter(Regex reg, string bracket0, string bracket1) : base(reg, bracket0, bracket1){}
+        }
+        internal sealed class BigBracketSplitter : BracketSplitter{
+            internal BigBracketSplitter(Regex reg, string bracket0, string bracket1) : base(reg, bracket0, bracket1){}
         }
 
         /// <summary>
