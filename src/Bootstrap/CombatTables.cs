@@ -152,11 +152,11 @@ namespace Bootstrap {
 			Pumpkin.Utils.toArray<Tuple<Pumpkin.Attr,Tuple<float,float>>>().Invoke(
 			    Microsoft.FSharp.Collections.SeqModule.Map(new Pumpkin.ChrDataMod.MakeRangeDiffFunc(), Pumpkin.ChrDataMod.ChrValueDict)));
 
-	    // One row for each character the rosters name: the scenes' own, the free ones, the hidden
-	    // ones, the bosses, the last hall's goat and the demon; any other name reads knightA0's row. Nothing
-	    // sets them apart, so every row is the plainest: each attribute in the middle of its range,
-	    // one kill worth the first level's experience, no element, a sword in the right hand only,
-	    // the room's own least distance, heavy armour and its steps, and the default AI.
+	    // One row for each character the rosters name: the scenes' own, the free ones, the hidden ones,
+	    // the bosses, the last hall's goat and the demon; any other name reads knightA0's row. Nothing
+	    // sets them apart, so every row is the plainest: each attribute in the middle of its range, one
+	    // kill worth the first level's experience, no element, a sword in the right hand only, the room's
+	    // own least distance, heavy armour and its steps, and the default AI.
 	    string[] names = {
 		"knightSpear", "knightSword", "darkKnight", "crossSpear", "zombieHammer", "prisonerKnight", "axeMan", "tunic",
 		"mageKnight0", "rapier", "joker", "mageKnight1", "robber", "graveyardKeeper", "thirdKnight", "hunter",
