@@ -153,15 +153,15 @@ namespace Bootstrap {
 			    Microsoft.FSharp.Collections.SeqModule.Map(new Pumpkin.ChrDataMod.MakeRangeDiffFunc(), Pumpkin.ChrDataMod.ChrValueDict)));
 
 	    // One row for each character the rosters name: the scenes' own, the free ones, the hidden ones,
-	    // the bosses, the last hall's goat and the demon; any other name reads knightA0's row. Nothing
-	    // sets them apart, so every row is the plainest: each attribute in the middle of its range, one
-	    // kill worth the first level's experience, no element, a sword in the right hand only, the room's
-	    // own least distance, heavy armour and its steps, and the default AI.
+	    // the bosses, the last hall's goat, the demon and the gold men; any other name reads knightA0's
+	    // row. Nothing sets them apart, so every row is the plainest: each attribute in the middle of its
+	    // range, one kill worth the first level's experience, no element, a sword in the right hand only,
+	    // the room's own least distance, heavy armour and its steps, and the default AI.
 	    string[] names = {
 		"knightSpear", "knightSword", "darkKnight", "crossSpear", "zombieHammer", "prisonerKnight", "axeMan", "tunic",
 		"mageKnight0", "rapier", "joker", "mageKnight1", "robber", "graveyardKeeper", "thirdKnight", "hunter",
 		"heavyKnight", "nun", "inquisitor", "paladin1", "knightA0", "scout", "plague", "wandering",
-		"ass1", "assLeader", "mummy", "mummy2", "scout2", "knightA1", "superHammer", "viking", "graveyardKeeper2", "nun2", "goat", "demon" };
+		"ass1", "assLeader", "mummy", "mummy2", "scout2", "knightA1", "superHammer", "viking", "graveyardKeeper2", "nun2", "goat", "demon", "gold0", "gold1" };
 	    Tuple<Pumpkin.Attr, int>[] middle = System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Select(AttrRanges.Keys, a => Tuple.Create(a, 50)));
 	    CharacterBases = CreateDictionary(System.Linq.Enumerable.Select(names, x =>
 		Pumpkin.ChrDataMod.chrBaseKeyValue(x, middle, 80, "", "heavy", "0,0", "", 1.2f, (int)Pumpkin.ChrBase.Armor.Heavy, "sword", "sword")));
