@@ -97,6 +97,14 @@ namespace Bootstrap {
 			new Tuple<string,Pumpkin.Element[],Pumpkin.Element[]>("mummy", new[]{Pumpkin.Element.Crazy}, new[]{Pumpkin.Element.Crazy}),
 			new Tuple<string,Pumpkin.Element[],Pumpkin.Element[]>("ass1", Ele0, Ele0),
 			new Tuple<string,Pumpkin.Element[],Pumpkin.Element[]>("assLeader", Ele0, Ele0),
+			// The scenes' characters that join from the fourth difficulty, as the rosters have
+			// them, take the plainest row.
+			new Tuple<string,Pumpkin.Element[],Pumpkin.Element[]>("darkKnight", Ele0, Ele0),
+			new Tuple<string,Pumpkin.Element[],Pumpkin.Element[]>("axeMan", Ele0, Ele0),
+			new Tuple<string,Pumpkin.Element[],Pumpkin.Element[]>("joker", Ele0, Ele0),
+			new Tuple<string,Pumpkin.Element[],Pumpkin.Element[]>("thirdKnight", Ele0, Ele0),
+			new Tuple<string,Pumpkin.Element[],Pumpkin.Element[]>("hunter", Ele0, Ele0),
+			new Tuple<string,Pumpkin.Element[],Pumpkin.Element[]>("inquisitor", Ele0, Ele0),
 		    },
 		    new Pumpkin.EnemyEleBuffMod.ChrDictEntryBuilder()));
 	    
