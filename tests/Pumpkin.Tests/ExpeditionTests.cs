@@ -101,6 +101,20 @@ namespace Pumpkin.Tests
         }
 
         [Fact]
+        public void FromTheFourthDifficultyOneBattleRoomsEnemyCarriesAnElementBuff()
+        {
+            NewGame();
+            SaveData.Difficulty = DistanceLimits.Scout2Diff;
+            var mark = PlayerLoop.LogLines.Count;
+            // The area's only battle room is the one; its enemy takes an element of its row.
+            SetOut(RoomObj.NewRoomBattle("inquisitor"));
+            Assert.Equal(0, SaveData.EnemyEleBuffRoomIdx);
+            Walk(() => BtlFlow.Step == StepIdx.InFight);
+            Assert.Contains(DistanceLimits.TarChrBuff.Value, EnemyEleBuffMod.ChrDict["inquisitor"].Item1.arr);
+            NoNewException(mark);
+        }
+
+        [Fact]
         public void TheAreaSelectOpensTheBagAndWhatIsPackedLeavesTheStockWhenTheExpeditionSetsOut()
         {
             var body = NewGame();
