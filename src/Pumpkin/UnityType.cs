@@ -35,9 +35,29 @@ namespace Pumpkin
             }
         }
 
-        public Text text => _text;
+        /// <summary>
+        /// Shows the root and gives its text, as activeGo gives the object.
+        /// </summary>
+        public Text text
+        {
+            get
+            {
+                Root.SetActive(true);
+                return _text;
+            }
+        }
 
-        public Image img => _img;
+        /// <summary>
+        /// Shows the root and gives its image.
+        /// </summary>
+        public Image img
+        {
+            get
+            {
+                Root.SetActive(true);
+                return _img;
+            }
+        }
     }
 
     /// <summary>

@@ -92,6 +92,14 @@ namespace Pumpkin.Tests
         }
 
         [Fact]
+        public void TheTitlesMenuEntriesShowWhatIsWrittenInThem()
+        {
+            Game.ToTitle();
+            var screen = UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Text>().Select(t => t.text).ToArray();
+            Assert.All(Texts(TitlePannel.strs()), entry => Assert.Contains(entry, screen));
+        }
+
+        [Fact]
         public void NewGameAtTheTitleWritesTheSlotAndStartsTheFirstBattleTutorial()
         {
             Game.ToTitle();
