@@ -1,6 +1,7 @@
-// Does the engine's part for the game, in place of the Unity player: the scene's named roots (the
-// scene itself is not here, so they are blank placeholders unless a Canvas is given), the functions
-// that the engine's side of the game hands in through CSharpFunc, and the start component.
+// Does the engine's part for the game, in place of the Unity player: the scene's named objects (the
+// scene itself is not here, so they are blank placeholders: the Canvas as Scene.txt lists it, and
+// the other roots), the functions that the engine's side of the game hands in through CSharpFunc,
+// and the start component.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -8,15 +9,16 @@ using System.Linq;
 using Microsoft.FSharp.Core;
 using Pumpkin;
 using UnityEngine;
+using UnityEngine.UI;
 
 public static class Host
 {
     /// <summary>Makes the scene and adds the start component; the first frame starts the game.</summary>
-    public static Entry Start(GameObject canvas = null, bool isTrailer = false)
+    public static Entry Start(bool isTrailer = false)
     {
         // The saves go to the documents folder, which .NET gives only where it exists.
         Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "Documents"));
-        if (canvas == null) PlayerLoop.CreatePlaceholder("Canvas");
+        BuildCanvas(File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "Scene.txt")));
         foreach (var name in new[] { "Canvas2", "__Cam", "__UiCam", "__UiImg" }) PlayerLoop.CreatePlaceholder(name);
         var camera = new GameObject("Camera");
         camera.AddComponent<Camera>();
@@ -39,11 +41,85 @@ public static class Host
         // A sound's clips: those of the audio sources it holds.
         CSharpFunc.audioClips = FSharpFunc<GameObject, AudioClip[]>.FromConverter(go =>
             Array.ConvertAll(go.GetComponentsInChildren<AudioSource>(true), src => src.clip));
+        // A centre text: written into the object's Text, its own or the first under it.
+        CSharpFunc.setCenterText = FSharpFunc<Tuple<GameObject, string>, Unit>.FromConverter(x =>
+        {
+            x.Item1.GetComponentInChildren<Text>(true).text = x.Item2;
+            return null;
+        });
         var entry = new GameObject("Main").AddComponent<Entry>();
         entry.isTrailer = isTrailer;
         entry.uiSfx = PlayerLoop.CreatePlaceholder("UiSfx");
         entry.heartBeat = PlayerLoop.CreatePlaceholder("HeartBeat");
         return entry;
+    }
+
+    /// <summary>
+    /// The Canvas with the panels and grids that the code opens by name, their named parts and
+    /// the lookup tables, as Scene.txt lists them.
+    /// </summary>
+    static GameObject BuildCanvas(string[] lines)
+    {
+        string[] List(string head) => lines.First(l => l.StartsWith(head + ":")).Substring(head.Length + 1).Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(n => n == "\"\"" ? "" : n).ToArray();
+        var parts = List("parts");
+        lists = List("lists").Select(l => l.Split(':')).ToDictionary(l => l[0], l => int.Parse(l[1]));
+        var canvas = new GameObject("Canvas");
+        canvas.AddComponent<CanvasScaler>();
+        var panels = Child(canvas.transform, "_panels");
+        foreach (var name in List("panels")) AddParts(Child(panels, name), parts);
+        var grids = Child(canvas.transform, "_grids");
+        foreach (var line in List("grids"))
+        {
+            var name = line.Split(':');
+            var grid = Child(grids, "GRID_" + name[0]);
+            grid.gameObject.AddComponent<GridLayoutGroup>();
+            for (var i = 0; i < (name.Length > 1 ? int.Parse(name[1]) : 20); i++) AddParts(Child(grid, "entry" + i), parts);
+        }
+        foreach (var name in List("rscGrids"))
+        {
+            var grid = Child(grids, "GRID_" + name);
+            foreach (var rscName in Enum.GetNames(typeof(BaseRsc))) AddParts(Child(grid, rscName), parts);
+        }
+        var sprites = Child(canvas.transform, "DICT_SPRITE");
+        foreach (var name in List("sprites")) Child(sprites, name);
+        var other = Child(canvas.transform, "DICT_OTHER");
+        var book = Child(other, "book");
+        for (var i = 0; i < int.Parse(List("books")[0]); i++) Child(book, i.ToString()).gameObject.AddComponent<Image>();
+        var colors = List("colors");
+        var color = Child(other, "color");
+        for (var i = 0; i < colors.Length; i++) Child(color, colors[i]).gameObject.AddComponent<Image>().color = new Color(i / (float)colors.Length, 0.5f, 1f);
+        var rsc = Child(other, "rsc");
+        foreach (var name in Enum.GetNames(typeof(BaseRsc))) Child(rsc, name).gameObject.AddComponent<Image>();
+        Child(other, "inputStr");
+        foreach (var o in List("offsets").Select(o => o.Split(':')))
+            Child(canvas.transform, "_" + string.Concat(Enumerable.Range(0, int.Parse(o[1])).Select(i => "<a," + i + ">")) + o[0]);
+        return canvas;
+    }
+
+    static System.Collections.Generic.Dictionary<string, int> lists;
+
+    static void AddParts(Transform parent, string[] parts)
+    {
+        parent.gameObject.AddComponent<Image>();
+        parent.gameObject.AddComponent<Text>();
+        foreach (var part in parts)
+        {
+            var go = Child(parent, "_" + part).gameObject;
+            go.AddComponent<Text>();
+            go.AddComponent<Image>();
+            go.AddComponent<Outline>();
+            // The attack pictures are drawn into the rawImg part.
+            if (part == "rawImg") go.AddComponent<RawImage>();
+            if (lists.TryGetValue(part, out var count))
+                for (var i = 0; i < count; i++) Child(go.transform, i.ToString()).gameObject.AddComponent<Image>().gameObject.AddComponent<Text>();
+        }
+    }
+
+    static Transform Child(Transform parent, string name)
+    {
+        var go = new GameObject(name, typeof(RectTransform));
+        go.transform.SetParent(parent);
+        return go.transform;
     }
 
     /// <summary>

@@ -11,8 +11,8 @@ using Xunit;
 namespace Pumpkin.Tests
 {
     /// <summary>
-    /// The game as the tests run it: data files and saves in a temporary folder, the host's scene
-    /// with a Canvas built from Scene.txt, and frames fed with keys. The
+    /// The game as the tests run it: data files and saves in a temporary folder, the host's scene,
+    /// and frames fed with keys. The
     /// game keeps its state in statics, so it boots once per test run and every test goes on from
     /// where the last one left it, setting up what it needs through the game's own flows.
     /// </summary>
@@ -39,72 +39,8 @@ namespace Pumpkin.Tests
             }
             Environment.SetEnvironmentVariable("PUMPKIN_STREAMING_ASSETS", assets);
             Environment.SetEnvironmentVariable("HOME", Temp);
-            Host.Start(BuildCanvas(File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "Scene.txt"))));
+            Host.Start();
             Until(() => UiManager.isOn("startStory"), 600);
-        }
-
-        static GameObject BuildCanvas(string[] lines)
-        {
-            string[] List(string head) => lines.First(l => l.StartsWith(head + ":")).Substring(head.Length + 1).Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(n => n == "\"\"" ? "" : n).ToArray();
-            var parts = List("parts");
-            lists = List("lists").Select(l => l.Split(':')).ToDictionary(l => l[0], l => int.Parse(l[1]));
-            var canvas = new GameObject("Canvas");
-            canvas.AddComponent<CanvasScaler>();
-            var panels = Child(canvas.transform, "_panels");
-            foreach (var name in List("panels")) AddParts(Child(panels, name), parts);
-            var grids = Child(canvas.transform, "_grids");
-            foreach (var line in List("grids"))
-            {
-                var name = line.Split(':');
-                var grid = Child(grids, "GRID_" + name[0]);
-                grid.gameObject.AddComponent<GridLayoutGroup>();
-                for (var i = 0; i < (name.Length > 1 ? int.Parse(name[1]) : 20); i++) AddParts(Child(grid, "entry" + i), parts);
-            }
-            foreach (var name in List("rscGrids"))
-            {
-                var grid = Child(grids, "GRID_" + name);
-                foreach (var rscName in Enum.GetNames(typeof(BaseRsc))) AddParts(Child(grid, rscName), parts);
-            }
-            var sprites = Child(canvas.transform, "DICT_SPRITE");
-            foreach (var name in List("sprites")) Child(sprites, name);
-            var other = Child(canvas.transform, "DICT_OTHER");
-            var book = Child(other, "book");
-            for (var i = 0; i < int.Parse(List("books")[0]); i++) Child(book, i.ToString()).gameObject.AddComponent<Image>();
-            var colors = List("colors");
-            var color = Child(other, "color");
-            for (var i = 0; i < colors.Length; i++) Child(color, colors[i]).gameObject.AddComponent<Image>().color = new Color(i / (float)colors.Length, 0.5f, 1f);
-            var rsc = Child(other, "rsc");
-            foreach (var name in Enum.GetNames(typeof(BaseRsc))) Child(rsc, name).gameObject.AddComponent<Image>();
-            Child(other, "inputStr");
-            foreach (var o in List("offsets").Select(o => o.Split(':')))
-                Child(canvas.transform, "_" + string.Concat(Enumerable.Range(0, int.Parse(o[1])).Select(i => "<a," + i + ">")) + o[0]);
-            return canvas;
-        }
-
-        static System.Collections.Generic.Dictionary<string, int> lists;
-
-        static void AddParts(Transform parent, string[] parts)
-        {
-            parent.gameObject.AddComponent<Image>();
-            parent.gameObject.AddComponent<Text>();
-            foreach (var part in parts)
-            {
-                var go = Child(parent, "_" + part).gameObject;
-                go.AddComponent<Text>();
-                go.AddComponent<Image>();
-                go.AddComponent<Outline>();
-                // The attack pictures are drawn into the rawImg part.
-                if (part == "rawImg") go.AddComponent<RawImage>();
-                if (lists.TryGetValue(part, out var count))
-                    for (var i = 0; i < count; i++) Child(go.transform, i.ToString()).gameObject.AddComponent<Image>().gameObject.AddComponent<Text>();
-            }
-        }
-
-        static Transform Child(Transform parent, string name)
-        {
-            var go = new GameObject(name, typeof(RectTransform));
-            go.transform.SetParent(parent);
-            return go.transform;
         }
 
         /// <summary>Runs frames, holding the keys in the first one.</summary>
