@@ -95,6 +95,28 @@ namespace Pumpkin.Tests
             Assert.Equal(before, Exceptions);
         }
 
+        [Fact]
+        public void ASidestepAsTheStabComesSlipsItAndOnePressedAsItLandsIsTooLate()
+        {
+            StartFight("knightA0", "knightSword");
+            var before = Exceptions;
+            // Pressed as the enemy's stab comes, the step is out of its way for the whole check.
+            WaitForEnemyBlow(0.22f);
+            var hp = Self.hp;
+            var blow = Tar.CurrentAnimation;
+            Game.Frames(2, KeyCode.U);
+            Assert.Contains(Self.CurrentAnimation.typeKind, new[] { AniTyp.StepLeft, AniTyp.StepRight });
+            Game.Until(() => Tar.CurrentAnimation != blow || Tar.ProgressValue > 0.5f, 120);
+            Assert.Equal(hp, Self.hp);
+            // Pressed a frame before the next blow lands, the step has not started when it does.
+            Game.Until(() => Tar.CurrentAnimation.typeKind != AniTyp.Atk, 300);
+            WaitForEnemyBlow(0.27f);
+            hp = Self.hp;
+            Game.Frames(3, KeyCode.U);
+            Assert.True(Self.hp < hp);
+            Assert.Equal(before, Exceptions);
+        }
+
         /// <summary>Neither fighter busy, and the enemy's AI past its opening wait.</summary>
         static bool EnemyIsReady() => BtlMode.TarAi.Value.fstTime <= 0f && Tar.canAction && Self.canAction
             && Tar.CurrentAnimation.typeKind != AniTyp.Atk && Tar.CurrentAnimation.typeKind != AniTyp.Parry;
