@@ -256,7 +256,7 @@ namespace Bootstrap {
         { GameEvent.Vase, new SettingValue[] { SettingValue.crudInt(100), SettingValue.crudInt(20) } }
       };
       // Blood spent to reach each level, the value at each level, and the highest level by
-      // difficulty.
+      // difficulty. 21 offerings, the altar's 3 rows of 7, in the order its rows show them.
       Func<int[], Tuple<int[], int[], int[]>> blood = xs => Tuple.Create(new int[] { 0, 10, 25, 45 }, xs, new int[] { 3, 3, 3, 3, 3, 3 });
       BloodTargetValues = new Dictionary<BloodObj, Tuple<int[], int[], int[]>> {
         { BloodObj.NewRsc(BaseRsc.Meat), blood(new int[] { 20, 25, 30, 40 }) },
@@ -264,10 +264,18 @@ namespace Bootstrap {
         { BloodObj.NewRsc(BaseRsc.Crystal), blood(new int[] { 3, 4, 5, 6 }) },
         { BloodObj.NewRsc(BaseRsc.Gold), blood(new int[] { 0, 2, 4, 6 }) },
         { BloodObj.NewRsc(BaseRsc.Potion), blood(new int[] { 0, 1, 2, 3 }) },
+        { BloodObj.NewRsc(BaseRsc.Iron), blood(new int[] { 0, 2, 4, 6 }) },
+        { BloodObj.NewRsc(BaseRsc.Herb), blood(new int[] { 0, 1, 2, 3 }) },
+        { BloodObj.NewRsc(BaseRsc.Eye), blood(new int[] { 0, 1, 2, 3 }) },
+        { BloodObj.NewRsc(BaseRsc.Stone), blood(new int[] { 0, 1, 2, 3 }) },
+        { BloodObj.NewRsc(BaseRsc.Pickaxe), blood(new int[] { 0, 1, 2, 3 }) },
+        { BloodObj.NewRsc(BaseRsc.Key), blood(new int[] { 0, 1, 2, 3 }) },
         { BloodObj.Bone, blood(new int[] { 1, 2, 3, 4 }) },
         { BloodObj.Skeleton, blood(new int[] { 1, 2, 3, 4 }) },
         { BloodObj.NewEquip(0), blood(new int[] { 1, 2, 3, 4 }) },
         { BloodObj.NewEquip(1), blood(new int[] { 0, 1, 2, 3 }) },
+        { BloodObj.NewEquip(2), blood(new int[] { 0, 1, 2, 3 }) },
+        { BloodObj.NewEquip(3), blood(new int[] { 0, 1, 2, 3 }) },
         { BloodObj.ChrCnt, blood(new int[] { 2, 3, 4, 5 }) },
         { BloodObj.Day, blood(new int[] { DistanceLimits.InitDayCntMax, 18, 21, 24 }) },
         { BloodObj.Bag, blood(new int[] { 0, 2, 4, 6 }) },

@@ -282,6 +282,41 @@ namespace Pumpkin.Tests
         }
 
         [Fact]
+        public void BloodAltarCursorReachesEachOfItsTwentyOneOfferings()
+        {
+            var log = ToHub(Seasoned);
+            WalkTo("bloodAltar");
+            Game.Press(Game.Confirm, 10);
+            var drawn = new System.Collections.Generic.Dictionary<int, string>();
+            for (var row = 0; row < 3; row++)
+            {
+                for (var col = 0; col < 7; col++)
+                {
+                    drawn[BloodAltarPannel.Idx.value] = Middle;
+                    Game.Press(Game.Right, 10);
+                }
+                Game.Press(Game.Down, 10);
+            }
+            Assert.Equal(Enumerable.Range(0, 21), drawn.Keys.OrderBy(i => i));
+            Assert.Equal(21, drawn.Values.Distinct().Count());
+            NoFaults(log);
+
+            // The last rarity of equipment, third in the third row, takes blood and keeps it in the save.
+            var rare = BloodObj.NewEquip(3);
+            foreach (var key in new[] { Game.Down, Game.Down, Game.Right, Game.Right }) Game.Press(key, 10);
+            Assert.Equal(rare, BloodAltarPannel.Keys[BloodAltarPannel.Idx.value]);
+            Hold(Game.Confirm, 60);
+            var poured = SaveData.BloodProcDict[rare];
+            Assert.True(poured > 0);
+            Assert.Equal(50 - poured, SaveData.BaseRscDict[BaseRsc.Blood]);
+            Game.Press(Game.Back, 10);
+            SaveData.BloodProcDict[rare] = 0;
+            GameIO.loadImportant(true, SaveData.FileIdx);
+            Assert.Equal(poured, SaveData.BloodProcDict[rare]);
+            NoFaults(log);
+        }
+
+        [Fact]
         public void ReadingABookTakesADayAndEndsAtTheBookshelf()
         {
             var log = ToHub(Seasoned);
