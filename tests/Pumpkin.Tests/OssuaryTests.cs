@@ -60,6 +60,19 @@ namespace Pumpkin.Tests
         static string Top => UiManager.isOn("topBtn3") ? UiManager.PannelObjDict["topBtn3"].TextImage.text.text : "";
         static string Middle => UiManager.PannelObjDict["middleText"].TextImage.text.text;
 
+        /// <summary>Holds the altar's pour on the offering selected: the blood spent is its progress, kept in the save.</summary>
+        static void PourIsSpentAndSaved(BloodObj offering)
+        {
+            Hold(Game.Confirm, 60);
+            var poured = SaveData.BloodProcDict[offering];
+            Assert.True(poured > 0);
+            Assert.Equal(50 - poured, SaveData.BaseRscDict[BaseRsc.Blood]);
+            Game.Press(Game.Back, 10);
+            SaveData.BloodProcDict[offering] = 0;
+            GameIO.loadImportant(true, SaveData.FileIdx);
+            Assert.Equal(poured, SaveData.BloodProcDict[offering]);
+        }
+
         static void NoFaults(int from) =>
             Assert.DoesNotContain(PlayerLoop.LogLines.Skip(from), l => l.StartsWith("Exception:"));
 
@@ -259,14 +272,7 @@ namespace Pumpkin.Tests
             var meat = BloodObj.NewRsc(BaseRsc.Meat);
             WalkTo("bloodAltar");
             Game.Press(Game.Confirm, 10);
-            Hold(Game.Confirm, 60);
-            var poured = SaveData.BloodProcDict[meat];
-            Assert.True(poured > 0);
-            Assert.Equal(50 - poured, SaveData.BaseRscDict[BaseRsc.Blood]);
-            Game.Press(Game.Back, 10);
-            SaveData.BloodProcDict[meat] = 0;
-            GameIO.loadImportant(true, SaveData.FileIdx);
-            Assert.Equal(poured, SaveData.BloodProcDict[meat]);
+            PourIsSpentAndSaved(meat);
 
             // One soul crystal set at the demon altar: the difficulty is saved and the run begins anew.
             WalkTo("demonMeat");
@@ -305,14 +311,7 @@ namespace Pumpkin.Tests
             var rare = BloodObj.NewEquip(3);
             foreach (var key in new[] { Game.Down, Game.Down, Game.Right, Game.Right }) Game.Press(key, 10);
             Assert.Equal(rare, BloodAltarPannel.Keys[BloodAltarPannel.Idx.value]);
-            Hold(Game.Confirm, 60);
-            var poured = SaveData.BloodProcDict[rare];
-            Assert.True(poured > 0);
-            Assert.Equal(50 - poured, SaveData.BaseRscDict[BaseRsc.Blood]);
-            Game.Press(Game.Back, 10);
-            SaveData.BloodProcDict[rare] = 0;
-            GameIO.loadImportant(true, SaveData.FileIdx);
-            Assert.Equal(poured, SaveData.BloodProcDict[rare]);
+            PourIsSpentAndSaved(rare);
             NoFaults(log);
         }
 
