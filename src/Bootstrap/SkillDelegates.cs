@@ -1476,7 +1476,7 @@ internal static class SkillDelegates
         return time > 0f;
       }
 
-      throw new Microsoft.FSharp.Core.MatchFailureException("E:\\VisualStudio\\Cyber\\Cyber\\Character.fs", 2274, 57);
+      return false;
     }
   }
 
