@@ -410,7 +410,7 @@ namespace Pumpkin
                 rollRight = true;
                 break;
             case AnimationType.RollLeft:
-                rollRight = true;
+                rollRight = false;
                 break;
             default:
                 rollRight = EnemyAI.rollDgeRight(tar);
