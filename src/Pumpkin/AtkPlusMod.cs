@@ -151,7 +151,7 @@ namespace Pumpkin
                 int qt2 = moveDiss.Length / 3;
                 float[] moveDisSec = Utils.op_DotDotGreater(3 - 1, FSharpFunc<int, float>.FromConverter(i => moveDiss[(i + 1) * qt2]));
 
-                AtkTagDict = ExtraTopLevelOperators.CreateDictionary(kyas.Select(x => {
+                AtkTagDict = ExtraTopLevelOperators.CreateDictionary(kyas.Where(x => moveDisDict.ContainsKey(x)).Select(x => {
                     List<AtkTag> tmp_2 = new List<AtkTag>();
                     float dis = moveDisDict[x];
                     // 0 is short, 2 is long. A value equal to a boundary falls in the lower band.
