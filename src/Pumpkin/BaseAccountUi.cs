@@ -77,7 +77,7 @@ namespace Pumpkin
 
             var buffText = UiTool.heroBuffStr(buff, isPositive);
 
-            UiManager.OpenPannelObj("story").TextImage.text.text = buffText;
+            UiManager.OpenPannelObj("story").TextImage.text.text = coloredEffect + Utils.NewLine + buffText;
 
             openBottomBtn(new DayCountAdvance(endf));
         }
