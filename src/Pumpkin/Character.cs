@@ -107,8 +107,8 @@ namespace Pumpkin
         /// </summary>
         public float attr(Attr x)
         {
-            // This is null when the name has no entry, and the HpDmg/BalDmg and ComboTime paths
-            // below look into it.
+            // This is null when the name has no entry, so the HpDmg/BalDmg and ComboTime paths
+            // below test for null before they look into it.
             var __atkTagSpdDict = AtkPlusMod.AtkTagSpdDict.ContainsKey(name) ? AtkPlusMod.AtkTagSpdDict[name] : null;
 
             float __atkPlusAtk = 0f;
@@ -271,7 +271,7 @@ namespace Pumpkin
                     // is None, otherwise it is 1. Combo power applies only to the player under the
                     // same condition. ComboCnt - 1 is clamped at 0, so the first hit of a combo
                     // uses comboPower(0).
-                    if ((x == Attr.HpDmg || x == Attr.BalDmg) && __atkTagSpdDict.ContainsKey(this.bodyStat.AtkNameTuple.Item1))
+                    if ((x == Attr.HpDmg || x == Attr.BalDmg) && __atkTagSpdDict != null && __atkTagSpdDict.ContainsKey(this.bodyStat.AtkNameTuple.Item1))
                     {
                         float __lvStabilityRatio;
                         if (OptionModule.IsNone(this.bodyStat.AtkNameTuple.Item2))
@@ -325,7 +325,7 @@ namespace Pumpkin
             else if (x == Attr.ComboTime)
             {
                 float __comboTime;
-                if (__atkTagSpdDict.ContainsKey(this.bodyStat.AtkNameTuple.Item1))
+                if (__atkTagSpdDict != null && __atkTagSpdDict.ContainsKey(this.bodyStat.AtkNameTuple.Item1))
                 {
                     var __tmp = __atkTagSpdDict[this.bodyStat.AtkNameTuple.Item1];
                     __comboTime = __tmp.Item3;
@@ -898,7 +898,7 @@ namespace Pumpkin
 
             // Without a skill element value, the attacker's Element attribute × equipment ×
             // normal-level ratio is used.
-            var __eleDmgTmp = __eleDmg == 0 ? atkChr.attr(Attr.Element) * DistanceLimits.equipAttr(atkChr.isPlayer, Attr.Element) * __aiStabRatio : (float)__eleDmg * __stabRatio;
+            var __eleDmgTmp = __eleDmg == 0 ? atkChr.attr(Attr.Element) * DistanceLimits.equipAttr(atkChr.isPlayer, Attr.Element) * __aiStabRatio : (float)__eleDmg;
             var ___isHolyOp = isPlayer && __eleDmgTmp > 0.01f;
             // The holy bonus needs a player defender, nonzero element damage and an attacker whose
             // base element is Holy. It grows with decomposition: DecompValue 50 and HolyDmgByDecay
