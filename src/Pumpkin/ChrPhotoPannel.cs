@@ -101,7 +101,7 @@ namespace Pumpkin
                         if (isDetail) {
                             updFlag2(isBlue, td, chrPlus);
                         } else {
-                            if (chrPlus.CrudDayCount > 0) updFlag1(isLerpGray, isBlue, td, chrPlus);
+                            if (chrPlus.CrudDayCount > 0 || chrPlus.RepairDayCount > 0) updFlag1(isLerpGray, isBlue, td, chrPlus);
                             else updFlag0(isLerpGray, isBlue, td, chrPlus);}
                     } else { }
                     var sprite = td["sprite"].img;
