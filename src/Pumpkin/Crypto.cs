@@ -122,7 +122,7 @@ namespace Pumpkin {
     }
 
     /// <summary>
-    /// Skips .manifest but keeps .meta entries. Each full path goes to baseLoad without a second
+    /// Skips .manifest and .meta entries. Each full path goes to baseLoad without a second
     /// streamingPath prefix.
     /// </summary>
     [CompilationMapping (SourceConstructFlags.Value)]
@@ -130,7 +130,7 @@ namespace Pumpkin {
       get {return
         Operators.op_ComposeRight (
           Operators.op_ComposeRight (
-            Crypto.files,
+            Crypto.noMetaFiles,
             FSharpFunc <string [], string []>.FromConverter ((string [] paths) => ArrayModule.Filter (FSharpFunc <string, bool>.FromConverter ((string x) => !Crypto.endWith (x).Invoke (".manifest")), paths))
           ),
           FSharpFunc <string [], string []>.FromConverter ((string [] paths) => ArrayModule.Map (FSharpFunc <string, string>.FromConverter ((string path) => Crypto.baseLoad (path)), paths))
