@@ -65,7 +65,7 @@ namespace Bootstrap
     internal static readonly List<Tuple<BoxObj, int>> lockerBoxObjs = GameState.PendingBoxes;
     internal static readonly Dictionary<string, bool> bossDefeatedDict = GameState.BossDefeated;
     internal static FSharpOption<Tuple<HeroBuff, bool>> heroBuffInfo = GameState.ActiveBuff;
-    internal static readonly int heroStatValue;
+    internal static int heroStatValue;
     internal static MapInfo[] maps = GameState.Maps;
     internal static TowerMap[] towerMaps = GameState.TowerMaps;
     internal static int towerMapIdx = GameState.TowerIndex;
@@ -104,7 +104,7 @@ namespace Bootstrap
     /// </summary>
     static WorthTables()
     {
-      // Mid-scale, the "average" state that draws no hero buff; nothing sets it later.
+      // Mid-scale, the "average" state that draws no hero buff, until a save sets it.
       heroStatValue = 50;
     }
   }

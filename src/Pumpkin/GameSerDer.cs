@@ -303,6 +303,7 @@ public static partial class GameSerDer
         Utils.iter<Tuple<String,bool>>().Invoke(new AddDefeatedBoss(SaveData.BossDefeatedDict)).Invoke(Serializer.DeserializeArray<Tuple<String,bool>>(strs[idx.value]));
         SaveData.HeroBuffInfo = (Serializer.DeserializerFor<FSharpOption<Tuple<HeroBuff,bool>>>().Invoke(strs[idx.value]));
         String heroStatStr = strs[idx.value];
+        SaveData.HeroStatValue = (Serializer.DeserializerFor<Int32>().Invoke(heroStatStr));
         SaveData.Maps = Utils.op_BarGreaterGreater<String,MapInfo>(Serializer.FourthSeparator.split(strs[idx.value]),new MapInfoDeserializer());
         SaveData.FightTut = (Serializer.DeserializerFor<FSharpOption<FightTutTyp>>().Invoke(strs[idx.value]));
         Utils.iter<Tuple<OtherTutTyp,bool>>().Invoke(new AddOtherTut(SaveData.OtherTutDict)).Invoke(Serializer.DeserializeArray<Tuple<OtherTutTyp,bool>>(strs[idx.value]));

@@ -693,6 +693,10 @@ namespace Pumpkin {
       {
         return WorthTables.heroStatValue;
       }
+      set
+      {
+        WorthTables.heroStatValue = value;
+      }
     }
     
     /// <summary>

@@ -192,7 +192,7 @@ namespace Pumpkin.Tests
         {
             Game.ToTitle();
             FileInfoUi.crudNewFile(2);
-            SaveData.GameTime = 4321; SaveData.MaxDiffculty = 3; SaveData.Difficulty = 2; SaveData.DayCnt = 9;
+            SaveData.GameTime = 4321; SaveData.MaxDiffculty = 3; SaveData.Difficulty = 2; SaveData.DayCnt = 9; SaveData.HeroStatValue = 85;
             OptionValue.MainVolLv = 1; OptionValue.SfxLv = 2; OptionValue.MusicLv = 3; OptionValue.VibrateLv = 4; OptionValue.FlareLv = 6;
             OptionValue.CamShakeLv = 7; OptionValue.ResolutionIdx = 2; OptionValue.SaturationLv = 8; OptionValue.MotionBlurLv = 9; OptionValue.isFull = true;
             GI.KeyInputDict[GI.InputType.Roll] = KeyCode.Z;
@@ -200,13 +200,14 @@ namespace Pumpkin.Tests
             Func<string[]> all = () => new[] { GameSerDer.importantStr(), GameSerDer.otherStr(), GameSerDer.chrRecordStr(), GameSerDer.publicStr() };
             GameIO.saveImportant(); GameIO.saveOther(); GameIO.saveChrRecord(); GameIO.savePublic();
             var written = all();
-            SaveData.GameTime = 0; SaveData.MaxDiffculty = 0; SaveData.Difficulty = 0; SaveData.DayCnt = 0;
+            SaveData.GameTime = 0; SaveData.MaxDiffculty = 0; SaveData.Difficulty = 0; SaveData.DayCnt = 0; SaveData.HeroStatValue = 0;
             foreach (var f in OptionPannel.FuncDict.Values) f.Invoke(1);
             GI.toDefault();
             GameIO.loadImportant(true, 2); GameIO.loadOther(2); GameIO.loadChrRecord(2); GameIO.loadPublic();
             Assert.Equal(written, all());
             foreach (var f in OptionPannel.StrArr.Where(OptionPannel.DefaultDict.ContainsKey)) OptionPannel.DefaultDict[f].Item2.Invoke(null);
             OptionValue.ResolutionIdx = 0; OptionValue.isFull = false;
+            SaveData.HeroStatValue = 50;
             GI.toDefault();
             GameIO.savePublic();
         }
