@@ -43,7 +43,7 @@ namespace Pumpkin {
     }
 
     public static string trueEndStr(int id) {
-      return TrueEndArr[id][OptionValue.LanguageIdxDict[OptionValue.language()]];
+      return TrueEndArr[id][OptionValue.LanguageIdxDict[OptionValue.language()] + 1];
     }
 
     public static string textCore(bool isUpper, string x) {
