@@ -761,7 +761,10 @@ namespace Pumpkin
         {
           _rArr = Utils.op_DotDotGreater<bool>(4, Fn<int, bool>(_arg5 => false));
         }
-        Utils.shuffle<bool>(_rArr);
+        if (!(mapInfoStat == 0 && (flag7 || isHall)))
+        {
+          Utils.shuffle<bool>(_rArr);
+        }
         return new MapInfo(_rArr,
           sceneName,
           num14,
