@@ -355,9 +355,11 @@ namespace Pumpkin {
           // F4, F3, F8 and F7 are exclusive: at most one of them is handled per call, checked in
           // that order.
           if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.F4)) {
-            // TarChr must hold an opponent, since .Value on an empty option throws. The same
-            // applies to both characters under F8.
-            BtlMode.TarChr.Value.bodyStatData.setHp(-1);
+            // TarChr is empty outside a battle, and .Value on an empty option throws, so it is
+            // checked first. The same applies to both characters under F8.
+            if (BtlMode.TarChr != null) {
+              BtlMode.TarChr.Value.bodyStatData.setHp(-1);
+            }
             // No-damage is cleared here because the heal below runs in this same call and would
             // otherwise put the opponent straight back to 200 hp.
             TestMenuPannel.IsNoDmg = false;
@@ -368,8 +370,12 @@ namespace Pumpkin {
           } else {
             if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.F8)) {
               Utils.dLog<string>("TarAI atk:::");
-              BtlMode.TarChr.Value.bodyStatData.setHp(1);
-              BtlMode.SelfChr.Value.bodyStatData.setHp(1);
+              if (BtlMode.TarChr != null) {
+                BtlMode.TarChr.Value.bodyStatData.setHp(1);
+              }
+              if (BtlMode.SelfChr != null) {
+                BtlMode.SelfChr.Value.bodyStatData.setHp(1);
+              }
             }
             else if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.F7)) {
               UnityEngine.UI.CanvasScaler uis = UnityEngine.GameObject.Find("Canvas").GetComponent<UnityEngine.UI.CanvasScaler>();
