@@ -342,10 +342,10 @@ namespace Pumpkin {
             }
         }
         public static void runLevel() {
-            // In GameMode 0 the DefeatMode tip must already be seen. Otherwise the Level tip must
-            // already be seen. Either way, the Level flag is the one checked and set.
+            // In GameMode 0 the DefeatMode tip must already be seen. Otherwise no earlier tip is
+            // required. Either way, the Level flag is the one checked and set.
             var dit = SaveData.GameMode == 0 ? OtherTutTyp.DefeatMode : OtherTutTyp.Level;
-            if (!SaveData.OtherTutDict[dit] && canTut(false, true, OtherTutTyp.Level)) {
+            if ((SaveData.GameMode != 0 || !SaveData.OtherTutDict[dit]) && canTut(false, true, OtherTutTyp.Level)) {
                 ready("b", true, "", new LevelNoop());
                 var te2 = ins(UiManager.OpenGridObj("account").Entries[0].Item1.go);
                 var c  = te2.transform.GetChild(0).GetComponent<RectTransform>();
