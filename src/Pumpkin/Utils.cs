@@ -140,7 +140,7 @@ namespace Pumpkin
         {
             FSharpFunc<a[], int> f(FSharpFunc<a, bool> f1) => FSharpFunc<a[], int>.FromConverter(arr =>
                 arr.Select((it, i) => new { it, i })
-                    .Where(func => f1.Invoke(func.it)).Select(func => func.i).FirstOrDefault());
+                    .Where(func => f1.Invoke(func.it)).Select(func => func.i).First());
 
             return FSharpFunc<FSharpFunc<a, bool>, FSharpFunc<a[], int>>.FromConverter(f);
         }

@@ -80,8 +80,8 @@ namespace Pumpkin
 		{
 			int[] boneDmgedLvs = DistanceLimits.BoneDmgedLvs;
 			// Position of the first threshold that is at least lv. For example, with {2, 5, 8}, lv
-			// 4 gives index 1 (gray), and any index from 3 up gives purple.
-			int index = Utils.findIndex<int>().Invoke(new uiColStr.ThresholdAtLeastPredicate(lv)).Invoke(boneDmgedLvs);
+			// 4 gives index 1 (gray), and an lv past every threshold (-1) gives purple.
+			int index = Array.FindIndex(boneDmgedLvs, new uiColStr.ThresholdAtLeastPredicate(lv).Invoke);
 			string result;
 			switch (index)
 			{
