@@ -61,8 +61,8 @@ namespace Pumpkin {
   public static class AI {
     #region Pg Property
     public static bool AtkFlag {
-      get { return Bootstrap.AiTables.Ready; }
-      set { Bootstrap.AiTables.Ready = value; }
+      get { return Bootstrap.AiTables.AtkFlag; }
+      set { Bootstrap.AiTables.AtkFlag = value; }
     }
     public static float[] Params {
       get { return Bootstrap.AiTables.Constants; }
@@ -70,10 +70,10 @@ namespace Pumpkin {
     #endregion
 
     public static ChrAiSettings DefChrAi {
-      get { return Bootstrap.AiTables.DefaultChrAi; }
+      get { return Bootstrap.AiTables.DefChrAi; }
     }
     public static ChrAiSettings AtkChrAi {
-      get { return Bootstrap.AiTables.AggressiveChrAi; }
+      get { return Bootstrap.AiTables.AtkChrAi; }
     }
 
     // A crazed fighter acts on the aggressive profile; the Rational equipment attribute moves it
@@ -107,7 +107,7 @@ namespace Pumpkin {
 
     #region Pg Property
     internal static Quaternion Rot180 {
-      get { return Bootstrap.AiTables.FlipRotation; }
+      get { return Bootstrap.AiTables.Rot180; }
     }
     #endregion
 

@@ -9,25 +9,25 @@ namespace Bootstrap
 {
     static class AiTables
     {
-        internal static bool Ready;
+        internal static bool AtkFlag;
         internal static readonly float[] Constants;
-        internal static readonly Quaternion FlipRotation;
-        internal static readonly ChrAiSettings DefaultChrAi;
-        internal static readonly ChrAiSettings AggressiveChrAi;
+        internal static readonly Quaternion Rot180;
+        internal static readonly ChrAiSettings DefChrAi;
+        internal static readonly ChrAiSettings AtkChrAi;
         internal static readonly List<Tuple<Tuple<string, FSharpOption<string>>, float, float, float, FSharpRef<int>>> AtkBufferA;
         internal static readonly List<Tuple<Tuple<string, FSharpOption<string>>, float, float, float, FSharpRef<int>>> AtkBufferB;
         internal static int SkillCounter;
         static AiTables()
         {
-            Ready = true;
+            AtkFlag = true;
             // Fifteen tuning values, read by index elsewhere; keep their order when adding
             // entries.
             Constants = new float[15] { 0.2f, 0.8f, 1.2f, 0.45f, -0.1f, 0.5f, 0.7f, 0.45f, 0.1f, 0.3f, 0.25f, 0.01f, 0.1f, 2.1f, 0.1f };
-            FlipRotation = Quaternion.Euler(0f, 180f, 0f);
+            Rot180 = Quaternion.Euler(0f, 180f, 0f);
             // The two AI profiles differ only in these arguments, so both must keep the same
             // argument order as the ChrAiSettings constructor.
-            DefaultChrAi = new ChrAiSettings(0.3f, 1f, 0.45f, 0f, 0f, 5, 6f);
-            AggressiveChrAi = new ChrAiSettings(0.5f, 1f, 0.25f, -1f, 0.3f, 15, 5f);
+            DefChrAi = new ChrAiSettings(0.3f, 1f, 0.45f, 0f, 0f, 5, 6f);
+            AtkChrAi = new ChrAiSettings(0.5f, 1f, 0.25f, -1f, 0.3f, 15, 5f);
             // Both buffers are static and shared by every caller, so whoever fills one must clear
             // it before reuse.
             AtkBufferA = new List<Tuple<Tuple<string, FSharpOption<string>>, float, float, float, FSharpRef<int>>>();
