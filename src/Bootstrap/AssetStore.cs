@@ -12,27 +12,27 @@ namespace Bootstrap
     /// </summary>
     internal static class AssetStore
     {
-        internal static AssetBundle LoadedBundle;
-        internal static GameObject RootObject;
-        internal static GameObject PropObject;
-        internal static Transform CameraTransformRef;
-        internal static readonly float[] MoveSpeedValues;
-        internal static readonly IDictionary<string, Tuple<int, Tuple<string, float, float, AniTyp>[]>> EntryTableStore;
-        internal static readonly FSharpFunc<Unit, Unit>[] SetupActions;
-        internal static readonly FSharpFunc<Unit, Unit>[] CameraActions;
-        internal static Pumpkin.Task IdleTaskA;
-        internal static Pumpkin.Task IdleTaskB;
-        internal static readonly GameObject CanvasObject;
+        internal static AssetBundle RoomBundle;
+        internal static GameObject RoomRoot;
+        internal static GameObject RoomProp;
+        internal static Transform MainCamera;
+        internal static readonly float[] Params;
+        internal static readonly IDictionary<string, Tuple<int, Tuple<string, float, float, AniTyp>[]>> DataDict;
+        internal static readonly FSharpFunc<Unit, Unit>[] InitDataFuncs;
+        internal static readonly FSharpFunc<Unit, Unit>[] InitUiFuncs;
+        internal static Pumpkin.Task FlowTask;
+        internal static Pumpkin.Task LateFlowTask;
+        internal static readonly GameObject canvas;
         internal static int SpawnCount;
 
         static AssetStore()
         {
-            LoadedBundle = null;
-            RootObject = null;
-            PropObject = null;
-            CameraTransformRef = null;
+            RoomBundle = null;
+            RoomRoot = null;
+            RoomProp = null;
+            MainCamera = null;
             // Element 0 is the camera glide speed in world units per second.
-            MoveSpeedValues = new float[] { 0.3f };
+            Params = new float[] { 0.3f };
 
             // Each row is (room name, int used as the prop asset name, four characters). The
             // characters sit in order of increasing z, about 1.1 to 1.7 units apart, from around
@@ -84,9 +84,9 @@ namespace Bootstrap
                 new Pumpkin.Trailer.TupleRegrouper());
             // The dictionary from CreateDictionary is read only, so rooms can only be added in the
             // list above.
-            EntryTableStore = ExtraTopLevelOperators.CreateDictionary<string, Tuple<int, Tuple<string, float, float, AniTyp>[]>>(regrouped);
+            DataDict = ExtraTopLevelOperators.CreateDictionary<string, Tuple<int, Tuple<string, float, float, AniTyp>[]>>(regrouped);
 
-            SetupActions = new FSharpFunc<Unit, Unit>[]
+            InitDataFuncs = new FSharpFunc<Unit, Unit>[]
             {
                 new Pumpkin.Main.AniEvtLoader(), new Pumpkin.Main.AtkVecDataLoader(), new Pumpkin.Main.AtkPlusLoader(), new Pumpkin.Main.LangInit(),
                 new Pumpkin.Main.StartStoryTextInit(), new Pumpkin.Main.FxInit(), new Pumpkin.Main.SfxInit(), new Pumpkin.Main.MusicInit(),
@@ -94,13 +94,13 @@ namespace Bootstrap
                 new Pumpkin.Main.ChrObjsInit(), new Pumpkin.Main.CheckJoystickTask(), new Pumpkin.Main.GameInputUpdateTask(), new Pumpkin.Main.ChrObjsUnload(),
                 new Pumpkin.Main.IconDifficultySetter()
             };
-            CameraActions = new FSharpFunc<Unit, Unit>[] { new Pumpkin.Main.IconInit() };
+            InitUiFuncs = new FSharpFunc<Unit, Unit>[] { new Pumpkin.Main.IconInit() };
 
-            IdleTaskA = Utils.empTask();
-            IdleTaskB = Utils.empTask();
+            FlowTask = Utils.empTask();
+            LateFlowTask = Utils.empTask();
             // Resolved once, when AssetStore is first touched. If "Canvas" is not active in the
             // scene at that moment, Find returns null and this stays null.
-            CanvasObject = GameObject.Find("Canvas");
+            canvas = GameObject.Find("Canvas");
         }
     }
 }

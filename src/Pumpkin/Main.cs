@@ -18,7 +18,7 @@ namespace Pumpkin
         {
             get
             {
-                return Bootstrap.AssetStore.SetupActions;
+                return Bootstrap.AssetStore.InitDataFuncs;
             }
         }
 
@@ -27,7 +27,7 @@ namespace Pumpkin
         {
             get
             {
-                return Bootstrap.AssetStore.CameraActions;
+                return Bootstrap.AssetStore.InitUiFuncs;
             }
         }
         
@@ -36,11 +36,11 @@ namespace Pumpkin
         {
             get
             {
-                return Bootstrap.AssetStore.IdleTaskA;
+                return Bootstrap.AssetStore.FlowTask;
             }
             set
             {
-                Bootstrap.AssetStore.IdleTaskA = value;
+                Bootstrap.AssetStore.FlowTask = value;
             }
         }
 
@@ -49,11 +49,11 @@ namespace Pumpkin
         {
             get
             {
-                return Bootstrap.AssetStore.IdleTaskB;
+                return Bootstrap.AssetStore.LateFlowTask;
             }
             set
             {
-                Bootstrap.AssetStore.IdleTaskB = value;
+                Bootstrap.AssetStore.LateFlowTask = value;
             }
         }
 
@@ -62,7 +62,7 @@ namespace Pumpkin
         {
             get
             {
-                return Bootstrap.AssetStore.CanvasObject;
+                return Bootstrap.AssetStore.canvas;
             }
         }
 

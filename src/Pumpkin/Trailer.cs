@@ -9,23 +9,23 @@ namespace Pumpkin
     {
         public static AssetBundle RoomBundle
         {
-            get { return Bootstrap.AssetStore.LoadedBundle; }
-            set { Bootstrap.AssetStore.LoadedBundle = value; }
+            get { return Bootstrap.AssetStore.RoomBundle; }
+            set { Bootstrap.AssetStore.RoomBundle = value; }
         }
         public static GameObject RoomRoot
         {
-            get { return Bootstrap.AssetStore.RootObject; }
-            set { Bootstrap.AssetStore.RootObject = value; }
+            get { return Bootstrap.AssetStore.RoomRoot; }
+            set { Bootstrap.AssetStore.RoomRoot = value; }
         }
         public static GameObject RoomProp
         {
-            get { return Bootstrap.AssetStore.PropObject; }
-            set { Bootstrap.AssetStore.PropObject = value; }
+            get { return Bootstrap.AssetStore.RoomProp; }
+            set { Bootstrap.AssetStore.RoomProp = value; }
         }
         public static Transform MainCamera
         {
-            get { return Bootstrap.AssetStore.CameraTransformRef; }
-            set { Bootstrap.AssetStore.CameraTransformRef = value; }
+            get { return Bootstrap.AssetStore.MainCamera; }
+            set { Bootstrap.AssetStore.MainCamera = value; }
         }
 
         /// <summary>
@@ -63,12 +63,12 @@ namespace Pumpkin
 
         public static float[] Params
         {
-            get { return Bootstrap.AssetStore.MoveSpeedValues; }
+            get { return Bootstrap.AssetStore.Params; }
         }
 
         public static System.Collections.Generic.IDictionary<string, Tuple<int, Tuple<string, float, float, AniTyp>[]>> DataDict
         {
-            get { return Bootstrap.AssetStore.EntryTableStore; }
+            get { return Bootstrap.AssetStore.DataDict; }
         }
 
         /// <summary>
