@@ -3,40 +3,40 @@ namespace Bootstrap
     internal static class BalanceTables
     {
         [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly global::System.Tuple<global::System.Tuple<int, float[]>, int, global::System.Tuple<int, float[]>>[] Layouts;
+        internal static readonly global::System.Tuple<global::System.Tuple<int, float[]>, int, global::System.Tuple<int, float[]>>[] ChrEquipLvs;
 
         [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly float[] Multipliers;
+        internal static readonly float[] CoffinChrVals;
 
         [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly global::System.Tuple<float, float> Ratio;
+        internal static readonly global::System.Tuple<float, float> ChrHpRge;
 
         [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly global::System.Tuple<int, int> ExpThreshold;
+        internal static readonly global::System.Tuple<int, int> ExpRge;
 
         [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly global::System.Tuple<int, int> SpawnPoint;
+        internal static readonly global::System.Tuple<int, int> DecompRge;
 
         [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly global::System.Tuple<int, int> BoneDmgLevelRange;
+        internal static readonly global::System.Tuple<int, int> BoneDmgLvRge;
 
         [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly global::Pumpkin.RoomObj[] Rewards;
+        internal static readonly global::Pumpkin.RoomObj[] TowerRscs;
 
         [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly global::Pumpkin.GameEvent[] AllEvents;
+        internal static readonly global::Pumpkin.GameEvent[] TowerEvts;
 
         [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly global::Pumpkin.GameEvent[] CoreEvents;
+        internal static readonly global::Pumpkin.GameEvent[] TowerEvtsBoss;
 
         [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         internal static readonly int PartialOpenCount;
 
         [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int EmptyCount;
+        internal static readonly int EquipmentCnt;
 
         [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int FifthOpenCount;
+        internal static readonly int HideCnt;
 
         /// <summary>
         /// The only field that is not readonly. Its value is changed from outside this class.
@@ -63,26 +63,26 @@ namespace Bootstrap
                     new global::System.Tuple<global::System.Tuple<int, float[]>, int, global::System.Tuple<int, float[]>>(new global::System.Tuple<int, float[]>(1, new float[1] { 0.5f }), 1, new global::System.Tuple<int, float[]>(0, new float[2] { 0.4f, 0.3f })),
                     new global::System.Tuple<global::System.Tuple<int, float[]>, int, global::System.Tuple<int, float[]>>(new global::System.Tuple<int, float[]>(2, new float[1] { 0.1f }), 2, new global::System.Tuple<int, float[]>(0, new float[2] { 0.4f, 0.3f }))
                 };
-            Bootstrap.BalanceTables.Layouts = objApTuples;
+            Bootstrap.BalanceTables.ChrEquipLvs = objApTuples;
             // Strength multiplier per floor. It rises from 1 to 2.5 and has the same length as
             // Layouts, so both tables must be extended together.
             float[] fpEnemyWallSnails = new float[5] { 1f, 1.5f, 1.8f, 2.1f, 2.5f };
-            Bootstrap.BalanceTables.Multipliers = fpEnemyWallSnails;
+            Bootstrap.BalanceTables.CoffinChrVals = fpEnemyWallSnails;
             global::System.Tuple<float, float> rewardApTuple = new global::System.Tuple<float, float>(0.4f, 1f);
-            Bootstrap.BalanceTables.Ratio = rewardApTuple;
+            Bootstrap.BalanceTables.ChrHpRge = rewardApTuple;
             const int num = 0;
             // The upper bound is 60% of the value foot returns for the experience table, cast
             // toward zero when the tuple is built. For example, 1000 becomes 600, and 999 becomes
             // (int)599.4 = 599.
             float num2 = global::Pumpkin.Utils.LastElement(global::Pumpkin.ChrPlus.Exps) * 0.6f;
             global::System.Tuple<int, int> tuple2 = new global::System.Tuple<int, int>(num, (int)num2);
-            Bootstrap.BalanceTables.ExpThreshold = tuple2;
+            Bootstrap.BalanceTables.ExpRge = tuple2;
             global::System.Tuple<int, int> tuple4 = new global::System.Tuple<int, int>(70, 0);
-            Bootstrap.BalanceTables.SpawnPoint = tuple4;
+            Bootstrap.BalanceTables.DecompRge = tuple4;
             // One less than the value foot returns for the damaged-level table, so this is only 0
             // or more when that value is at least 1.
             global::System.Tuple<int, int> tuple6 = new global::System.Tuple<int, int>(global::Pumpkin.Utils.LastElement(global::Pumpkin.DistanceLimits.BoneDmgedLvs) - 1, 0);
-            Bootstrap.BalanceTables.BoneDmgLevelRange = tuple6;
+            Bootstrap.BalanceTables.BoneDmgLvRge = tuple6;
             // Twelve (resource, amount) pairs, three per resource, so resources that repeat an
             // amount are weighted toward it. They are turned into room objects through
             // ResourceRoomFunc.
@@ -101,7 +101,7 @@ namespace Bootstrap
                 new global::System.Tuple<global::Pumpkin.BaseRsc, int>(global::Pumpkin.BaseRsc.Acid, 1),
                 new global::System.Tuple<global::Pumpkin.BaseRsc, int>(global::Pumpkin.BaseRsc.Acid, 2)
             }, new global::Pumpkin.TowerFunc.ResourceRoomFunc());
-            Bootstrap.BalanceTables.Rewards = enemyPack;
+            Bootstrap.BalanceTables.TowerRscs = enemyPack;
             global::Pumpkin.GameEvent[] evtPack = new global::Pumpkin.GameEvent[8]
             {
                 global::Pumpkin.GameEvent.TowerIronMaiden,
@@ -113,7 +113,7 @@ namespace Bootstrap
                 global::Pumpkin.GameEvent.Vase,
                 global::Pumpkin.GameEvent.SpaceBall
             };
-            Bootstrap.BalanceTables.AllEvents = evtPack;
+            Bootstrap.BalanceTables.TowerEvts = evtPack;
             // The same pool as AllEvents with BackPortal and SpaceBall taken out. Keep it a subset
             // when adding events.
             global::Pumpkin.GameEvent[] evt2Pack = new global::Pumpkin.GameEvent[6]
@@ -125,17 +125,17 @@ namespace Bootstrap
                 global::Pumpkin.GameEvent.Fountain,
                 global::Pumpkin.GameEvent.Vase
             };
-            Bootstrap.BalanceTables.CoreEvents = evt2Pack;
+            Bootstrap.BalanceTables.TowerEvtsBoss = evt2Pack;
             // Truncating cast: the product is rounded toward zero, so with TotalOpenCnt = 12 this
             // gives (int)4.8 = 4 rooms, and any total of 2 or less gives 0.
             Bootstrap.BalanceTables.PartialOpenCount = (int)(global::Pumpkin.TowerFunc.TotalOpenCnt * 0.4f);
             // Whatever is left after event, resource and enemy rooms are taken out of the open
             // total. It is never clamped, so it goes negative if those three counts add up to more
             // than TotalOpenCnt.
-            Bootstrap.BalanceTables.EmptyCount = global::Pumpkin.TowerFunc.TotalOpenCnt - global::Pumpkin.TowerFunc.EvtCnt - global::Pumpkin.TowerFunc.RscCnt - global::Pumpkin.TowerFunc.EnemyCnt;
+            Bootstrap.BalanceTables.EquipmentCnt = global::Pumpkin.TowerFunc.TotalOpenCnt - global::Pumpkin.TowerFunc.EvtCnt - global::Pumpkin.TowerFunc.RscCnt - global::Pumpkin.TowerFunc.EnemyCnt;
             // Same truncation as PartialOpenCount: 12 * 0.2 = 2.4 gives 2, and any total below 5
             // gives 0.
-            Bootstrap.BalanceTables.FifthOpenCount = (int)(global::Pumpkin.TowerFunc.TotalOpenCnt * 0.2f);
+            Bootstrap.BalanceTables.HideCnt = (int)(global::Pumpkin.TowerFunc.TotalOpenCnt * 0.2f);
         }
     }
 }

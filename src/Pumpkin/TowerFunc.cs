@@ -29,12 +29,12 @@ namespace Pumpkin
             return new[] { Tuple.Create(baseLv, cnt - sum) }.Concat(dia).SelectMany(x => Enumerable.Repeat(x.Item1, x.Item2)).ToArray();
         }
 
-        static public Tuple<Tuple<int, float[]>, int, Tuple<int, float[]>>[] ChrEquipLvs => Bootstrap.BalanceTables.Layouts;
-        static public float[] CoffinChrVals => Bootstrap.BalanceTables.Multipliers;
-        static public Tuple<float, float> ChrHpRge => Bootstrap.BalanceTables.Ratio;
-        static public Tuple<int, int> ExpRge => Bootstrap.BalanceTables.ExpThreshold;
-        static public Tuple<int, int> DecompRge => Bootstrap.BalanceTables.SpawnPoint;
-        static public Tuple<int, int> BoneDmgLvRge => Bootstrap.BalanceTables.BoneDmgLevelRange;
+        static public Tuple<Tuple<int, float[]>, int, Tuple<int, float[]>>[] ChrEquipLvs => Bootstrap.BalanceTables.ChrEquipLvs;
+        static public float[] CoffinChrVals => Bootstrap.BalanceTables.CoffinChrVals;
+        static public Tuple<float, float> ChrHpRge => Bootstrap.BalanceTables.ChrHpRge;
+        static public Tuple<int, int> ExpRge => Bootstrap.BalanceTables.ExpRge;
+        static public Tuple<int, int> DecompRge => Bootstrap.BalanceTables.DecompRge;
+        static public Tuple<int, int> BoneDmgLvRge => Bootstrap.BalanceTables.BoneDmgLvRge;
         static public float[] rdmValsCore(int checkCnt, int cnt, float min, float max, float sumVal)
         {
             var chkResults = Enumerable.Range(0, checkCnt).Select(_ =>
@@ -73,9 +73,9 @@ namespace Pumpkin
             }
         }
 
-        static public RoomObj[] TowerRscs => Bootstrap.BalanceTables.Rewards;
-        static public GameEvent[] TowerEvts => Bootstrap.BalanceTables.AllEvents;
-        static public GameEvent[] TowerEvtsBoss => Bootstrap.BalanceTables.CoreEvents;
+        static public RoomObj[] TowerRscs => Bootstrap.BalanceTables.TowerRscs;
+        static public GameEvent[] TowerEvts => Bootstrap.BalanceTables.TowerEvts;
+        static public GameEvent[] TowerEvtsBoss => Bootstrap.BalanceTables.TowerEvtsBoss;
 
         static public bool[] objFlags() => Enumerable.Repeat(true, OpenObjCnt).Concat(Enumerable.Repeat(false, ObjCnt - OpenObjCnt)).ToArray();
 
@@ -100,8 +100,8 @@ namespace Pumpkin
         }
 
         static public int EnemyCnt => Bootstrap.BalanceTables.PartialOpenCount;
-        static public int EquipmentCnt => Bootstrap.BalanceTables.EmptyCount;
-        static public int HideCnt => Bootstrap.BalanceTables.FifthOpenCount;
+        static public int EquipmentCnt => Bootstrap.BalanceTables.EquipmentCnt;
+        static public int HideCnt => Bootstrap.BalanceTables.HideCnt;
 
         /// <summary>
         /// Gives the columns in the next row reachable from column x, clamped at both edges. This
