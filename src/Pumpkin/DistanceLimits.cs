@@ -90,71 +90,71 @@ namespace Pumpkin
         public const float WpEqupChc = 0.3f;
         public const float PaintValue = 0f;
 
-        public static Vector3 HidePos => Bootstrap.BalanceTables2.DefaultScale;
-        public static Vector3 ChrRenderCamPos => Bootstrap.BalanceTables2.DefaultOffset;
+        public static Vector3 HidePos => Bootstrap.BalanceTables2.HidePos;
+        public static Vector3 ChrRenderCamPos => Bootstrap.BalanceTables2.ChrRenderCamPos;
         /// <summary>Damage factor by attack level.</summary>
-        public static float[] AtkAniLvDmg => Bootstrap.BalanceTables2.DamageCurve;
+        public static float[] AtkAniLvDmg => Bootstrap.BalanceTables2.AtkAniLvDmg;
         /// <summary>Map scenes in order; the last is the final hall.</summary>
-        public static string[] Scenes => Bootstrap.BalanceTables2.HeroNames;
-        public static string[] ScenesNoLast => Bootstrap.BalanceTables2.HeroTitles;
-        public static IDictionary<string, int> SceneIdxDict => Bootstrap.BalanceTables2.NameToIndex;
-        public static string[] DisableAnis => Bootstrap.BalanceTables2.ItemNames;
+        public static string[] Scenes => Bootstrap.BalanceTables2.Scenes;
+        public static string[] ScenesNoLast => Bootstrap.BalanceTables2.ScenesNoLast;
+        public static IDictionary<string, int> SceneIdxDict => Bootstrap.BalanceTables2.SceneIdxDict;
+        public static string[] DisableAnis => Bootstrap.BalanceTables2.DisableAnis;
         /// <summary>By difficulty: each scene's own characters.</summary>
-        public static IDictionary<string, string[]>[] FixChrDict => Bootstrap.BalanceTables2.StageTags;
+        public static IDictionary<string, string[]>[] FixChrDict => Bootstrap.BalanceTables2.FixChrDict;
         /// <summary>By difficulty: the chance of a hidden character and the weighted names.</summary>
-        public static Tuple<float, Tuple<string, float>[]>[] HideChrDict => Bootstrap.BalanceTables2.WaveTable;
-        public static string[][] CanCrudChrDict => Bootstrap.BalanceTables2.WaveNames;
-        public static IDictionary<string, int> GiftCntDict => Bootstrap.BalanceTables2.EnemyIndex;
-        public static string[] BossChrs => Bootstrap.BalanceTables2.BossNames;
-        public static IDictionary<string, int> BossLvDict => Bootstrap.BalanceTables2.BossIndex;
-        public static IDictionary<string, string> BossSceneDict => Bootstrap.BalanceTables2.TextLookup;
-        public static IDictionary<string, string> SceneBossDict => Bootstrap.BalanceTables2.TextFallback;
-        public static string[][] BossChrDict => Bootstrap.BalanceTables2.LocalizedLines;
-        public static IDictionary<Element, float> ElementTimeDict => Bootstrap.BalanceTables2.ElementResist;
-        public static IDictionary<Element, float> ElementRatioOnParryDict => Bootstrap.BalanceTables2.ElementDamage;
+        public static Tuple<float, Tuple<string, float>[]>[] HideChrDict => Bootstrap.BalanceTables2.HideChrDict;
+        public static string[][] CanCrudChrDict => Bootstrap.BalanceTables2.CanCrudChrDict;
+        public static IDictionary<string, int> GiftCntDict => Bootstrap.BalanceTables2.GiftCntDict;
+        public static string[] BossChrs => Bootstrap.BalanceTables2.BossChrs;
+        public static IDictionary<string, int> BossLvDict => Bootstrap.BalanceTables2.BossLvDict;
+        public static IDictionary<string, string> BossSceneDict => Bootstrap.BalanceTables2.BossSceneDict;
+        public static IDictionary<string, string> SceneBossDict => Bootstrap.BalanceTables2.SceneBossDict;
+        public static string[][] BossChrDict => Bootstrap.BalanceTables2.BossChrDict;
+        public static IDictionary<Element, float> ElementTimeDict => Bootstrap.BalanceTables2.ElementTimeDict;
+        public static IDictionary<Element, float> ElementRatioOnParryDict => Bootstrap.BalanceTables2.ElementRatioOnParryDict;
         /// <summary>Strength factor of a fighter by level.</summary>
-        public static float[] AiHpMaxRatios => Bootstrap.BalanceTables2.CritRates;
+        public static float[] AiHpMaxRatios => Bootstrap.BalanceTables2.AiHpMaxRatios;
         /// <summary>Factor of the AI's chances by difficulty.</summary>
-        public static float[] AiResisPluss => Bootstrap.BalanceTables2.CritMultipliers;
-        public static float[] HeroEnergy => Bootstrap.BalanceTables2.DodgeRates;
-        public static float[] Params => Bootstrap.BalanceTables2.BlockRates;
-        public static float[] BoneParams => Bootstrap.BalanceTables2.HitRates;
-        public static float[] EquipSkillLvChcs => Bootstrap.BalanceTables2.SkillCosts;
-        public static int[] GiftProcess => Bootstrap.BalanceTables2.GrowthSteps;
-        public static int[] BoneDmgedLvs => Bootstrap.BalanceTables2.EnemyCounts;
-        public static int[] PotionDecompDefs => Bootstrap.BalanceTables2.ElementOrder;
-        public static IDictionary<BodyGift, SettingValue> BodyGiftDict => Bootstrap.BalanceTables2.BodyRewards;
-        public static IDictionary<GameEvent, SettingValue[]> EvtDict => Bootstrap.BalanceTables2.GameEventRewards;
-        public static IDictionary<BloodObj, Tuple<int[], int[], int[]>> BloodObjDict => Bootstrap.BalanceTables2.BloodTargetValues;
-        public static IDictionary<HeroBuff, SettingValue> HeroBuffDict => Bootstrap.BalanceTables2.HeroBuffValues;
-        public static Tuple<HeroBuff, float>[] BadHeroBuffs => Bootstrap.BalanceTables2.HeroBuffPairs;
-        public static Utils.ChcsObj<HeroBuff> GoodHeroBuffs => Bootstrap.BalanceTables2.HeroBuffChoices;
-        public static IDictionary<string, SkillData> SkillDataDict => Bootstrap.BalanceTables2.SkillDataMap;
+        public static float[] AiResisPluss => Bootstrap.BalanceTables2.AiResisPluss;
+        public static float[] HeroEnergy => Bootstrap.BalanceTables2.HeroEnergy;
+        public static float[] Params => Bootstrap.BalanceTables2.Params;
+        public static float[] BoneParams => Bootstrap.BalanceTables2.BoneParams;
+        public static float[] EquipSkillLvChcs => Bootstrap.BalanceTables2.EquipSkillLvChcs;
+        public static int[] GiftProcess => Bootstrap.BalanceTables2.GiftProcess;
+        public static int[] BoneDmgedLvs => Bootstrap.BalanceTables2.BoneDmgedLvs;
+        public static int[] PotionDecompDefs => Bootstrap.BalanceTables2.PotionDecompDefs;
+        public static IDictionary<BodyGift, SettingValue> BodyGiftDict => Bootstrap.BalanceTables2.BodyGiftDict;
+        public static IDictionary<GameEvent, SettingValue[]> EvtDict => Bootstrap.BalanceTables2.EvtDict;
+        public static IDictionary<BloodObj, Tuple<int[], int[], int[]>> BloodObjDict => Bootstrap.BalanceTables2.BloodObjDict;
+        public static IDictionary<HeroBuff, SettingValue> HeroBuffDict => Bootstrap.BalanceTables2.HeroBuffDict;
+        public static Tuple<HeroBuff, float>[] BadHeroBuffs => Bootstrap.BalanceTables2.BadHeroBuffs;
+        public static Utils.ChcsObj<HeroBuff> GoodHeroBuffs => Bootstrap.BalanceTables2.GoodHeroBuffs;
+        public static IDictionary<string, SkillData> SkillDataDict => Bootstrap.BalanceTables2.SkillDataDict;
         /// <summary>The player's equipment buffs in force, summed by attribute.</summary>
-        public static Dictionary<Attr, float> EquipAttrDict => Bootstrap.BalanceTables2.AttrBase;
-        public static List<EquipPlus> EftEquips => Bootstrap.BalanceTables2.EquipList;
+        public static Dictionary<Attr, float> EquipAttrDict => Bootstrap.BalanceTables2.EquipAttrDict;
+        public static List<EquipPlus> EftEquips => Bootstrap.BalanceTables2.EftEquips;
 
-        public static bool IsShowEaEnd { get => Bootstrap.BalanceTables2.IsAutoBattle; set => Bootstrap.BalanceTables2.IsAutoBattle = value; }
-        public static bool IsShowHall2 { get => Bootstrap.BalanceTables2.IsFastMode; set => Bootstrap.BalanceTables2.IsFastMode = value; }
-        public static float BtlTime { get => Bootstrap.BalanceTables2.BaseSpeed; set => Bootstrap.BalanceTables2.BaseSpeed = value; }
-        public static float FileStartTime { get => Bootstrap.BalanceTables2.SpeedStep; set => Bootstrap.BalanceTables2.SpeedStep = value; }
-        public static int ComboCnt { get => Bootstrap.BalanceTables2.MaxLevel; set => Bootstrap.BalanceTables2.MaxLevel = value; }
-        public static int MapLv { get => Bootstrap.BalanceTables2.MinLevel; set => Bootstrap.BalanceTables2.MinLevel = value; }
-        public static int DiffLv { get => Bootstrap.BalanceTables2.StartLevel; set => Bootstrap.BalanceTables2.StartLevel = value; }
-        public static int InputTyp { get => Bootstrap.BalanceTables2.Difficulty; set => Bootstrap.BalanceTables2.Difficulty = value; }
-        public static int EquipDef { get => Bootstrap.BalanceTables2.UpgradeCost; set => Bootstrap.BalanceTables2.UpgradeCost = value; }
-        public static int EquipDefMagic { get => Bootstrap.BalanceTables2.UpgradeLimit; set => Bootstrap.BalanceTables2.UpgradeLimit = value; }
-        public static string NormalModeSaveDataStr { get => Bootstrap.BalanceTables2.DefaultName; set => Bootstrap.BalanceTables2.DefaultName = value; }
-        public static FSharpOption<Element> TarChrBuff { get => Bootstrap.BalanceTables2.OptionalElement; set => Bootstrap.BalanceTables2.OptionalElement = value; }
-        public static FSharpFunc<Unit, Unit> SetEquipAttrFunc { get => Bootstrap.BalanceTables2.PendingAction; set => Bootstrap.BalanceTables2.PendingAction = value; }
+        public static bool IsShowEaEnd { get => Bootstrap.BalanceTables2.IsShowEaEnd; set => Bootstrap.BalanceTables2.IsShowEaEnd = value; }
+        public static bool IsShowHall2 { get => Bootstrap.BalanceTables2.IsShowHall2; set => Bootstrap.BalanceTables2.IsShowHall2 = value; }
+        public static float BtlTime { get => Bootstrap.BalanceTables2.BtlTime; set => Bootstrap.BalanceTables2.BtlTime = value; }
+        public static float FileStartTime { get => Bootstrap.BalanceTables2.FileStartTime; set => Bootstrap.BalanceTables2.FileStartTime = value; }
+        public static int ComboCnt { get => Bootstrap.BalanceTables2.ComboCnt; set => Bootstrap.BalanceTables2.ComboCnt = value; }
+        public static int MapLv { get => Bootstrap.BalanceTables2.MapLv; set => Bootstrap.BalanceTables2.MapLv = value; }
+        public static int DiffLv { get => Bootstrap.BalanceTables2.DiffLv; set => Bootstrap.BalanceTables2.DiffLv = value; }
+        public static int InputTyp { get => Bootstrap.BalanceTables2.InputTyp; set => Bootstrap.BalanceTables2.InputTyp = value; }
+        public static int EquipDef { get => Bootstrap.BalanceTables2.EquipDef; set => Bootstrap.BalanceTables2.EquipDef = value; }
+        public static int EquipDefMagic { get => Bootstrap.BalanceTables2.EquipDefMagic; set => Bootstrap.BalanceTables2.EquipDefMagic = value; }
+        public static string NormalModeSaveDataStr { get => Bootstrap.BalanceTables2.NormalModeSaveDataStr; set => Bootstrap.BalanceTables2.NormalModeSaveDataStr = value; }
+        public static FSharpOption<Element> TarChrBuff { get => Bootstrap.BalanceTables2.TarChrBuff; set => Bootstrap.BalanceTables2.TarChrBuff = value; }
+        public static FSharpFunc<Unit, Unit> SetEquipAttrFunc { get => Bootstrap.BalanceTables2.SetEquipAttrFunc; set => Bootstrap.BalanceTables2.SetEquipAttrFunc = value; }
         // Test switches for the enemy's answers to attacks.
-        public static bool MustIgnoreAtk { get => Bootstrap.BalanceTables2.IsDebugMode; set => Bootstrap.BalanceTables2.IsDebugMode = value; }
-        public static bool MustRespondAtk { get => Bootstrap.BalanceTables2.IsSoundOn; set => Bootstrap.BalanceTables2.IsSoundOn = value; }
-        public static bool MustDge { get => Bootstrap.BalanceTables2.IsMusicOn; set => Bootstrap.BalanceTables2.IsMusicOn = value; }
-        public static bool MustPerfectParry { get => Bootstrap.BalanceTables2.IsVibrationOn; set => Bootstrap.BalanceTables2.IsVibrationOn = value; }
-        public static bool MustRoll { get => Bootstrap.BalanceTables2.IsHintOn; set => Bootstrap.BalanceTables2.IsHintOn = value; }
-        public static bool SpceAtk { get => Bootstrap.BalanceTables2.IsTutorialOn; set => Bootstrap.BalanceTables2.IsTutorialOn = value; }
-        public static bool IgnoreResis { get => Bootstrap.BalanceTables2.IsAdsOn; set => Bootstrap.BalanceTables2.IsAdsOn = value; }
+        public static bool MustIgnoreAtk { get => Bootstrap.BalanceTables2.MustIgnoreAtk; set => Bootstrap.BalanceTables2.MustIgnoreAtk = value; }
+        public static bool MustRespondAtk { get => Bootstrap.BalanceTables2.MustRespondAtk; set => Bootstrap.BalanceTables2.MustRespondAtk = value; }
+        public static bool MustDge { get => Bootstrap.BalanceTables2.MustDge; set => Bootstrap.BalanceTables2.MustDge = value; }
+        public static bool MustPerfectParry { get => Bootstrap.BalanceTables2.MustPerfectParry; set => Bootstrap.BalanceTables2.MustPerfectParry = value; }
+        public static bool MustRoll { get => Bootstrap.BalanceTables2.MustRoll; set => Bootstrap.BalanceTables2.MustRoll = value; }
+        public static bool SpceAtk { get => Bootstrap.BalanceTables2.SpceAtk; set => Bootstrap.BalanceTables2.SpceAtk = value; }
+        public static bool IgnoreResis { get => Bootstrap.BalanceTables2.IgnoreResis; set => Bootstrap.BalanceTables2.IgnoreResis = value; }
 
         /// <summary>
         /// The player's equipment effect on x, nothing for anyone else. Attributes that the
@@ -195,9 +195,9 @@ namespace Pumpkin
         public static bool isBoss(string name) => BossChrs.Contains(name);
         public static bool isHide(string name) => HideChrDict.Any(x => x.Item2.Any(y => string.Equals(y.Item1, name)));
         /// <summary>Characters that can appear in any scene.</summary>
-        internal static string[] FreeChrs => Bootstrap.BalanceTables2.SkillIcons;
+        internal static string[] FreeChrs => Bootstrap.BalanceTables2.FreeChrs;
         /// <summary>Free characters that appear only from difficulty 3.</summary>
-        internal static string[] FreeChrs2 => Bootstrap.BalanceTables2.StageNames;
+        internal static string[] FreeChrs2 => Bootstrap.BalanceTables2.FreeChrs2;
         public static bool isFreeChr(string name) => FreeChrs.Contains(name);
         public static bool isFreeChr2(string name) => FreeChrs2.Contains(name);
         /// <summary>A scene's own characters from the first difficulty.</summary>

@@ -17,7 +17,7 @@ namespace Pumpkin
         {
             get
             {
-                return Bootstrap.BalanceTables2.AttrWeights;
+                return Bootstrap.BalanceTables2.ValueDict;
             }
         }
 
@@ -25,7 +25,7 @@ namespace Pumpkin
         {
             get
             {
-                return Bootstrap.BalanceTables2.PrimaryAttrs;
+                return Bootstrap.BalanceTables2.AtkDmgs;
             }
         }
 
@@ -33,7 +33,7 @@ namespace Pumpkin
         {
             get
             {
-                return Bootstrap.BalanceTables2.SecondaryAttrs;
+                return Bootstrap.BalanceTables2.WeakAtkOthers;
             }
         }
 
@@ -41,7 +41,7 @@ namespace Pumpkin
         {
             get
             {
-                return Bootstrap.BalanceTables2.TertiaryAttrs;
+                return Bootstrap.BalanceTables2.AtkOthers;
             }
         }
 
@@ -49,7 +49,7 @@ namespace Pumpkin
         {
             get
             {
-                return Bootstrap.BalanceTables2.BonusAttrs;
+                return Bootstrap.BalanceTables2.AtkAll;
             }
         }
 
@@ -57,7 +57,7 @@ namespace Pumpkin
         {
             get
             {
-                return Bootstrap.BalanceTables2.PenaltyAttrs;
+                return Bootstrap.BalanceTables2.Defs;
             }
         }
 
@@ -65,7 +65,7 @@ namespace Pumpkin
         {
             get
             {
-                return Bootstrap.BalanceTables2.SetAttrs;
+                return Bootstrap.BalanceTables2.Stats;
             }
         }
 
@@ -73,7 +73,7 @@ namespace Pumpkin
         {
             get
             {
-                return Bootstrap.BalanceTables2.FocusAttrs;
+                return Bootstrap.BalanceTables2.Specs;
             }
         }
 
@@ -81,7 +81,7 @@ namespace Pumpkin
         {
             get
             {
-                return Bootstrap.BalanceTables2.ExtraAttrs;
+                return Bootstrap.BalanceTables2.Moves;
             }
         }
 
@@ -89,7 +89,7 @@ namespace Pumpkin
         {
             get
             {
-                return Bootstrap.BalanceTables2.BuffRules;
+                return Bootstrap.BalanceTables2.Arr;
             }
         }
 
@@ -97,7 +97,7 @@ namespace Pumpkin
         {
             get
             {
-                return Bootstrap.BalanceTables2.BuffTable;
+                return Bootstrap.BalanceTables2.DefEquipDict;
             }
         }
 
@@ -105,7 +105,7 @@ namespace Pumpkin
         {
             get
             {
-                return Bootstrap.BalanceTables2.BuffNames;
+                return Bootstrap.BalanceTables2.ChrNamesMul;
             }
         }
 
@@ -113,7 +113,7 @@ namespace Pumpkin
         {
             get
             {
-                return Bootstrap.BalanceTables2.BuffAliases;
+                return Bootstrap.BalanceTables2.WpInfoDict;
             }
         }
 
@@ -161,7 +161,7 @@ namespace Pumpkin
         {
             get
             {
-                return Bootstrap.BalanceTables2.EquipSlots;
+                return Bootstrap.BalanceTables2.EquipTypInfoDict;
             }
         }
 
@@ -169,7 +169,7 @@ namespace Pumpkin
         {
             get
             {
-                return Bootstrap.BalanceTables2.SlotNames;
+                return Bootstrap.BalanceTables2.OnlyLightSkillNames;
             }
         }
 
@@ -177,7 +177,7 @@ namespace Pumpkin
         {
             get
             {
-                return Bootstrap.BalanceTables2.SlotLabels;
+                return Bootstrap.BalanceTables2.OnlyHeavySkillNames;
             }
         }
 

@@ -18,7 +18,7 @@ namespace Pumpkin
         {
             get
             {
-                return Bootstrap.BalanceTables2.LevelScale;
+                return Bootstrap.BalanceTables2.MainVolumes;
             }
         }
 
@@ -26,7 +26,7 @@ namespace Pumpkin
         {
             get
             {
-                return Bootstrap.BalanceTables2.LevelBonus;
+                return Bootstrap.BalanceTables2.SfxVolumes;
             }
         }
 
@@ -34,7 +34,7 @@ namespace Pumpkin
         {
             get
             {
-                return Bootstrap.BalanceTables2.LevelCost;
+                return Bootstrap.BalanceTables2.MusicVolumes;
             }
         }
 
@@ -42,7 +42,7 @@ namespace Pumpkin
         {
             get
             {
-                return Bootstrap.BalanceTables2.LevelTime;
+                return Bootstrap.BalanceTables2.VibrateRges;
             }
         }
 
@@ -50,7 +50,7 @@ namespace Pumpkin
         {
             get
             {
-                return Bootstrap.BalanceTables2.LevelReward;
+                return Bootstrap.BalanceTables2.VibrateDurRges;
             }
         }
 
@@ -58,7 +58,7 @@ namespace Pumpkin
         {
             get
             {
-                return Bootstrap.BalanceTables2.WaveDelay;
+                return Bootstrap.BalanceTables2.CamShakeRges;
             }
         }
 
@@ -66,7 +66,7 @@ namespace Pumpkin
         {
             get
             {
-                return Bootstrap.BalanceTables2.WaveSize;
+                return Bootstrap.BalanceTables2.SaturationRges;
             }
         }
 
@@ -74,7 +74,7 @@ namespace Pumpkin
         {
             get
             {
-                return Bootstrap.BalanceTables2.WaveSpeed;
+                return Bootstrap.BalanceTables2.SaturationUiRges;
             }
         }
 
@@ -82,7 +82,7 @@ namespace Pumpkin
         {
             get
             {
-                return Bootstrap.BalanceTables2.WaveHealth;
+                return Bootstrap.BalanceTables2.FlareRges;
             }
         }
 
@@ -90,7 +90,7 @@ namespace Pumpkin
         {
             get
             {
-                return Bootstrap.BalanceTables2.WaveGold;
+                return Bootstrap.BalanceTables2.MotionBlurRges;
             }
         }
 
@@ -98,7 +98,7 @@ namespace Pumpkin
         {
             get
             {
-                return Bootstrap.BalanceTables2.ShopNames;
+                return Bootstrap.BalanceTables2.Languages;
             }
         }
 
@@ -106,7 +106,7 @@ namespace Pumpkin
         {
             get
             {
-                return Bootstrap.BalanceTables2.ShopIndex;
+                return Bootstrap.BalanceTables2.LanguageIdxDict;
             }
         }
 
@@ -114,7 +114,7 @@ namespace Pumpkin
         {
             get
             {
-                return Bootstrap.BalanceTables2.ShopPrices;
+                return Bootstrap.BalanceTables2.Resolutions;
             }
         }
 
@@ -135,11 +135,11 @@ namespace Pumpkin
         {
             get
             {
-                return Bootstrap.BalanceTables2.ScoreBase;
+                return Bootstrap.BalanceTables2.MainVolLv;
             }
             set
             {
-                Bootstrap.BalanceTables2.ScoreBase = value;
+                Bootstrap.BalanceTables2.MainVolLv = value;
             }
         }
 
@@ -147,11 +147,11 @@ namespace Pumpkin
         {
             get
             {
-                return Bootstrap.BalanceTables2.ScoreStep;
+                return Bootstrap.BalanceTables2.SfxLv;
             }
             set
             {
-                Bootstrap.BalanceTables2.ScoreStep = value;
+                Bootstrap.BalanceTables2.SfxLv = value;
             }
         }
 
@@ -159,11 +159,11 @@ namespace Pumpkin
         {
             get
             {
-                return Bootstrap.BalanceTables2.ComboLimit;
+                return Bootstrap.BalanceTables2.MusicLv;
             }
             set
             {
-                Bootstrap.BalanceTables2.ComboLimit = value;
+                Bootstrap.BalanceTables2.MusicLv = value;
             }
         }
 
@@ -171,11 +171,11 @@ namespace Pumpkin
         {
             get
             {
-                return Bootstrap.BalanceTables2.RetryLimit;
+                return Bootstrap.BalanceTables2.VibrateLv;
             }
             set
             {
-                Bootstrap.BalanceTables2.RetryLimit = value;
+                Bootstrap.BalanceTables2.VibrateLv = value;
             }
         }
 
@@ -183,11 +183,11 @@ namespace Pumpkin
         {
             get
             {
-                return Bootstrap.BalanceTables2.TimeLimit;
+                return Bootstrap.BalanceTables2.FlareLv;
             }
             set
             {
-                Bootstrap.BalanceTables2.TimeLimit = value;
+                Bootstrap.BalanceTables2.FlareLv = value;
             }
         }
 
@@ -195,11 +195,11 @@ namespace Pumpkin
         {
             get
             {
-                return Bootstrap.BalanceTables2.RewardCap;
+                return Bootstrap.BalanceTables2.MotionBlurLv;
             }
             set
             {
-                Bootstrap.BalanceTables2.RewardCap = value;
+                Bootstrap.BalanceTables2.MotionBlurLv = value;
             }
         }
 
@@ -207,11 +207,11 @@ namespace Pumpkin
         {
             get
             {
-                return Bootstrap.BalanceTables2.GoldCap;
+                return Bootstrap.BalanceTables2.SaturationLv;
             }
             set
             {
-                Bootstrap.BalanceTables2.GoldCap = value;
+                Bootstrap.BalanceTables2.SaturationLv = value;
             }
         }
 
@@ -219,11 +219,11 @@ namespace Pumpkin
         {
             get
             {
-                return Bootstrap.BalanceTables2.GemCap;
+                return Bootstrap.BalanceTables2.CamShakeLv;
             }
             set
             {
-                Bootstrap.BalanceTables2.GemCap = value;
+                Bootstrap.BalanceTables2.CamShakeLv = value;
             }
         }
 
@@ -231,11 +231,11 @@ namespace Pumpkin
         {
             get
             {
-                return Bootstrap.BalanceTables2.StartGold;
+                return Bootstrap.BalanceTables2.LanguageIdx;
             }
             set
             {
-                Bootstrap.BalanceTables2.StartGold = value;
+                Bootstrap.BalanceTables2.LanguageIdx = value;
             }
         }
 
@@ -243,11 +243,11 @@ namespace Pumpkin
         {
             get
             {
-                return Bootstrap.BalanceTables2.StartGems;
+                return Bootstrap.BalanceTables2.ResolutionIdx;
             }
             set
             {
-                Bootstrap.BalanceTables2.StartGems = value;
+                Bootstrap.BalanceTables2.ResolutionIdx = value;
             }
         }
 
@@ -258,11 +258,11 @@ namespace Pumpkin
         {
             get
             {
-                return Bootstrap.BalanceTables2.IsHardMode;
+                return Bootstrap.BalanceTables2.isFull;
             }
             set
             {
-                Bootstrap.BalanceTables2.IsHardMode = value;
+                Bootstrap.BalanceTables2.isFull = value;
             }
         }
 
