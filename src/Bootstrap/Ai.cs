@@ -9,45 +9,45 @@ using Microsoft.FSharp.Reflection;
 
 namespace Bootstrap {
   static class BattleDefaults {
-    internal static FSharpFunc<String, Unit> LogStringHandler;
-    internal static FSharpFunc<int, Unit> LogIntHandler;
-    internal static bool IsReady;
-    internal static Pumpkin.TaskArr EmptyTasks;
-    internal static FSharpOption<Pumpkin.Character> PendingCharacter;
-    internal static FSharpOption<Pumpkin.Character> SecondaryCharacter;
+    internal static FSharpFunc<String, Unit> OpenAlertUi;
+    internal static FSharpFunc<int, Unit> OpenAlertUiCrazy;
+    internal static bool IsAi;
+    internal static Pumpkin.TaskArr InBtlModeTasks;
+    internal static FSharpOption<Pumpkin.Character> SelfChr;
+    internal static FSharpOption<Pumpkin.Character> TarChr;
     internal static Tuple<Tuple<String, FSharpOption<String>>, int>[]
-        AtkLevelEntries;
-    internal static FSharpOption<Pumpkin.AiObj> PendingAiObj;
-    internal static FSharpOption<Pumpkin.AiObj> SecondaryAiObj;
-    internal static FSharpFunc<Unit, Unit> UnitAction;
-    internal static bool IsPaused;
-    internal static Tuple<String, FSharpOption<String>> DefaultAtkName;
-    internal static float DefaultDelayA;
-    internal static float DefaultDelayB;
-    internal static int CounterA;
-    internal static int CounterB;
+        SelfAtks;
+    internal static FSharpOption<Pumpkin.AiObj> SelfAi;
+    internal static FSharpOption<Pumpkin.AiObj> TarAi;
+    internal static FSharpFunc<Unit, Unit> BltInpf;
+    internal static bool IsCombo;
+    internal static Tuple<String, FSharpOption<String>> ComboAtkName;
+    internal static float ComboTimeRem;
+    internal static float ComboTime;
+    internal static int Crystal;
+    internal static int NeedCrystal;
     internal static Pumpkin.ColdTime CrystalCooldown;
     internal static int CounterC;
 
     static BattleDefaults() {
-      LogStringHandler = new Pumpkin.BtlMode.EmptyStringHandler();
-      LogIntHandler = new Pumpkin.BtlMode.EmptyIntHandler();
-      IsReady = false;
-      EmptyTasks = new Pumpkin.TaskArr(new Pumpkin.Task[0]);
-      PendingCharacter = null;
-      SecondaryCharacter = null;
+      OpenAlertUi = new Pumpkin.BtlMode.EmptyStringHandler();
+      OpenAlertUiCrazy = new Pumpkin.BtlMode.EmptyIntHandler();
+      IsAi = false;
+      InBtlModeTasks = new Pumpkin.TaskArr(new Pumpkin.Task[0]);
+      SelfChr = null;
+      TarChr = null;
       Pumpkin.FSharpFunc.holyAtk = new Pumpkin.BtlMode.ShowCrossPillarSkill();
-      AtkLevelEntries =
+      SelfAtks =
           ArrayModule.Empty<Tuple<Tuple<String, FSharpOption<String>>, int>>();
-      PendingAiObj = null;
-      SecondaryAiObj = null;
-      UnitAction = new Pumpkin.BtlMode.RunEmptyUnitAction();
-      IsPaused = false;
-      DefaultAtkName = new Tuple<String, FSharpOption<String>>("", null);
-      DefaultDelayA = 0f;
-      DefaultDelayB = 0f;
-      CounterA = 0;
-      CounterB = 0;
+      SelfAi = null;
+      TarAi = null;
+      BltInpf = new Pumpkin.BtlMode.RunEmptyUnitAction();
+      IsCombo = false;
+      ComboAtkName = new Tuple<String, FSharpOption<String>>("", null);
+      ComboTimeRem = 0f;
+      ComboTime = 0f;
+      Crystal = 0;
+      NeedCrystal = 0;
       CrystalCooldown =
           new Pumpkin.ColdTime(Pumpkin.DistanceLimits.CrystalCd);
       // Registers the record key during static setup, before any battle code reads it.

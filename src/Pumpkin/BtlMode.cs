@@ -18,11 +18,11 @@ namespace Pumpkin
     {
       get
       {
-        return global::Bootstrap.BattleDefaults.LogStringHandler;
+        return global::Bootstrap.BattleDefaults.OpenAlertUi;
       }
       set
       {
-        global::Bootstrap.BattleDefaults.LogStringHandler = value;
+        global::Bootstrap.BattleDefaults.OpenAlertUi = value;
       }
     }
 
@@ -31,11 +31,11 @@ namespace Pumpkin
     {
       get
       {
-        return global::Bootstrap.BattleDefaults.LogIntHandler;
+        return global::Bootstrap.BattleDefaults.OpenAlertUiCrazy;
       }
       set
       {
-        global::Bootstrap.BattleDefaults.LogIntHandler = value;
+        global::Bootstrap.BattleDefaults.OpenAlertUiCrazy = value;
       }
     }
 
@@ -47,11 +47,11 @@ namespace Pumpkin
     {
       get
       {
-        return global::Bootstrap.BattleDefaults.IsReady;
+        return global::Bootstrap.BattleDefaults.IsAi;
       }
       set
       {
-        global::Bootstrap.BattleDefaults.IsReady = value;
+        global::Bootstrap.BattleDefaults.IsAi = value;
       }
     }
 
@@ -60,11 +60,11 @@ namespace Pumpkin
     {
       get
       {
-        return global::Bootstrap.BattleDefaults.EmptyTasks;
+        return global::Bootstrap.BattleDefaults.InBtlModeTasks;
       }
       set
       {
-        global::Bootstrap.BattleDefaults.EmptyTasks = value;
+        global::Bootstrap.BattleDefaults.InBtlModeTasks = value;
       }
     }
 
@@ -73,11 +73,11 @@ namespace Pumpkin
     {
       get
       {
-        return global::Bootstrap.BattleDefaults.PendingCharacter;
+        return global::Bootstrap.BattleDefaults.SelfChr;
       }
       set
       {
-        global::Bootstrap.BattleDefaults.PendingCharacter = value;
+        global::Bootstrap.BattleDefaults.SelfChr = value;
       }
     }
 
@@ -86,11 +86,11 @@ namespace Pumpkin
     {
       get
       {
-        return global::Bootstrap.BattleDefaults.SecondaryCharacter;
+        return global::Bootstrap.BattleDefaults.TarChr;
       }
       set
       {
-        global::Bootstrap.BattleDefaults.SecondaryCharacter = value;
+        global::Bootstrap.BattleDefaults.TarChr = value;
       }
     }
 
@@ -102,11 +102,11 @@ namespace Pumpkin
     {
       get
       {
-        return global::Bootstrap.BattleDefaults.AtkLevelEntries;
+        return global::Bootstrap.BattleDefaults.SelfAtks;
       }
       set
       {
-        global::Bootstrap.BattleDefaults.AtkLevelEntries = value;
+        global::Bootstrap.BattleDefaults.SelfAtks = value;
       }
     }
 
@@ -115,11 +115,11 @@ namespace Pumpkin
     {
       get
       {
-        return global::Bootstrap.BattleDefaults.PendingAiObj;
+        return global::Bootstrap.BattleDefaults.SelfAi;
       }
       set
       {
-        global::Bootstrap.BattleDefaults.PendingAiObj = value;
+        global::Bootstrap.BattleDefaults.SelfAi = value;
       }
     }
 
@@ -128,11 +128,11 @@ namespace Pumpkin
     {
       get
       {
-        return global::Bootstrap.BattleDefaults.SecondaryAiObj;
+        return global::Bootstrap.BattleDefaults.TarAi;
       }
       set
       {
-        global::Bootstrap.BattleDefaults.SecondaryAiObj = value;
+        global::Bootstrap.BattleDefaults.TarAi = value;
       }
     }
 
@@ -141,11 +141,11 @@ namespace Pumpkin
     {
       get
       {
-        return global::Bootstrap.BattleDefaults.UnitAction;
+        return global::Bootstrap.BattleDefaults.BltInpf;
       }
       set
       {
-        global::Bootstrap.BattleDefaults.UnitAction = value;
+        global::Bootstrap.BattleDefaults.BltInpf = value;
       }
     }
 
@@ -158,11 +158,11 @@ namespace Pumpkin
     {
       get
       {
-        return global::Bootstrap.BattleDefaults.IsPaused;
+        return global::Bootstrap.BattleDefaults.IsCombo;
       }
       set
       {
-        global::Bootstrap.BattleDefaults.IsPaused = value;
+        global::Bootstrap.BattleDefaults.IsCombo = value;
       }
     }
 
@@ -174,11 +174,11 @@ namespace Pumpkin
     {
       get
       {
-        return global::Bootstrap.BattleDefaults.DefaultAtkName;
+        return global::Bootstrap.BattleDefaults.ComboAtkName;
       }
       set
       {
-        global::Bootstrap.BattleDefaults.DefaultAtkName = value;
+        global::Bootstrap.BattleDefaults.ComboAtkName = value;
       }
     }
 
@@ -187,11 +187,11 @@ namespace Pumpkin
     {
       get
       {
-        return global::Bootstrap.BattleDefaults.DefaultDelayA;
+        return global::Bootstrap.BattleDefaults.ComboTimeRem;
       }
       set
       {
-        global::Bootstrap.BattleDefaults.DefaultDelayA = value;
+        global::Bootstrap.BattleDefaults.ComboTimeRem = value;
       }
     }
 
@@ -200,11 +200,11 @@ namespace Pumpkin
     {
       get
       {
-        return global::Bootstrap.BattleDefaults.DefaultDelayB;
+        return global::Bootstrap.BattleDefaults.ComboTime;
       }
       set
       {
-        global::Bootstrap.BattleDefaults.DefaultDelayB = value;
+        global::Bootstrap.BattleDefaults.ComboTime = value;
       }
     }
 
@@ -217,11 +217,11 @@ namespace Pumpkin
     {
       get
       {
-        return global::Bootstrap.BattleDefaults.CounterA;
+        return global::Bootstrap.BattleDefaults.Crystal;
       }
       set
       {
-        global::Bootstrap.BattleDefaults.CounterA = value;
+        global::Bootstrap.BattleDefaults.Crystal = value;
       }
     }
 
@@ -230,11 +230,11 @@ namespace Pumpkin
     {
       get
       {
-        return global::Bootstrap.BattleDefaults.CounterB;
+        return global::Bootstrap.BattleDefaults.NeedCrystal;
       }
       set
       {
-        global::Bootstrap.BattleDefaults.CounterB = value;
+        global::Bootstrap.BattleDefaults.NeedCrystal = value;
       }
     }
 
