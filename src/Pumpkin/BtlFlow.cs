@@ -17,11 +17,11 @@ public static class BtlFlow
     {
         get
         {
-            return BattleFlowTables.IdleHandler;
+            return BattleFlowTables.ToFight;
         }
         set
         {
-            BattleFlowTables.IdleHandler = value;
+            BattleFlowTables.ToFight = value;
         }
     }
 
@@ -29,11 +29,11 @@ public static class BtlFlow
     {
         get
         {
-            return BattleFlowTables.FlagHandler;
+            return BattleFlowTables.ToNextDoor;
         }
         set
         {
-            BattleFlowTables.FlagHandler = value;
+            BattleFlowTables.ToNextDoor = value;
         }
     }
 
@@ -41,11 +41,11 @@ public static class BtlFlow
     {
         get
         {
-            return BattleFlowTables.EnterHandler;
+            return BattleFlowTables.TowerStart;
         }
         set
         {
-            BattleFlowTables.EnterHandler = value;
+            BattleFlowTables.TowerStart = value;
         }
     }
 
@@ -53,11 +53,11 @@ public static class BtlFlow
     {
         get
         {
-            return BattleFlowTables.OssuaryStatHandler;
+            return BattleFlowTables.ToOssuary;
         }
         set
         {
-            BattleFlowTables.OssuaryStatHandler = value;
+            BattleFlowTables.ToOssuary = value;
         }
     }
 
@@ -65,11 +65,11 @@ public static class BtlFlow
     {
         get
         {
-            return BattleFlowTables.PrimaryEmptyTask;
+            return BattleFlowTables.UpdTask;
         }
         set
         {
-            BattleFlowTables.PrimaryEmptyTask = value;
+            BattleFlowTables.UpdTask = value;
         }
     }
 
@@ -77,11 +77,11 @@ public static class BtlFlow
     {
         get
         {
-            return BattleFlowTables.SecondaryEmptyTask;
+            return BattleFlowTables.LateUpdTask;
         }
         set
         {
-            BattleFlowTables.SecondaryEmptyTask = value;
+            BattleFlowTables.LateUpdTask = value;
         }
     }
 
@@ -89,11 +89,11 @@ public static class BtlFlow
     {
         get
         {
-            return BattleFlowTables.ExplorationStep;
+            return BattleFlowTables.Step;
         }
         set
         {
-            BattleFlowTables.ExplorationStep = value;
+            BattleFlowTables.Step = value;
         }
     }
 
@@ -101,11 +101,11 @@ public static class BtlFlow
     {
         get
         {
-            return BattleFlowTables.UnitStepHandler;
+            return BattleFlowTables.ToEndStory;
         }
         set
         {
-            BattleFlowTables.UnitStepHandler = value;
+            BattleFlowTables.ToEndStory = value;
         }
     }
 
@@ -113,7 +113,7 @@ public static class BtlFlow
     {
         get
         {
-            return BattleFlowTables.ShortColdTime;
+            return BattleFlowTables.EquipSkillCheckCd;
         }
     }
 
@@ -121,7 +121,7 @@ public static class BtlFlow
     {
         get
         {
-            return BattleFlowTables.LongColdTime;
+            return BattleFlowTables.EnemyEleBuffCheckCd;
         }
     }
 
@@ -129,11 +129,11 @@ public static class BtlFlow
     {
         get
         {
-            return BattleFlowTables.ResetHandler;
+            return BattleFlowTables.OpenMenu;
         }
         set
         {
-            BattleFlowTables.ResetHandler = value;
+            BattleFlowTables.OpenMenu = value;
         }
     }
 
@@ -141,11 +141,11 @@ public static class BtlFlow
     {
         get
         {
-            return BattleFlowTables.IndexHandler;
+            return BattleFlowTables.CloseMenu;
         }
         set
         {
-            BattleFlowTables.IndexHandler = value;
+            BattleFlowTables.CloseMenu = value;
         }
     }
 
@@ -153,11 +153,11 @@ public static class BtlFlow
     {
         get
         {
-            return BattleFlowTables.ClearHandler;
+            return BattleFlowTables.ClearUi;
         }
         set
         {
-            BattleFlowTables.ClearHandler = value;
+            BattleFlowTables.ClearUi = value;
         }
     }
 
@@ -165,11 +165,11 @@ public static class BtlFlow
     {
         get
         {
-            return BattleFlowTables.NestedHandler;
+            return BattleFlowTables.OpenNewAtkPannel;
         }
         set
         {
-            BattleFlowTables.NestedHandler = value;
+            BattleFlowTables.OpenNewAtkPannel = value;
         }
     }
 
@@ -177,11 +177,11 @@ public static class BtlFlow
     {
         get
         {
-            return BattleFlowTables.ExitHandler;
+            return BattleFlowTables.OpenMeat;
         }
         set
         {
-            BattleFlowTables.ExitHandler = value;
+            BattleFlowTables.OpenMeat = value;
         }
     }
 
@@ -189,11 +189,11 @@ public static class BtlFlow
     {
         get
         {
-            return BattleFlowTables.NestedExitHandler;
+            return BattleFlowTables.OpenTowerAccount;
         }
         set
         {
-            BattleFlowTables.NestedExitHandler = value;
+            BattleFlowTables.OpenTowerAccount = value;
         }
     }
 
@@ -201,11 +201,11 @@ public static class BtlFlow
     {
         get
         {
-            return BattleFlowTables.FinishHandler;
+            return BattleFlowTables.Restart;
         }
         set
         {
-            BattleFlowTables.FinishHandler = value;
+            BattleFlowTables.Restart = value;
         }
     }
 
@@ -213,11 +213,11 @@ public static class BtlFlow
     {
         get
         {
-            return BattleFlowTables.AbortHandler;
+            return BattleFlowTables.RestartOnDemonEnd;
         }
         set
         {
-            BattleFlowTables.AbortHandler = value;
+            BattleFlowTables.RestartOnDemonEnd = value;
         }
     }
 
@@ -225,11 +225,11 @@ public static class BtlFlow
     {
         get
         {
-            return BattleFlowTables.ResumeHandler;
+            return BattleFlowTables.GameEndCredits;
         }
         set
         {
-            BattleFlowTables.ResumeHandler = value;
+            BattleFlowTables.GameEndCredits = value;
         }
     }
 
@@ -237,11 +237,11 @@ public static class BtlFlow
     {
         get
         {
-            return BattleFlowTables.PauseHandler;
+            return BattleFlowTables.GameTrueEndCredits;
         }
         set
         {
-            BattleFlowTables.PauseHandler = value;
+            BattleFlowTables.GameTrueEndCredits = value;
         }
     }
 
@@ -358,7 +358,7 @@ public static class BtlFlow
     {
         get
         {
-            return BattleFlowTables.WeightedStepHandlers;
+            return BattleFlowTables.GoatFuncs;
         }
     }
 
@@ -369,7 +369,7 @@ public static class BtlFlow
     {
         get
         {
-            return BattleFlowTables.WeightedStepWeights;
+            return BattleFlowTables.GoatTimes;
         }
     }
 
@@ -380,11 +380,11 @@ public static class BtlFlow
     {
         get
         {
-            return BattleFlowTables.NoCharacter;
+            return BattleFlowTables.PrinceChr;
         }
         set
         {
-            BattleFlowTables.NoCharacter = value;
+            BattleFlowTables.PrinceChr = value;
         }
     }
 
@@ -392,7 +392,7 @@ public static class BtlFlow
     {
         get
         {
-            return BattleFlowTables.SpawnStepHandlers;
+            return BattleFlowTables.DemonFuncs;
         }
     }
 
@@ -400,7 +400,7 @@ public static class BtlFlow
     {
         get
         {
-            return BattleFlowTables.SpawnStepWeights;
+            return BattleFlowTables.DemonTimes;
         }
     }
 
@@ -408,7 +408,7 @@ public static class BtlFlow
     {
         get
         {
-            return BattleFlowTables.RewardStepHandlers;
+            return BattleFlowTables.GoldFuncs;
         }
     }
 
@@ -416,7 +416,7 @@ public static class BtlFlow
     {
         get
         {
-            return BattleFlowTables.RewardStepWeights;
+            return BattleFlowTables.GoldTimes;
         }
     }
 
