@@ -5,18 +5,18 @@ using static Microsoft.FSharp.Core.ExtraTopLevelOperators;
 
 namespace Bootstrap {
     static class CombatTables {
-        internal static readonly IDictionary<Pumpkin.Element,Tuple<float,float,Tuple<float,float>>> ElementBuffStats = null;
-        internal static readonly Pumpkin.Element[] StatusElements = null;
-        internal static readonly Pumpkin.Element[] CorrosionElements = null;
-        internal static readonly IDictionary<string,Tuple<Pumpkin.Utils.ChcsObj<Pumpkin.Element>,Pumpkin.Utils.ChcsObj<Pumpkin.Element>>> EnemyElementBuffs = null;
+        internal static readonly IDictionary<Pumpkin.Element,Tuple<float,float,Tuple<float,float>>> Dict = null;
+        internal static readonly Pumpkin.Element[] PrimaryElements = null;
+        internal static readonly Pumpkin.Element[] SecondaryElements = null;
+        internal static readonly IDictionary<string,Tuple<Pumpkin.Utils.ChcsObj<Pumpkin.Element>,Pumpkin.Utils.ChcsObj<Pumpkin.Element>>> ChrDict = null;
         internal static readonly Pumpkin.BodyGift[] FilteredBodyGifts = null;
         internal static readonly Pumpkin.ExtraMat[] ExtraMaterials = null;
-        internal static readonly IDictionary<Pumpkin.ExtraMat,Pumpkin.BodyGift[]> GiftsByMaterial = null;
-        internal static readonly Pumpkin.BodyGift[] AvailableBodyGifts = null;
+        internal static readonly IDictionary<Pumpkin.ExtraMat,Pumpkin.BodyGift[]> ExtraMatGiftDict = null;
+        internal static readonly Pumpkin.BodyGift[] BodyGiftsNoAuto = null;
         internal static readonly IDictionary<Pumpkin.Attr,Tuple<float,float>> AttrRanges = null;
-        internal static readonly IDictionary<Pumpkin.Attr,Tuple<float,float>> ChrValueRanges = null;
-        internal static IDictionary<string, Pumpkin.ChrBase> CharacterBases = null;
-        internal static IDictionary<string, Pumpkin.ChrAiSettings> CharacterAis = null;
+        internal static readonly IDictionary<Pumpkin.Attr,Tuple<float,float>> EquipValueDict = null;
+        internal static IDictionary<string, Pumpkin.ChrBase> ChrBaseDict = null;
+        internal static IDictionary<string, Pumpkin.ChrAiSettings> ChrAiDict = null;
         /// <summary>
         /// Static constructor: the shown tables are assigned once here, before first use of any
         /// CombatTables member, and the readonly ones cannot be reassigned afterwards.
@@ -29,7 +29,7 @@ namespace Bootstrap {
 	    // ElementBuffTupleMapper mapping reshapes every row into a key and value before
 	    // CreateDictionary. A repeated element would make CreateDictionary throw, so each
 	    // element may appear only once.
-	    ElementBuffStats = (IDictionary<Pumpkin.Element,Tuple<float,float,Tuple<float,float>>>)CreateDictionary<Pumpkin.Element,Tuple<float,float,Tuple<float,float>>>(
+	    Dict = (IDictionary<Pumpkin.Element,Tuple<float,float,Tuple<float,float>>>)CreateDictionary<Pumpkin.Element,Tuple<float,float,Tuple<float,float>>>(
 		Pumpkin.Utils.op_BarGreaterGreater(
 		    new Tuple<Pumpkin.Element,float,float,Tuple<float,float>>[] {
 			new Tuple<Pumpkin.Element,float,float,Tuple<float,float>>(Pumpkin.Element.Fire, 0f, 0f, new Tuple<float,float>(2f, 15f)),
@@ -45,7 +45,7 @@ namespace Bootstrap {
 
 	    // Curse, Crazy and Decay: the same three rows above whose first float is 18, with the
 	    // other values zero.
-	    StatusElements = new[] {
+	    PrimaryElements = new[] {
 	    	Pumpkin.Element.Curse,
 	    	Pumpkin.Element.Crazy,
 	    	Pumpkin.Element.Decay,
@@ -56,13 +56,13 @@ namespace Bootstrap {
 
 	    // Corrosion combined with the Ele0 array by addFoot; this runs after Ele0 is read and
 	    // before any table uses it.
-	    CorrosionElements = Pumpkin.Utils.addFoot(Pumpkin.Element.Corrosion, Ele0);
+	    SecondaryElements = Pumpkin.Utils.addFoot(Pumpkin.Element.Corrosion, Ele0);
 
 	    // Maps an enemy type name to two element arrays, which ChrDictEntryBuilder turns into a
 	    // pair of ChcsObj choices. Names are case-sensitive string keys and must be unique, or
 	    // CreateDictionary throws. Most rows repeat Ele0 or Ele1 on both sides; rows such as
 	    // crossSpear or viking hold a wider first set and a single fixed element in the second.
-	    EnemyElementBuffs = (IDictionary<string,Tuple<Pumpkin.Utils.ChcsObj<Pumpkin.Element>,Pumpkin.Utils.ChcsObj<Pumpkin.Element>>>)CreateDictionary<string, Tuple<Pumpkin.Utils.ChcsObj<Pumpkin.Element>, Pumpkin.Utils.ChcsObj<Pumpkin.Element>>>(
+	    ChrDict = (IDictionary<string,Tuple<Pumpkin.Utils.ChcsObj<Pumpkin.Element>,Pumpkin.Utils.ChcsObj<Pumpkin.Element>>>)CreateDictionary<string, Tuple<Pumpkin.Utils.ChcsObj<Pumpkin.Element>, Pumpkin.Utils.ChcsObj<Pumpkin.Element>>>(
 		Pumpkin.Utils.op_BarGreaterGreater(
 		    new Tuple<string,Pumpkin.Element[],Pumpkin.Element[]>[] {
 			new Tuple<string,Pumpkin.Element[],Pumpkin.Element[]>("knightSword", Ele0, Ele0),
@@ -124,12 +124,12 @@ namespace Bootstrap {
 
 	    // Keyed by the ExtraMats list of BodyGiftMod rather than the ExtraMaterials array above,
 	    // so the two lists must agree for lookups by ExtraMaterials entries to find a key.
-	    GiftsByMaterial = (IDictionary<Pumpkin.ExtraMat,Pumpkin.BodyGift[]>)CreateDictionary<Pumpkin.ExtraMat,Pumpkin.BodyGift[]>(
+	    ExtraMatGiftDict = (IDictionary<Pumpkin.ExtraMat,Pumpkin.BodyGift[]>)CreateDictionary<Pumpkin.ExtraMat,Pumpkin.BodyGift[]>(
 		    Pumpkin.Utils.op_BarGreaterGreater(Pumpkin.BodyGiftMod.ExtraMats, new Pumpkin.BodyGiftMod.GiftsForExtraMatFunc()));
 	    
 	    // BodyGiftMod.BodyGifts filtered by IsNotAutoGiftFunc; this is a separate list from
 	    // FilteredBodyGifts, which starts from all enum values.
-	    AvailableBodyGifts = Microsoft.FSharp.Collections.ArrayModule.Filter<Pumpkin.BodyGift>(
+	    BodyGiftsNoAuto = Microsoft.FSharp.Collections.ArrayModule.Filter<Pumpkin.BodyGift>(
 		    new Pumpkin.BodyGiftMod.IsNotAutoGiftFunc(), Pumpkin.BodyGiftMod.BodyGifts);
 	    
 	    // Each row is (attribute, lower bound, upper bound); ToRangePairFunc builds the
@@ -156,7 +156,7 @@ namespace Bootstrap {
 	    // Built from ChrDataMod.ChrValueDict mapped by MakeRangeDiffFunc and copied into an
 	    // array, so it follows that source rather than the literal rows above; an attribute
 	    // present in both tables may have different bounds in each.
-	    ChrValueRanges = (IDictionary<Pumpkin.Attr,Tuple<float,float>>)CreateDictionary<Pumpkin.Attr,Tuple<float,float>>(
+	    EquipValueDict = (IDictionary<Pumpkin.Attr,Tuple<float,float>>)CreateDictionary<Pumpkin.Attr,Tuple<float,float>>(
 			Pumpkin.Utils.toArray<Tuple<Pumpkin.Attr,Tuple<float,float>>>().Invoke(
 			    Microsoft.FSharp.Collections.SeqModule.Map(new Pumpkin.ChrDataMod.MakeRangeDiffFunc(), Pumpkin.ChrDataMod.ChrValueDict)));
 
@@ -171,60 +171,60 @@ namespace Bootstrap {
 		"heavyKnight", "nun", "inquisitor", "paladin1", "knightA0", "scout", "plague", "wandering",
 		"ass1", "assLeader", "mummy", "mummy2", "scout2", "knightA1", "superHammer", "viking", "graveyardKeeper2", "nun2", "goat", "demon", "gold0", "gold1" };
 	    Tuple<Pumpkin.Attr, int>[] middle = System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Select(AttrRanges.Keys, a => Tuple.Create(a, 50)));
-	    CharacterBases = CreateDictionary(System.Linq.Enumerable.Select(names, x =>
+	    ChrBaseDict = CreateDictionary(System.Linq.Enumerable.Select(names, x =>
 		Pumpkin.ChrDataMod.chrBaseKeyValue(x, middle, 80, "", "heavy", "0,0", "", 1.2f, (int)Pumpkin.ChrBase.Armor.Heavy, "sword", "sword")));
-	    CharacterAis = CreateDictionary(System.Linq.Enumerable.Select(names, x => Tuple.Create(x, Pumpkin.AI.DefChrAi)));
+	    ChrAiDict = CreateDictionary(System.Linq.Enumerable.Select(names, x => Tuple.Create(x, Pumpkin.AI.DefChrAi)));
 	    // Every callback slot gets a default function object, so a slot is non-null after this
 	    // constructor even if nothing else assigns it.
-	    CreateChildObject = new Pumpkin.FSharpFunc.ShowLoopFxFunc();
-	    PairAction = new Pumpkin.FSharpFunc.ShowDmgedPartFunc();
-	    StartAction = new Pumpkin.FSharpFunc.EndCamDarkFunc();
-	    StopAction = new Pumpkin.FSharpFunc.RefreshSelChrsFunc();
-	    ResetAction = new Pumpkin.FSharpFunc.BigBoneBreakFunc();
-	    PauseAction = new Pumpkin.FSharpFunc.StopBottomMenuUiFunc();
-	    ResumeAction = new Pumpkin.FSharpFunc.RefreshBottomMenuImgUiFunc();
-	    ClearAction = new Pumpkin.FSharpFunc.RunSelChrsUiFunc();
-	    FinishAction = new Pumpkin.FSharpFunc.ReduceBoneInjCntFunc();
-	    ApplyElementAction = new Pumpkin.FSharpFunc.ReduceEleCntFunc();
-	    SetFlagAction = new Pumpkin.FSharpFunc.ToCrazyFunc();
-	    SetEnabledAction = new Pumpkin.FSharpFunc.SetAiAndInputFunc();
-	    RemoveElementAction = new Pumpkin.FSharpFunc.RunElementTutFunc();
-	    ShowTutorialAction = new Pumpkin.FSharpFunc.RunOtherTutFunc();
-	    CheckCondition = new Pumpkin.FSharpFunc.IsCaveRoomFunc();
-	    MoveToAction = new Pumpkin.FSharpFunc.HolyAtkFunc();
-	    ResizeAction = new Pumpkin.FSharpFunc.OpenDecompUiFunc();
+	    showLoopFx = new Pumpkin.FSharpFunc.ShowLoopFxFunc();
+	    showDmgedPart = new Pumpkin.FSharpFunc.ShowDmgedPartFunc();
+	    endCamDark = new Pumpkin.FSharpFunc.EndCamDarkFunc();
+	    rfshSelChrs = new Pumpkin.FSharpFunc.RefreshSelChrsFunc();
+	    bigBoneBreak = new Pumpkin.FSharpFunc.BigBoneBreakFunc();
+	    stopBottomMenuUi = new Pumpkin.FSharpFunc.StopBottomMenuUiFunc();
+	    rfshBottomMenuImgUi = new Pumpkin.FSharpFunc.RefreshBottomMenuImgUiFunc();
+	    runSelChrsUi = new Pumpkin.FSharpFunc.RunSelChrsUiFunc();
+	    ReduceBoneInjCnt = new Pumpkin.FSharpFunc.ReduceBoneInjCntFunc();
+	    ReduceEleCnt = new Pumpkin.FSharpFunc.ReduceEleCntFunc();
+	    toCrazy = new Pumpkin.FSharpFunc.ToCrazyFunc();
+	    setAiAndInput = new Pumpkin.FSharpFunc.SetAiAndInputFunc();
+	    runElementTut = new Pumpkin.FSharpFunc.RunElementTutFunc();
+	    runOtherTut = new Pumpkin.FSharpFunc.RunOtherTutFunc();
+	    isCaveRoom = new Pumpkin.FSharpFunc.IsCaveRoomFunc();
+	    holyAtk = new Pumpkin.FSharpFunc.HolyAtkFunc();
+	    openDecompUi = new Pumpkin.FSharpFunc.OpenDecompUiFunc();
 	}
 
         /// <summary>
         /// Callback slots are mutable statics that other code may replace; a replacement is seen by
         /// every caller from then on.
         /// </summary>
-        internal static Microsoft.FSharp.Core.FSharpFunc<System.Tuple<string,UnityEngine.Transform,bool>,UnityEngine.GameObject> CreateChildObject = null;
-        internal static Microsoft.FSharp.Core.FSharpFunc<System.Tuple<int,int>,Microsoft.FSharp.Core.Unit> PairAction = null;
-        internal static Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit,Microsoft.FSharp.Core.Unit> StartAction = null;
+        internal static Microsoft.FSharp.Core.FSharpFunc<System.Tuple<string,UnityEngine.Transform,bool>,UnityEngine.GameObject> showLoopFx = null;
+        internal static Microsoft.FSharp.Core.FSharpFunc<System.Tuple<int,int>,Microsoft.FSharp.Core.Unit> showDmgedPart = null;
+        internal static Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit,Microsoft.FSharp.Core.Unit> endCamDark = null;
 	
-	internal static Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit,Microsoft.FSharp.Core.Unit> StopAction = null;
-	internal static Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit,Microsoft.FSharp.Core.Unit> PauseAction = null;
+	internal static Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit,Microsoft.FSharp.Core.Unit> rfshSelChrs = null;
+	internal static Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit,Microsoft.FSharp.Core.Unit> stopBottomMenuUi = null;
 	
-	internal static Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit,Microsoft.FSharp.Core.Unit> ResetAction = null;
-	internal static Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit,Microsoft.FSharp.Core.Unit> ResumeAction = null;
-	internal static Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit,Microsoft.FSharp.Core.Unit> ClearAction = null;
-	internal static Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit,Microsoft.FSharp.Core.Unit> FinishAction = null;
+	internal static Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit,Microsoft.FSharp.Core.Unit> bigBoneBreak = null;
+	internal static Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit,Microsoft.FSharp.Core.Unit> rfshBottomMenuImgUi = null;
+	internal static Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit,Microsoft.FSharp.Core.Unit> runSelChrsUi = null;
+	internal static Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit,Microsoft.FSharp.Core.Unit> ReduceBoneInjCnt = null;
 
-	internal static Microsoft.FSharp.Core.FSharpFunc<Pumpkin.Element,Microsoft.FSharp.Core.Unit> ApplyElementAction = null;
-	internal static Microsoft.FSharp.Core.FSharpFunc<bool,Microsoft.FSharp.Core.Unit> SetFlagAction = null;
+	internal static Microsoft.FSharp.Core.FSharpFunc<Pumpkin.Element,Microsoft.FSharp.Core.Unit> ReduceEleCnt = null;
+	internal static Microsoft.FSharp.Core.FSharpFunc<bool,Microsoft.FSharp.Core.Unit> toCrazy = null;
 
-	internal static Microsoft.FSharp.Core.FSharpFunc<bool,Microsoft.FSharp.Core.Unit> SetEnabledAction = null;
-	internal static Microsoft.FSharp.Core.FSharpFunc<Pumpkin.Element,Microsoft.FSharp.Core.Unit> RemoveElementAction = null;
-	internal static Microsoft.FSharp.Core.FSharpFunc<Pumpkin.OtherTutTyp,Microsoft.FSharp.Core.Unit> ShowTutorialAction = null;
+	internal static Microsoft.FSharp.Core.FSharpFunc<bool,Microsoft.FSharp.Core.Unit> setAiAndInput = null;
+	internal static Microsoft.FSharp.Core.FSharpFunc<Pumpkin.Element,Microsoft.FSharp.Core.Unit> runElementTut = null;
+	internal static Microsoft.FSharp.Core.FSharpFunc<Pumpkin.OtherTutTyp,Microsoft.FSharp.Core.Unit> runOtherTut = null;
 	
-	internal static Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit,bool> CheckCondition = null;
-	internal static Microsoft.FSharp.Core.FSharpFunc<UnityEngine.Vector3,Microsoft.FSharp.Core.Unit> MoveToAction = null;
+	internal static Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit,bool> isCaveRoom = null;
+	internal static Microsoft.FSharp.Core.FSharpFunc<UnityEngine.Vector3,Microsoft.FSharp.Core.Unit> holyAtk = null;
 	/// <summary>
 	/// Not set in the static constructor; starts at 0.
 	/// </summary>
 	internal static int InitialCount = 0;
-	internal static Microsoft.FSharp.Core.FSharpFunc<Tuple<int,int>,Unit> ResizeAction = null;
+	internal static Microsoft.FSharp.Core.FSharpFunc<Tuple<int,int>,Unit> openDecompUi = null;
 	
         /// <summary>
         /// Returns its argument unchanged; Serializable so instances can be stored with the data

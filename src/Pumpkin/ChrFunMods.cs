@@ -37,8 +37,8 @@ namespace Pumpkin
         [CompilationMapping(SourceConstructFlags.Value)]
         public static FSharpFunc<Tuple<string, UnityEngine.Transform, bool>, UnityEngine.GameObject> showLoopFx
         {
-            get => Bootstrap.CombatTables.CreateChildObject;
-            set => Bootstrap.CombatTables.CreateChildObject = value;
+            get => Bootstrap.CombatTables.showLoopFx;
+            set => Bootstrap.CombatTables.showLoopFx = value;
         }
 
         [Serializable]
@@ -60,8 +60,8 @@ namespace Pumpkin
         [CompilationMapping(SourceConstructFlags.Value)]
         public static FSharpFunc<Tuple<int, int>, Microsoft.FSharp.Core.Unit> showDmgedPart
         {
-            get => Bootstrap.CombatTables.PairAction;
-            set => Bootstrap.CombatTables.PairAction = value;
+            get => Bootstrap.CombatTables.showDmgedPart;
+            set => Bootstrap.CombatTables.showDmgedPart = value;
         }
 
         [Serializable]
@@ -81,8 +81,8 @@ namespace Pumpkin
         [CompilationMapping(SourceConstructFlags.Value)]
         public static FSharpFunc<Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Core.Unit> endCamDark
         {
-            get => Bootstrap.CombatTables.StartAction;
-            set => Bootstrap.CombatTables.StartAction = value;
+            get => Bootstrap.CombatTables.endCamDark;
+            set => Bootstrap.CombatTables.endCamDark = value;
         }
 
         [Serializable]
@@ -102,8 +102,8 @@ namespace Pumpkin
         [CompilationMapping(SourceConstructFlags.Value)]
         public static FSharpFunc<Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Core.Unit> rfshSelChrs
         {
-            get => Bootstrap.CombatTables.StopAction;
-            set => Bootstrap.CombatTables.StopAction = value;
+            get => Bootstrap.CombatTables.rfshSelChrs;
+            set => Bootstrap.CombatTables.rfshSelChrs = value;
         }
 
         [Serializable]
@@ -123,8 +123,8 @@ namespace Pumpkin
         [CompilationMapping(SourceConstructFlags.Value)]
         public static FSharpFunc<Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Core.Unit> bigBoneBreak
         {
-            get => Bootstrap.CombatTables.ResetAction;
-            set => Bootstrap.CombatTables.ResetAction = value;
+            get => Bootstrap.CombatTables.bigBoneBreak;
+            set => Bootstrap.CombatTables.bigBoneBreak = value;
         }
 
         [Serializable]
@@ -144,8 +144,8 @@ namespace Pumpkin
         [CompilationMapping(SourceConstructFlags.Value)]
         public static FSharpFunc<Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Core.Unit> stopBottomMenuUi
         {
-            get => Bootstrap.CombatTables.PauseAction;
-            set => Bootstrap.CombatTables.PauseAction = value;
+            get => Bootstrap.CombatTables.stopBottomMenuUi;
+            set => Bootstrap.CombatTables.stopBottomMenuUi = value;
         }
 
         [Serializable]
@@ -165,8 +165,8 @@ namespace Pumpkin
         [CompilationMapping(SourceConstructFlags.Value)]
         public static FSharpFunc<Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Core.Unit> rfshBottomMenuImgUi
         {
-            get => Bootstrap.CombatTables.ResumeAction;
-            set => Bootstrap.CombatTables.ResumeAction = value;
+            get => Bootstrap.CombatTables.rfshBottomMenuImgUi;
+            set => Bootstrap.CombatTables.rfshBottomMenuImgUi = value;
         }
 
         [Serializable]
@@ -186,8 +186,8 @@ namespace Pumpkin
         [CompilationMapping(SourceConstructFlags.Value)]
         public static FSharpFunc<Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Core.Unit> runSelChrsUi
         {
-            get => Bootstrap.CombatTables.ClearAction;
-            set => Bootstrap.CombatTables.ClearAction = value;
+            get => Bootstrap.CombatTables.runSelChrsUi;
+            set => Bootstrap.CombatTables.runSelChrsUi = value;
         }
 
         [Serializable]
@@ -207,8 +207,8 @@ namespace Pumpkin
         [CompilationMapping(SourceConstructFlags.Value)]
         public static FSharpFunc<Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Core.Unit> ReduceBoneInjCnt
         {
-            get => Bootstrap.CombatTables.FinishAction;
-            set => Bootstrap.CombatTables.FinishAction = value;
+            get => Bootstrap.CombatTables.ReduceBoneInjCnt;
+            set => Bootstrap.CombatTables.ReduceBoneInjCnt = value;
         }
 
         [Serializable]
@@ -228,8 +228,8 @@ namespace Pumpkin
         [CompilationMapping(SourceConstructFlags.Value)]
         public static FSharpFunc<Element, Microsoft.FSharp.Core.Unit> ReduceEleCnt
         {
-            get => Bootstrap.CombatTables.ApplyElementAction;
-            set => Bootstrap.CombatTables.ApplyElementAction = value;
+            get => Bootstrap.CombatTables.ReduceEleCnt;
+            set => Bootstrap.CombatTables.ReduceEleCnt = value;
         }
 
         [Serializable]
@@ -249,8 +249,8 @@ namespace Pumpkin
         [CompilationMapping(SourceConstructFlags.Value)]
         public static FSharpFunc<bool, Microsoft.FSharp.Core.Unit> toCrazy
         {
-            get => Bootstrap.CombatTables.SetFlagAction;
-            set => Bootstrap.CombatTables.SetFlagAction = value;
+            get => Bootstrap.CombatTables.toCrazy;
+            set => Bootstrap.CombatTables.toCrazy = value;
         }
 
         [Serializable]
@@ -270,8 +270,8 @@ namespace Pumpkin
         [CompilationMapping(SourceConstructFlags.Value)]
         public static FSharpFunc<bool, Microsoft.FSharp.Core.Unit> setAiAndInput
         {
-            get => Bootstrap.CombatTables.SetEnabledAction;
-            set => Bootstrap.CombatTables.SetEnabledAction = value;
+            get => Bootstrap.CombatTables.setAiAndInput;
+            set => Bootstrap.CombatTables.setAiAndInput = value;
         }
 
         [Serializable]
@@ -291,8 +291,8 @@ namespace Pumpkin
         [CompilationMapping(SourceConstructFlags.Value)]
         public static FSharpFunc<Element, Microsoft.FSharp.Core.Unit> runElementTut
         {
-            get => Bootstrap.CombatTables.RemoveElementAction;
-            set => Bootstrap.CombatTables.RemoveElementAction = value;
+            get => Bootstrap.CombatTables.runElementTut;
+            set => Bootstrap.CombatTables.runElementTut = value;
         }
 
         [Serializable]
@@ -312,8 +312,8 @@ namespace Pumpkin
         [CompilationMapping(SourceConstructFlags.Value)]
         public static FSharpFunc<OtherTutTyp, Microsoft.FSharp.Core.Unit> runOtherTut
         {
-            get => Bootstrap.CombatTables.ShowTutorialAction;
-            set => Bootstrap.CombatTables.ShowTutorialAction = value;
+            get => Bootstrap.CombatTables.runOtherTut;
+            set => Bootstrap.CombatTables.runOtherTut = value;
         }
 
         [Serializable]
@@ -334,8 +334,8 @@ namespace Pumpkin
         [CompilationMapping(SourceConstructFlags.Value)]
         public static FSharpFunc<Microsoft.FSharp.Core.Unit, bool> isCaveRoom
         {
-            get => Bootstrap.CombatTables.CheckCondition;
-            set => Bootstrap.CombatTables.CheckCondition = value;
+            get => Bootstrap.CombatTables.isCaveRoom;
+            set => Bootstrap.CombatTables.isCaveRoom = value;
         }
 
         [Serializable]
@@ -355,8 +355,8 @@ namespace Pumpkin
         [CompilationMapping(SourceConstructFlags.Value)]
         public static FSharpFunc<UnityEngine.Vector3, Microsoft.FSharp.Core.Unit> holyAtk
         {
-            get => Bootstrap.CombatTables.MoveToAction;
-            set => Bootstrap.CombatTables.MoveToAction = value;
+            get => Bootstrap.CombatTables.holyAtk;
+            set => Bootstrap.CombatTables.holyAtk = value;
         }
 
         [Serializable]
@@ -376,8 +376,8 @@ namespace Pumpkin
         [CompilationMapping(SourceConstructFlags.Value)]
         public static FSharpFunc<Tuple<int, int>, Microsoft.FSharp.Core.Unit> openDecompUi
         {
-            get => Bootstrap.CombatTables.ResizeAction;
-            set => Bootstrap.CombatTables.ResizeAction = value;
+            get => Bootstrap.CombatTables.openDecompUi;
+            set => Bootstrap.CombatTables.openDecompUi = value;
         }
     }
 
@@ -394,7 +394,7 @@ namespace Pumpkin
         [CompilationMapping(SourceConstructFlags.Value)]
         public static IDictionary<Attr, Tuple<float, float>> EquipValueDict
         {
-            get => Bootstrap.CombatTables.ChrValueRanges;
+            get => Bootstrap.CombatTables.EquipValueDict;
         }
 
         [Serializable]
@@ -540,15 +540,15 @@ namespace Pumpkin
         [CompilationMapping(SourceConstructFlags.Value)]
         public static IDictionary<string, ChrBase> ChrBaseDict
         {
-            get => Bootstrap.CombatTables.CharacterBases;
-            set => Bootstrap.CombatTables.CharacterBases = value;
+            get => Bootstrap.CombatTables.ChrBaseDict;
+            set => Bootstrap.CombatTables.ChrBaseDict = value;
         }
 
         [CompilationMapping(SourceConstructFlags.Value)]
         internal static IDictionary<string, ChrAiSettings> ChrAiDict
         {
-            get => Bootstrap.CombatTables.CharacterAis;
-            set => Bootstrap.CombatTables.CharacterAis = value;
+            get => Bootstrap.CombatTables.ChrAiDict;
+            set => Bootstrap.CombatTables.ChrAiDict = value;
         }
 
         public static ChrBase chrBase(string name)
@@ -640,7 +640,7 @@ namespace Pumpkin
         [CompilationMapping(SourceConstructFlags.Value)]
         public static IDictionary<ExtraMat, BodyGift[]> ExtraMatGiftDict
         {
-            get => Bootstrap.CombatTables.GiftsByMaterial;
+            get => Bootstrap.CombatTables.ExtraMatGiftDict;
         }
 
         [Serializable]
@@ -685,7 +685,7 @@ namespace Pumpkin
         [CompilationMapping(SourceConstructFlags.Value)]
         internal static BodyGift[] BodyGiftsNoAuto
         {
-            get => Bootstrap.CombatTables.AvailableBodyGifts;
+            get => Bootstrap.CombatTables.BodyGiftsNoAuto;
         }
 
         [Serializable]

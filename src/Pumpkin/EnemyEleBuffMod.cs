@@ -11,7 +11,7 @@ namespace Pumpkin
         /// </summary>
         internal static IDictionary<Element, Tuple<float, float, Tuple<float, float>>> Dict
         {
-            get { return Bootstrap.CombatTables.ElementBuffStats; }
+            get { return Bootstrap.CombatTables.Dict; }
         }
 
         public static FSharpOption<float> AttackBuff(Element e)
@@ -50,17 +50,17 @@ namespace Pumpkin
 
         internal static Element[] PrimaryElements
         {
-            get { return Bootstrap.CombatTables.StatusElements; }
+            get { return Bootstrap.CombatTables.PrimaryElements; }
         }
 
         internal static Element[] SecondaryElements
         {
-            get { return Bootstrap.CombatTables.CorrosionElements; }
+            get { return Bootstrap.CombatTables.SecondaryElements; }
         }
 
         public static IDictionary<string, Tuple<Utils.ChcsObj<Element>, Utils.ChcsObj<Element>>> ChrDict
         {
-            get { return Bootstrap.CombatTables.EnemyElementBuffs; }
+            get { return Bootstrap.CombatTables.ChrDict; }
         }
 
         [Serializable]
