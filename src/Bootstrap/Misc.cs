@@ -8,43 +8,43 @@ using UnityEngine.UI;
 
 namespace Bootstrap {
     internal static class GameDefaults {
-        internal static readonly IDictionary<string, Tuple<FSharpFunc<int, float>, FSharpFunc<Pumpkin.Character, bool>, FSharpFunc<Tuple<Pumpkin.Character, float>, Unit>>> SkillSpecs;
+        internal static readonly IDictionary<string, Tuple<FSharpFunc<int, float>, FSharpFunc<Pumpkin.Character, bool>, FSharpFunc<Tuple<Pumpkin.Character, float>, Unit>>> DataDict;
 
-        internal static FSharpFunc<Unit, Unit> ResetHandler;
+        internal static FSharpFunc<Unit, Unit> OnAtkBoth;
 
-        internal static FSharpFunc<bool, Unit> BlockHandler;
+        internal static FSharpFunc<bool, Unit> OnAtked;
 
-        internal static FSharpFunc<bool, Unit> DodgeHandler;
+        internal static FSharpFunc<bool, Unit> OnParried;
 
-        internal static FSharpFunc<bool, Unit> InvulnHandler;
+        internal static FSharpFunc<bool, Unit> OnGoodParried;
 
-        internal static FSharpFunc<bool, Unit> StunHandler;
+        internal static FSharpFunc<bool, Unit> OnDge;
 
-        internal static FSharpFunc<bool, Unit> SilenceHandler;
+        internal static FSharpFunc<bool, Unit> OnParry;
 
-        internal static float ParryBonus;
+        internal static float DmgedTime;
 
-        internal static float DodgeBonus;
+        internal static float GoodParryTime;
 
-        internal static float CounterBonus;
+        internal static float BadParryOrGoodParriedTime;
 
         internal static Tuple<Pumpkin.EquipPlus, Pumpkin.Buff, float>[] EquipBuffs;
 
-        internal static readonly float[] ParryTuning;
+        internal static readonly float[] Params1;
 
-        internal static readonly float[] CombatTuning;
+        internal static readonly float[] Params2;
 
-        internal static readonly float[] ScaleDefaults;
+        internal static readonly float[] CamOfstParam;
 
-        internal static Pumpkin.Task PrimaryTask;
+        internal static Pumpkin.Task CamOfstTask;
 
-        internal static Pumpkin.Task SecondaryTask;
+        internal static Pumpkin.Task CamDarkTask;
 
-        internal static readonly Pumpkin.ColdTime LongCooldown;
+        internal static readonly Pumpkin.ColdTime DemonBlinkCd;
 
-        internal static bool IsReady;
+        internal static bool IsRealTimeIntxn;
 
-        internal static readonly Pumpkin.ColdTime ShortCooldown;
+        internal static readonly Pumpkin.ColdTime DemonSkillDgeCd;
 
         internal static int Counter;
 
@@ -64,16 +64,16 @@ namespace Bootstrap {
           }, new Pumpkin.SpecSkillMod.SkillEntryMapper());
           // Skills are looked up by the name strings above, so a caller's key must match them
           // exactly.
-          SkillSpecs = Microsoft.FSharp.Core.ExtraTopLevelOperators.CreateDictionary<string, Tuple<FSharpFunc<int, float>, FSharpFunc<Pumpkin.Character, bool>, FSharpFunc<Tuple<Pumpkin.Character, float>, Unit>>>(entries);
-          ResetHandler = new Pumpkin.AniAction.ResetAction();
-          BlockHandler = new Pumpkin.AniAction.BlockAction();
-          DodgeHandler = new Pumpkin.AniAction.DodgeAction();
-          InvulnHandler = new Pumpkin.AniAction.InvulnAction();
-          StunHandler = new Pumpkin.AniAction.StunAction();
-          SilenceHandler = new Pumpkin.AniAction.SilenceAction();
-          ParryBonus = 0f;
-          DodgeBonus = 0f;
-          CounterBonus = 0f;
+          DataDict = Microsoft.FSharp.Core.ExtraTopLevelOperators.CreateDictionary<string, Tuple<FSharpFunc<int, float>, FSharpFunc<Pumpkin.Character, bool>, FSharpFunc<Tuple<Pumpkin.Character, float>, Unit>>>(entries);
+          OnAtkBoth = new Pumpkin.AniAction.ResetAction();
+          OnAtked = new Pumpkin.AniAction.BlockAction();
+          OnParried = new Pumpkin.AniAction.DodgeAction();
+          OnGoodParried = new Pumpkin.AniAction.InvulnAction();
+          OnDge = new Pumpkin.AniAction.StunAction();
+          OnParry = new Pumpkin.AniAction.SilenceAction();
+          DmgedTime = 0f;
+          GoodParryTime = 0f;
+          BadParryOrGoodParriedTime = 0f;
           // Starts with no equipment buffs, so code reading this array sees zero entries rather
           // than null.
           EquipBuffs = Microsoft.FSharp.Collections.ArrayModule.Empty<Tuple<Pumpkin.EquipPlus, Pumpkin.Buff, float>>();
@@ -99,7 +99,7 @@ namespace Bootstrap {
                   1.05f,
                   0.9f
           };
-          ParryTuning = q;
+          Params1 = q;
           float[] t = new float[27]
           {
                   0.5f,
@@ -130,25 +130,25 @@ namespace Bootstrap {
                   1f,
                   0.4f
           };
-          CombatTuning = t;
+          Params2 = t;
           float[] x = new float[3]
           {
                   1f,
                   1f,
                   0f
           };
-          ScaleDefaults = x;
+          CamOfstParam = x;
           // Both task slots start as empty tasks, so code that reads them before any real task is
           // stored still finds an object.
-          PrimaryTask = Pumpkin.Utils.empTask();
-          SecondaryTask = Pumpkin.Utils.empTask();
+          CamOfstTask = Pumpkin.Utils.empTask();
+          CamDarkTask = Pumpkin.Utils.empTask();
           // Sets a field in another class here, so that it is assigned as soon as these defaults
           // are first used.
           Pumpkin.FSharpFunc.endCamDark = new Pumpkin.AniAction.CamDarkEnd();
-          LongCooldown = new Pumpkin.ColdTime(0.5f);
+          DemonBlinkCd = new Pumpkin.ColdTime(0.5f);
           // Starts ready, so the first action is not held back before anything has cleared it.
-          IsReady = true;
-          ShortCooldown = new Pumpkin.ColdTime(0.15f);
+          IsRealTimeIntxn = true;
+          DemonSkillDgeCd = new Pumpkin.ColdTime(0.15f);
         }
     }
 }

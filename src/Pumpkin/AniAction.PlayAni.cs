@@ -311,11 +311,11 @@ namespace Pumpkin
         {
             get
             {
-                return GameDefaults.IsReady;
+                return GameDefaults.IsRealTimeIntxn;
             }
             set
             {
-                GameDefaults.IsReady = value;
+                GameDefaults.IsRealTimeIntxn = value;
             }
         }
 
@@ -352,7 +352,7 @@ namespace Pumpkin
         {
             get
             {
-                return GameDefaults.ShortCooldown;
+                return GameDefaults.DemonSkillDgeCd;
             }
         }
     }

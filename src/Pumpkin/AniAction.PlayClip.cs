@@ -43,12 +43,12 @@ namespace Pumpkin
     /// </summary>
     public static void balZero<a>(a isPlayer) => SoundEffects.balZero();
 
-    public static float[] Params1 => Bootstrap.GameDefaults.ParryTuning;
-    public static float[] Params2 => Bootstrap.GameDefaults.CombatTuning;
-    public static float[] CamOfstParam => Bootstrap.GameDefaults.ScaleDefaults;
+    public static float[] Params1 => Bootstrap.GameDefaults.Params1;
+    public static float[] Params2 => Bootstrap.GameDefaults.Params2;
+    public static float[] CamOfstParam => Bootstrap.GameDefaults.CamOfstParam;
 
-    public static Task CamOfstTask { get => Bootstrap.GameDefaults.PrimaryTask; set => Bootstrap.GameDefaults.PrimaryTask = value; }
-    public static Task CamDarkTask { get => Bootstrap.GameDefaults.SecondaryTask; set => Bootstrap.GameDefaults.SecondaryTask = value; }
+    public static Task CamOfstTask { get => Bootstrap.GameDefaults.CamOfstTask; set => Bootstrap.GameDefaults.CamOfstTask = value; }
+    public static Task CamDarkTask { get => Bootstrap.GameDefaults.CamDarkTask; set => Bootstrap.GameDefaults.CamDarkTask = value; }
 
     public static void ofstCam(float ratio)
     {
@@ -353,7 +353,7 @@ namespace Pumpkin
       chr.bodyStatData.invincibleTime = Time.time + 0.35f;
     }
 
-    public static ColdTime DemonBlinkCd => Bootstrap.GameDefaults.LongCooldown;
+    public static ColdTime DemonBlinkCd => Bootstrap.GameDefaults.DemonBlinkCd;
 
     public static void demonBlinkCore(
       Character chr, Vector3 pos

@@ -12,40 +12,40 @@ public static partial class AniAction {
     /// value for every user of that field.
     /// </summary>
     public static FSharpFunc<Unit,Unit> OnAtkBoth {
-	get => GameDefaults.ResetHandler;
-	set => GameDefaults.ResetHandler = value;
+	get => GameDefaults.OnAtkBoth;
+	set => GameDefaults.OnAtkBoth = value;
     }
     public static FSharpFunc<bool,Unit> OnAtked {
-	get => GameDefaults.BlockHandler;
-	set => GameDefaults.BlockHandler = value;
+	get => GameDefaults.OnAtked;
+	set => GameDefaults.OnAtked = value;
     }
     public static FSharpFunc<bool,Unit> OnParried {
-	get => GameDefaults.DodgeHandler;
-	set => GameDefaults.DodgeHandler = value;
+	get => GameDefaults.OnParried;
+	set => GameDefaults.OnParried = value;
     }
     public static FSharpFunc<bool,Unit> OnGoodParried {
-	get => GameDefaults.InvulnHandler;
-	set => GameDefaults.InvulnHandler = value;
+	get => GameDefaults.OnGoodParried;
+	set => GameDefaults.OnGoodParried = value;
     }
     public static FSharpFunc<bool,Unit> OnDge {
-	get => GameDefaults.StunHandler;
-	set => GameDefaults.StunHandler = value;
+	get => GameDefaults.OnDge;
+	set => GameDefaults.OnDge = value;
     }
     public static FSharpFunc<bool,Unit> OnParry {
-	get => GameDefaults.SilenceHandler;
-	set => GameDefaults.SilenceHandler = value;
+	get => GameDefaults.OnParry;
+	set => GameDefaults.OnParry = value;
     }
     public static float DmgedTime {
-	get => GameDefaults.ParryBonus;
-	set => GameDefaults.ParryBonus = value;
+	get => GameDefaults.DmgedTime;
+	set => GameDefaults.DmgedTime = value;
     }
     public static float GoodParryTime {
-	get => GameDefaults.DodgeBonus;
-	set => GameDefaults.DodgeBonus = value;
+	get => GameDefaults.GoodParryTime;
+	set => GameDefaults.GoodParryTime = value;
     }
     public static float BadParryOrGoodParriedTime {
-	get => GameDefaults.CounterBonus;
-	set => GameDefaults.CounterBonus = value;
+	get => GameDefaults.BadParryOrGoodParriedTime;
+	set => GameDefaults.BadParryOrGoodParriedTime = value;
     }
     /// <summary>
     /// Conditions that need no character. Each case reads shared battle or save state, and any

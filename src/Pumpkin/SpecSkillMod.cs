@@ -15,7 +15,7 @@ namespace Pumpkin
         [CompilationMapping(SourceConstructFlags.Value)]
         public static IDictionary<string, Tuple<FSharpFunc<int, float>, FSharpFunc<Character, bool>, FSharpFunc<Tuple<Character, float>, Unit>>> DataDict
         {
-            get { return Bootstrap.GameDefaults.SkillSpecs; }
+            get { return Bootstrap.GameDefaults.DataDict; }
         }
 
         // A fifth for each level, counted from one: 20% at level 0, 100% at level 4.
