@@ -27,8 +27,8 @@ namespace Bootstrap
     internal static readonly Tuple<RscChoice, float>[] BoxChoiceWeights;
     internal static readonly Tuple<RscChoice, float, int>[] DropChoices;
     internal static readonly Pumpkin.Utils.ChcsObj<RscChoice> BoxChooser;
-    internal static readonly int[] WorthThresholds;
-    internal static readonly IDictionary<string, float> RoomWorthFactors;
+    internal static readonly int[] MapLvWorths;
+    internal static readonly IDictionary<string, float> MapWorthRatioDict;
     internal static GameObject RootObject;
     internal static GameObject[] LayerObjects;
     internal static readonly Dictionary<string, Pumpkin.Character> Heroes;
@@ -201,12 +201,12 @@ namespace Bootstrap
       BoxChooser = Pumpkin.Utils.ChcsObj<object>.FromWeightedPairs<RscChoice>(Pumpkin.WorthMod.BoxChcs);
 
       // These thresholds rise by 50 each step, from 50 to 200.
-      WorthThresholds = new[] { 50, 100, 150, 200 };
+      MapLvWorths = new[] { 50, 100, 150, 200 };
 
       // Worth multipliers per room name. Lookups use the exact strings, case included, and a name
       // that is not listed throws KeyNotFoundException on indexer access. caveRoom's 1.5 raises
       // worth by half, while hall's 0.9 lowers it by a tenth.
-      RoomWorthFactors = ExtraTopLevelOperators.CreateDictionary<string, float>(new[]
+      MapWorthRatioDict = ExtraTopLevelOperators.CreateDictionary<string, float>(new[]
       {
         Tuple.Create("hall", 0.9f),
         Tuple.Create("prison", 1f),

@@ -14,9 +14,9 @@ namespace Pumpkin
     public static class BoxMod
     {
 
-        public static int[] MapLvWorths => Bootstrap.GameState.WorthThresholds;
+        public static int[] MapLvWorths => Bootstrap.GameState.MapLvWorths;
 
-        public static IDictionary<string, float> MapWorthRatioDict => Bootstrap.GameState.RoomWorthFactors;
+        public static IDictionary<string, float> MapWorthRatioDict => Bootstrap.GameState.MapWorthRatioDict;
         /// <summary>
         /// mapLv must be 0 to 3 and mapName a key of MapWorthRatioDict, or this throws. The worth
         /// is truncated: level 2 in the library gives (int)(150 × 1.05) = 157.
