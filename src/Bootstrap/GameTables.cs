@@ -13,19 +13,19 @@ namespace Bootstrap
         /// Every weight is 1, so each of the eight events is equally likely; a weight is only
         /// meaningful relative to the others in its own array.
         /// </summary>
-        internal static readonly Tuple<GameEvent, float>[] AllSpawnWeights;
+        internal static readonly Tuple<GameEvent, float>[] BaseEvtChcs;
         /// <summary>
         /// This is a subset of AllSpawnWeights without IronMaiden, SandClock and ConnectAltar, so
         /// its five entries each have a 1-in-5 share.
         /// </summary>
-        internal static readonly Tuple<GameEvent, float>[] ReducedSpawnWeights;
+        internal static readonly Tuple<GameEvent, float>[] BaseBossEvtChcs;
         /// <summary>
         /// BackPortal and Locker appear in no other table; each of the two has a 1-in-2 share.
         /// </summary>
-        internal static readonly Tuple<GameEvent, float>[] LimitedSpawnWeights;
-        internal static readonly IDictionary<string, float> AttackClipWeights;
-        internal static readonly FSharpFunc<string[], string[]> NameFilter;
-        internal static readonly string[] KnightNames;
+        internal static readonly Tuple<GameEvent, float>[] SmallEvtChcs;
+        internal static readonly IDictionary<string, float> SpecAtksChcDict;
+        internal static readonly FSharpFunc<string[], string[]> chrsFilterNoAuto;
+        internal static readonly string[] TutChrNames;
         /// <summary>
         /// This counter is a mutable static with no locking, so it is shared by every user of the
         /// class.
@@ -50,7 +50,7 @@ namespace Bootstrap
             array[5] = tuple6;
             array[6] = tuple7;
             array[7] = tuple8;
-            GameTables.AllSpawnWeights = array;
+            GameTables.BaseEvtChcs = array;
             var tuple9 = new Tuple<GameEvent, float>(GameEvent.MagicBall, 1F);
             var tuple10 = new Tuple<GameEvent, float>(GameEvent.CrystalChair, 1F);
             var tuple11 = new Tuple<GameEvent, float>(GameEvent.GoldChair, 1F);
@@ -61,10 +61,10 @@ namespace Bootstrap
             array2[2] = tuple11;
             array2[3] = tuple12;
             array2[4] = new Tuple<GameEvent, float>(GameEvent.Vase, 1F);
-            GameTables.ReducedSpawnWeights = array2;
+            GameTables.BaseBossEvtChcs = array2;
             var tuple13 = new Tuple<GameEvent, float>(GameEvent.BackPortal, 1F);
             var tuple14 = new Tuple<GameEvent, float>(GameEvent.Locker, 1F);
-            GameTables.LimitedSpawnWeights = new Tuple<GameEvent, float>[]
+            GameTables.SmallEvtChcs = new Tuple<GameEvent, float>[]
             {
                 tuple13,
                 tuple14
@@ -88,7 +88,7 @@ namespace Bootstrap
             // CreateDictionary builds a read-only dictionary, and a repeated clip name in args
             // makes it throw, which fails this static constructor.
             var value4 = ExtraTopLevelOperators.CreateDictionary<string, float>(args);
-            GameTables.AttackClipWeights = value4;
+            GameTables.SpecAtksChcDict = value4;
             // NameFilter is built by partial application: filter is given its predicate here and
             // takes the name array on each later call.
             var func = Pumpkin.Utils.filter<string>();
@@ -96,8 +96,8 @@ namespace Bootstrap
             // The predicate is built from the string "mummy", which matches the opening
             // description of removing one monster type from name lists.
             var value6 = func.Invoke(new SaveDataFunc.NamePredicate(mto));
-            GameTables.NameFilter = value6;
-            GameTables.KnightNames = new string[]
+            GameTables.chrsFilterNoAuto = value6;
+            GameTables.TutChrNames = new string[]
             {
                 "knightA0",
                 "ass1",

@@ -491,7 +491,7 @@ namespace Pumpkin
     {
       get
       {
-        return global::Bootstrap.GameTables.AllSpawnWeights;
+        return global::Bootstrap.GameTables.BaseEvtChcs;
       }
     }
 
@@ -499,7 +499,7 @@ namespace Pumpkin
     {
       get
       {
-        return global::Bootstrap.GameTables.ReducedSpawnWeights;
+        return global::Bootstrap.GameTables.BaseBossEvtChcs;
       }
     }
 
@@ -507,7 +507,7 @@ namespace Pumpkin
     {
       get
       {
-        return global::Bootstrap.GameTables.LimitedSpawnWeights;
+        return global::Bootstrap.GameTables.SmallEvtChcs;
       }
     }
 
@@ -1073,7 +1073,7 @@ namespace Pumpkin
     {
       get
       {
-        return global::Bootstrap.GameTables.AttackClipWeights;
+        return global::Bootstrap.GameTables.SpecAtksChcDict;
       }
     }
 
@@ -1303,7 +1303,7 @@ namespace Pumpkin
     {
       get
       {
-        return global::Bootstrap.GameTables.NameFilter;
+        return global::Bootstrap.GameTables.chrsFilterNoAuto;
       }
     }
 
@@ -1456,7 +1456,7 @@ namespace Pumpkin
     {
       get
       {
-        return global::Bootstrap.GameTables.KnightNames;
+        return global::Bootstrap.GameTables.TutChrNames;
       }
     }
 
