@@ -54,9 +54,9 @@ public static partial class HeroEvtAniMod
     }));
   }
 
-  internal static FSharpFunc<Unit,Unit>[] MineFuncs { get { return Bootstrap.HeroAnimationTables.RaiseActions; } }
-  public static float[] MineTimes { get { return Bootstrap.HeroAnimationTables.AbsorbTimes2; } }
-  public static float[] MineParams { get { return Bootstrap.HeroAnimationTables.RaiseTimes; } }
+  internal static FSharpFunc<Unit,Unit>[] MineFuncs { get { return Bootstrap.HeroAnimationTables.MineFuncs; } }
+  public static float[] MineTimes { get { return Bootstrap.HeroAnimationTables.MineTimes; } }
+  public static float[] MineParams { get { return Bootstrap.HeroAnimationTables.MineParams; } }
 
 
   public static void runFieldCoffin(FSharpFunc<Unit,Unit> endf)
@@ -79,12 +79,12 @@ public static partial class HeroEvtAniMod
 
   internal static FSharpFunc<Unit,Unit>[] FieldCoffinFuncs
   {
-    get { return Bootstrap.HeroAnimationTables.ShowActions; }
+    get { return Bootstrap.HeroAnimationTables.FieldCoffinFuncs; }
   }
 
-  public static float[] FieldCoffinTimes { get { return Bootstrap.HeroAnimationTables.ShowTimes; } }
+  public static float[] FieldCoffinTimes { get { return Bootstrap.HeroAnimationTables.FieldCoffinTimes; } }
 
-  public static float[] FieldCoffinParams { get { return Bootstrap.HeroAnimationTables.ShowLoopTimes; } }
+  public static float[] FieldCoffinParams { get { return Bootstrap.HeroAnimationTables.FieldCoffinParams; } }
 
   public static void runSandClock(FSharpFunc<Unit,Unit> endf)
   {
@@ -102,10 +102,10 @@ public static partial class HeroEvtAniMod
 
   internal static FSharpFunc<Unit,Unit>[] SandClockFuncs
   {
-    get { return Bootstrap.HeroAnimationTables.HideActions; }
+    get { return Bootstrap.HeroAnimationTables.SandClockFuncs; }
   }
 
-  public static float[] SandClockTimes { get { return Bootstrap.HeroAnimationTables.HideTimes; } }
+  public static float[] SandClockTimes { get { return Bootstrap.HeroAnimationTables.SandClockTimes; } }
 
   public static void runIronMaiden(string chrName, FSharpFunc<Unit,Unit> endf)
   {
@@ -175,9 +175,9 @@ public static partial class HeroEvtAniMod
     };
   }
 
-  public static float[] IronMaidenParams { get { return Bootstrap.HeroAnimationTables.OffsetValues; } }
+  public static float[] IronMaidenParams { get { return Bootstrap.HeroAnimationTables.IronMaidenParams; } }
 
-  public static float[] IronMaidenTimes { get { return Bootstrap.HeroAnimationTables.DestroyTimes; } }
+  public static float[] IronMaidenTimes { get { return Bootstrap.HeroAnimationTables.IronMaidenTimes; } }
 
   public static void runSandMagic(FSharpFunc<Unit,Unit> endf)
   {
@@ -195,12 +195,12 @@ public static partial class HeroEvtAniMod
 
   public static float[] MagicBallTimes
   {
-    get { return Bootstrap.HeroAnimationTables.EndTimes; }
+    get { return Bootstrap.HeroAnimationTables.MagicBallTimes; }
   }
 
   internal static FSharpFunc<Unit,Unit>[] MagicBallFuncs
   {
-    get { return Bootstrap.HeroAnimationTables.EndActions; }
+    get { return Bootstrap.HeroAnimationTables.MagicBallFuncs; }
   }
 
   public static void runConnectAltar(int[] x, FSharpFunc<Unit,Unit> endf)
@@ -240,7 +240,7 @@ public static partial class HeroEvtAniMod
 
   public static float[] ConnectAltarTimes
   {
-    get { return Bootstrap.HeroAnimationTables.StartTimes; }
+    get { return Bootstrap.HeroAnimationTables.ConnectAltarTimes; }
   }
 
   public static void runCrystalPile(FSharpFunc<Unit,Unit> endf)
@@ -259,12 +259,12 @@ public static partial class HeroEvtAniMod
 
   public static float[] CrystalPileTimes
   {
-    get { return Bootstrap.HeroAnimationTables.LoopTimes; }
+    get { return Bootstrap.HeroAnimationTables.CrystalPileTimes; }
   }
 
   internal static FSharpFunc<Unit,Unit>[] CrystalPileFuncs
   {
-    get { return Bootstrap.HeroAnimationTables.LoopActions; }
+    get { return Bootstrap.HeroAnimationTables.CrystalPileFuncs; }
   }
 
   public static void runFountain(FSharpFunc<Unit,Unit> endf)
@@ -283,12 +283,12 @@ public static partial class HeroEvtAniMod
 
   public static float[] FountainTimes
   {
-    get { return Bootstrap.HeroAnimationTables.BodyTimes; }
+    get { return Bootstrap.HeroAnimationTables.FountainTimes; }
   }
 
   internal static FSharpFunc<Unit,Unit>[] FountainAltarFuncs
   {
-    get { return Bootstrap.HeroAnimationTables.BodyActions; }
+    get { return Bootstrap.HeroAnimationTables.FountainAltarFuncs; }
   }
 
   public static void runBoiler(FSharpFunc<Unit,Unit> endf)
@@ -307,12 +307,12 @@ public static partial class HeroEvtAniMod
 
   public static float[] BoilerTimes
   {
-    get { return Bootstrap.HeroAnimationTables.SoulTimes; }
+    get { return Bootstrap.HeroAnimationTables.BoilerTimes; }
   }
 
   internal static FSharpFunc<Unit,Unit>[] BoilerFuncs
   {
-    get { return Bootstrap.HeroAnimationTables.SoulActions; }
+    get { return Bootstrap.HeroAnimationTables.BoilerFuncs; }
   }
 
   public static FSharpFunc<float,Unit> BackPortalWalkf()
@@ -333,12 +333,12 @@ public static partial class HeroEvtAniMod
 
   internal static FSharpFunc<Unit,Unit>[] BackPortalFuncs
   {
-    get { return Bootstrap.HeroAnimationTables.SmallRaiseActions; }
+    get { return Bootstrap.HeroAnimationTables.BackPortalFuncs; }
   }
 
-  public static float[] BackPortalParams { get { return Bootstrap.HeroAnimationTables.SoulOffsets; } }
+  public static float[] BackPortalParams { get { return Bootstrap.HeroAnimationTables.BackPortalParams; } }
 
-  public static float[] BackPortalTimes { get { return Bootstrap.HeroAnimationTables.SmallRaiseTimes; } }
+  public static float[] BackPortalTimes { get { return Bootstrap.HeroAnimationTables.BackPortalTimes; } }
 
   public static void runBackPortal(FSharpFunc<Unit,Unit> endf)
   {
@@ -375,7 +375,7 @@ public static partial class HeroEvtAniMod
 
   public static float[] VaseTimes
   {
-    get { return Bootstrap.HeroAnimationTables.SmallStartTimes; }
+    get { return Bootstrap.HeroAnimationTables.VaseTimes; }
   }
 
   public static void runVase(bool isSet, FSharpFunc<Unit,Unit> endf)
@@ -408,10 +408,10 @@ public static partial class HeroEvtAniMod
 
   internal static FSharpFunc<Unit,Unit>[] SpaceBallFuncs
   {
-    get { return Bootstrap.HeroAnimationTables.SmallEndActions; }
+    get { return Bootstrap.HeroAnimationTables.SpaceBallFuncs; }
   }
 
-  public static float[] SpaceBallTimes { get { return Bootstrap.HeroAnimationTables.SmallEndTimes; } }
+  public static float[] SpaceBallTimes { get { return Bootstrap.HeroAnimationTables.SpaceBallTimes; } }
 
   internal static FSharpFunc<Unit,Unit>[] runHeroSoulEvtFuncs(GameEvent x)
   {
@@ -432,7 +432,7 @@ public static partial class HeroEvtAniMod
     };
   }
 
-  public static float[] RunHeroSoulEvtTimes { get { return Bootstrap.HeroAnimationTables.FinalTimes; } }
+  public static float[] RunHeroSoulEvtTimes { get { return Bootstrap.HeroAnimationTables.RunHeroSoulEvtTimes; } }
 
   public static void runHeroSoulEvt(GameEvent evt, FSharpFunc<Unit,Unit> endf)
   {

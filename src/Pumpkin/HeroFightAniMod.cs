@@ -5,7 +5,7 @@ namespace Pumpkin {
 using System;
 
 public static class HeroFightAniMod {
-  public static float[] ShowBodyTimes {get {return Bootstrap.HeroAnimationTables.TeleportTimes2;}}
+  public static float[] ShowBodyTimes {get {return Bootstrap.HeroAnimationTables.ShowBodyTimes;}}
   public static void showBody(float timeOfst, FSharpFunc<Unit,Unit> endf) {
     var hero = HeroMod.chr();
     // hero is read once here and shared by the swap and hide steps.

@@ -460,7 +460,7 @@ namespace Pumpkin
     {
       get
       {
-        return Bootstrap.HeroAnimationTables.PickaxeEvents;
+        return Bootstrap.HeroAnimationTables.WinDemonWithoutDaggerInfos;
       }
     }
 
@@ -509,7 +509,7 @@ namespace Pumpkin
     {
       get
       {
-        return Bootstrap.HeroAnimationTables.ChopEvents;
+        return Bootstrap.HeroAnimationTables.WinDemonWithDaggerInfos;
       }
     }
   }

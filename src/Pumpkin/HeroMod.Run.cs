@@ -90,7 +90,7 @@ namespace Pumpkin
     {
       get
       {
-        return Bootstrap.HeroAnimationTables.AbsorbEvents;
+        return Bootstrap.HeroAnimationTables.GetGoldDaggerInfos;
       }
     }
 

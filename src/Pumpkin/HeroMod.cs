@@ -14,7 +14,7 @@ namespace Pumpkin
         /// </summary>
         public static float[] AniSpds
         {
-            get { return HeroAnimationTables.StepTimes; }
+            get { return HeroAnimationTables.AniSpds; }
         }
 
         public static float[] Params
@@ -24,27 +24,27 @@ namespace Pumpkin
 
         public static float[] Params2
         {
-            get { return HeroAnimationTables.PickaxeTimes; }
+            get { return HeroAnimationTables.Params2; }
         }
 
         public static float[] Params3
         {
-            get { return HeroAnimationTables.ChopTimes; }
+            get { return HeroAnimationTables.Params3; }
         }
 
         public static float[] Params4
         {
-            get { return HeroAnimationTables.AbsorbTimes; }
+            get { return HeroAnimationTables.Params4; }
         }
 
         public static float[] Params6
         {
-            get { return HeroAnimationTables.TeleportTimes; }
+            get { return HeroAnimationTables.Params6; }
         }
 
         public static float[] RotSpds
         {
-            get { return HeroAnimationTables.ShakeTimes; }
+            get { return HeroAnimationTables.RotSpds; }
         }
 
         /// <summary>
@@ -53,32 +53,32 @@ namespace Pumpkin
         /// </summary>
         internal static FSharpOption<Character> HeroChr
         {
-            get { return HeroAnimationTables.PendingCharacter; }
-            set { HeroAnimationTables.PendingCharacter = value; }
+            get { return HeroAnimationTables.HeroChr; }
+            set { HeroAnimationTables.HeroChr = value; }
         }
 
         internal static FSharpOption<Character> GoldChr
         {
-            get { return HeroAnimationTables.FocusedCharacter; }
-            set { HeroAnimationTables.FocusedCharacter = value; }
+            get { return HeroAnimationTables.GoldChr; }
+            set { HeroAnimationTables.GoldChr = value; }
         }
 
         public static ColdTime BlinkCd
         {
-            get { return HeroAnimationTables.FirstColdTime; }
-            set { HeroAnimationTables.FirstColdTime = value; }
+            get { return HeroAnimationTables.BlinkCd; }
+            set { HeroAnimationTables.BlinkCd = value; }
         }
 
         public static ColdTime BlinkRecoverCd
         {
-            get { return HeroAnimationTables.SecondColdTime; }
-            set { HeroAnimationTables.SecondColdTime = value; }
+            get { return HeroAnimationTables.BlinkRecoverCd; }
+            set { HeroAnimationTables.BlinkRecoverCd = value; }
         }
 
         public static float Energy
         {
-            get { return HeroAnimationTables.DefaultSpeed; }
-            set { HeroAnimationTables.DefaultSpeed = value; }
+            get { return HeroAnimationTables.Energy; }
+            set { HeroAnimationTables.Energy = value; }
         }
 
         /// <summary>
@@ -86,93 +86,93 @@ namespace Pumpkin
         /// </summary>
         public static float EnergyConsume
         {
-            get { return HeroAnimationTables.FrameTime; }
+            get { return HeroAnimationTables.EnergyConsume; }
         }
 
         public static float[] EnergyMaxArr
         {
-            get { return HeroAnimationTables.ChopFactors; }
+            get { return HeroAnimationTables.EnergyMaxArr; }
         }
 
         public static bool IsFwdRight
         {
-            get { return HeroAnimationTables.IsEnabled; }
-            set { HeroAnimationTables.IsEnabled = value; }
+            get { return HeroAnimationTables.IsFwdRight; }
+            set { HeroAnimationTables.IsFwdRight = value; }
         }
 
         public static Task RotTask
         {
-            get { return HeroAnimationTables.PendingTask; }
-            set { HeroAnimationTables.PendingTask = value; }
+            get { return HeroAnimationTables.RotTask; }
+            set { HeroAnimationTables.RotTask = value; }
         }
 
         public static bool IsRot
         {
-            get { return HeroAnimationTables.IsPaused; }
-            set { HeroAnimationTables.IsPaused = value; }
+            get { return HeroAnimationTables.IsRot; }
+            set { HeroAnimationTables.IsRot = value; }
         }
 
         public static float WalkStopTime
         {
-            get { return HeroAnimationTables.Cooldown; }
-            set { HeroAnimationTables.Cooldown = value; }
+            get { return HeroAnimationTables.WalkStopTime; }
+            set { HeroAnimationTables.WalkStopTime = value; }
         }
 
         public static Task UpdEnergy_Pos_SfxTask
         {
-            get { return HeroAnimationTables.RaiseTask; }
-            set { HeroAnimationTables.RaiseTask = value; }
+            get { return HeroAnimationTables.UpdEnergy_Pos_SfxTask; }
+            set { HeroAnimationTables.UpdEnergy_Pos_SfxTask = value; }
         }
 
         public static Task InpTask
         {
-            get { return HeroAnimationTables.LowerTask; }
-            set { HeroAnimationTables.LowerTask = value; }
+            get { return HeroAnimationTables.InpTask; }
+            set { HeroAnimationTables.InpTask = value; }
         }
 
         public static Task AniTask
         {
-            get { return HeroAnimationTables.ReleaseTask; }
-            set { HeroAnimationTables.ReleaseTask = value; }
+            get { return HeroAnimationTables.AniTask; }
+            set { HeroAnimationTables.AniTask = value; }
         }
 
         public static Transform LeftPoint
         {
-            get { return HeroAnimationTables.HeroTransform; }
-            set { HeroAnimationTables.HeroTransform = value; }
+            get { return HeroAnimationTables.LeftPoint; }
+            set { HeroAnimationTables.LeftPoint = value; }
         }
 
         public static Transform RightPoint
         {
-            get { return HeroAnimationTables.TargetTransform; }
-            set { HeroAnimationTables.TargetTransform = value; }
+            get { return HeroAnimationTables.RightPoint; }
+            set { HeroAnimationTables.RightPoint = value; }
         }
 
         public static GameObject lDagger
         {
-            get { return HeroAnimationTables.PrefabObject; }
-            set { HeroAnimationTables.PrefabObject = value; }
+            get { return HeroAnimationTables.lDagger; }
+            set { HeroAnimationTables.lDagger = value; }
         }
 
         public static GameObject rDagger
         {
-            get { return HeroAnimationTables.ShadowObject; }
-            set { HeroAnimationTables.ShadowObject = value; }
+            get { return HeroAnimationTables.rDagger; }
+            set { HeroAnimationTables.rDagger = value; }
         }
 
         public static Color Green
         {
-            get { return HeroAnimationTables.GreenColor; }
+            get { return HeroAnimationTables.Green; }
         }
 
         public static Color Red
         {
-            get { return HeroAnimationTables.RedColor; }
+            get { return HeroAnimationTables.Red; }
         }
 
         public static Color Yellow
         {
-            get { return HeroAnimationTables.GoldColor; }
+            get { return HeroAnimationTables.Yellow; }
         }
 
         public static void init()
@@ -265,7 +265,7 @@ namespace Pumpkin
 
         public static FSharpFunc<AnimationType, Unit> PlayAnimation
         {
-            get { return HeroAnimationTables.OnAniChanged; }
+            get { return HeroAnimationTables.PlayAnimation; }
         }
 
         // false表示向后轉，true表示向前轉。
@@ -289,13 +289,13 @@ namespace Pumpkin
 
         public static FSharpFunc<bool, Unit> Rotate180
         {
-            get { return HeroAnimationTables.OnFlagChanged; }
+            get { return HeroAnimationTables.Rotate180; }
         }
 
         public static FSharpFunc<Unit, Unit> BlinkUiEft
         {
-            get { return HeroAnimationTables.ResetAction; }
-            set { HeroAnimationTables.ResetAction = value; }
+            get { return HeroAnimationTables.BlinkUiEft; }
+            set { HeroAnimationTables.BlinkUiEft = value; }
         }
 
         public static void blink(bool isFwd, float posZ)
@@ -337,20 +337,20 @@ namespace Pumpkin
 
         internal static GameObject pickaxe
         {
-            get { return HeroAnimationTables.EffectObject; }
-            set { HeroAnimationTables.EffectObject = value; }
+            get { return HeroAnimationTables.pickaxe; }
+            set { HeroAnimationTables.pickaxe = value; }
         }
 
         internal static Tuple<Vector3, Quaternion> chopLogPosRot
         {
-            get { return HeroAnimationTables.SpawnPose; }
-            set { HeroAnimationTables.SpawnPose = value; }
+            get { return HeroAnimationTables.chopLogPosRot; }
+            set { HeroAnimationTables.chopLogPosRot = value; }
         }
 
         public static Transform pickaxeBloodPoint
         {
-            get { return HeroAnimationTables.CameraTransform; }
-            set { HeroAnimationTables.CameraTransform = value; }
+            get { return HeroAnimationTables.pickaxeBloodPoint; }
+            set { HeroAnimationTables.pickaxeBloodPoint = value; }
         }
 
         public static void showPickaxe(bool isPickaxe)
@@ -366,68 +366,68 @@ namespace Pumpkin
 
         public static FSharpFunc<Unit, bool> IsInOssuary
         {
-            get { return HeroAnimationTables.IdleCheck; }
-            set { HeroAnimationTables.IdleCheck = value; }
+            get { return HeroAnimationTables.IsInOssuary; }
+            set { HeroAnimationTables.IsInOssuary = value; }
         }
 
         public static FSharpFunc<Unit, Unit> ClearUi
         {
-            get { return HeroAnimationTables.StartAction; }
-            set { HeroAnimationTables.StartAction = value; }
+            get { return HeroAnimationTables.ClearUi; }
+            set { HeroAnimationTables.ClearUi = value; }
         }
 
         public static FSharpFunc<Unit, Unit> RestartUi
         {
-            get { return HeroAnimationTables.StopAction; }
-            set { HeroAnimationTables.StopAction = value; }
+            get { return HeroAnimationTables.RestartUi; }
+            set { HeroAnimationTables.RestartUi = value; }
         }
 
         public static FSharpFunc<Unit, Unit> ShowGoldUi
         {
-            get { return HeroAnimationTables.TurnAction; }
-            set { HeroAnimationTables.TurnAction = value; }
+            get { return HeroAnimationTables.ShowGoldUi; }
+            set { HeroAnimationTables.ShowGoldUi = value; }
         }
 
         public static FSharpFunc<Unit, Unit> ShowDemonAbsorbUi
         {
-            get { return HeroAnimationTables.WalkAction; }
-            set { HeroAnimationTables.WalkAction = value; }
+            get { return HeroAnimationTables.ShowDemonAbsorbUi; }
+            set { HeroAnimationTables.ShowDemonAbsorbUi = value; }
         }
 
         public static FSharpFunc<Unit, Unit> ShowNotDemonAbsorbUi
         {
-            get { return HeroAnimationTables.BlinkAction; }
-            set { HeroAnimationTables.BlinkAction = value; }
+            get { return HeroAnimationTables.ShowNotDemonAbsorbUi; }
+            set { HeroAnimationTables.ShowNotDemonAbsorbUi = value; }
         }
 
         public static FSharpFunc<Unit, Unit> ShowHeroAbsorbUi
         {
-            get { return HeroAnimationTables.PickaxeAction; }
-            set { HeroAnimationTables.PickaxeAction = value; }
+            get { return HeroAnimationTables.ShowHeroAbsorbUi; }
+            set { HeroAnimationTables.ShowHeroAbsorbUi = value; }
         }
 
         public static FSharpFunc<Unit, Unit> ShowLesserDemonAbsorbUi
         {
-            get { return HeroAnimationTables.ChopAction; }
-            set { HeroAnimationTables.ChopAction = value; }
+            get { return HeroAnimationTables.ShowLesserDemonAbsorbUi; }
+            set { HeroAnimationTables.ShowLesserDemonAbsorbUi = value; }
         }
 
         public static FSharpFunc<Unit, Unit> ToBlack
         {
-            get { return HeroAnimationTables.AbsorbAction; }
-            set { HeroAnimationTables.AbsorbAction = value; }
+            get { return HeroAnimationTables.ToBlack; }
+            set { HeroAnimationTables.ToBlack = value; }
         }
 
         public static FSharpFunc<Unit, Unit> ToGameOver
         {
-            get { return HeroAnimationTables.TeleportAction; }
-            set { HeroAnimationTables.TeleportAction = value; }
+            get { return HeroAnimationTables.ToGameOver; }
+            set { HeroAnimationTables.ToGameOver = value; }
         }
 
         public static float KilledByDemonTime
         {
-            get { return HeroAnimationTables.FallDepth; }
-            set { HeroAnimationTables.FallDepth = value; }
+            get { return HeroAnimationTables.KilledByDemonTime; }
+            set { HeroAnimationTables.KilledByDemonTime = value; }
         }
 
         public static void rot90Core(FSharpOption<Vector3> pos, bool isToWall)
@@ -454,7 +454,7 @@ namespace Pumpkin
 
         public static FSharpFunc<bool, Unit> rot90
         {
-            get { return HeroAnimationTables.OnFlagSet; }
+            get { return HeroAnimationTables.rot90; }
         }
 
         public static void teleportSafe(FSharpFunc<Unit, Unit> endf)
@@ -478,8 +478,8 @@ namespace Pumpkin
 
         public static Task Meats0Task
         {
-            get { return HeroAnimationTables.FinishTask; }
-            set { HeroAnimationTables.FinishTask = value; }
+            get { return HeroAnimationTables.Meats0Task; }
+            set { HeroAnimationTables.Meats0Task = value; }
         }
 
         public static void brownMeats0(bool isBigRge)
