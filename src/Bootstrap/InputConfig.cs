@@ -11,67 +11,67 @@ namespace Bootstrap
   internal static class InputConfig
   {
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static int ComboIndex = 0;
+    internal static int NeedAuth = 0;
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static int ComboCount = 0;
+    internal static int PreNeedAuth = 0;
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static bool IsRemapping = false;
+    internal static bool IsInInputAdjust = false;
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static readonly IDictionary<string, IDictionary<string, string>> ControllerButtonNames;
+    internal static readonly IDictionary<string, IDictionary<string, string>> JoysticStrDict;
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static FSharpFunc<Unit, Unit> ResetInputs;
+    internal static FSharpFunc<Unit, Unit> btnCore;
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static FSharpFunc<Tuple<float, float, float, float>, Unit> SetAxisRange;
+    internal static FSharpFunc<Tuple<float, float, float, float>, Unit> vibCore;
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static FSharpFunc<Unit, Unit> UpdateInputs;
+    internal static FSharpFunc<Unit, Unit> checkJoystick;
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static FSharpFunc<Unit, string> ReadDeviceName;
+    internal static FSharpFunc<Unit, string> joystickName;
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static bool UseGamepad = true;
+    internal static bool IsKeyboard = true;
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static readonly List<UnityEngine.KeyCode> PrimaryKeys;
+    internal static readonly List<UnityEngine.KeyCode> PreKeys;
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static readonly List<UnityEngine.KeyCode> SecondaryKeys;
+    internal static readonly List<UnityEngine.KeyCode> CurKeys;
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static readonly List<string> PrimaryLabels;
+    internal static readonly List<string> PreBtns;
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static readonly List<string> SecondaryLabels;
+    internal static readonly List<string> CurBtns;
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     internal static readonly Tuple<UnityEngine.KeyCode, string>[] KeyCodeLabels;
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     internal static readonly UnityEngine.KeyCode[] KeyCodes;
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static readonly IDictionary<UnityEngine.KeyCode, string> KeyLabelMap;
+    internal static readonly IDictionary<UnityEngine.KeyCode, string> KeyStrDict;
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static readonly int KeyInfoCount;
+    internal static readonly int KeyLength;
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static int SelectedIndex = 0;
+    internal static int Idx = 0;
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static readonly Pumpkin.ColdTime DefaultCooldown;
+    internal static readonly Pumpkin.ColdTime PressCd;
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static float CurrentCooldown = 0;
+    internal static float PressValue = 0;
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     internal static Tuple<Pumpkin.GameInput.InputType, string, UnityEngine.KeyCode>[] InputBindings;
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static readonly Dictionary<Pumpkin.GameInput.InputType, string> InputLabels;
+    internal static readonly Dictionary<Pumpkin.GameInput.InputType, string> GamepadInputDict;
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static readonly Dictionary<Pumpkin.GameInput.InputType, UnityEngine.KeyCode> InputKeys;
+    internal static readonly Dictionary<Pumpkin.GameInput.InputType, UnityEngine.KeyCode> KeyInputDict;
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     internal static readonly float[] ComboWindows;
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static readonly Pumpkin.ColdTime[] InputCooldowns;
+    internal static readonly Pumpkin.ColdTime[] ColdTimes;
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static readonly float[] ChargeTimes;
+    internal static readonly float[] Params;
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static readonly float[] ParryWindows;
+    internal static readonly float[] GoodParriedVibParams;
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static readonly float[] DodgeWindows;
+    internal static readonly float[] NotGoodParryVibParams;
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static readonly float[] DimAlphas;
+    internal static readonly float[] GoodParryVibParams;
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static readonly float[] DirectionWeights;
+    internal static readonly float[] AtkVibParams;
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static readonly float[] DistanceScales;
+    internal static readonly float[] AtkedVibParams;
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     internal static int Slot = 0;
 
@@ -150,17 +150,17 @@ namespace Bootstrap
       // This maps a device family name to a map from logical button to label. Lookups with a name
       // that is not in it throw KeyNotFoundException, so a new family needs its own entry here.
       var iconsByDevice = XInputIcon = ExtraTopLevelOperators.CreateDictionary(array);
-      ControllerButtonNames = XInputIcon = iconsByDevice;
+      JoysticStrDict = XInputIcon = iconsByDevice;
       // These defaults do nothing, or return an empty name, so the callbacks can be called before
       // a real input backend is attached and later replaced.
-      ResetInputs = new Pumpkin.GameInput.NoOpUnitAction();
-      SetAxisRange = new Pumpkin.GameInput.NoOpVibrationAction();
-      UpdateInputs = new Pumpkin.GameInput.NoOpUnitHandler();
-      ReadDeviceName = new Pumpkin.GameInput.EmptyStringProvider();
-      PrimaryKeys = keyInfos = new List<UnityEngine.KeyCode>();
-      SecondaryKeys = keyInfos2 = new List<UnityEngine.KeyCode>();
-      PrimaryLabels = keyInfos3 = new List<string>();
-      SecondaryLabels = keyInfos4 = new List<string>();
+      btnCore = new Pumpkin.GameInput.NoOpUnitAction();
+      vibCore = new Pumpkin.GameInput.NoOpVibrationAction();
+      checkJoystick = new Pumpkin.GameInput.NoOpUnitHandler();
+      joystickName = new Pumpkin.GameInput.EmptyStringProvider();
+      PreKeys = keyInfos = new List<UnityEngine.KeyCode>();
+      CurKeys = keyInfos2 = new List<UnityEngine.KeyCode>();
+      PreBtns = keyInfos3 = new List<string>();
+      CurBtns = keyInfos4 = new List<string>();
       var tup = new Tuple<UnityEngine.KeyCode, string>(UnityEngine.KeyCode.BackQuote, "`");
       var tup2 = new Tuple<UnityEngine.KeyCode, string>(UnityEngine.KeyCode.Equals, "=");
       var tup3 = new Tuple<UnityEngine.KeyCode, string>(UnityEngine.KeyCode.Minus, "-");
@@ -232,16 +232,16 @@ namespace Bootstrap
       // This throws if any KeyCode repeats. The labels may repeat, as "-", "/" and "." do for the
       // main and keypad keys, but the codes may not.
       var keyLabelDict = LegalKeyInfosDict = ExtraTopLevelOperators.CreateDictionary(array2);
-      KeyLabelMap = LegalKeyInfosDict = keyLabelDict;
+      KeyStrDict = LegalKeyInfosDict = keyLabelDict;
       // KeyInfoCount is read from Pumpkin.GameInput.LegalKeyInfos, not from the local array built
       // above, so the two stay equal only while that field holds the same list. Adding a key here
       // without the same change there leaves the count stale.
-      KeyInfoCount = InputCount = Pumpkin.GameInput.LegalKeyInfos.Length;
-      SelectedIndex = 0;
+      KeyLength = InputCount = Pumpkin.GameInput.LegalKeyInfos.Length;
+      Idx = 0;
       // The mouse cooldown starts at 0.5 seconds, and CurrentCooldown starts at zero, so input is
       // accepted at once.
-      DefaultCooldown = MouseCold = new Pumpkin.ColdTime(0.5f);
-      CurrentCooldown = 0;
+      PressCd = MouseCold = new Pumpkin.ColdTime(0.5f);
+      PressValue = 0;
 
       // Each binding is an action, a logical gamepad button, and a default keyboard key.
       // WalkLeft/WalkRight and Left/Right share A and D, so movement and menu directions use the
@@ -285,7 +285,7 @@ namespace Bootstrap
       // The copy into a plain Dictionary gives a mutable map, so bindings can be changed at
       // runtime. The F# dictionary it is copied from is read-only.
       var dictionary = new Dictionary<Pumpkin.GameInput.InputType, string>(pairs);
-      InputLabels = DefaultXBinds = dictionary;
+      GamepadInputDict = DefaultXBinds = dictionary;
       var xs5 = Pumpkin.GameInput.InputDatas;
       Tuple<Pumpkin.GameInput.InputType, string, UnityEngine.KeyCode>[] list5 = xs5;
       var func5 = new Pumpkin.GameInput.InputKeyPairSelector();
@@ -295,7 +295,7 @@ namespace Bootstrap
       var keyDict = ExtraTopLevelOperators.CreateDictionary(array8);
       var xs6 = keyDict;
       var dictionary2 = new Dictionary<Pumpkin.GameInput.InputType, UnityEngine.KeyCode>(xs6);
-      InputKeys = DefaultKeyBinds = dictionary2;
+      KeyInputDict = DefaultKeyBinds = dictionary2;
       // Six values; code that indexes this array must stay in the range 0 to 5.
       ComboWindows = SoulSkillPowerArray = new float[]
       {
@@ -308,10 +308,10 @@ namespace Bootstrap
       };
       // Creates one ColdTime per entry in InputCdParams, each starting at zero, so the length
       // always follows that table. Adding a parameter adds a timer without any change here.
-      InputCooldowns = InputCdArray = Pumpkin.Utils.op_DotDotGreater<Pumpkin.ColdTime>(Pumpkin.GameInput.InputCdParams.Length, (FSharpFunc<int, Pumpkin.ColdTime>) new Pumpkin.GameInput.ZeroColdTimeFactory());
+      ColdTimes = InputCdArray = Pumpkin.Utils.op_DotDotGreater<Pumpkin.ColdTime>(Pumpkin.GameInput.InputCdParams.Length, (FSharpFunc<int, Pumpkin.ColdTime>) new Pumpkin.GameInput.ZeroColdTimeFactory());
       // Five values that rise from 1.5 to 2.8, with the last step falling back to 2.6; valid
       // indices are 0 to 4.
-      ChargeTimes = enhenCdV = new float[]
+      Params = enhenCdV = new float[]
       {
         1.5f,
         2f,
@@ -321,14 +321,14 @@ namespace Bootstrap
       };
       // The four tables below hold four values each, so they are likely indexed in step with one
       // another; keep all four the same length.
-      ParryWindows = enadCdV = new float[]
+      GoodParriedVibParams = enadCdV = new float[]
       {
         0.6f,
         0.6f,
         0.6f,
         0.6f
       };
-      DodgeWindows = edefCdV = new float[]
+      NotGoodParryVibParams = edefCdV = new float[]
       {
         1f,
         1f,
@@ -336,14 +336,14 @@ namespace Bootstrap
         0.4f
       };
       // The values fall from fully opaque 1 to 0.15 over the four entries.
-      DimAlphas = edgeCdV = new float[]
+      GoodParryVibParams = edgeCdV = new float[]
       {
         1f,
         1f,
         0.3f,
         0.15f
       };
-      DirectionWeights = eguardCdV = new float[]
+      AtkVibParams = eguardCdV = new float[]
       {
         1f,
         1f,
@@ -351,7 +351,7 @@ namespace Bootstrap
         0.15f
       };
       // The values fall from 1 to 0.3, so the fourth entry is scaled to 30 percent.
-      DistanceScales = ehealCdV = new float[]
+      AtkedVibParams = ehealCdV = new float[]
       {
         1f,
         0.7f,

@@ -11,23 +11,23 @@ namespace Pumpkin
 {
     public static partial class GameInput
     {
-        public static bool IsInInputAdjust { get { return Bootstrap.InputConfig.IsRemapping; } set { Bootstrap.InputConfig.IsRemapping = value; } }
+        public static bool IsInInputAdjust { get { return Bootstrap.InputConfig.IsInInputAdjust; } set { Bootstrap.InputConfig.IsInInputAdjust = value; } }
 
-        internal static IDictionary<string, IDictionary<string, string>> JoysticStrDict => Bootstrap.InputConfig.ControllerButtonNames;
+        internal static IDictionary<string, IDictionary<string, string>> JoysticStrDict => Bootstrap.InputConfig.JoysticStrDict;
 
-        public static FSharpFunc<Unit, Unit> btnCore { get { return Bootstrap.InputConfig.ResetInputs; } set { Bootstrap.InputConfig.ResetInputs = value; } }
+        public static FSharpFunc<Unit, Unit> btnCore { get { return Bootstrap.InputConfig.btnCore; } set { Bootstrap.InputConfig.btnCore = value; } }
 
-        public static FSharpFunc<Tuple<float, float, float, float>, Unit> vibCore { get { return Bootstrap.InputConfig.SetAxisRange; } set { Bootstrap.InputConfig.SetAxisRange = value; } }
+        public static FSharpFunc<Tuple<float, float, float, float>, Unit> vibCore { get { return Bootstrap.InputConfig.vibCore; } set { Bootstrap.InputConfig.vibCore = value; } }
 
-        public static FSharpFunc<Unit, Unit> checkJoystick { get { return Bootstrap.InputConfig.UpdateInputs; } set { Bootstrap.InputConfig.UpdateInputs = value; } }
+        public static FSharpFunc<Unit, Unit> checkJoystick { get { return Bootstrap.InputConfig.checkJoystick; } set { Bootstrap.InputConfig.checkJoystick = value; } }
 
-        public static FSharpFunc<Unit, string> joystickName { get { return Bootstrap.InputConfig.ReadDeviceName; } set { Bootstrap.InputConfig.ReadDeviceName = value; } }
+        public static FSharpFunc<Unit, string> joystickName { get { return Bootstrap.InputConfig.joystickName; } set { Bootstrap.InputConfig.joystickName = value; } }
 
-        public static bool IsKeyboard { get { return Bootstrap.InputConfig.UseGamepad; } set { Bootstrap.InputConfig.UseGamepad = value; } }
-        public static List<KeyCode> PreKeys => Bootstrap.InputConfig.PrimaryKeys;
-        public static List<KeyCode> CurKeys => Bootstrap.InputConfig.SecondaryKeys;
-        public static List<string> PreBtns => Bootstrap.InputConfig.PrimaryLabels;
-        public static List<string> CurBtns => Bootstrap.InputConfig.SecondaryLabels;
+        public static bool IsKeyboard { get { return Bootstrap.InputConfig.IsKeyboard; } set { Bootstrap.InputConfig.IsKeyboard = value; } }
+        public static List<KeyCode> PreKeys => Bootstrap.InputConfig.PreKeys;
+        public static List<KeyCode> CurKeys => Bootstrap.InputConfig.CurKeys;
+        public static List<string> PreBtns => Bootstrap.InputConfig.PreBtns;
+        public static List<string> CurBtns => Bootstrap.InputConfig.CurBtns;
 
         /// <summary>
         /// Every key that can be bound, with its label: the fixed keys, then the digits, then the
@@ -37,10 +37,10 @@ namespace Pumpkin
 
         public static KeyCode[] LegalKeys => Bootstrap.InputConfig.KeyCodes;
 
-        public static IDictionary<KeyCode, string> KeyStrDict => Bootstrap.InputConfig.KeyLabelMap;
+        public static IDictionary<KeyCode, string> KeyStrDict => Bootstrap.InputConfig.KeyStrDict;
 
-        public static int KeyLength => Bootstrap.InputConfig.KeyInfoCount;
-        public static int Idx { get { return Bootstrap.InputConfig.SelectedIndex; } set { Bootstrap.InputConfig.SelectedIndex = value; } }
+        public static int KeyLength => Bootstrap.InputConfig.KeyLength;
+        public static int Idx { get { return Bootstrap.InputConfig.Idx; } set { Bootstrap.InputConfig.Idx = value; } }
 
         /// <summary>
         /// The device switch reads last frame's lists before they are rotated, so a switch takes
@@ -111,8 +111,8 @@ namespace Pumpkin
             else return false;
         }
 
-        internal static ColdTime PressCd => Bootstrap.InputConfig.DefaultCooldown;
-        public static float PressValue { get { return Bootstrap.InputConfig.CurrentCooldown; } set { Bootstrap.InputConfig.CurrentCooldown = value; } }
+        internal static ColdTime PressCd => Bootstrap.InputConfig.PressCd;
+        public static float PressValue { get { return Bootstrap.InputConfig.PressValue; } set { Bootstrap.InputConfig.PressValue = value; } }
 
         /// <summary>
         /// Accumulates hold time while the button or key is held. With spd 1 the value passes 1
@@ -153,9 +153,9 @@ namespace Pumpkin
         /// </summary>
         internal static Tuple<InputType, string, KeyCode>[] InputDatas { get { return Bootstrap.InputConfig.InputBindings; } set { Bootstrap.InputConfig.InputBindings = value; } }
 
-        public static Dictionary<InputType, string> GamepadInputDict => Bootstrap.InputConfig.InputLabels;
+        public static Dictionary<InputType, string> GamepadInputDict => Bootstrap.InputConfig.GamepadInputDict;
 
-        public static Dictionary<InputType, KeyCode> KeyInputDict => Bootstrap.InputConfig.InputKeys;
+        public static Dictionary<InputType, KeyCode> KeyInputDict => Bootstrap.InputConfig.KeyInputDict;
 
         /// <summary>
         /// True only if every entry's gamepad string and key equal the defaults. It stops at the
@@ -231,7 +231,7 @@ namespace Pumpkin
         /// </summary>
         public static float[] InputCdParams => Bootstrap.InputConfig.ComboWindows;
 
-        public static ColdTime[] ColdTimes => Bootstrap.InputConfig.InputCooldowns;
+        public static ColdTime[] ColdTimes => Bootstrap.InputConfig.ColdTimes;
 
         /// <summary>
         /// Replaces every slot with a new ColdTime built from the current time, instead of keeping
@@ -283,7 +283,7 @@ namespace Pumpkin
             }
         }
 
-        public static float[] Params => Bootstrap.InputConfig.ChargeTimes;
+        public static float[] Params => Bootstrap.InputConfig.Params;
 
         /// <summary>
         /// Does nothing on keyboard or when the vibration level is 0. The first two values scale by
@@ -303,11 +303,11 @@ namespace Pumpkin
         /// <summary>
         /// Each array holds the four arguments for gamepadVibrate, in the same order.
         /// </summary>
-        public static float[] GoodParriedVibParams => Bootstrap.InputConfig.ParryWindows;
-        public static float[] NotGoodParryVibParams => Bootstrap.InputConfig.DodgeWindows;
-        public static float[] GoodParryVibParams => Bootstrap.InputConfig.DimAlphas;
-        public static float[] AtkVibParams => Bootstrap.InputConfig.DirectionWeights;
-        public static float[] AtkedVibParams => Bootstrap.InputConfig.DistanceScales;
+        public static float[] GoodParriedVibParams => Bootstrap.InputConfig.GoodParriedVibParams;
+        public static float[] NotGoodParryVibParams => Bootstrap.InputConfig.NotGoodParryVibParams;
+        public static float[] GoodParryVibParams => Bootstrap.InputConfig.GoodParryVibParams;
+        public static float[] AtkVibParams => Bootstrap.InputConfig.AtkVibParams;
+        public static float[] AtkedVibParams => Bootstrap.InputConfig.AtkedVibParams;
 
         public static void goodParriedVib()
         {

@@ -12,8 +12,8 @@ namespace Pumpkin {
     public static int NeedAuth {
       // The required level is stored in the shared ComboIndex setting, so setting NeedAuth also
       // overwrites that value.
-      get { return Bootstrap.InputConfig.ComboIndex; }
-      set { Bootstrap.InputConfig.ComboIndex = value; }
+      get { return Bootstrap.InputConfig.NeedAuth; }
+      set { Bootstrap.InputConfig.NeedAuth = value; }
     }
     
     [CompilationArgumentCounts(new int[] { 1, 1 })]
@@ -50,8 +50,8 @@ namespace Pumpkin {
     [CompilationMapping(SourceConstructFlags.Value)]
     public static int PreNeedAuth {
       // The previous level shares storage with the ComboCount setting.
-      get { return Bootstrap.InputConfig.ComboCount; }
-      set { Bootstrap.InputConfig.ComboCount = value; }
+      get { return Bootstrap.InputConfig.PreNeedAuth; }
+      set { Bootstrap.InputConfig.PreNeedAuth = value; }
     }
     
     /// <summary>
