@@ -14,21 +14,21 @@ namespace Bootstrap
     internal static class ModuleData
     {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static Tuple<int, int> DefaultPoint = new Tuple<int, int>(0, 0);
+        internal static Tuple<int, int> CurSelIdx = new Tuple<int, int>(0, 0);
         /// <summary>
         /// Not readonly, so other code may swap the point handler at runtime.
         /// </summary>
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static FSharpFunc<Tuple<FSharpOption<Tuple<int, int>>, bool>, FSharpFunc<Tuple<int, int>, Unit>> TowerMapPointHandler = new Pumpkin.TowerMapPannel.TowerMapPointHandler();
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly FSharpFunc<Tuple<int, int>, Unit> TowerMapPointAction = new Pumpkin.TowerMapPannel.TowerMapPointAction(null, true);
+        internal static readonly FSharpFunc<Tuple<int, int>, Unit> run = new Pumpkin.TowerMapPannel.TowerMapPointAction(null, true);
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static Task EmptyTask = Utils.empTask();
+        internal static Task UpdTask = Utils.empTask();
         /// <summary>
         /// The order of the table is kept as written; other code may read it by position.
         /// </summary>
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly float[] ScaleFactors = new float[]
+        internal static readonly float[] Params = new float[]
         {
             1.5f,
             5f,
@@ -36,11 +36,11 @@ namespace Bootstrap
             2.5f
         };
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly List<EquipPlus> EquipList = new List<EquipPlus>();
+        internal static readonly List<EquipPlus> UiEftEquips = new List<EquipPlus>();
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly List<int> IntList = new List<int>();
+        internal static readonly List<int> NewEftEquipIdxs = new List<int>();
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly int[] IndexArray = new int[]
+        internal static readonly int[] TempIdxs = new int[]
         {
             0,
             1,
@@ -54,7 +54,7 @@ namespace Bootstrap
         /// this group.
         /// </summary>
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly GameEvent[] ChestEvents = new GameEvent[]
+        internal static readonly GameEvent[] OpenBoxEvts = new GameEvent[]
         {
             GameEvent.CrystalPile,
             GameEvent.Boiler,
@@ -68,7 +68,7 @@ namespace Bootstrap
         /// group.
         /// </summary>
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly GameEvent[] FountainEvents = new GameEvent[]
+        internal static readonly GameEvent[] CanUseHeroSoulEvts = new GameEvent[]
         {
             GameEvent.TowerIronMaiden,
             GameEvent.SpaceBall,
@@ -86,7 +86,7 @@ namespace Bootstrap
         /// Read by position like the scale table, so reordering it changes behaviour.
         /// </summary>
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly float[] WeightTable = new float[]
+        internal static readonly float[] Times = new float[]
         {
             1f,
             2f,
@@ -98,27 +98,27 @@ namespace Bootstrap
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly LineIdx HoverLineIdx = LineIdx.Empty;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static bool IsTriggered = false;
+        internal static bool IsMenuOn = false;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly LineIdx FocusLineIdx = LineIdx.Empty;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static Task PendingTask = Utils.empTask();
+        internal static Task MainTask = Utils.empTask();
         /// <summary>
         /// Copied once from BtlFlow.Step when this class is initialised. Later changes to Step are
         /// not reflected.
         /// </summary>
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static int CurrentStep = BtlFlow.Step;
+        internal static int PreStep = BtlFlow.Step;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static FSharpFunc<RoomObj, Unit> RoomObjTapHandler = new Pumpkin.ExplorationPannel.RoomObjTapHandler();
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly FSharpFunc<Tuple<bool, bool, RoomObj>, Unit> RoomObjFlagsAction = new Pumpkin.ExplorationPannel.RoomObjFlagsAction(true);
+        internal static readonly FSharpFunc<Tuple<bool, bool, RoomObj>, Unit> leaveScene = new Pumpkin.ExplorationPannel.RoomObjFlagsAction(true);
         /// <summary>
         /// Menu keys shown in order; the exploration menu swaps bag and teleport for map and
         /// bigMap.
         /// </summary>
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly string[] MainMenuItems = new string[]
+        internal static readonly string[] TopMene0 = new string[]
         {
             "chr",
             "bag",
@@ -126,7 +126,7 @@ namespace Bootstrap
             "system"
         };
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly string[] ExplorationMenuItems = new string[]
+        internal static readonly string[] TopMene1 = new string[]
         {
             "chr",
             "map",

@@ -16,7 +16,7 @@ namespace Pumpkin
         /// Aliases the module's WeightTable. Times[0] is the wait before the menu, and the whole
         /// array drives the body-removal timeline.
         /// </summary>
-        public static float[] Times { get { return Bootstrap.ModuleData.WeightTable; } }
+        public static float[] Times { get { return Bootstrap.ModuleData.Times; } }
         
         public static int Step { get { return Bootstrap.ModuleData.LoopCounter; } set { Bootstrap.ModuleData.LoopCounter = value; } }
 

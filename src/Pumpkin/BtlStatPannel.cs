@@ -16,17 +16,17 @@ namespace Pumpkin
         /// Backed by shared module data; every run overwrites it.
         /// </summary>
         public static Task UpdTask {
-            get { return Bootstrap.ModuleData.EmptyTask; }
-            set { Bootstrap.ModuleData.EmptyTask = value; }
+            get { return Bootstrap.ModuleData.UpdTask; }
+            set { Bootstrap.ModuleData.UpdTask = value; }
         }
 
-        public static float[] Params { get { return Bootstrap.ModuleData.ScaleFactors; } }
+        public static float[] Params { get { return Bootstrap.ModuleData.Params; } }
 
-        internal static List<EquipPlus> UiEftEquips { get { return Bootstrap.ModuleData.EquipList; } }
+        internal static List<EquipPlus> UiEftEquips { get { return Bootstrap.ModuleData.UiEftEquips; } }
 
-        internal static List<int> NewEftEquipIdxs { get { return Bootstrap.ModuleData.IntList; } }
+        internal static List<int> NewEftEquipIdxs { get { return Bootstrap.ModuleData.NewEftEquipIdxs; } }
 
-        internal static int[] TempIdxs { get { return Bootstrap.ModuleData.IndexArray; } }
+        internal static int[] TempIdxs { get { return Bootstrap.ModuleData.TempIdxs; } }
 
         /// <summary>
         /// Moves cur one frame toward tar. Gaps of 3 or less step by exactly 1, so the value always

@@ -10,8 +10,8 @@ using Enm = System.Enum;
 using static CSharpFunc;
 
 public static partial class EvtPannel {
-  public static GameEvent[] OpenBoxEvts => Bootstrap.ModuleData.ChestEvents;
-  public static GameEvent[] CanUseHeroSoulEvts => Bootstrap.ModuleData.FountainEvents;
+  public static GameEvent[] OpenBoxEvts => Bootstrap.ModuleData.OpenBoxEvts;
+  public static GameEvent[] CanUseHeroSoulEvts => Bootstrap.ModuleData.CanUseHeroSoulEvts;
   public static LineIdx Idx => Bootstrap.ModuleData.BaseLineIdx;
   public static LineIdx Idx2 => Bootstrap.ModuleData.ActiveLineIdx;
   /// <summary>

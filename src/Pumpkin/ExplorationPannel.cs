@@ -14,12 +14,12 @@ namespace Pumpkin
   static public partial class ExplorationPannel
   {
     static public LineIdx Idx{get{return ModuleData.HoverLineIdx;}}
-    static public bool IsMenuOn{get{return ModuleData.IsTriggered;}set{ModuleData.IsTriggered=value;}}
+    static public bool IsMenuOn{get{return ModuleData.IsMenuOn;}set{ModuleData.IsMenuOn=value;}}
     static public LineIdx MeatDoorIdx{get{return ModuleData.FocusLineIdx;}}
     
-    static public Task MainTask{get{return ModuleData.PendingTask;}set{ModuleData.PendingTask=value;}}
+    static public Task MainTask{get{return ModuleData.MainTask;}set{ModuleData.MainTask=value;}}
     
-    static public int PreStep{get{return ModuleData.CurrentStep;}set{ModuleData.CurrentStep=value;}}
+    static public int PreStep{get{return ModuleData.PreStep;}set{ModuleData.PreStep=value;}}
     /// <summary>
     /// Decides whether a room can be inspected. The checks run in order and the first return wins.
     /// A battle room is inspectable only with work pending during exploration, and otherwise falls
@@ -77,7 +77,7 @@ namespace Pumpkin
     var f=new BackToSceneAction(roomObj,isRot);
     if(isBack)BackMod.add(f);
     else UiInputMod.setOnBtnA(f);}
-    static public FSharpFunc< Tuple<bool,bool,RoomObj>, Unit> leaveScene{get{return ModuleData.RoomObjFlagsAction;}}
+    static public FSharpFunc< Tuple<bool,bool,RoomObj>, Unit> leaveScene{get{return ModuleData.leaveScene;}}
     /// <summary>
     /// True when RoomIdx is the last index of the current map's room list. For a list of 5 rooms
     /// that is index 4.
@@ -117,10 +117,10 @@ namespace Pumpkin
     /// </summary>
     static public bool canLtrt(){var a=((Idx.ValueStore)==0)&&(!(ChrPannel.IsSelChr));if(a)return false;return (!(OptionPannel.IsOn))&&((!(InputPannel.IsOn))&&(!(HelpPannel.IsOn)));}
     static public string[] TopMene0
-    {get{return ModuleData.MainMenuItems;}}
+    {get{return ModuleData.TopMene0;}}
     
     static public string[] TopMene1
-    {get{return ModuleData.ExplorationMenuItems;}}
+    {get{return ModuleData.TopMene1;}}
     
     static public void menuUpd()
     {if(canLtrt())updTopMenu();else UiManager.closePannel("topMenu");UiManager.closeOpened();UiInputMod.stopAll();

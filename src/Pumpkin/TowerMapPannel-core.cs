@@ -56,7 +56,7 @@ public static partial class TowerMapPannel {
 
 
   public static FSharpFunc<Tuple<int, int>, Unit> run =>
-    Bootstrap.ModuleData.TowerMapPointAction;
+    Bootstrap.ModuleData.run;
 
 
 }

@@ -11,8 +11,8 @@ public static partial class TowerMapPannel {
   /// Kept in module data so the selection survives closing and reopening the panel.
   /// </summary>
   public static Tuple<int, int> CurSelIdx {
-    get => Bootstrap.ModuleData.DefaultPoint;
-    set => Bootstrap.ModuleData.DefaultPoint = value;
+    get => Bootstrap.ModuleData.CurSelIdx;
+    set => Bootstrap.ModuleData.CurSelIdx = value;
   }
 
   internal static FSharpFunc<Tuple<FSharpOption<Tuple<int, int>>, bool>, FSharpFunc<Tuple<int, int>, Unit>> Run {
