@@ -405,7 +405,7 @@ namespace Bootstrap
         }
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly FSharpFunc<bool, bool> EnabledGate;
+        internal static readonly FSharpFunc<bool, bool> ltrtMute;
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly FSharpFunc<bool, bool> DisabledGate;
@@ -420,7 +420,7 @@ namespace Bootstrap
         static NavigationHelpers()
         {
             bool value = true;
-            EnabledGate = new Pumpkin.InputResponse.MuteTriggerFunc(value);
+            ltrtMute = new Pumpkin.InputResponse.MuteTriggerFunc(value);
             bool flag = false;
             DisabledGate = new Pumpkin.InputResponse.TriggerFunc(flag);
         }

@@ -112,7 +112,7 @@ namespace Pumpkin
         [CompilationArgumentCounts(new int[] { 1, 1 })]
         public static bool ltrtCore(bool isMute, bool isRight) => btnDownCore(isRight ? "rt" : "lt", isMute ? "" : "lt");
 
-        public static FSharpFunc<bool, bool> ltrtMute => NavigationHelpers.EnabledGate;
+        public static FSharpFunc<bool, bool> ltrtMute => NavigationHelpers.ltrtMute;
 
         public static FSharpFunc<bool, bool> TriggerHandler => NavigationHelpers.DisabledGate;
 
