@@ -6,6 +6,6 @@ namespace Bootstrap
     internal static class PendingWork
     {
         // Nothing is loading at start.
-        internal static Pumpkin.TaskArr Items = new Pumpkin.TaskArr(new Pumpkin.Task[0]);
+        internal static Pumpkin.TaskArr LoadTaskArr = new Pumpkin.TaskArr(new Pumpkin.Task[0]);
     }
 }

@@ -18,11 +18,11 @@ namespace Pumpkin
         {
             get
             {
-                return Bootstrap.PendingWork.Items;
+                return Bootstrap.PendingWork.LoadTaskArr;
             }
             set
             {
-                Bootstrap.PendingWork.Items = value;
+                Bootstrap.PendingWork.LoadTaskArr = value;
             }
         }
 
