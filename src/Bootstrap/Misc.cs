@@ -164,12 +164,12 @@ namespace Pumpkin
         {
             get
             {
-                return Bootstrap.RoomState.Anchor;
+                return Bootstrap.RoomState.Cam;
             }
 
             set
             {
-                Bootstrap.RoomState.Anchor = value;
+                Bootstrap.RoomState.Cam = value;
             }
         }
 
@@ -177,12 +177,12 @@ namespace Pumpkin
         {
             get
             {
-                return Bootstrap.RoomState.IdleTask;
+                return Bootstrap.RoomState.CamTask;
             }
 
             set
             {
-                Bootstrap.RoomState.IdleTask = value;
+                Bootstrap.RoomState.CamTask = value;
             }
         }
 
@@ -190,12 +190,12 @@ namespace Pumpkin
         {
             get
             {
-                return Bootstrap.RoomState.Elapsed;
+                return Bootstrap.RoomState.initY;
             }
 
             set
             {
-                Bootstrap.RoomState.Elapsed = value;
+                Bootstrap.RoomState.initY = value;
             }
         }
 

@@ -20,8 +20,8 @@ namespace Pumpkin
 
         public static float MinDis
         {
-            get => RoomState.MinDistance;
-            set => RoomState.MinDistance = value;
+            get => RoomState.MinDis;
+            set => RoomState.MinDis = value;
         }
 
         /// <summary>
@@ -44,14 +44,14 @@ namespace Pumpkin
 
         public static GameObject RoomBase
         {
-            get => RoomState.RoomBaseObject;
-            set => RoomState.RoomBaseObject = value;
+            get => RoomState.RoomBase;
+            set => RoomState.RoomBase = value;
         }
 
         public static GameObject RoomProp
         {
-            get => RoomState.RoomPropObject;
-            set => RoomState.RoomPropObject = value;
+            get => RoomState.RoomProp;
+            set => RoomState.RoomProp = value;
         }
 
         public static AssetBundle BundleAsset
@@ -62,14 +62,14 @@ namespace Pumpkin
 
         public static string RoomName
         {
-            get => RoomState.RoomNameValue;
-            set => RoomState.RoomNameValue = value;
+            get => RoomState.RoomName;
+            set => RoomState.RoomName = value;
         }
 
         public static FSharpFunc<bool, Unit> start
         {
-            get => RoomState.StartHandler;
-            set => RoomState.StartHandler = value;
+            get => RoomState.start;
+            set => RoomState.start = value;
         }
 
         /// <summary>
@@ -79,8 +79,8 @@ namespace Pumpkin
 
         public static Task FixAniTask
         {
-            get => RoomState.FixAniTaskValue;
-            set => RoomState.FixAniTaskValue = value;
+            get => RoomState.FixAniTask;
+            set => RoomState.FixAniTask = value;
         }
 
         /// <summary>
