@@ -18,7 +18,7 @@ namespace Bootstrap
         internal static readonly string DocumentsPath;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly string SaveDirectory;
+        internal static readonly string SaveRoot;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
         internal static int SaveRevision;
@@ -38,7 +38,7 @@ namespace Bootstrap
             }
             // Trailing slash lets callers append file names straight onto SaveDirectory.
             var docPath = Pumpkin.GameIO.DocPath + Pumpkin.GameIO.GameName + @"/";
-            SaveDirectory = docPath;
+            SaveRoot = docPath;
         }
     }
 }

@@ -11,7 +11,7 @@ namespace Pumpkin {
     [CompilationMapping(SourceConstructFlags.Value)]
     internal static string SaveRoot {
       get {
-        return Bootstrap.SavePaths.SaveDirectory;
+        return Bootstrap.SavePaths.SaveRoot;
       }
     }
     // Save folder and file names: the game's own choice. Slot files add the slot number, e.g.
