@@ -12,34 +12,34 @@ namespace Bootstrap
         internal static readonly float[] OpacityLevels;
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static GameObject MarkerObject;
+        internal static GameObject OssuaryObj;
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static IDictionary<string, float> RoomWeights;
+        internal static IDictionary<string, float> OssuaryObjDict;
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static Tuple<string, float, int>[] RoomEntries;
+        internal static Tuple<string, float, int>[] OssuaryObjs;
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static Tuple<float, float>[] RangePairs;
+        internal static Tuple<float, float>[] BoneLines;
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static Tuple<Transform, GameObject, Light>[] LightSetups;
+        internal static Tuple<Transform, GameObject, Light>[] CoffinObjs;
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static GameObject[] Props;
+        internal static GameObject[] DemonSoulCrystals;
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static GameObject EntranceObject;
+        internal static GameObject DemonRedLight;
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static GameObject ExitObject;
+        internal static GameObject DemonTutRedLight;
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static GameObject SpotObject;
+        internal static GameObject BigFire;
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static GameObject GlowObject;
+        internal static GameObject BigBlood;
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly Color SafeColor;
@@ -51,40 +51,40 @@ namespace Bootstrap
         internal static readonly Color WarningColor;
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static Material OutlineMaterial;
+        internal static Material CoffinMat;
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static Material GlowMaterial;
+        internal static Material BoneMat0;
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static Material FadeMaterial;
+        internal static Material BoneMat1;
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static Material MarkMaterial;
+        internal static Material BloodAltarMat0;
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static Material GhostMaterial;
+        internal static Material BloodAltarMat1;
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static int ActiveIndex;
+        internal static int BlinkStat;
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly FSharpFunc<Unit, string> NameProvider;
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static bool IsReady;
+        internal static bool TowerBack;
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly float[] DelayValues;
+        internal static readonly float[] Params;
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly float[] ScaleFactors;
+        internal static readonly float[] StepVolumes;
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly string[] SurfaceTags;
+        internal static readonly string[] StepNames;
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly IDictionary<string, int> RoomIndexByName;
+        internal static readonly IDictionary<string, int> MapStepDict;
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static int CurrentStage;
@@ -103,42 +103,42 @@ namespace Bootstrap
             };
             // Scene objects and materials start out null and must be assigned before use; reading
             // them earlier gives null.
-            SceneSettings.MarkerObject = null;
-            SceneSettings.RoomWeights = null;
-            SceneSettings.RoomEntries = null;
-            SceneSettings.RangePairs = null;
-            SceneSettings.LightSetups = null;
-            SceneSettings.Props = null;
-            SceneSettings.EntranceObject = null;
-            SceneSettings.ExitObject = null;
-            SceneSettings.SpotObject = null;
-            SceneSettings.GlowObject = null;
+            SceneSettings.OssuaryObj = null;
+            SceneSettings.OssuaryObjDict = null;
+            SceneSettings.OssuaryObjs = null;
+            SceneSettings.BoneLines = null;
+            SceneSettings.CoffinObjs = null;
+            SceneSettings.DemonSoulCrystals = null;
+            SceneSettings.DemonRedLight = null;
+            SceneSettings.DemonTutRedLight = null;
+            SceneSettings.BigFire = null;
+            SceneSettings.BigBlood = null;
             // Only red, green and blue are given, so alpha defaults to 1 and the colour is fully
             // opaque.
             SceneSettings.SafeColor = new Color(0.3f, 1f, 0f);
             SceneSettings.DangerColor = new Color(1f, 0f, 0f);
             // A red of 1 with green at 0.769 gives a colour between DangerColor and yellow.
             SceneSettings.WarningColor = new Color(1f, 0.769f, 0f);
-            SceneSettings.OutlineMaterial = null;
-            SceneSettings.GlowMaterial = null;
-            SceneSettings.FadeMaterial = null;
-            SceneSettings.MarkMaterial = null;
-            SceneSettings.GhostMaterial = null;
-            SceneSettings.ActiveIndex = 0;
+            SceneSettings.CoffinMat = null;
+            SceneSettings.BoneMat0 = null;
+            SceneSettings.BoneMat1 = null;
+            SceneSettings.BloodAltarMat0 = null;
+            SceneSettings.BloodAltarMat1 = null;
+            SceneSettings.BlinkStat = 0;
             // NameProvider is built from these two functions and is created once, so every caller
             // shares the same composed instance.
             FSharpFunc<Unit, string> fSharpFunc = new Pumpkin.OssuaryScene.NameFunction();
             FSharpFunc<string, string> fSharpFunc2 = new Pumpkin.OssuaryScene.StringTransform();
             SceneSettings.NameProvider = new Pumpkin.OssuaryScene.ComposedNameFunction(fSharpFunc, fSharpFunc2);
             // Starts false; code that reads the objects above should check IsReady first.
-            SceneSettings.IsReady = false;
-            SceneSettings.DelayValues = new float[]
+            SceneSettings.TowerBack = false;
+            SceneSettings.Params = new float[]
             {
                 4f
             };
             // Nine entries with 1 as the neutral scale; an index past 8 throws
             // IndexOutOfRangeException.
-            SceneSettings.ScaleFactors = new float[]
+            SceneSettings.StepVolumes = new float[]
             {
                 1f,
                 1f,
@@ -152,7 +152,7 @@ namespace Bootstrap
             };
             // These strings are matched exactly and are case-sensitive, so spellings such as
             // "concrete2" must stay as they are.
-            SceneSettings.SurfaceTags = new string[]
+            SceneSettings.StepNames = new string[]
             {
                 "concrete2",
                 "gravel",
@@ -178,7 +178,7 @@ namespace Bootstrap
             Tuple<string, int>[] roomPairs = Pumpkin.Utils.mapi<string, Tuple<string, int>>().Invoke(new Pumpkin.OtherScene.RoomPairMapper()).Invoke(roomNames);
             // The dictionary built here is read-only, so adding or removing rooms at run time
             // throws; new rooms must go into roomNames above.
-            SceneSettings.RoomIndexByName = ExtraTopLevelOperators.CreateDictionary<string, int>(roomPairs);
+            SceneSettings.MapStepDict = ExtraTopLevelOperators.CreateDictionary<string, int>(roomPairs);
         }
     }
 }

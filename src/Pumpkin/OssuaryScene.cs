@@ -24,59 +24,59 @@ namespace Pumpkin
         [CompilationMapping(SourceConstructFlags.Value)]
         public static GameObject OssuaryObj
         {
-            get { return SceneSettings.MarkerObject; }
-            set { SceneSettings.MarkerObject = value; }
+            get { return SceneSettings.OssuaryObj; }
+            set { SceneSettings.OssuaryObj = value; }
         }
 
         [CompilationMapping(SourceConstructFlags.Value)]
         public static IDictionary<string, Single> OssuaryObjDict
         {
-            get { return SceneSettings.RoomWeights; }
-            set { SceneSettings.RoomWeights = value; }
+            get { return SceneSettings.OssuaryObjDict; }
+            set { SceneSettings.OssuaryObjDict = value; }
         }
 
         [CompilationMapping(SourceConstructFlags.Value)]
         public static Tuple<string, Single, int>[] OssuaryObjs
         {
-            get { return SceneSettings.RoomEntries; }
-            set { SceneSettings.RoomEntries = value; }
+            get { return SceneSettings.OssuaryObjs; }
+            set { SceneSettings.OssuaryObjs = value; }
         }
 
         [CompilationMapping(SourceConstructFlags.Value)]
         public static Tuple<Single, Single>[] BoneLines
         {
-            get { return SceneSettings.RangePairs; }
-            set { SceneSettings.RangePairs = value; }
+            get { return SceneSettings.BoneLines; }
+            set { SceneSettings.BoneLines = value; }
         }
         internal static Tuple<Transform, GameObject, Light>[] CoffinObjs
         {
-            get { return SceneSettings.LightSetups; }
-            set { SceneSettings.LightSetups = value; }
+            get { return SceneSettings.CoffinObjs; }
+            set { SceneSettings.CoffinObjs = value; }
         }
         internal static GameObject[] DemonSoulCrystals
         {
-            get { return SceneSettings.Props; }
-            set { SceneSettings.Props = value; }
+            get { return SceneSettings.DemonSoulCrystals; }
+            set { SceneSettings.DemonSoulCrystals = value; }
         }
         internal static GameObject DemonRedLight
         {
-            get { return SceneSettings.EntranceObject; }
-            set { SceneSettings.EntranceObject = value; }
+            get { return SceneSettings.DemonRedLight; }
+            set { SceneSettings.DemonRedLight = value; }
         }
         internal static GameObject DemonTutRedLight
         {
-            get { return SceneSettings.ExitObject; }
-            set { SceneSettings.ExitObject = value; }
+            get { return SceneSettings.DemonTutRedLight; }
+            set { SceneSettings.DemonTutRedLight = value; }
         }
         internal static GameObject BigFire
         {
-            get { return SceneSettings.SpotObject; }
-            set { SceneSettings.SpotObject = value; }
+            get { return SceneSettings.BigFire; }
+            set { SceneSettings.BigFire = value; }
         }
         internal static GameObject BigBlood
         {
-            get { return SceneSettings.GlowObject; }
-            set { SceneSettings.GlowObject = value; }
+            get { return SceneSettings.BigBlood; }
+            set { SceneSettings.BigBlood = value; }
         }
         //--Color--
         [CompilationMapping(SourceConstructFlags.Value)]
@@ -226,43 +226,43 @@ namespace Pumpkin
         [CompilationMapping(SourceConstructFlags.Value)]
         internal static Material CoffinMat
         {
-            get { return SceneSettings.OutlineMaterial; }
-            set { SceneSettings.OutlineMaterial = value; }
+            get { return SceneSettings.CoffinMat; }
+            set { SceneSettings.CoffinMat = value; }
         }
 
         [CompilationMapping(SourceConstructFlags.Value)]
         internal static Material BoneMat0
         {
-            get { return SceneSettings.GlowMaterial; }
-            set { SceneSettings.GlowMaterial = value; }
+            get { return SceneSettings.BoneMat0; }
+            set { SceneSettings.BoneMat0 = value; }
         }
 
         [CompilationMapping(SourceConstructFlags.Value)]
         internal static Material BoneMat1
         {
-            get { return SceneSettings.FadeMaterial; }
-            set { SceneSettings.FadeMaterial = value; }
+            get { return SceneSettings.BoneMat1; }
+            set { SceneSettings.BoneMat1 = value; }
         }
 
         [CompilationMapping(SourceConstructFlags.Value)]
         internal static Material BloodAltarMat0
         {
-            get { return SceneSettings.MarkMaterial; }
-            set { SceneSettings.MarkMaterial = value; }
+            get { return SceneSettings.BloodAltarMat0; }
+            set { SceneSettings.BloodAltarMat0 = value; }
         }
 
         [CompilationMapping(SourceConstructFlags.Value)]
         internal static Material BloodAltarMat1
         {
-            get { return SceneSettings.GhostMaterial; }
-            set { SceneSettings.GhostMaterial = value; }
+            get { return SceneSettings.BloodAltarMat1; }
+            set { SceneSettings.BloodAltarMat1 = value; }
         }
 
         [CompilationMapping(SourceConstructFlags.Value)]
         public static int BlinkStat
         {
-            get { return SceneSettings.ActiveIndex; }
-            set { SceneSettings.ActiveIndex = value; }
+            get { return SceneSettings.BlinkStat; }
+            set { SceneSettings.BlinkStat = value; }
         }
 
         /// <summary>
@@ -561,8 +561,8 @@ namespace Pumpkin
         [CompilationMapping(SourceConstructFlags.Value)]
         public static Boolean TowerBack
         {
-            get { return SceneSettings.IsReady; }
-            set { SceneSettings.IsReady = value; }
+            get { return SceneSettings.TowerBack; }
+            set { SceneSettings.TowerBack = value; }
         }
         //--public func--
         public static void run(BackOssuaryStat stat)

@@ -9,13 +9,13 @@ namespace Pumpkin
 {
 	public static partial class OtherScene
 	{
-		public static float[] Params => Bootstrap.SceneSettings.DelayValues;
+		public static float[] Params => Bootstrap.SceneSettings.Params;
 
-		public static float[] StepVolumes => Bootstrap.SceneSettings.ScaleFactors;
+		public static float[] StepVolumes => Bootstrap.SceneSettings.StepVolumes;
 
-		public static string[] StepNames => Bootstrap.SceneSettings.SurfaceTags;
+		public static string[] StepNames => Bootstrap.SceneSettings.StepNames;
 
-		public static IDictionary<string, int> MapStepDict => Bootstrap.SceneSettings.RoomIndexByName;
+		public static IDictionary<string, int> MapStepDict => Bootstrap.SceneSettings.MapStepDict;
 
 		// How near the meat pile counts as standing in it; the plainest reach, one unit either side.
 		internal const float MeatCheckDis = 1f;
