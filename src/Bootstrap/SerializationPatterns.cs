@@ -18,31 +18,31 @@ namespace Bootstrap
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly Regex BigBracketRegex;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly List<string> CollectedStrings;
+        internal static readonly List<string> RegexStrs;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly FSharpFunc<bool, FSharpFunc<string, string[]>> AngleBracketSplitter;
+        internal static readonly FSharpFunc<bool, FSharpFunc<string, string[]>> angleBracketStrsCore;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly FSharpFunc<bool, FSharpFunc<string, string[]>> SquareBracketSplitter;
+        internal static readonly FSharpFunc<bool, FSharpFunc<string, string[]>> squareBracketStrsCore;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly FSharpFunc<bool, FSharpFunc<string, string[]>> BigBracketSplitter;
+        internal static readonly FSharpFunc<bool, FSharpFunc<string, string[]>> bigBracketStrsCore;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly SerDes.DimSeparator UnderscoreDimSeparator;
+        internal static readonly SerDes.DimSeparator ArrSep;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly SerDes.DimSeparator EqualsDimSeparator;
+        internal static readonly SerDes.DimSeparator StrSep;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly SerDes.Separator ColonSeparator;
+        internal static readonly SerDes.Separator FixSep;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly SerDes.Separator HashSeparator;
+        internal static readonly SerDes.Separator UnionSep;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly SerDes.Separator CommaSeparator;
+        internal static readonly SerDes.Separator FirstSeparator;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly SerDes.Separator AtSeparator;
+        internal static readonly SerDes.Separator SecondSeparator;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly SerDes.Separator NewLineSeparator;
+        internal static readonly SerDes.Separator ThirdSeparator;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly SerDes.Separator DoubleCommaSeparator;
+        internal static readonly SerDes.Separator FourthSeparator;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly SerDes.Separator TripleCommaSeparator;
+        internal static readonly SerDes.Separator FifthSeparator;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static int Tally;
         static SerializationPatterns()
@@ -61,46 +61,46 @@ namespace Bootstrap
             Regex bigRegex = new Regex("{[^}]+}");
             BigBracketRegex = bigRegex;
             List<string> collected = new List<string>();
-            CollectedStrings = collected;
+            RegexStrs = collected;
             Regex angleSplitRegex = SerDes.AngleBracketReg;
             string angleOpen = "<";
             string angleClose = ">";
             // This is stored as a curried FSharpFunc, so a caller supplies the bool first and then
             // the string, and gets back the split parts.
             SerDes.AngleBracketSplitter angleSplitter = new SerDes.AngleBracketSplitter(angleSplitRegex, angleOpen, angleClose);
-            AngleBracketSplitter = angleSplitter;
+            angleBracketStrsCore = angleSplitter;
             Regex squareSplitRegex = SerDes.SquareBracketReg;
             string squareOpen = "[";
             string squareClose = "]";
             SerDes.SquareBracketSplitter squareSplitter = new SerDes.SquareBracketSplitter(squareSplitRegex, squareOpen, squareClose);
-            SquareBracketSplitter = squareSplitter;
+            squareBracketStrsCore = squareSplitter;
             Regex bigSplitRegex = SerDes.BigBracketReg;
             string bigOpen = "{";
             string bigClose = "}";
             SerDes.BigBracketSplitter bigSplitter = new SerDes.BigBracketSplitter(bigSplitRegex, bigOpen, bigClose);
-            BigBracketSplitter = bigSplitter;
+            bigBracketStrsCore = bigSplitter;
             SerDes.DimSeparator underscoreDim = new SerDes.DimSeparator("_");
-            UnderscoreDimSeparator = underscoreDim;
+            ArrSep = underscoreDim;
             SerDes.DimSeparator equalsDim = new SerDes.DimSeparator("=");
-            EqualsDimSeparator = equalsDim;
+            StrSep = equalsDim;
             SerDes.Separator colon = new SerDes.Separator(":");
-            ColonSeparator = colon;
+            FixSep = colon;
             SerDes.Separator hash = new SerDes.Separator("#");
-            HashSeparator = hash;
+            UnionSep = hash;
             SerDes.Separator comma = new SerDes.Separator(",");
-            CommaSeparator = comma;
+            FirstSeparator = comma;
             SerDes.Separator at = new SerDes.Separator("@");
-            AtSeparator = at;
+            SecondSeparator = at;
             // This splits on Utils.NewLine rather than a literal line break, so text must use that
             // same line ending.
             SerDes.Separator newLine = new SerDes.Separator(Utils.NewLine);
-            NewLineSeparator = newLine;
+            ThirdSeparator = newLine;
             // ",,", ",,," and "," are separate separators. Text holding ",,," also contains the
             // shorter comma markers.
             SerDes.Separator doubleComma = new SerDes.Separator(",,");
-            DoubleCommaSeparator = doubleComma;
+            FourthSeparator = doubleComma;
             SerDes.Separator tripleComma = new SerDes.Separator(",,,");
-            TripleCommaSeparator = tripleComma;
+            FifthSeparator = tripleComma;
         }
     }
 }

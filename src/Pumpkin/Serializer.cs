@@ -21,7 +21,7 @@ namespace Pumpkin
         internal static Regex BigBracketReg{ // {
              get{return Bootstrap.SerializationPatterns.BigBracketRegex;}
         }
-        internal static List<string> RegexStrs{get{return Bootstrap.SerializationPatterns.CollectedStrings;}}
+        internal static List<string> RegexStrs{get{return Bootstrap.SerializationPatterns.RegexStrs;}}
         /// <summary>
         /// Collects every match of reg in str, wrapping each in bracket0 and bracket1 when
         /// isAddBracket is set.
@@ -81,15 +81,15 @@ namespace Pumpkin
 
         public static FSharpFunc<bool,FSharpFunc<string,string[]>> 
         angleBracketStrsCore{get{
-            return Bootstrap.SerializationPatterns.AngleBracketSplitter;
+            return Bootstrap.SerializationPatterns.angleBracketStrsCore;
         }}
         public static FSharpFunc<bool,FSharpFunc<string,string[]>> 
         squareBracketStrsCore{get{
-            return Bootstrap.SerializationPatterns.SquareBracketSplitter;
+            return Bootstrap.SerializationPatterns.squareBracketStrsCore;
         }}
         public static FSharpFunc<bool,FSharpFunc<string,string[]>> 
         bigBracketStrsCore{get{
-            return Bootstrap.SerializationPatterns.BigBracketSplitter;
+            return Bootstrap.SerializationPatterns.bigBracketStrsCore;
         }}
 
 
@@ -131,8 +131,8 @@ namespace Pumpkin
                 return seps[dim];
             }
         }
-        internal static DimSeparator ArrSep  {get{return Bootstrap.SerializationPatterns.UnderscoreDimSeparator;}}
-        internal static DimSeparator StrSep  {get{return Bootstrap.SerializationPatterns.EqualsDimSeparator;}}
+        internal static DimSeparator ArrSep  {get{return Bootstrap.SerializationPatterns.ArrSep;}}
+        internal static DimSeparator StrSep  {get{return Bootstrap.SerializationPatterns.StrSep;}}
 
         public class Separator{
             internal string sepStr;
@@ -150,13 +150,13 @@ namespace Pumpkin
                 return Regex.Split(str,sepStr);
             }
         }
-        internal static Separator FixSep     {get{return Bootstrap.SerializationPatterns.ColonSeparator;}}
-        internal static Separator UnionSep   {get{return Bootstrap.SerializationPatterns.HashSeparator;}}
-        public static Separator FirstSeparator{get{return Bootstrap.SerializationPatterns.CommaSeparator;}}
-        public static Separator SecondSeparator{get{return Bootstrap.SerializationPatterns.AtSeparator;}}
-        public static Separator ThirdSeparator{get{return Bootstrap.SerializationPatterns.NewLineSeparator;}}
-        public static Separator FourthSeparator{get{return Bootstrap.SerializationPatterns.DoubleCommaSeparator;}}
-        public static Separator FifthSeparator{get{return Bootstrap.SerializationPatterns.TripleCommaSeparator;}}
+        internal static Separator FixSep     {get{return Bootstrap.SerializationPatterns.FixSep;}}
+        internal static Separator UnionSep   {get{return Bootstrap.SerializationPatterns.UnionSep;}}
+        public static Separator FirstSeparator{get{return Bootstrap.SerializationPatterns.FirstSeparator;}}
+        public static Separator SecondSeparator{get{return Bootstrap.SerializationPatterns.SecondSeparator;}}
+        public static Separator ThirdSeparator{get{return Bootstrap.SerializationPatterns.ThirdSeparator;}}
+        public static Separator FourthSeparator{get{return Bootstrap.SerializationPatterns.FourthSeparator;}}
+        public static Separator FifthSeparator{get{return Bootstrap.SerializationPatterns.FifthSeparator;}}
 
         /// <summary>
         /// Case order matters: FSharpRef cells and exact array types are matched before the general
