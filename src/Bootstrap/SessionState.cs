@@ -12,26 +12,26 @@ namespace Bootstrap
     /// </summary>
     static class SessionState
     {
-        internal static readonly List<string> PendingNames = new List<string>();
-        internal static string StartMapName = "hall";
+        internal static readonly List<string> SelfChrNames = new List<string>();
+        internal static string MapName = "hall";
         internal static RoomObj EmptyRoom = RoomObj.RoomEmpty;
         internal static readonly CrossIdx EmptyCrossIdx = CrossIdx.Empty;
-        internal static int StartIndex = 0;
-        internal static readonly string[] TemplateNames = new string[2]
+        internal static int Step = 0;
+        internal static readonly string[] CantUseChrs = new string[2]
         {
       "",
       "demon"
         };
-        internal static readonly string[] EmptyNames = new string[1] { "" };
+        internal static readonly string[] CantFightChrs = new string[1] { "" };
         /// <summary>
         /// The list of names built from the keys of DistanceLimits.GiftCntDict, with "demon"
         /// appended at the end by Utils.addFoot.
         /// </summary>
-        internal static readonly string[] FootNames = Utils.addFoot<string>("demon", Utils.toArray<string>().Invoke(DistanceLimits.GiftCntDict.Keys));
+        internal static readonly string[] AllCanUseChrs = Utils.addFoot<string>("demon", Utils.toArray<string>().Invoke(DistanceLimits.GiftCntDict.Keys));
         internal static FSharpFunc<Unit, Unit> UpdateHandler = new TestFightSelPannel.NoOpAction();
-        internal static bool IsReady = false;
+        internal static bool IsOn = false;
         internal static readonly LineIdx EmptyLineIdx = LineIdx.Empty;
-        internal static bool IsStarted = false;
+        internal static bool IsNoDmg = false;
         internal static int CurrentLevel;
 
         /// <summary>

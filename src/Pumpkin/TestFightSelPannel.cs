@@ -16,12 +16,12 @@ namespace Pumpkin {
         /// All panel state lives in Bootstrap.SessionState; this class keeps none of its own.
         /// </summary>
         public static List<String> SelfChrNames {
-            get { return Bootstrap.SessionState.PendingNames; }
+            get { return Bootstrap.SessionState.SelfChrNames; }
         }
 
         public static string MapName {
-            get { return Bootstrap.SessionState.StartMapName; }
-            set { Bootstrap.SessionState.StartMapName = value; }
+            get { return Bootstrap.SessionState.MapName; }
+            set { Bootstrap.SessionState.MapName = value; }
         }
 
         public static RoomObj RoomObj {
@@ -34,20 +34,20 @@ namespace Pumpkin {
         }
 
         public static int Step { // 0: characters 1: scene 2: room
-            get { return Bootstrap.SessionState.StartIndex; }
-            set { Bootstrap.SessionState.StartIndex = value; }
+            get { return Bootstrap.SessionState.Step; }
+            set { Bootstrap.SessionState.Step = value; }
         }
 
         public static string[] CantUseChrs {
-            get { return Bootstrap.SessionState.TemplateNames; }
+            get { return Bootstrap.SessionState.CantUseChrs; }
         }
 
         public static string[] CantFightChrs {
-            get { return Bootstrap.SessionState.EmptyNames; }
+            get { return Bootstrap.SessionState.CantFightChrs; }
         }
 
         public static string[] AllCanUseChrs {
-            get { return Bootstrap.SessionState.FootNames; }
+            get { return Bootstrap.SessionState.AllCanUseChrs; }
         }
 
         /// <summary>

@@ -12,11 +12,11 @@ namespace Pumpkin {
     {
       get
       {
-        return Bootstrap.SessionState.IsReady;
+        return Bootstrap.SessionState.IsOn;
       }
       set
       {
-        Bootstrap.SessionState.IsReady = value;
+        Bootstrap.SessionState.IsOn = value;
       }
     }
     
@@ -250,11 +250,11 @@ namespace Pumpkin {
     {
       get
       {
-        return Bootstrap.SessionState.IsStarted;
+        return Bootstrap.SessionState.IsNoDmg;
       }
       set
       {
-        Bootstrap.SessionState.IsStarted = value;
+        Bootstrap.SessionState.IsNoDmg = value;
       }
     }
     
