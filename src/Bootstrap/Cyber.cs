@@ -12,76 +12,76 @@ namespace Bootstrap
         internal static readonly string NewLine;
         
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly FSharpFunc<string, FSharpOption<int>> ParseIntOption;
+        internal static readonly FSharpFunc<string, FSharpOption<int>> tryInt;
         
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly FSharpFunc<string, FSharpOption<float>> ParseFloatOption;
+        internal static readonly FSharpFunc<string, FSharpOption<float>> trySingle;
         
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly FSharpFunc<Tuple<Vector3, Vector3>[], FSharpFunc<float, Tuple<Vector3, Vector3>>> InterpolateSegment;
+        internal static readonly FSharpFunc<Tuple<Vector3, Vector3>[], FSharpFunc<float, Tuple<Vector3, Vector3>>> vecTuple01;
         
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly FSharpFunc<float[], FSharpFunc<float, float>> SampleFloatCurve;
+        internal static readonly FSharpFunc<float[], FSharpFunc<float, float>> FloatLerp01;
         
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly FSharpFunc<Vector3[], FSharpFunc<float, Vector3>> SampleVector3Curve;
+        internal static readonly FSharpFunc<Vector3[], FSharpFunc<float, Vector3>> Vector3Lerp01;
         
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly FSharpFunc<Vector4[], FSharpFunc<float, Vector4>> SampleVector4Curve;
+        internal static readonly FSharpFunc<Vector4[], FSharpFunc<float, Vector4>> Vector4Lerp01;
         
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly FSharpFunc<Quaternion[], FSharpFunc<float, Quaternion>> SampleQuaternionCurve;
+        internal static readonly FSharpFunc<Quaternion[], FSharpFunc<float, Quaternion>> QuaternionLerp01;
         
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly FSharpFunc<Color[], FSharpFunc<float, Color>> SampleColorCurve;
+        internal static readonly FSharpFunc<Color[], FSharpFunc<float, Color>> ColorLerp01;
         
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly FSharpFunc<Vector3, Vector3> Vector3Shrink;
+        internal static readonly FSharpFunc<Vector3, Vector3> zeroY;
         
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly FSharpFunc<Vector3, Vector3> Vector3Grow;
+        internal static readonly FSharpFunc<Vector3, Vector3> zeroX;
         
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly FSharpFunc<Vector3, Vector3> Vector3Fade;
+        internal static readonly FSharpFunc<Vector3, Vector3> zeroZ;
         
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly FSharpFunc<float, float> FloatFlip;
+        internal static readonly FSharpFunc<float, float> NegateFloat;
         
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly Vector3[] Directions8;
+        internal static readonly Vector3[] Dir8;
         
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly Vector3[] Directions6;
+        internal static readonly Vector3[] Dir6;
         
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly Vector3[] Directions4;
+        internal static readonly Vector3[] Dir4;
         
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly FSharpRef<float> FloatRefOne;
+        internal static readonly FSharpRef<float> HueRef;
         
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly FSharpRef<float> FloatRefTwo;
+        internal static readonly FSharpRef<float> SaturationRef;
         
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly FSharpRef<float> FloatRefThree;
+        internal static readonly FSharpRef<float> ValueRef;
         
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly Color TransparentWhite;
+        internal static readonly Color White0;
         
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly Color TransparentBlack;
+        internal static readonly Color Black0;
         
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly System.Random Rng;
+        internal static readonly System.Random Rdm;
         
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly List<string> Names;
+        internal static readonly List<string> Times;
         
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly float[] Thresholds;
+        internal static readonly float[] Params2;
         
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static Task EmptyTask;
+        internal static Task ScaTask;
         
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
         internal static int Counter;
@@ -100,62 +100,62 @@ namespace Bootstrap
             // chains the two, so a string that fails to parse gives None rather than throwing.
             FSharpFunc<string, Tuple<bool, int>> intTryParse = new Utils.IntTryParse();
             FSharpFunc<Tuple<bool, int>, FSharpOption<int>> intToOption = new Utils.TryResultToOption<int>();
-            SharedData.ParseIntOption = new Utils.ComposedFunc<string, Tuple<bool, int>, FSharpOption<int>>(intTryParse, intToOption);
+            SharedData.tryInt = new Utils.ComposedFunc<string, Tuple<bool, int>, FSharpOption<int>>(intTryParse, intToOption);
             // Same two-stage shape as the int parser, but producing an optional float.
             FSharpFunc<string, Tuple<bool, float>> floatTryParse = new Utils.FloatTryParse();
             FSharpFunc<Tuple<bool, float>, FSharpOption<float>> floatToOption = new Utils.TryResultToOption<float>();
-            SharedData.ParseFloatOption = new Utils.ComposedFunc<string, Tuple<bool, float>, FSharpOption<float>>(floatTryParse, floatToOption);
+            SharedData.trySingle = new Utils.ComposedFunc<string, Tuple<bool, float>, FSharpOption<float>>(floatTryParse, floatToOption);
             // The segment interpolator receives a pair of points from each end together with a
             // float parameter. InterpolateSegment takes the segment array first and the parameter
             // second.
             FSharpFunc<Tuple<Tuple<Vector3, Vector3>, Tuple<Vector3, Vector3>, float>, Tuple<Vector3, Vector3>> segmentLerp = new Utils.SegmentLerp();
-            SharedData.InterpolateSegment = new Utils.ArrGet01Sampler<Tuple<Vector3, Vector3>>(segmentLerp);
+            SharedData.vecTuple01 = new Utils.ArrGet01Sampler<Tuple<Vector3, Vector3>>(segmentLerp);
             // Each Sample*Curve closure is built from an element-wise interpolator taking (from,
             // to, t). The curve array is applied first and the float parameter second. How an
             // empty array or an out-of-range parameter is handled depends on the wrapped Utils
             // closure.
             FSharpFunc<Tuple<float, float, float>, float> floatLerp = new Utils.FloatLerp();
-            SharedData.SampleFloatCurve = new Utils.ArrGet01Sampler<float>(floatLerp);
+            SharedData.FloatLerp01 = new Utils.ArrGet01Sampler<float>(floatLerp);
             FSharpFunc<Tuple<Vector3, Vector3, float>, Vector3> vector3Lerp = new Utils.Vector3LerpFunc();
-            SharedData.SampleVector3Curve = new Utils.ArrGet01Sampler<Vector3>(vector3Lerp);
+            SharedData.Vector3Lerp01 = new Utils.ArrGet01Sampler<Vector3>(vector3Lerp);
             FSharpFunc<Tuple<Vector4, Vector4, float>, Vector4> vector4Lerp = new Utils.Vector4LerpFunc();
-            SharedData.SampleVector4Curve = new Utils.ArrGet01Sampler<Vector4>(vector4Lerp);
+            SharedData.Vector4Lerp01 = new Utils.ArrGet01Sampler<Vector4>(vector4Lerp);
             // Quaternions get a separate interpolator so they can be blended differently from
             // plain vectors.
             FSharpFunc<Tuple<Quaternion, Quaternion, float>, Quaternion> quaternionLerp = new Utils.QuaternionLerpFunc();
-            SharedData.SampleQuaternionCurve = new Utils.ArrGet01Sampler<Quaternion>(quaternionLerp);
+            SharedData.QuaternionLerp01 = new Utils.ArrGet01Sampler<Quaternion>(quaternionLerp);
             FSharpFunc<Tuple<Color, Color, float>, Color> colorLerp = new Utils.ColorLerpFunc();
-            SharedData.SampleColorCurve = new Utils.ArrGet01Sampler<Color>(colorLerp);
+            SharedData.ColorLerp01 = new Utils.ArrGet01Sampler<Color>(colorLerp);
             // Each sets one coordinate of a vector to 0f: Shrink the y, Grow the x and Fade the z.
-            SharedData.Vector3Shrink = new Utils.ChgYFunc(0f);
-            SharedData.Vector3Grow = new Utils.ChgXFunc(0f);
-            SharedData.Vector3Fade = new Utils.ChgZFunc(0f);
+            SharedData.zeroY = new Utils.ChgYFunc(0f);
+            SharedData.zeroX = new Utils.ChgXFunc(0f);
+            SharedData.zeroZ = new Utils.ChgZFunc(0f);
             // FloatFlip multiplies by -1f.
-            SharedData.FloatFlip = new Utils.FloatTimes(-1f);
+            SharedData.NegateFloat = new Utils.FloatTimes(-1f);
             // The three direction sets are built once and shared. Callers should treat the arrays
             // as read-only, because a write through any reference changes them for every user.
-            SharedData.Directions8 = Utils.dirs(8);
-            SharedData.Directions6 = Utils.dirs(6);
-            SharedData.Directions4 = Utils.dirs(4);
+            SharedData.Dir8 = Utils.dirs(8);
+            SharedData.Dir6 = Utils.dirs(6);
+            SharedData.Dir4 = Utils.dirs(4);
             // These are shared mutable cells that start at 0. Any code holding them sees writes
             // made by other code, so they must not carry state across overlapping uses.
-            SharedData.FloatRefOne = Operators.Ref<float>(0f);
-            SharedData.FloatRefTwo = Operators.Ref<float>(0f);
-            SharedData.FloatRefThree = Operators.Ref<float>(0f);
+            SharedData.HueRef = Operators.Ref<float>(0f);
+            SharedData.SaturationRef = Operators.Ref<float>(0f);
+            SharedData.ValueRef = Operators.Ref<float>(0f);
             // Colour fades end at these fully transparent colours, which keep the RGB of white and
             // black so the hue does not shift as alpha drops.
-            SharedData.TransparentWhite = Utils.alpha(0f, Color.white);
-            SharedData.TransparentBlack = Utils.alpha(0f, Color.black);
+            SharedData.White0 = Utils.alpha(0f, Color.white);
+            SharedData.Black0 = Utils.alpha(0f, Color.black);
             // This single generator is seeded from the clock and shared by all callers.
             // System.Random is not thread-safe, so it should be used only from the main thread.
-            SharedData.Rng = new System.Random();
-            SharedData.Names = new List<string>();
+            SharedData.Rdm = new System.Random();
+            SharedData.Times = new List<string>();
             // The five thresholds are read by index, so their order matters. The first two are
             // equal at 0.04, and the values increase from 0.04 to 1.3.
-            SharedData.Thresholds = new float[] { 0.04f, 0.04f, 0.2f, 0.3f, 1.3f };
+            SharedData.Params2 = new float[] { 0.04f, 0.04f, 0.2f, 0.3f, 1.3f };
             // EmptyTask is the only SharedData field that is not readonly, so it can be replaced
             // after startup.
-            SharedData.EmptyTask = Utils.empTask();
+            SharedData.ScaTask = Utils.empTask();
         }
     }
 }

@@ -11,12 +11,12 @@ namespace Pumpkin
     {
         static public float[] Params2
         {
-            get { return Bootstrap.SharedData.Thresholds; }
+            get { return Bootstrap.SharedData.Params2; }
         }
         static public Task ScaTask
         {
-            get { return Bootstrap.SharedData.EmptyTask; }
-            set { Bootstrap.SharedData.EmptyTask = value; }
+            get { return Bootstrap.SharedData.ScaTask; }
+            set { Bootstrap.SharedData.ScaTask = value; }
         }
         internal static void chgTimeSca(float sca, float dur)
         {
@@ -122,7 +122,7 @@ namespace Pumpkin
     }
     static public class TimeLog
     {
-        internal static List<string> Times { get { return Bootstrap.SharedData.Names; } }
+        internal static List<string> Times { get { return Bootstrap.SharedData.Times; } }
         static public void AddTimestamp(string name)
         {
             DateTime time = DateTime.Now;

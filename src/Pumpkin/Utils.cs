@@ -636,9 +636,9 @@ namespace Pumpkin
         public static bool falsef<a>(a x) => false;
         public static Unit fSharpUnit => null;
 
-        public static FSharpFunc<string, FSharpOption<int>> tryInt => Bootstrap.SharedData.ParseIntOption;
+        public static FSharpFunc<string, FSharpOption<int>> tryInt => Bootstrap.SharedData.tryInt;
 
-        public static FSharpFunc<string, FSharpOption<float>> trySingle => Bootstrap.SharedData.ParseFloatOption;
+        public static FSharpFunc<string, FSharpOption<float>> trySingle => Bootstrap.SharedData.trySingle;
 
         public static string intStr(int x) => x.ToString();
 
@@ -738,17 +738,17 @@ namespace Pumpkin
         
 
         public static FSharpFunc<Tuple<UnityEngine.Vector3, UnityEngine.Vector3>[], FSharpFunc<float, Tuple<UnityEngine.Vector3, UnityEngine.Vector3>>>
-            vecTuple01 => Bootstrap.SharedData.InterpolateSegment;
+            vecTuple01 => Bootstrap.SharedData.vecTuple01;
 
-        public static FSharpFunc<float[], FSharpFunc<float, float>> FloatLerp01 => Bootstrap.SharedData.SampleFloatCurve;
+        public static FSharpFunc<float[], FSharpFunc<float, float>> FloatLerp01 => Bootstrap.SharedData.FloatLerp01;
 
-        public static FSharpFunc<UnityEngine.Vector3[], FSharpFunc<float, UnityEngine.Vector3>> Vector3Lerp01 => Bootstrap.SharedData.SampleVector3Curve;
+        public static FSharpFunc<UnityEngine.Vector3[], FSharpFunc<float, UnityEngine.Vector3>> Vector3Lerp01 => Bootstrap.SharedData.Vector3Lerp01;
 
-        public static FSharpFunc<UnityEngine.Vector4[], FSharpFunc<float, UnityEngine.Vector4>> Vector4Lerp01 => Bootstrap.SharedData.SampleVector4Curve;
+        public static FSharpFunc<UnityEngine.Vector4[], FSharpFunc<float, UnityEngine.Vector4>> Vector4Lerp01 => Bootstrap.SharedData.Vector4Lerp01;
 
-        public static FSharpFunc<UnityEngine.Quaternion[], FSharpFunc<float, UnityEngine.Quaternion>> QuaternionLerp01 => Bootstrap.SharedData.SampleQuaternionCurve;
+        public static FSharpFunc<UnityEngine.Quaternion[], FSharpFunc<float, UnityEngine.Quaternion>> QuaternionLerp01 => Bootstrap.SharedData.QuaternionLerp01;
 
-        public static FSharpFunc<UnityEngine.Color[], FSharpFunc<float, UnityEngine.Color>> ColorLerp01 => Bootstrap.SharedData.SampleColorCurve;
+        public static FSharpFunc<UnityEngine.Color[], FSharpFunc<float, UnityEngine.Color>> ColorLerp01 => Bootstrap.SharedData.ColorLerp01;
 
         public static a[] scaArr<a>(FSharpFunc<Tuple<a, a, float>, a> lerpf, int newLen, a[] arr)
         {
@@ -842,13 +842,13 @@ namespace Pumpkin
         public static UnityEngine.Vector3 chgZ(float x, UnityEngine.Vector3 v) => new UnityEngine.Vector3(v.x, v.y, x);
 
 
-        public static FSharpFunc<UnityEngine.Vector3, UnityEngine.Vector3> zeroY => Bootstrap.SharedData.Vector3Shrink;
+        public static FSharpFunc<UnityEngine.Vector3, UnityEngine.Vector3> zeroY => Bootstrap.SharedData.zeroY;
 
-        public static FSharpFunc<UnityEngine.Vector3, UnityEngine.Vector3> zeroX => Bootstrap.SharedData.Vector3Grow;
+        public static FSharpFunc<UnityEngine.Vector3, UnityEngine.Vector3> zeroX => Bootstrap.SharedData.zeroX;
         
-        public static FSharpFunc<UnityEngine.Vector3, UnityEngine.Vector3> zeroZ => Bootstrap.SharedData.Vector3Fade;
+        public static FSharpFunc<UnityEngine.Vector3, UnityEngine.Vector3> zeroZ => Bootstrap.SharedData.zeroZ;
 
-        public static FSharpFunc<float, float> NegateFloat => Bootstrap.SharedData.FloatFlip;
+        public static FSharpFunc<float, float> NegateFloat => Bootstrap.SharedData.NegateFloat;
 
 
         public static UnityEngine.Vector3 yzOpp(UnityEngine.Vector3 v) => new UnityEngine.Vector3(v.x, -v.y, -v.z);
@@ -875,11 +875,11 @@ namespace Pumpkin
         }
 
 
-        public static UnityEngine.Vector3[] Dir8 => Bootstrap.SharedData.Directions8;
+        public static UnityEngine.Vector3[] Dir8 => Bootstrap.SharedData.Dir8;
 
-        public static UnityEngine.Vector3[] Dir6 => Bootstrap.SharedData.Directions6;
+        public static UnityEngine.Vector3[] Dir6 => Bootstrap.SharedData.Dir6;
 
-        public static UnityEngine.Vector3[] Dir4 => Bootstrap.SharedData.Directions4;
+        public static UnityEngine.Vector3[] Dir4 => Bootstrap.SharedData.Dir4;
 
         /// <summary>
         /// The direct children of tf, in order.
@@ -936,11 +936,11 @@ namespace Pumpkin
 
 
 
-        internal static FSharpRef<float> HueRef => Bootstrap.SharedData.FloatRefOne;
+        internal static FSharpRef<float> HueRef => Bootstrap.SharedData.HueRef;
         
-        internal static FSharpRef<float> SaturationRef => Bootstrap.SharedData.FloatRefTwo;
+        internal static FSharpRef<float> SaturationRef => Bootstrap.SharedData.SaturationRef;
         
-        internal static FSharpRef<float> ValueRef => Bootstrap.SharedData.FloatRefThree;
+        internal static FSharpRef<float> ValueRef => Bootstrap.SharedData.ValueRef;
 
         public static Tuple<float,float,float> hsv(UnityEngine.Color c)
         {
@@ -994,9 +994,9 @@ namespace Pumpkin
         }
         
         
-        public static UnityEngine.Color White0 => Bootstrap.SharedData.TransparentWhite;
+        public static UnityEngine.Color White0 => Bootstrap.SharedData.White0;
 
-        public static UnityEngine.Color Black0 => Bootstrap.SharedData.TransparentBlack;
+        public static UnityEngine.Color Black0 => Bootstrap.SharedData.Black0;
 
         
         /// <summary>
@@ -1006,7 +1006,7 @@ namespace Pumpkin
             Operators.op_GreaterThanOrEqual(x, c) && Operators.op_LessThanOrEqual(x, b);
         
         
-        internal static System.Random Rdm => Bootstrap.SharedData.Rng;
+        internal static System.Random Rdm => Bootstrap.SharedData.Rdm;
 
         /// <summary>
         /// A float from a to b, both included.
