@@ -20,25 +20,25 @@ internal static class SkillDelegates
   internal static IDictionary<string,AniInfo> AniInfoByName;
   
   [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-  internal static string[] StabFileNames;
+  internal static string[] StabClipNames;
   
   [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-  internal static string[] RotFileNames;
+  internal static string[] RotClipNames;
   
   [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-  internal static string[] FlyFileNames;
+  internal static string[] FlyClipNames;
   
   [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
   internal static IDictionary<string,IDictionary<string,Tuple<float,Tuple<UnityEngine.Vector3,UnityEngine.Vector3>[][]>>> AtkVecDataByName;
   
   [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-  internal static IDictionary<string,IDictionary<Tuple<string,FSharpOption<string>>,AtkPlus>> AtkPlusByNameAndOption;
+  internal static IDictionary<string,IDictionary<Tuple<string,FSharpOption<string>>,AtkPlus>> AiAtksDict;
   
   [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-  internal static IDictionary<string,AtkTag[]> AtkTagsByName;
+  internal static IDictionary<string,AtkTag[]> AtkTagDict;
   
   [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-  internal static IDictionary<string,IDictionary<string,Tuple<AtkTag,float,float>>> AtkTagTimingByName;
+  internal static IDictionary<string,IDictionary<string,Tuple<AtkTag,float,float>>> AtkTagSpdDict;
   static SkillDelegates()
   {
     // Reading these values first makes the AniEvtMod, AtkVecDataMod, AtkPlusMod and CSharpFunc
@@ -50,70 +50,70 @@ internal static class SkillDelegates
     // The lookup tables start as null and the file-name lists as empty. Code reading them before
     // they are loaded sees null or zero entries.
     AniInfoByName = null;
-    StabFileNames = new string[]{};
-    RotFileNames = new string[]{};
-    FlyFileNames = new string[]{};
+    StabClipNames = new string[]{};
+    RotClipNames = new string[]{};
+    FlyClipNames = new string[]{};
     string e = AtkVecDataMod.FileName;
     AtkVecDataByName = null;
     string f = AtkPlusMod.FileName;
-    AtkPlusByNameAndOption = null;
-    AtkTagsByName = null;
-    AtkTagTimingByName = null;
+    AiAtksDict = null;
+    AtkTagDict = null;
+    AtkTagSpdDict = null;
     bool t = Pumpkin.CSharpFunc.IsLoadFromAb;
-    LoadNothingFunc = new Pumpkin.CSharpFunc.NoOpUnitAction();
-    ClipsFromObjectFunc = new Pumpkin.CSharpFunc.EmptyClipsProvider();
-    LoadStringFunc = new Pumpkin.CSharpFunc.NoOpStringAction();
-    AntrBuilderFunc = new Pumpkin.CSharpFunc.BuildAntrFromClipGroup();
-    AniObjGroupsFunc = new Pumpkin.CSharpFunc.EmptyAniObjsProvider();
-    SetFloatFuncA = new Pumpkin.CSharpFunc.NoOpScalarAction();
-    SetBoolFuncA = new Pumpkin.CSharpFunc.NoOpBoolAction();
-    SetFloatFuncB = new Pumpkin.CSharpFunc.NoOpFloatSink();
-    SetBoolFuncB = new Pumpkin.CSharpFunc.NoOpBoolSink();
-    CamShakeFunc = new Pumpkin.CSharpFunc.NoOpShakeTypeAction();
-    SetColorFunc = new Pumpkin.CSharpFunc.NoOpColorAction();
-    SetBoolFuncC = new Pumpkin.CSharpFunc.NoOpBoolFlag();
-    SetFloatFuncC = new Pumpkin.CSharpFunc.NoOpFloatSetter();
-    SetFloatFuncD = new Pumpkin.CSharpFunc.NoOpFloatConsumer();
-    SetFloatFuncE = new Pumpkin.CSharpFunc.NoOpFloatReceiver();
-    SetFloatFuncF = new Pumpkin.CSharpFunc.NoOpFloatHandler();
-    SetFloatFuncG = new Pumpkin.CSharpFunc.NoOpFloatListener();
-    GetFloatFuncA = new Pumpkin.CSharpFunc.ZeroUnitToFloat();
-    SetFloatFuncH = new Pumpkin.CSharpFunc.NoOpFloatObserver();
-    GetFloatFuncB = new Pumpkin.CSharpFunc.ZeroUnitScalarProvider();
-    SetBoolFuncD = new Pumpkin.CSharpFunc.NoOpBoolConsumer();
-    SetBoolFuncE = new Pumpkin.CSharpFunc.NoOpBoolReceiver();
-    SetBoolFuncF = new Pumpkin.CSharpFunc.NoOpBoolHandler();
-    SetFloatFuncI = new Pumpkin.CSharpFunc.NoOpFloatTargetA();
-    CharacterStateFunc = new Pumpkin.CSharpFunc.BoolToggleFactory();
-    AudioClipsFromObjectFunc = new Pumpkin.CSharpFunc.EmptyAudioClipsProvider();
-    FindObjectByNameFunc = new Pumpkin.CSharpFunc.NewGameObjectFactory();
-    SetStringFuncA = new Pumpkin.CSharpFunc.NoOpStringConsumer();
-    SetFloatFuncJ = new Pumpkin.CSharpFunc.NoOpFloatSink2();
-    SetBoolFuncG = new Pumpkin.CSharpFunc.NoOpBoolSink2();
-    SetStringFuncB = new Pumpkin.CSharpFunc.NoOpStringSink();
-    SetStringFuncC = new Pumpkin.CSharpFunc.NoOpStringReceiver();
-    SetFloatFuncK = new Pumpkin.CSharpFunc.NoOpFloatReceiver2();
-    SetObjectNameFunc = new Pumpkin.CSharpFunc.NoOpGameObjectTextAction();
-    SetObjectBoolFunc = new Pumpkin.CSharpFunc.NoOpGameObjectFlagAction();
-    ElementSetupFunc = new Pumpkin.CSharpFunc.UnitAndIntArrayHandlersFactory();
-    ColorTupleFunc = new Pumpkin.CSharpFunc.NoOpFlareSettingAction();
-    SetBoolFuncH = new Pumpkin.CSharpFunc.NoOpBoolTarget();
-    SetFloatFuncL = new Pumpkin.CSharpFunc.NoOpFloatTarget();
-    SetObjectFunc = new Pumpkin.CSharpFunc.NoOpGameObjectAction();
-    SetIntFunc = new Pumpkin.CSharpFunc.NoOpIntSink();
-    SetFloatFuncM = new Pumpkin.CSharpFunc.NoOpFloatFilter();
-    SetFloatFuncN = new Pumpkin.CSharpFunc.NoOpFloatGate();
-    SetVector3Func = new Pumpkin.CSharpFunc.NoOpVectorAction();
-    RunVoidFuncA = new Pumpkin.CSharpFunc.NoOpUnitSink();
-    GetFloatFuncC = new Pumpkin.CSharpFunc.ZeroUnitProvider();
-    SetFloatFuncO = new Pumpkin.CSharpFunc.NoOpFloatCallback();
-    RunVoidFuncB = new Pumpkin.CSharpFunc.NoOpUnitCallback();
-    RunVoidFuncC = new Pumpkin.CSharpFunc.NoOpUnitListener();
-    SetIntFuncByObject = new Pumpkin.CSharpFunc.IntActionFactory();
-    SetObjectColorFunc = new Pumpkin.CSharpFunc.NoOpGameObjectColorAction();
-    SetStringFuncD = new Pumpkin.CSharpFunc.NoOpStringCallback();
-    GetBoolFuncA = new Pumpkin.CSharpFunc.AlwaysFalseProvider();
-    GetBoolFuncB = new Pumpkin.CSharpFunc.NeverTrueProvider();
+    pause = new Pumpkin.CSharpFunc.NoOpUnitAction();
+    clips = new Pumpkin.CSharpFunc.EmptyClipsProvider();
+    playGif = new Pumpkin.CSharpFunc.NoOpStringAction();
+    antr = new Pumpkin.CSharpFunc.BuildAntrFromClipGroup();
+    aniObjs = new Pumpkin.CSharpFunc.EmptyAniObjsProvider();
+    setCamOfstValue = new Pumpkin.CSharpFunc.NoOpScalarAction();
+    switchCamOfst = new Pumpkin.CSharpFunc.NoOpBoolAction();
+    setCamDarkValue = new Pumpkin.CSharpFunc.NoOpFloatSink();
+    switchCamDark = new Pumpkin.CSharpFunc.NoOpBoolSink();
+    shakeCam = new Pumpkin.CSharpFunc.NoOpShakeTypeAction();
+    setAtkGridCamCol = new Pumpkin.CSharpFunc.NoOpColorAction();
+    switchCamBlur = new Pumpkin.CSharpFunc.NoOpBoolFlag();
+    setCamBlur = new Pumpkin.CSharpFunc.NoOpFloatSetter();
+    setMotionBlur = new Pumpkin.CSharpFunc.NoOpFloatConsumer();
+    setSaturation = new Pumpkin.CSharpFunc.NoOpFloatReceiver();
+    setSaturationUi = new Pumpkin.CSharpFunc.NoOpFloatHandler();
+    setExposure = new Pumpkin.CSharpFunc.NoOpFloatListener();
+    getExposure = new Pumpkin.CSharpFunc.ZeroUnitToFloat();
+    setCamPaint = new Pumpkin.CSharpFunc.NoOpFloatObserver();
+    getCamPaint = new Pumpkin.CSharpFunc.ZeroUnitScalarProvider();
+    switchCamPaint = new Pumpkin.CSharpFunc.NoOpBoolConsumer();
+    switchCtaa = new Pumpkin.CSharpFunc.NoOpBoolReceiver();
+    switchChurchMusic = new Pumpkin.CSharpFunc.NoOpBoolHandler();
+    setChurchMusicVolume = new Pumpkin.CSharpFunc.NoOpFloatTargetA();
+    alphaUi = new Pumpkin.CSharpFunc.BoolToggleFactory();
+    audioClips = new Pumpkin.CSharpFunc.EmptyAudioClipsProvider();
+    loadGo = new Pumpkin.CSharpFunc.NewGameObjectFactory();
+    loadVideo = new Pumpkin.CSharpFunc.NoOpStringConsumer();
+    setUiPaint = new Pumpkin.CSharpFunc.NoOpFloatSink2();
+    switchUiPaint = new Pumpkin.CSharpFunc.NoOpBoolSink2();
+    setEquip = new Pumpkin.CSharpFunc.NoOpStringSink();
+    setAo = new Pumpkin.CSharpFunc.NoOpStringReceiver();
+    setBloom = new Pumpkin.CSharpFunc.NoOpFloatReceiver2();
+    setCenterText = new Pumpkin.CSharpFunc.NoOpGameObjectTextAction();
+    rectLerp = new Pumpkin.CSharpFunc.NoOpGameObjectFlagAction();
+    evtObjFuncs = new Pumpkin.CSharpFunc.UnitAndIntArrayHandlersFactory();
+    setFlareSetting = new Pumpkin.CSharpFunc.NoOpFlareSettingAction();
+    switchFlare = new Pumpkin.CSharpFunc.NoOpBoolTarget();
+    setFlare = new Pumpkin.CSharpFunc.NoOpFloatTarget();
+    setKeyHoleFunc = new Pumpkin.CSharpFunc.NoOpGameObjectAction();
+    resetLock = new Pumpkin.CSharpFunc.NoOpIntSink();
+    setOpenPressure = new Pumpkin.CSharpFunc.NoOpFloatFilter();
+    setLockPickPressure = new Pumpkin.CSharpFunc.NoOpFloatGate();
+    setLockValue = new Pumpkin.CSharpFunc.NoOpVectorAction();
+    setLock = new Pumpkin.CSharpFunc.NoOpUnitSink();
+    getBreakTimeCounter = new Pumpkin.CSharpFunc.ZeroUnitProvider();
+    setBreakTimeCounter = new Pumpkin.CSharpFunc.NoOpFloatCallback();
+    onLockpickBroke = new Pumpkin.CSharpFunc.NoOpUnitCallback();
+    onLockOpen = new Pumpkin.CSharpFunc.NoOpUnitListener();
+    fadeUif = new Pumpkin.CSharpFunc.IntActionFactory();
+    setUiEftColor = new Pumpkin.CSharpFunc.NoOpGameObjectColorAction();
+    setAchieve = new Pumpkin.CSharpFunc.NoOpStringCallback();
+    isGoat2 = new Pumpkin.CSharpFunc.AlwaysFalseProvider();
+    isGoat4 = new Pumpkin.CSharpFunc.NeverTrueProvider();
     // The tutorial panel runners start as the default hooks of ChrTutPannelFunc.
     TutPannelRunA = Pumpkin.ChrTutPannelFunc.RunBoneBreak;
     TutPannelRunB = Pumpkin.ChrTutPannelFunc.RunFaint;
@@ -122,184 +122,184 @@ internal static class SkillDelegates
   }
 
   [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-  internal static readonly UnityEngine.Quaternion IdentityRotation = Quaternion.identity;
+  internal static readonly UnityEngine.Quaternion FwdRot = Quaternion.identity;
   
   [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-  internal static readonly UnityEngine.Quaternion FlippedRotation = Quaternion.identity * Quaternion.Euler(0f, 180f, 0f);
+  internal static readonly UnityEngine.Quaternion BwdRot = Quaternion.identity * Quaternion.Euler(0f, 180f, 0f);
   
   [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-  internal static readonly UnityEngine.Quaternion LeftTurnRotation = Quaternion.identity * Quaternion.Euler(0f, -90f, 0f);
+  internal static readonly UnityEngine.Quaternion MiddleRot = Quaternion.identity * Quaternion.Euler(0f, -90f, 0f);
   
   [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-  internal static readonly UnityEngine.Quaternion RightTurnRotation = Quaternion.identity * Quaternion.Euler(0f, 90f, 0f);
+  internal static readonly UnityEngine.Quaternion MiddleRotInv = Quaternion.identity * Quaternion.Euler(0f, 90f, 0f);
   
   [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-  internal static readonly float[] WeightsLight = new float[]{0f, 0.7f, 1f};
+  internal static readonly float[] TurnRotSpds = new float[]{0f, 0.7f, 1f};
   
   [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-  internal static readonly float[] WeightsHeavy = new float[]{0f, 0.3f, 1f};
+  internal static readonly float[] RollRotSpds = new float[]{0f, 0.3f, 1f};
   
   [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-  internal static FSharpFunc<Unit,Unit> LoadNothingFunc;
+  internal static FSharpFunc<Unit,Unit> pause;
   
   [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-  internal static FSharpFunc<UnityEngine.GameObject,AnimationClip[]> ClipsFromObjectFunc;
+  internal static FSharpFunc<UnityEngine.GameObject,AnimationClip[]> clips;
   
   [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-  internal static FSharpFunc<string,Unit> LoadStringFunc;
+  internal static FSharpFunc<string,Unit> playGif;
   
   [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-  internal static FSharpFunc<Tuple<UnityEngine.GameObject,UnityEngine.AvatarMask[]>,Antr> AntrBuilderFunc;
+  internal static FSharpFunc<Tuple<UnityEngine.GameObject,UnityEngine.AvatarMask[]>,Antr> antr;
   
   [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-  internal static FSharpFunc<UnityEngine.GameObject,Tuple<AniObj[],UnityEngine.AvatarMask[],Tuple<AniObj,string>[]>> AniObjGroupsFunc;
+  internal static FSharpFunc<UnityEngine.GameObject,Tuple<AniObj[],UnityEngine.AvatarMask[],Tuple<AniObj,string>[]>> aniObjs;
   
   [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-  internal static FSharpFunc<float,Unit> SetFloatFuncA;
+  internal static FSharpFunc<float,Unit> setCamOfstValue;
   
   [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-  internal static FSharpFunc<bool,Unit> SetBoolFuncA;
+  internal static FSharpFunc<bool,Unit> switchCamOfst;
   
   [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-  internal static FSharpFunc<float,Unit> SetFloatFuncB;
+  internal static FSharpFunc<float,Unit> setCamDarkValue;
   
   [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-  internal static FSharpFunc<bool,Unit> SetBoolFuncB;
+  internal static FSharpFunc<bool,Unit> switchCamDark;
   
   [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-  internal static FSharpFunc<CamShakeTyp,Unit> CamShakeFunc;
+  internal static FSharpFunc<CamShakeTyp,Unit> shakeCam;
   
   [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-  internal static FSharpFunc<UnityEngine.Color,Unit> SetColorFunc;
+  internal static FSharpFunc<UnityEngine.Color,Unit> setAtkGridCamCol;
   
   [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-  internal static FSharpFunc<bool,Unit> SetBoolFuncC;
+  internal static FSharpFunc<bool,Unit> switchCamBlur;
   
   [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-  internal static FSharpFunc<float,Unit> SetFloatFuncC;
+  internal static FSharpFunc<float,Unit> setCamBlur;
   
   [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-  internal static FSharpFunc<float,Unit> SetFloatFuncD;
+  internal static FSharpFunc<float,Unit> setMotionBlur;
   
   [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-  internal static FSharpFunc<float,Unit> SetFloatFuncE;
+  internal static FSharpFunc<float,Unit> setSaturation;
   
   [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-  internal static FSharpFunc<float,Unit> SetFloatFuncF;
+  internal static FSharpFunc<float,Unit> setSaturationUi;
   
   [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-  internal static FSharpFunc<float,Unit> SetFloatFuncG;
+  internal static FSharpFunc<float,Unit> setExposure;
   
   [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-  internal static FSharpFunc<Unit,float> GetFloatFuncA;
+  internal static FSharpFunc<Unit,float> getExposure;
   
   [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-  internal static FSharpFunc<float,Unit> SetFloatFuncH;
+  internal static FSharpFunc<float,Unit> setCamPaint;
   
   [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-  internal static FSharpFunc<Unit,float> GetFloatFuncB;
+  internal static FSharpFunc<Unit,float> getCamPaint;
   
   [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-  internal static FSharpFunc<bool,Unit> SetBoolFuncD;
+  internal static FSharpFunc<bool,Unit> switchCamPaint;
   
   [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-  internal static FSharpFunc<bool,Unit> SetBoolFuncE;
+  internal static FSharpFunc<bool,Unit> switchCtaa;
   
   [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-  internal static FSharpFunc<bool,Unit> SetBoolFuncF;
+  internal static FSharpFunc<bool,Unit> switchChurchMusic;
   
   [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-  internal static FSharpFunc<float,Unit> SetFloatFuncI;
+  internal static FSharpFunc<float,Unit> setChurchMusicVolume;
   
   [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-  internal static FSharpFunc<UnityEngine.GameObject,Tuple<FSharpFunc<Unit,bool>,FSharpFunc<bool,Unit>>> CharacterStateFunc;
+  internal static FSharpFunc<UnityEngine.GameObject,Tuple<FSharpFunc<Unit,bool>,FSharpFunc<bool,Unit>>> alphaUi;
   
   [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-  internal static FSharpFunc<UnityEngine.GameObject,AudioClip[]> AudioClipsFromObjectFunc;
+  internal static FSharpFunc<UnityEngine.GameObject,AudioClip[]> audioClips;
   
   [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-  internal static FSharpFunc<string,UnityEngine.GameObject> FindObjectByNameFunc;
+  internal static FSharpFunc<string,UnityEngine.GameObject> loadGo;
   
   [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-  internal static FSharpFunc<string,Unit> SetStringFuncA;
+  internal static FSharpFunc<string,Unit> loadVideo;
   
   [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-  internal static FSharpFunc<float,Unit> SetFloatFuncJ;
+  internal static FSharpFunc<float,Unit> setUiPaint;
   
   [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-  internal static FSharpFunc<bool,Unit> SetBoolFuncG;
+  internal static FSharpFunc<bool,Unit> switchUiPaint;
   
   [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-  internal static FSharpFunc<string,Unit> SetStringFuncB;
+  internal static FSharpFunc<string,Unit> setEquip;
   
   [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-  internal static FSharpFunc<string,Unit> SetStringFuncC;
+  internal static FSharpFunc<string,Unit> setAo;
   
   [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-  internal static FSharpFunc<float,Unit> SetFloatFuncK;
+  internal static FSharpFunc<float,Unit> setBloom;
   
   [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-  internal static FSharpFunc<Tuple<UnityEngine.GameObject,string>,Unit> SetObjectNameFunc;
+  internal static FSharpFunc<Tuple<UnityEngine.GameObject,string>,Unit> setCenterText;
   
   [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-  internal static FSharpFunc<Tuple<UnityEngine.GameObject,bool>,Unit> SetObjectBoolFunc;
+  internal static FSharpFunc<Tuple<UnityEngine.GameObject,bool>,Unit> rectLerp;
   
   [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-  internal static FSharpFunc<UnityEngine.GameObject,Tuple<FSharpFunc<Unit,Unit>,FSharpFunc<int[],Unit>>> ElementSetupFunc;
+  internal static FSharpFunc<UnityEngine.GameObject,Tuple<FSharpFunc<Unit,Unit>,FSharpFunc<int[],Unit>>> evtObjFuncs;
   
   [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-  internal static FSharpFunc<Tuple<float,int,UnityEngine.Color>,Unit> ColorTupleFunc;
+  internal static FSharpFunc<Tuple<float,int,UnityEngine.Color>,Unit> setFlareSetting;
   
   [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-  internal static FSharpFunc<bool,Unit> SetBoolFuncH;
+  internal static FSharpFunc<bool,Unit> switchFlare;
   
   [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-  internal static FSharpFunc<float,Unit> SetFloatFuncL;
+  internal static FSharpFunc<float,Unit> setFlare;
   
   [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-  internal static FSharpFunc<UnityEngine.GameObject,Unit> SetObjectFunc;
+  internal static FSharpFunc<UnityEngine.GameObject,Unit> setKeyHoleFunc;
   
   [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-  internal static FSharpFunc<int,Unit> SetIntFunc;
+  internal static FSharpFunc<int,Unit> resetLock;
   
   [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-  internal static FSharpFunc<float,Unit> SetFloatFuncM;
+  internal static FSharpFunc<float,Unit> setOpenPressure;
   
   [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-  internal static FSharpFunc<float,Unit> SetFloatFuncN;
+  internal static FSharpFunc<float,Unit> setLockPickPressure;
   
   [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-  internal static FSharpFunc<Tuple<float,float,float>,Unit> SetVector3Func;
+  internal static FSharpFunc<Tuple<float,float,float>,Unit> setLockValue;
   
   [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-  internal static FSharpFunc<Unit,Unit> RunVoidFuncA;
+  internal static FSharpFunc<Unit,Unit> setLock;
   
   [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-  internal static FSharpFunc<Unit,float> GetFloatFuncC;
+  internal static FSharpFunc<Unit,float> getBreakTimeCounter;
   
   [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-  internal static FSharpFunc<float,Unit> SetFloatFuncO;
+  internal static FSharpFunc<float,Unit> setBreakTimeCounter;
   
   [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-  internal static FSharpFunc<Unit,Unit> RunVoidFuncB;
+  internal static FSharpFunc<Unit,Unit> onLockpickBroke;
   
   [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-  internal static FSharpFunc<Unit,Unit> RunVoidFuncC;
+  internal static FSharpFunc<Unit,Unit> onLockOpen;
   
   [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-  internal static FSharpFunc<UnityEngine.GameObject,FSharpFunc<int,Unit>> SetIntFuncByObject;
+  internal static FSharpFunc<UnityEngine.GameObject,FSharpFunc<int,Unit>> fadeUif;
   
   [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-  internal static FSharpFunc<Tuple<UnityEngine.GameObject,UnityEngine.Color>,Unit> SetObjectColorFunc;
+  internal static FSharpFunc<Tuple<UnityEngine.GameObject,UnityEngine.Color>,Unit> setUiEftColor;
   
   [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-  internal static FSharpFunc<string,Unit> SetStringFuncD;
+  internal static FSharpFunc<string,Unit> setAchieve;
   
   [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-  internal static FSharpFunc<Unit,bool> GetBoolFuncA;
+  internal static FSharpFunc<Unit,bool> isGoat2;
   
   [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-  internal static FSharpFunc<Unit,bool> GetBoolFuncB;
+  internal static FSharpFunc<Unit,bool> isGoat4;
 
   [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
   internal static readonly float[] DefaultWeights = new float[]{2f};

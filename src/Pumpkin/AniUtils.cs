@@ -17,7 +17,7 @@ namespace Pumpkin
         {
             get
             {
-                return Bootstrap.SkillDelegates.FlippedRotation;
+                return Bootstrap.SkillDelegates.BwdRot;
             }
         }
 
@@ -26,7 +26,7 @@ namespace Pumpkin
         {
             get
             {
-                return Bootstrap.SkillDelegates.IdentityRotation;
+                return Bootstrap.SkillDelegates.FwdRot;
             }
         }
 
@@ -35,7 +35,7 @@ namespace Pumpkin
         {
             get
             {
-                return Bootstrap.SkillDelegates.LeftTurnRotation;
+                return Bootstrap.SkillDelegates.MiddleRot;
             }
         }
 
@@ -44,7 +44,7 @@ namespace Pumpkin
         {
             get
             {
-                return Bootstrap.SkillDelegates.RightTurnRotation;
+                return Bootstrap.SkillDelegates.MiddleRotInv;
             }
         }
 
@@ -56,7 +56,7 @@ namespace Pumpkin
         {
             get
             {
-                return Bootstrap.SkillDelegates.WeightsHeavy;
+                return Bootstrap.SkillDelegates.RollRotSpds;
             }
         }
 
@@ -65,7 +65,7 @@ namespace Pumpkin
         {
             get
             {
-                return Bootstrap.SkillDelegates.WeightsLight;
+                return Bootstrap.SkillDelegates.TurnRotSpds;
             }
         }
 

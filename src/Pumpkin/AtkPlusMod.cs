@@ -13,18 +13,18 @@ namespace Pumpkin
 
         public static IDictionary<string, IDictionary<Tuple<string, FSharpOption<string>>, AtkPlus>> AiAtksDict
         {
-            get { return Bootstrap.SkillDelegates.AtkPlusByNameAndOption; }
-            set { Bootstrap.SkillDelegates.AtkPlusByNameAndOption = value; }
+            get { return Bootstrap.SkillDelegates.AiAtksDict; }
+            set { Bootstrap.SkillDelegates.AiAtksDict = value; }
         }
         public static IDictionary<string, AtkTag[]> AtkTagDict
         {
-            get { return Bootstrap.SkillDelegates.AtkTagsByName; }
-            set { Bootstrap.SkillDelegates.AtkTagsByName = value; }
+            get { return Bootstrap.SkillDelegates.AtkTagDict; }
+            set { Bootstrap.SkillDelegates.AtkTagDict = value; }
         }
         public static IDictionary<string, IDictionary<string, Tuple<AtkTag, float, float>>> AtkTagSpdDict
         {
-            get { return Bootstrap.SkillDelegates.AtkTagTimingByName; }
-            set { Bootstrap.SkillDelegates.AtkTagTimingByName = value; }
+            get { return Bootstrap.SkillDelegates.AtkTagSpdDict; }
+            set { Bootstrap.SkillDelegates.AtkTagSpdDict = value; }
         }
 
         //get and set

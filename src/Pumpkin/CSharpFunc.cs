@@ -30,14 +30,14 @@ public static class CSharpFunc
         // replacements.
         get
         {
-            return global::Bootstrap.SkillDelegates.LoadNothingFunc;
+            return global::Bootstrap.SkillDelegates.pause;
         }
         // The value is stored as given, without a check. A null is kept and returned by every
         // later get. The previous handler is replaced for all callers at once, including those
         // reaching the same field through SkillDelegates directly.
         set
         {
-            global::Bootstrap.SkillDelegates.LoadNothingFunc = value;
+            global::Bootstrap.SkillDelegates.pause = value;
         }
     }
 
@@ -50,11 +50,11 @@ public static class CSharpFunc
     {
         get
         {
-            return global::Bootstrap.SkillDelegates.ClipsFromObjectFunc;
+            return global::Bootstrap.SkillDelegates.clips;
         }
         set
         {
-            global::Bootstrap.SkillDelegates.ClipsFromObjectFunc = value;
+            global::Bootstrap.SkillDelegates.clips = value;
         }
     }
 
@@ -67,11 +67,11 @@ public static class CSharpFunc
     {
         get
         {
-            return global::Bootstrap.SkillDelegates.LoadStringFunc;
+            return global::Bootstrap.SkillDelegates.playGif;
         }
         set
         {
-            global::Bootstrap.SkillDelegates.LoadStringFunc = value;
+            global::Bootstrap.SkillDelegates.playGif = value;
         }
     }
 
@@ -85,11 +85,11 @@ public static class CSharpFunc
     {
         get
         {
-            return global::Bootstrap.SkillDelegates.AntrBuilderFunc;
+            return global::Bootstrap.SkillDelegates.antr;
         }
         set
         {
-            global::Bootstrap.SkillDelegates.AntrBuilderFunc = value;
+            global::Bootstrap.SkillDelegates.antr = value;
         }
     }
 
@@ -102,11 +102,11 @@ public static class CSharpFunc
     {
         get
         {
-            return global::Bootstrap.SkillDelegates.AniObjGroupsFunc;
+            return global::Bootstrap.SkillDelegates.aniObjs;
         }
         set
         {
-            global::Bootstrap.SkillDelegates.AniObjGroupsFunc = value;
+            global::Bootstrap.SkillDelegates.aniObjs = value;
         }
     }
 
@@ -119,11 +119,11 @@ public static class CSharpFunc
     {
         get
         {
-            return global::Bootstrap.SkillDelegates.SetFloatFuncA;
+            return global::Bootstrap.SkillDelegates.setCamOfstValue;
         }
         set
         {
-            global::Bootstrap.SkillDelegates.SetFloatFuncA = value;
+            global::Bootstrap.SkillDelegates.setCamOfstValue = value;
         }
     }
 
@@ -136,11 +136,11 @@ public static class CSharpFunc
     {
         get
         {
-            return global::Bootstrap.SkillDelegates.SetBoolFuncA;
+            return global::Bootstrap.SkillDelegates.switchCamOfst;
         }
         set
         {
-            global::Bootstrap.SkillDelegates.SetBoolFuncA = value;
+            global::Bootstrap.SkillDelegates.switchCamOfst = value;
         }
     }
 
@@ -152,11 +152,11 @@ public static class CSharpFunc
     {
         get
         {
-            return global::Bootstrap.SkillDelegates.SetFloatFuncB;
+            return global::Bootstrap.SkillDelegates.setCamDarkValue;
         }
         set
         {
-            global::Bootstrap.SkillDelegates.SetFloatFuncB = value;
+            global::Bootstrap.SkillDelegates.setCamDarkValue = value;
         }
     }
 
@@ -168,11 +168,11 @@ public static class CSharpFunc
     {
         get
         {
-            return global::Bootstrap.SkillDelegates.SetBoolFuncB;
+            return global::Bootstrap.SkillDelegates.switchCamDark;
         }
         set
         {
-            global::Bootstrap.SkillDelegates.SetBoolFuncB = value;
+            global::Bootstrap.SkillDelegates.switchCamDark = value;
         }
     }
 
@@ -184,11 +184,11 @@ public static class CSharpFunc
     {
         get
         {
-            return global::Bootstrap.SkillDelegates.CamShakeFunc;
+            return global::Bootstrap.SkillDelegates.shakeCam;
         }
         set
         {
-            global::Bootstrap.SkillDelegates.CamShakeFunc = value;
+            global::Bootstrap.SkillDelegates.shakeCam = value;
         }
     }
 
@@ -201,11 +201,11 @@ public static class CSharpFunc
     {
         get
         {
-            return global::Bootstrap.SkillDelegates.SetColorFunc;
+            return global::Bootstrap.SkillDelegates.setAtkGridCamCol;
         }
         set
         {
-            global::Bootstrap.SkillDelegates.SetColorFunc = value;
+            global::Bootstrap.SkillDelegates.setAtkGridCamCol = value;
         }
     }
 
@@ -217,11 +217,11 @@ public static class CSharpFunc
     {
         get
         {
-            return global::Bootstrap.SkillDelegates.SetBoolFuncC;
+            return global::Bootstrap.SkillDelegates.switchCamBlur;
         }
         set
         {
-            global::Bootstrap.SkillDelegates.SetBoolFuncC = value;
+            global::Bootstrap.SkillDelegates.switchCamBlur = value;
         }
     }
 
@@ -233,11 +233,11 @@ public static class CSharpFunc
     {
         get
         {
-            return global::Bootstrap.SkillDelegates.SetFloatFuncC;
+            return global::Bootstrap.SkillDelegates.setCamBlur;
         }
         set
         {
-            global::Bootstrap.SkillDelegates.SetFloatFuncC = value;
+            global::Bootstrap.SkillDelegates.setCamBlur = value;
         }
     }
 
@@ -249,11 +249,11 @@ public static class CSharpFunc
     {
         get
         {
-            return global::Bootstrap.SkillDelegates.SetFloatFuncD;
+            return global::Bootstrap.SkillDelegates.setMotionBlur;
         }
         set
         {
-            global::Bootstrap.SkillDelegates.SetFloatFuncD = value;
+            global::Bootstrap.SkillDelegates.setMotionBlur = value;
         }
     }
 
@@ -266,11 +266,11 @@ public static class CSharpFunc
     {
         get
         {
-            return global::Bootstrap.SkillDelegates.SetFloatFuncE;
+            return global::Bootstrap.SkillDelegates.setSaturation;
         }
         set
         {
-            global::Bootstrap.SkillDelegates.SetFloatFuncE = value;
+            global::Bootstrap.SkillDelegates.setSaturation = value;
         }
     }
 
@@ -282,11 +282,11 @@ public static class CSharpFunc
     {
         get
         {
-            return global::Bootstrap.SkillDelegates.SetFloatFuncF;
+            return global::Bootstrap.SkillDelegates.setSaturationUi;
         }
         set
         {
-            global::Bootstrap.SkillDelegates.SetFloatFuncF = value;
+            global::Bootstrap.SkillDelegates.setSaturationUi = value;
         }
     }
 
@@ -299,11 +299,11 @@ public static class CSharpFunc
     {
         get
         {
-            return global::Bootstrap.SkillDelegates.SetFloatFuncG;
+            return global::Bootstrap.SkillDelegates.setExposure;
         }
         set
         {
-            global::Bootstrap.SkillDelegates.SetFloatFuncG = value;
+            global::Bootstrap.SkillDelegates.setExposure = value;
         }
     }
 
@@ -316,11 +316,11 @@ public static class CSharpFunc
     {
         get
         {
-            return global::Bootstrap.SkillDelegates.GetFloatFuncA;
+            return global::Bootstrap.SkillDelegates.getExposure;
         }
         set
         {
-            global::Bootstrap.SkillDelegates.GetFloatFuncA = value;
+            global::Bootstrap.SkillDelegates.getExposure = value;
         }
     }
 
@@ -334,11 +334,11 @@ public static class CSharpFunc
     {
         get
         {
-            return global::Bootstrap.SkillDelegates.SetFloatFuncH;
+            return global::Bootstrap.SkillDelegates.setCamPaint;
         }
         set
         {
-            global::Bootstrap.SkillDelegates.SetFloatFuncH = value;
+            global::Bootstrap.SkillDelegates.setCamPaint = value;
         }
     }
 
@@ -351,11 +351,11 @@ public static class CSharpFunc
     {
         get
         {
-            return global::Bootstrap.SkillDelegates.GetFloatFuncB;
+            return global::Bootstrap.SkillDelegates.getCamPaint;
         }
         set
         {
-            global::Bootstrap.SkillDelegates.GetFloatFuncB = value;
+            global::Bootstrap.SkillDelegates.getCamPaint = value;
         }
     }
 
@@ -367,11 +367,11 @@ public static class CSharpFunc
     {
         get
         {
-            return global::Bootstrap.SkillDelegates.SetBoolFuncD;
+            return global::Bootstrap.SkillDelegates.switchCamPaint;
         }
         set
         {
-            global::Bootstrap.SkillDelegates.SetBoolFuncD = value;
+            global::Bootstrap.SkillDelegates.switchCamPaint = value;
         }
     }
 
@@ -383,11 +383,11 @@ public static class CSharpFunc
     {
         get
         {
-            return global::Bootstrap.SkillDelegates.SetBoolFuncE;
+            return global::Bootstrap.SkillDelegates.switchCtaa;
         }
         set
         {
-            global::Bootstrap.SkillDelegates.SetBoolFuncE = value;
+            global::Bootstrap.SkillDelegates.switchCtaa = value;
         }
     }
 
@@ -399,11 +399,11 @@ public static class CSharpFunc
     {
         get
         {
-            return global::Bootstrap.SkillDelegates.SetBoolFuncF;
+            return global::Bootstrap.SkillDelegates.switchChurchMusic;
         }
         set
         {
-            global::Bootstrap.SkillDelegates.SetBoolFuncF = value;
+            global::Bootstrap.SkillDelegates.switchChurchMusic = value;
         }
     }
 
@@ -415,11 +415,11 @@ public static class CSharpFunc
     {
         get
         {
-            return global::Bootstrap.SkillDelegates.SetFloatFuncI;
+            return global::Bootstrap.SkillDelegates.setChurchMusicVolume;
         }
         set
         {
-            global::Bootstrap.SkillDelegates.SetFloatFuncI = value;
+            global::Bootstrap.SkillDelegates.setChurchMusicVolume = value;
         }
     }
 
@@ -433,11 +433,11 @@ public static class CSharpFunc
     {
         get
         {
-            return global::Bootstrap.SkillDelegates.CharacterStateFunc;
+            return global::Bootstrap.SkillDelegates.alphaUi;
         }
         set
         {
-            global::Bootstrap.SkillDelegates.CharacterStateFunc = value;
+            global::Bootstrap.SkillDelegates.alphaUi = value;
         }
     }
 
@@ -450,11 +450,11 @@ public static class CSharpFunc
     {
         get
         {
-            return global::Bootstrap.SkillDelegates.AudioClipsFromObjectFunc;
+            return global::Bootstrap.SkillDelegates.audioClips;
         }
         set
         {
-            global::Bootstrap.SkillDelegates.AudioClipsFromObjectFunc = value;
+            global::Bootstrap.SkillDelegates.audioClips = value;
         }
     }
 
@@ -467,11 +467,11 @@ public static class CSharpFunc
     {
         get
         {
-            return global::Bootstrap.SkillDelegates.FindObjectByNameFunc;
+            return global::Bootstrap.SkillDelegates.loadGo;
         }
         set
         {
-            global::Bootstrap.SkillDelegates.FindObjectByNameFunc = value;
+            global::Bootstrap.SkillDelegates.loadGo = value;
         }
     }
 
@@ -483,11 +483,11 @@ public static class CSharpFunc
     {
         get
         {
-            return global::Bootstrap.SkillDelegates.SetStringFuncA;
+            return global::Bootstrap.SkillDelegates.loadVideo;
         }
         set
         {
-            global::Bootstrap.SkillDelegates.SetStringFuncA = value;
+            global::Bootstrap.SkillDelegates.loadVideo = value;
         }
     }
 
@@ -499,11 +499,11 @@ public static class CSharpFunc
     {
         get
         {
-            return global::Bootstrap.SkillDelegates.SetFloatFuncJ;
+            return global::Bootstrap.SkillDelegates.setUiPaint;
         }
         set
         {
-            global::Bootstrap.SkillDelegates.SetFloatFuncJ = value;
+            global::Bootstrap.SkillDelegates.setUiPaint = value;
         }
     }
 
@@ -515,11 +515,11 @@ public static class CSharpFunc
     {
         get
         {
-            return global::Bootstrap.SkillDelegates.SetBoolFuncG;
+            return global::Bootstrap.SkillDelegates.switchUiPaint;
         }
         set
         {
-            global::Bootstrap.SkillDelegates.SetBoolFuncG = value;
+            global::Bootstrap.SkillDelegates.switchUiPaint = value;
         }
     }
 
@@ -531,11 +531,11 @@ public static class CSharpFunc
     {
         get
         {
-            return global::Bootstrap.SkillDelegates.SetStringFuncB;
+            return global::Bootstrap.SkillDelegates.setEquip;
         }
         set
         {
-            global::Bootstrap.SkillDelegates.SetStringFuncB = value;
+            global::Bootstrap.SkillDelegates.setEquip = value;
         }
     }
 
@@ -547,11 +547,11 @@ public static class CSharpFunc
     {
         get
         {
-            return global::Bootstrap.SkillDelegates.SetStringFuncC;
+            return global::Bootstrap.SkillDelegates.setAo;
         }
         set
         {
-            global::Bootstrap.SkillDelegates.SetStringFuncC = value;
+            global::Bootstrap.SkillDelegates.setAo = value;
         }
     }
 
@@ -563,11 +563,11 @@ public static class CSharpFunc
     {
         get
         {
-            return global::Bootstrap.SkillDelegates.SetFloatFuncK;
+            return global::Bootstrap.SkillDelegates.setBloom;
         }
         set
         {
-            global::Bootstrap.SkillDelegates.SetFloatFuncK = value;
+            global::Bootstrap.SkillDelegates.setBloom = value;
         }
     }
 
@@ -581,11 +581,11 @@ public static class CSharpFunc
     {
         get
         {
-            return global::Bootstrap.SkillDelegates.SetObjectNameFunc;
+            return global::Bootstrap.SkillDelegates.setCenterText;
         }
         set
         {
-            global::Bootstrap.SkillDelegates.SetObjectNameFunc = value;
+            global::Bootstrap.SkillDelegates.setCenterText = value;
         }
     }
 
@@ -598,11 +598,11 @@ public static class CSharpFunc
     {
         get
         {
-            return global::Bootstrap.SkillDelegates.SetObjectBoolFunc;
+            return global::Bootstrap.SkillDelegates.rectLerp;
         }
         set
         {
-            global::Bootstrap.SkillDelegates.SetObjectBoolFunc = value;
+            global::Bootstrap.SkillDelegates.rectLerp = value;
         }
     }
 
@@ -616,11 +616,11 @@ public static class CSharpFunc
     {
         get
         {
-            return global::Bootstrap.SkillDelegates.ElementSetupFunc;
+            return global::Bootstrap.SkillDelegates.evtObjFuncs;
         }
         set
         {
-            global::Bootstrap.SkillDelegates.ElementSetupFunc = value;
+            global::Bootstrap.SkillDelegates.evtObjFuncs = value;
         }
     }
 
@@ -633,11 +633,11 @@ public static class CSharpFunc
     {
         get
         {
-            return global::Bootstrap.SkillDelegates.ColorTupleFunc;
+            return global::Bootstrap.SkillDelegates.setFlareSetting;
         }
         set
         {
-            global::Bootstrap.SkillDelegates.ColorTupleFunc = value;
+            global::Bootstrap.SkillDelegates.setFlareSetting = value;
         }
     }
 
@@ -649,11 +649,11 @@ public static class CSharpFunc
     {
         get
         {
-            return global::Bootstrap.SkillDelegates.SetBoolFuncH;
+            return global::Bootstrap.SkillDelegates.switchFlare;
         }
         set
         {
-            global::Bootstrap.SkillDelegates.SetBoolFuncH = value;
+            global::Bootstrap.SkillDelegates.switchFlare = value;
         }
     }
 
@@ -665,11 +665,11 @@ public static class CSharpFunc
     {
         get
         {
-            return global::Bootstrap.SkillDelegates.SetFloatFuncL;
+            return global::Bootstrap.SkillDelegates.setFlare;
         }
         set
         {
-            global::Bootstrap.SkillDelegates.SetFloatFuncL = value;
+            global::Bootstrap.SkillDelegates.setFlare = value;
         }
     }
 
@@ -681,11 +681,11 @@ public static class CSharpFunc
     {
         get
         {
-            return global::Bootstrap.SkillDelegates.SetObjectFunc;
+            return global::Bootstrap.SkillDelegates.setKeyHoleFunc;
         }
         set
         {
-            global::Bootstrap.SkillDelegates.SetObjectFunc = value;
+            global::Bootstrap.SkillDelegates.setKeyHoleFunc = value;
         }
     }
 
@@ -697,11 +697,11 @@ public static class CSharpFunc
     {
         get
         {
-            return global::Bootstrap.SkillDelegates.SetIntFunc;
+            return global::Bootstrap.SkillDelegates.resetLock;
         }
         set
         {
-            global::Bootstrap.SkillDelegates.SetIntFunc = value;
+            global::Bootstrap.SkillDelegates.resetLock = value;
         }
     }
 
@@ -713,11 +713,11 @@ public static class CSharpFunc
     {
         get
         {
-            return global::Bootstrap.SkillDelegates.SetFloatFuncM;
+            return global::Bootstrap.SkillDelegates.setOpenPressure;
         }
         set
         {
-            global::Bootstrap.SkillDelegates.SetFloatFuncM = value;
+            global::Bootstrap.SkillDelegates.setOpenPressure = value;
         }
     }
 
@@ -729,11 +729,11 @@ public static class CSharpFunc
     {
         get
         {
-            return global::Bootstrap.SkillDelegates.SetFloatFuncN;
+            return global::Bootstrap.SkillDelegates.setLockPickPressure;
         }
         set
         {
-            global::Bootstrap.SkillDelegates.SetFloatFuncN = value;
+            global::Bootstrap.SkillDelegates.setLockPickPressure = value;
         }
     }
 
@@ -746,11 +746,11 @@ public static class CSharpFunc
     {
         get
         {
-            return global::Bootstrap.SkillDelegates.SetVector3Func;
+            return global::Bootstrap.SkillDelegates.setLockValue;
         }
         set
         {
-            global::Bootstrap.SkillDelegates.SetVector3Func = value;
+            global::Bootstrap.SkillDelegates.setLockValue = value;
         }
     }
 
@@ -762,11 +762,11 @@ public static class CSharpFunc
     {
         get
         {
-            return global::Bootstrap.SkillDelegates.RunVoidFuncA;
+            return global::Bootstrap.SkillDelegates.setLock;
         }
         set
         {
-            global::Bootstrap.SkillDelegates.RunVoidFuncA = value;
+            global::Bootstrap.SkillDelegates.setLock = value;
         }
     }
 
@@ -780,11 +780,11 @@ public static class CSharpFunc
     {
         get
         {
-            return global::Bootstrap.SkillDelegates.GetFloatFuncC;
+            return global::Bootstrap.SkillDelegates.getBreakTimeCounter;
         }
         set
         {
-            global::Bootstrap.SkillDelegates.GetFloatFuncC = value;
+            global::Bootstrap.SkillDelegates.getBreakTimeCounter = value;
         }
     }
 
@@ -797,11 +797,11 @@ public static class CSharpFunc
     {
         get
         {
-            return global::Bootstrap.SkillDelegates.SetFloatFuncO;
+            return global::Bootstrap.SkillDelegates.setBreakTimeCounter;
         }
         set
         {
-            global::Bootstrap.SkillDelegates.SetFloatFuncO = value;
+            global::Bootstrap.SkillDelegates.setBreakTimeCounter = value;
         }
     }
 
@@ -813,11 +813,11 @@ public static class CSharpFunc
     {
         get
         {
-            return global::Bootstrap.SkillDelegates.RunVoidFuncB;
+            return global::Bootstrap.SkillDelegates.onLockpickBroke;
         }
         set
         {
-            global::Bootstrap.SkillDelegates.RunVoidFuncB = value;
+            global::Bootstrap.SkillDelegates.onLockpickBroke = value;
         }
     }
 
@@ -829,11 +829,11 @@ public static class CSharpFunc
     {
         get
         {
-            return global::Bootstrap.SkillDelegates.RunVoidFuncC;
+            return global::Bootstrap.SkillDelegates.onLockOpen;
         }
         set
         {
-            global::Bootstrap.SkillDelegates.RunVoidFuncC = value;
+            global::Bootstrap.SkillDelegates.onLockOpen = value;
         }
     }
 
@@ -848,11 +848,11 @@ public static class CSharpFunc
     {
         get
         {
-            return global::Bootstrap.SkillDelegates.SetIntFuncByObject;
+            return global::Bootstrap.SkillDelegates.fadeUif;
         }
         set
         {
-            global::Bootstrap.SkillDelegates.SetIntFuncByObject = value;
+            global::Bootstrap.SkillDelegates.fadeUif = value;
         }
     }
     /// <summary>
@@ -864,11 +864,11 @@ public static class CSharpFunc
     {
         get
         {
-            return global::Bootstrap.SkillDelegates.SetObjectColorFunc;
+            return global::Bootstrap.SkillDelegates.setUiEftColor;
         }
         set
         {
-            global::Bootstrap.SkillDelegates.SetObjectColorFunc = value;
+            global::Bootstrap.SkillDelegates.setUiEftColor = value;
         }
     }
 
@@ -880,11 +880,11 @@ public static class CSharpFunc
     {
         get
         {
-            return global::Bootstrap.SkillDelegates.SetStringFuncD;
+            return global::Bootstrap.SkillDelegates.setAchieve;
         }
         set
         {
-            global::Bootstrap.SkillDelegates.SetStringFuncD = value;
+            global::Bootstrap.SkillDelegates.setAchieve = value;
         }
     }
 
@@ -897,11 +897,11 @@ public static class CSharpFunc
     {
         get
         {
-            return global::Bootstrap.SkillDelegates.GetBoolFuncA;
+            return global::Bootstrap.SkillDelegates.isGoat2;
         }
         set
         {
-            global::Bootstrap.SkillDelegates.GetBoolFuncA = value;
+            global::Bootstrap.SkillDelegates.isGoat2 = value;
         }
     }
 
@@ -913,11 +913,11 @@ public static class CSharpFunc
     {
         get
         {
-            return global::Bootstrap.SkillDelegates.GetBoolFuncB;
+            return global::Bootstrap.SkillDelegates.isGoat4;
         }
         set
         {
-            global::Bootstrap.SkillDelegates.GetBoolFuncB = value;
+            global::Bootstrap.SkillDelegates.isGoat4 = value;
         }
     }
 

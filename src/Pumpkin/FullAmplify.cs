@@ -84,16 +84,16 @@ namespace Pumpkin {
       set { Bootstrap.SkillDelegates.AniInfoByName = value; }
     }
     public static string[] StabClipNames {
-      get { return Bootstrap.SkillDelegates.StabFileNames; }
-      set { Bootstrap.SkillDelegates.StabFileNames = value; }
+      get { return Bootstrap.SkillDelegates.StabClipNames; }
+      set { Bootstrap.SkillDelegates.StabClipNames = value; }
     }
     public static string[] RotClipNames {
-      get { return Bootstrap.SkillDelegates.RotFileNames; }
-      set { Bootstrap.SkillDelegates.RotFileNames = value; }
+      get { return Bootstrap.SkillDelegates.RotClipNames; }
+      set { Bootstrap.SkillDelegates.RotClipNames = value; }
     }
     public static string[] FlyClipNames {
-      get { return Bootstrap.SkillDelegates.FlyFileNames; }
-      set { Bootstrap.SkillDelegates.FlyFileNames = value; }
+      get { return Bootstrap.SkillDelegates.FlyClipNames; }
+      set { Bootstrap.SkillDelegates.FlyClipNames = value; }
     }
     /// <summary>
     /// Exact, case-sensitive match against the stored names.
