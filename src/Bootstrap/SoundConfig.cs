@@ -14,94 +14,94 @@ namespace Bootstrap
     internal static class SoundConfig
     {
         [System.Diagnostics.DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-        internal static readonly float[] FadeTimes;
+        internal static readonly float[] Params;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-        internal static LoopPool<Tuple<GameObject, Vector3, FSharpRef<Task>>> SpawnPoolA;
+        internal static LoopPool<Tuple<GameObject, Vector3, FSharpRef<Task>>> SlashBlood;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-        internal static LoopPool<Tuple<GameObject, Vector3, FSharpRef<Task>>> SpawnPoolB;
+        internal static LoopPool<Tuple<GameObject, Vector3, FSharpRef<Task>>> StabBlood;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-        internal static LoopPool<Tuple<GameObject, Vector3, FSharpRef<Task>>> SpawnPoolC;
+        internal static LoopPool<Tuple<GameObject, Vector3, FSharpRef<Task>>> AroundBlood;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-        internal static LoopPool<GameObject> ObjectPool;
+        internal static LoopPool<GameObject> GroundBlood;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-        internal static IDictionary<string, LoopPool<Tuple<GameObject, Vector3>>> PositionPoolsByName;
+        internal static IDictionary<string, LoopPool<Tuple<GameObject, Vector3>>> FxDict;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-        internal static IDictionary<string, GameObject> PrefabsByName;
+        internal static IDictionary<string, GameObject> OneDict;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-        internal static GameObject CurrentFxObject;
+        internal static GameObject HeartBeat;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-        internal static Transform FxRoot;
+        internal static Transform Par;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-        internal static Task IdleTaskA;
+        internal static Task AbsorbSoulTask;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-        internal static Task IdleTaskB;
+        internal static Task AbsorbMeatTask;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-        internal static readonly float[] EffectDurations;
+        internal static readonly float[] Params0;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-        internal static readonly float[] EffectScales;
+        internal static readonly float[] Params1;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-        internal static readonly int[] RepeatCounts;
+        internal static readonly int[] TestSwordWhoosh;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-        internal static LoopPool<AudioSource> AudioSourcePool;
+        internal static LoopPool<AudioSource> BaseAudioSrc;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-        internal static LoopPool<AudioSource> SecondaryAudioSourcePool;
+        internal static LoopPool<AudioSource> StoneAudioSrc;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-        internal static IDictionary<string, AudioClip[]> ClipsByName;
+        internal static IDictionary<string, AudioClip[]> SfxArrDict;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-        internal static IDictionary<string, LoopPool<GameObject>> ObjectPoolsByName;
+        internal static IDictionary<string, LoopPool<GameObject>> SfxDict;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-        internal static IDictionary<string, GameObject> ObjectsByName;
+        internal static IDictionary<string, GameObject> UiSfxDict;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-        internal static GameObject PrimaryObject;
+        internal static GameObject UiSfx;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-        internal static readonly IDictionary<string, float> SwordVolumes;
+        internal static readonly IDictionary<string, float> MetalVolDict;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-        internal static readonly float[] DefaultVolumes;
+        internal static readonly float[] TempMetalVol;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-        internal static AudioSource CurrentAudioSource;
+        internal static AudioSource AudioSrc;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-        internal static Task CurrentTask;
+        internal static Task PlayTask;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-        internal static Dictionary<string, AudioClip> LoadedClips;
+        internal static Dictionary<string, AudioClip> ClipDict;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-        internal static readonly List<string> LoadedClipNames;
+        internal static readonly List<string> AbNames;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-        internal static AudioClip AmbientClipA;
+        internal static AudioClip OssuaryClip;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-        internal static AudioClip AmbientClipB;
+        internal static AudioClip MainTitleClip;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-        internal static AudioClip AmbientClipC;
+        internal static AudioClip EndStoryClip;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-        internal static AudioClip AmbientClipD;
+        internal static AudioClip NormalEndStoryClip;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
         internal static readonly Tuple<string, Tuple<string, float>, Tuple<string, float>, Tuple<string, float>>[] LevelMusicTracks;
@@ -116,25 +116,25 @@ namespace Bootstrap
         internal static readonly Tuple<string, float>[] TensionTracks;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-        internal static readonly IDictionary<string, Tuple<string, string, string>> LevelMusicByName;
+        internal static readonly IDictionary<string, Tuple<string, string, string>> MapDict;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-        internal static readonly IDictionary<string, string> AmbienceByName;
+        internal static readonly IDictionary<string, string> PropDict;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-        internal static readonly IDictionary<string, float> TrackVolumes;
+        internal static readonly IDictionary<string, float> VolumeDict;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-        internal static Task FinishedTask;
+        internal static Task MainTitleTask;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-        internal static AssetBundle AudioBundle;
+        internal static AssetBundle SkillBundle;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-        internal static Dictionary<string, LoopPool<SkillGo>> SkillPoolsByName;
+        internal static Dictionary<string, LoopPool<SkillGo>> SkillGoDict;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-        internal static Transform SoundRoot;
+        internal static Transform SkillParent;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
         internal static int Counter;
@@ -157,25 +157,25 @@ namespace Bootstrap
             fadeTimes[5] = 0.2f;
             fadeTimes[6] = 1f;
             fadeTimes[7] = 1.1f;
-            FadeTimes = fadeTimes;
+            Params = fadeTimes;
             // The pools start over empty arrays rather than null, so code may touch them before
             // they are filled, while the name-keyed maps below stay null until something assigns
             // them.
-            SpawnPoolA = new LoopPool<Tuple<GameObject, Vector3, FSharpRef<Task>>>(new Tuple<GameObject, Vector3, FSharpRef<Task>>[0]);
-            SpawnPoolB = new LoopPool<Tuple<GameObject, Vector3, FSharpRef<Task>>>(new Tuple<GameObject, Vector3, FSharpRef<Task>>[0]);
-            SpawnPoolC = new LoopPool<Tuple<GameObject, Vector3, FSharpRef<Task>>>(new Tuple<GameObject, Vector3, FSharpRef<Task>>[0]);
-            ObjectPool = new LoopPool<GameObject>(new GameObject[0]);
+            SlashBlood = new LoopPool<Tuple<GameObject, Vector3, FSharpRef<Task>>>(new Tuple<GameObject, Vector3, FSharpRef<Task>>[0]);
+            StabBlood = new LoopPool<Tuple<GameObject, Vector3, FSharpRef<Task>>>(new Tuple<GameObject, Vector3, FSharpRef<Task>>[0]);
+            AroundBlood = new LoopPool<Tuple<GameObject, Vector3, FSharpRef<Task>>>(new Tuple<GameObject, Vector3, FSharpRef<Task>>[0]);
+            GroundBlood = new LoopPool<GameObject>(new GameObject[0]);
             // Null until set elsewhere. A lookup made before then throws NullReferenceException,
             // not KeyNotFoundException.
-            PositionPoolsByName = null;
-            PrefabsByName = null;
-            CurrentFxObject = null;
-            FxRoot = null;
+            FxDict = null;
+            OneDict = null;
+            HeartBeat = null;
+            Par = null;
             // Writes a shared hook in another type as a side effect of initializing this one, so
             // that hook is set only after something first touches SoundConfig.
             Pumpkin.FSharpFunc.showLoopFx = new Pumpkin.EffectPlayer.LoopFxFactory();
-            IdleTaskA = Utils.empTask();
-            IdleTaskB = Utils.empTask();
+            AbsorbSoulTask = Utils.empTask();
+            AbsorbMeatTask = Utils.empTask();
             // Length 14, indices 0 through 13. Several slots share a value (2f at 0, 10 and 13),
             // so index order matters more than the values.
             float[] effectDurations = new float[14];
@@ -193,7 +193,7 @@ namespace Bootstrap
             effectDurations[11] = 1.5f;
             effectDurations[12] = 2.5f;
             effectDurations[13] = 2f;
-            EffectDurations = effectDurations;
+            Params0 = effectDurations;
             // Length 7. Values run from 0.5f to 1.9f and are not sorted, so nothing may
             // binary-search or clamp by position.
             float[] effectScales = new float[7];
@@ -204,18 +204,18 @@ namespace Bootstrap
             effectScales[4] = 0.9f;
             effectScales[5] = 0.5f;
             effectScales[6] = 1.8f;
-            EffectScales = effectScales;
+            Params1 = effectScales;
             // Both slots hold 1.
             int[] repeatCounts = new int[2];
             repeatCounts[0] = 1;
             repeatCounts[1] = 1;
-            RepeatCounts = repeatCounts;
-            AudioSourcePool = new LoopPool<AudioSource>(new AudioSource[0]);
-            SecondaryAudioSourcePool = new LoopPool<AudioSource>(new AudioSource[0]);
-            ClipsByName = null;
-            ObjectPoolsByName = null;
-            ObjectsByName = null;
-            PrimaryObject = null;
+            TestSwordWhoosh = repeatCounts;
+            BaseAudioSrc = new LoopPool<AudioSource>(new AudioSource[0]);
+            StoneAudioSrc = new LoopPool<AudioSource>(new AudioSource[0]);
+            SfxArrDict = null;
+            SfxDict = null;
+            UiSfxDict = null;
+            UiSfx = null;
             // Only these six sword names have their own volume. Volumes above 1f ("Sword10" at
             // 1.5f, "Sword3" at 2f) reach a Unity AudioSource only if the caller passes them on,
             // since AudioSource.volume is clamped to 0 through 1.
@@ -223,24 +223,24 @@ namespace Bootstrap
             // The F# dictionary made here is read-only, so adding or changing an entry at run time
             // throws NotSupportedException.
             IDictionary<string, float> swordVolumes = ExtraTopLevelOperators.CreateDictionary<string, float>(swordVolumeEntries);
-            SwordVolumes = swordVolumes;
+            MetalVolDict = swordVolumes;
             // A single slot, index 0 only.
             float[] defaultVolumes = new float[1];
             defaultVolumes[0] = 0.6f;
-            DefaultVolumes = defaultVolumes;
+            TempMetalVol = defaultVolumes;
             // Another shared hook in Pumpkin.FSharpFunc, set in this initializer just as the loop
             // effect above.
             Pumpkin.FSharpFunc.bigBoneBreak = new Pumpkin.SoundEffects.BigBoneBreakSfx();
-            CurrentAudioSource = null;
-            CurrentTask = Utils.empTask();
+            AudioSrc = null;
+            PlayTask = Utils.empTask();
             // Starts empty, never null, so callers can add to it at once.
-            LoadedClips = new Dictionary<string, AudioClip>();
+            ClipDict = new Dictionary<string, AudioClip>();
             List<string> loadedClipNames = new List<string>();
-            LoadedClipNames = loadedClipNames;
-            AmbientClipA = null;
-            AmbientClipB = null;
-            AmbientClipC = null;
-            AmbientClipD = null;
+            AbNames = loadedClipNames;
+            OssuaryClip = null;
+            MainTitleClip = null;
+            EndStoryClip = null;
+            NormalEndStoryClip = null;
             // Each row holds a level name followed by three (track, volume) pairs. "caveRoom"
             // repeats one track in all three slots and "hall2" repeats it in two, so picking a
             // different slot there gives no change of music.
@@ -277,12 +277,12 @@ namespace Bootstrap
             Tuple<string, Tuple<string, string, string>>[] levelMusicEntries = Utils.op_BarGreaterGreater<Tuple<string, Tuple<string, float>, Tuple<string, float>, Tuple<string, float>>, Tuple<string, Tuple<string, string, string>>>(Pumpkin.Music.Datas0, new Pumpkin.Music.LevelMusicMapper());
             // Keyed by the first string of each mapped row, which makes it a read-only map.
             IDictionary<string, Tuple<string, string, string>> levelMusicByName = ExtraTopLevelOperators.CreateDictionary<string, Tuple<string, string, string>>(levelMusicEntries);
-            LevelMusicByName = levelMusicByName;
+            MapDict = levelMusicByName;
             // Built from Pumpkin.Music.Datas3, not from LocationAmbience, with each row mapped to
             // a pair of strings.
             Tuple<string, string>[] ambienceEntries = Utils.op_BarGreaterGreater<Tuple<string, string, float>, Tuple<string, string>>(Pumpkin.Music.Datas3, new Pumpkin.Music.AmbienceMapper());
             IDictionary<string, string> ambienceByName = ExtraTopLevelOperators.CreateDictionary<string, string>(ambienceEntries);
-            AmbienceByName = ambienceByName;
+            PropDict = ambienceByName;
             // The pieces join in this order: every track of each Datas0 row, flattened by join,
             // then Datas1, then the pairs mapped from Datas3, then Data4. A level with three pairs
             // therefore gives three entries, so 7 such rows give 21 entries before the other
@@ -291,13 +291,13 @@ namespace Bootstrap
             // One volume per track name. A track that shows up in more than one source appears
             // here under a single key, so its rows in those sources must agree on one volume.
             IDictionary<string, float> trackVolumes = ExtraTopLevelOperators.CreateDictionary<string, float>(trackVolumeEntries);
-            TrackVolumes = trackVolumes;
+            VolumeDict = trackVolumes;
             // Starts as a finished task, so code that waits on it before anything replaces it goes
             // on at once.
-            FinishedTask = Utils.empTask();
-            AudioBundle = null;
-            SkillPoolsByName = null;
-            SoundRoot = null;
+            MainTitleTask = Utils.empTask();
+            SkillBundle = null;
+            SkillGoDict = null;
+            SkillParent = null;
         }
     }
 }

@@ -6,15 +6,15 @@ using UnityEngine;
 
 namespace Pumpkin {
     public static partial class EffectPlayer {
-        public static float[] Params { get { return Bootstrap.SoundConfig.FadeTimes; } }
-        public static LoopPool<Tuple<GameObject, Vector3, FSharpRef<Task>>> SlashBlood { get { return Bootstrap.SoundConfig.SpawnPoolA; } set { Bootstrap.SoundConfig.SpawnPoolA = value; } }
-        public static LoopPool<Tuple<GameObject, Vector3, FSharpRef<Task>>> StabBlood { get { return Bootstrap.SoundConfig.SpawnPoolB; } set { Bootstrap.SoundConfig.SpawnPoolB = value; } }
-        public static LoopPool<Tuple<GameObject, Vector3, FSharpRef<Task>>> AroundBlood { get { return Bootstrap.SoundConfig.SpawnPoolC; } set { Bootstrap.SoundConfig.SpawnPoolC = value; } }
-        public static LoopPool<GameObject> GroundBlood { get { return Bootstrap.SoundConfig.ObjectPool; } set { Bootstrap.SoundConfig.ObjectPool = value; } }
-        public static IDictionary<String, LoopPool<Tuple<GameObject, Vector3>>> FxDict { get { return Bootstrap.SoundConfig.PositionPoolsByName; } set { Bootstrap.SoundConfig.PositionPoolsByName = value; } }
-        public static IDictionary<String, GameObject> OneDict { get { return Bootstrap.SoundConfig.PrefabsByName; } set { Bootstrap.SoundConfig.PrefabsByName = value; } }
-        public static GameObject HeartBeat { get { return Bootstrap.SoundConfig.CurrentFxObject; } set { Bootstrap.SoundConfig.CurrentFxObject = value; } }
-        public static Transform Par { get { return Bootstrap.SoundConfig.FxRoot; } set { Bootstrap.SoundConfig.FxRoot = value; } }
+        public static float[] Params { get { return Bootstrap.SoundConfig.Params; } }
+        public static LoopPool<Tuple<GameObject, Vector3, FSharpRef<Task>>> SlashBlood { get { return Bootstrap.SoundConfig.SlashBlood; } set { Bootstrap.SoundConfig.SlashBlood = value; } }
+        public static LoopPool<Tuple<GameObject, Vector3, FSharpRef<Task>>> StabBlood { get { return Bootstrap.SoundConfig.StabBlood; } set { Bootstrap.SoundConfig.StabBlood = value; } }
+        public static LoopPool<Tuple<GameObject, Vector3, FSharpRef<Task>>> AroundBlood { get { return Bootstrap.SoundConfig.AroundBlood; } set { Bootstrap.SoundConfig.AroundBlood = value; } }
+        public static LoopPool<GameObject> GroundBlood { get { return Bootstrap.SoundConfig.GroundBlood; } set { Bootstrap.SoundConfig.GroundBlood = value; } }
+        public static IDictionary<String, LoopPool<Tuple<GameObject, Vector3>>> FxDict { get { return Bootstrap.SoundConfig.FxDict; } set { Bootstrap.SoundConfig.FxDict = value; } }
+        public static IDictionary<String, GameObject> OneDict { get { return Bootstrap.SoundConfig.OneDict; } set { Bootstrap.SoundConfig.OneDict = value; } }
+        public static GameObject HeartBeat { get { return Bootstrap.SoundConfig.HeartBeat; } set { Bootstrap.SoundConfig.HeartBeat = value; } }
+        public static Transform Par { get { return Bootstrap.SoundConfig.Par; } set { Bootstrap.SoundConfig.Par = value; } }
         public static void init() {
             EffectPlayer.Par = new GameObject("FxPar").transform;
             // Clones a child under Par, inactive, and returns its local scale as authored. Blood
@@ -224,8 +224,8 @@ namespace Pumpkin {
                 return go;
             }
         }
-        internal static Task AbsorbSoulTask { get { return Bootstrap.SoundConfig.IdleTaskA; } set { Bootstrap.SoundConfig.IdleTaskA = value; } }
-        internal static Task AbsorbMeatTask { get { return Bootstrap.SoundConfig.IdleTaskB; } set { Bootstrap.SoundConfig.IdleTaskB = value; } }
+        internal static Task AbsorbSoulTask { get { return Bootstrap.SoundConfig.AbsorbSoulTask; } set { Bootstrap.SoundConfig.AbsorbSoulTask = value; } }
+        internal static Task AbsorbMeatTask { get { return Bootstrap.SoundConfig.AbsorbMeatTask; } set { Bootstrap.SoundConfig.AbsorbMeatTask = value; } }
         public static void absorbSoul(Character self, Character tar) {
             // Clears the flag on the previous absorb task before the new one replaces it, so two
             // runs do not both move the same TarPos.

@@ -14,18 +14,18 @@ namespace Pumpkin
   /// </summary>
   public static class Music
   {
-    internal static AudioSource AudioSrc { get { return SoundConfig.CurrentAudioSource; } set { SoundConfig.CurrentAudioSource = value; } }
-    internal static Task PlayTask { get { return SoundConfig.CurrentTask; } set { SoundConfig.CurrentTask = value; } }
-    public static Dictionary<string, AudioClip> ClipDict { get { return SoundConfig.LoadedClips; } set { SoundConfig.LoadedClips = value; } }
+    internal static AudioSource AudioSrc { get { return SoundConfig.AudioSrc; } set { SoundConfig.AudioSrc = value; } }
+    internal static Task PlayTask { get { return SoundConfig.PlayTask; } set { SoundConfig.PlayTask = value; } }
+    public static Dictionary<string, AudioClip> ClipDict { get { return SoundConfig.ClipDict; } set { SoundConfig.ClipDict = value; } }
     /// <summary>
     /// Names of bundles already loaded into ClipDict, so each bundle is loaded only once.
     /// </summary>
-    internal static List<string> AbNames { get { return SoundConfig.LoadedClipNames; } }
+    internal static List<string> AbNames { get { return SoundConfig.AbNames; } }
 
-    public static AudioClip OssuaryClip { get { return SoundConfig.AmbientClipA; } set { SoundConfig.AmbientClipA = value; } }
-    public static AudioClip MainTitleClip { get { return SoundConfig.AmbientClipB; } set { SoundConfig.AmbientClipB = value; } }
-    public static AudioClip EndStoryClip { get { return SoundConfig.AmbientClipC; } set { SoundConfig.AmbientClipC = value; } }
-    public static AudioClip NormalEndStoryClip { get { return SoundConfig.AmbientClipD; } set { SoundConfig.AmbientClipD = value; } }
+    public static AudioClip OssuaryClip { get { return SoundConfig.OssuaryClip; } set { SoundConfig.OssuaryClip = value; } }
+    public static AudioClip MainTitleClip { get { return SoundConfig.MainTitleClip; } set { SoundConfig.MainTitleClip = value; } }
+    public static AudioClip EndStoryClip { get { return SoundConfig.EndStoryClip; } set { SoundConfig.EndStoryClip = value; } }
+    public static AudioClip NormalEndStoryClip { get { return SoundConfig.NormalEndStoryClip; } set { SoundConfig.NormalEndStoryClip = value; } }
 
     static FSharpFunc<T, Unit> fun<T>(Action<T> f) => FSharpFunc<T, Unit>.FromConverter(x => { f(x); return null; });
     static FSharpFunc<T, bool> pred<T>(Func<T, bool> f) => FSharpFunc<T, bool>.FromConverter(x => f(x));
@@ -39,17 +39,17 @@ namespace Pumpkin
     /// Maps a map name to its three clip names in table order. The slots are positional: for
     /// graveyard, slot 1 is "Revenge_of_the_Night_Stalker__40s_Loop".
     /// </summary>
-    public static IDictionary<string, Tuple<string, string, string>> MapDict { get { return SoundConfig.LevelMusicByName; } }
+    public static IDictionary<string, Tuple<string, string, string>> MapDict { get { return SoundConfig.MapDict; } }
     /// <summary>
     /// Maps a prop description to the name of its clip.
     /// </summary>
-    public static IDictionary<string, string> PropDict { get { return SoundConfig.AmbienceByName; } }
+    public static IDictionary<string, string> PropDict { get { return SoundConfig.PropDict; } }
     /// <summary>
     /// Keyed by clip name. A later pair with the same key overwrites an earlier one. The third clip
     /// of each map gets 10% extra, so "Retribution (Loop)" becomes 1 * 1.1 = 1.1. For props the key
     /// is the shared clip name, so several rows could collapse into one key.
     /// </summary>
-    public static IDictionary<string, float> VolumeDict { get { return SoundConfig.TrackVolumes; } }
+    public static IDictionary<string, float> VolumeDict { get { return SoundConfig.VolumeDict; } }
     /// <summary>
     /// Makes the one music source and loads the clips played outside the maps.
     /// </summary>
@@ -224,7 +224,7 @@ namespace Pumpkin
       ));
     }
 
-    public static Task MainTitleTask { get { return SoundConfig.FinishedTask; } set { SoundConfig.FinishedTask = value; } }
+    public static Task MainTitleTask { get { return SoundConfig.MainTitleTask; } set { SoundConfig.MainTitleTask = value; } }
     /// <summary>
     /// Starts a story theme after a 0.75 delay. It does nothing if that clip is already playing. A
     /// newer request clears the flag on a pending one.

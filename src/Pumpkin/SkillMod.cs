@@ -23,11 +23,11 @@ namespace Pumpkin
             // same values.
             get
             {
-                return global::Bootstrap.SoundConfig.AudioBundle;
+                return global::Bootstrap.SoundConfig.SkillBundle;
             }
             set
             {
-                global::Bootstrap.SoundConfig.AudioBundle = value;
+                global::Bootstrap.SoundConfig.SkillBundle = value;
             }
         }
         
@@ -36,11 +36,11 @@ namespace Pumpkin
         {
             get
             {
-                return global::Bootstrap.SoundConfig.SkillPoolsByName;
+                return global::Bootstrap.SoundConfig.SkillGoDict;
             }
             set
             {
-                global::Bootstrap.SoundConfig.SkillPoolsByName = value;
+                global::Bootstrap.SoundConfig.SkillGoDict = value;
             }
         }
         
@@ -53,11 +53,11 @@ namespace Pumpkin
         {
             get
             {
-                return global::Bootstrap.SoundConfig.SoundRoot;
+                return global::Bootstrap.SoundConfig.SkillParent;
             }
             set
             {
-                global::Bootstrap.SoundConfig.SoundRoot = value;
+                global::Bootstrap.SoundConfig.SkillParent = value;
             }
         }
         

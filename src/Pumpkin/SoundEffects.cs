@@ -10,53 +10,53 @@ namespace Pumpkin
     {
         public static float[] Params0
         {
-            get { return SoundConfig.EffectDurations; }
+            get { return SoundConfig.Params0; }
         }
 
         public static float[] Params1
         {
-            get { return SoundConfig.EffectScales; }
+            get { return SoundConfig.Params1; }
         }
 
         public static int[] TestSwordWhoosh
         {
-            get { return SoundConfig.RepeatCounts; }
+            get { return SoundConfig.TestSwordWhoosh; }
         }
 
         public static LoopPool<AudioSource> BaseAudioSrc
         {
-            get { return SoundConfig.AudioSourcePool; }
-            set { SoundConfig.AudioSourcePool = value; }
+            get { return SoundConfig.BaseAudioSrc; }
+            set { SoundConfig.BaseAudioSrc = value; }
         }
 
         public static LoopPool<AudioSource> StoneAudioSrc
         {
-            get { return SoundConfig.SecondaryAudioSourcePool; }
-            set { SoundConfig.SecondaryAudioSourcePool = value; }
+            get { return SoundConfig.StoneAudioSrc; }
+            set { SoundConfig.StoneAudioSrc = value; }
         }
 
         public static System.Collections.Generic.IDictionary<string, AudioClip[]> SfxArrDict
         {
-            get { return SoundConfig.ClipsByName; }
-            set { SoundConfig.ClipsByName = value; }
+            get { return SoundConfig.SfxArrDict; }
+            set { SoundConfig.SfxArrDict = value; }
         }
 
         public static System.Collections.Generic.IDictionary<string, LoopPool<GameObject>> SfxDict
         {
-            get { return SoundConfig.ObjectPoolsByName; }
-            set { SoundConfig.ObjectPoolsByName = value; }
+            get { return SoundConfig.SfxDict; }
+            set { SoundConfig.SfxDict = value; }
         }
 
         public static System.Collections.Generic.IDictionary<string, GameObject> UiSfxDict
         {
-            get { return SoundConfig.ObjectsByName; }
-            set { SoundConfig.ObjectsByName = value; }
+            get { return SoundConfig.UiSfxDict; }
+            set { SoundConfig.UiSfxDict = value; }
         }
 
         public static GameObject UiSfx
         {
-            get { return SoundConfig.PrimaryObject; }
-            set { SoundConfig.PrimaryObject = value; }
+            get { return SoundConfig.UiSfx; }
+            set { SoundConfig.UiSfx = value; }
         }
 
         /// <summary>
@@ -309,12 +309,12 @@ namespace Pumpkin
 
         public static System.Collections.Generic.IDictionary<string, float> MetalVolDict
         {
-            get { return SoundConfig.SwordVolumes; }
+            get { return SoundConfig.MetalVolDict; }
         }
 
         public static float[] TempMetalVol
         {
-            get { return SoundConfig.DefaultVolumes; }
+            get { return SoundConfig.TempMetalVol; }
         }
 
         /// <summary>
