@@ -7,16 +7,16 @@ namespace Bootstrap
     internal static class TaskRegistry
     {
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly Pumpkin.TaskMgr UpdateMgr;
+        internal static readonly Pumpkin.TaskMgr TaskUpd;
         
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly Pumpkin.TaskMgr LateUpdateMgr;
+        internal static readonly Pumpkin.TaskMgr TaskLateUpd;
         
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly Pumpkin.TaskArrMgr UpdateArrMgr;
+        internal static readonly Pumpkin.TaskArrMgr TaskArrUpd;
         
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly Pumpkin.TaskArrMgr LateUpdateArrMgr;
+        internal static readonly Pumpkin.TaskArrMgr TaskArrLateUpd;
         
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
         internal static int IdCounter;
@@ -28,13 +28,13 @@ namespace Bootstrap
         static TaskRegistry()
         {
             Pumpkin.TaskMgr task = new Pumpkin.TaskMgr();
-            TaskRegistry.UpdateMgr = task;
+            TaskRegistry.TaskUpd = task;
             Pumpkin.TaskMgr taskMgr = new Pumpkin.TaskMgr();
-            TaskRegistry.LateUpdateMgr = taskMgr;
+            TaskRegistry.TaskLateUpd = taskMgr;
             Pumpkin.TaskArrMgr taskArrMgr = new Pumpkin.TaskArrMgr();
-            TaskRegistry.UpdateArrMgr = taskArrMgr;
+            TaskRegistry.TaskArrUpd = taskArrMgr;
             Pumpkin.TaskArrMgr taskArrMgr1 = new Pumpkin.TaskArrMgr();
-            TaskRegistry.LateUpdateArrMgr = taskArrMgr1;
+            TaskRegistry.TaskArrLateUpd = taskArrMgr1;
         }
         
         [Serializable]

@@ -11,7 +11,7 @@ namespace Pumpkin
             get
             {
                 // Tasks registered here run in the Update phase.
-                return Bootstrap.TaskRegistry.UpdateMgr;
+                return Bootstrap.TaskRegistry.TaskUpd;
             }
         }
         
@@ -21,7 +21,7 @@ namespace Pumpkin
             get
             {
                 // Tasks registered here run after every Update, in LateUpdate.
-                return Bootstrap.TaskRegistry.LateUpdateMgr;
+                return Bootstrap.TaskRegistry.TaskLateUpd;
             }
         }
         
@@ -30,7 +30,7 @@ namespace Pumpkin
         {
             get
             {
-                return Bootstrap.TaskRegistry.UpdateArrMgr;
+                return Bootstrap.TaskRegistry.TaskArrUpd;
             }
         }
         
@@ -39,7 +39,7 @@ namespace Pumpkin
         {
             get
             {
-                return Bootstrap.TaskRegistry.LateUpdateArrMgr;
+                return Bootstrap.TaskRegistry.TaskArrLateUpd;
             }
         }
     }
