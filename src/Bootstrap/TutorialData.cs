@@ -16,47 +16,47 @@ namespace Bootstrap
     internal static class TutorialData
     {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static Pumpkin.Task FightTask;
+        internal static Pumpkin.Task InputTask;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static Pumpkin.Task TutorialTask;
+        internal static Pumpkin.Task WaitTask;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly List<GameObject> Markers;
+        internal static readonly List<GameObject> Gos;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static UnityEngine.Transform Anchor;
+        internal static UnityEngine.Transform ParentTransform;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static int SelectedIndex;
+        internal static int preAuth;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly Pumpkin.ColdTime ShowDelay;
+        internal static readonly Pumpkin.ColdTime CooldownTimer;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static Pumpkin.Task HintTask;
+        internal static Pumpkin.Task TutWaitTask;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly Tuple<float, float>[] ScreenPositions;
+        internal static readonly Tuple<float, float>[] TutBgInfos;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly IDictionary<Tuple<FightTutTyp, int>, Tuple<string, Tuple<GameInput.InputType, FSharpOption<GameInput.InputType>>, FSharpRef<int>, int>[]> TutSteps;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly IDictionary<Tuple<FightTutTyp, int>, int> TutStepCounts;
+        internal static readonly IDictionary<Tuple<FightTutTyp, int>, int> TotalDict;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly Tuple<FightTutTyp, int>[] TutKeys;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly IDictionary<Tuple<FightTutTyp, int>, int[]> TutIndices;
+        internal static readonly IDictionary<Tuple<FightTutTyp, int>, int[]> CntDict;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly List<AniTyp> AnimationTypes;
+        internal static readonly List<AniTyp> Anis;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static int PendingStepIndex;
+        internal static int SelfHp;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static int ActiveStepIndex;
+        internal static int TarBal;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static bool IsTutorialActive;
+        internal static bool IsRecord;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static string CurrentHint;
+        internal static string SelfAniName;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static float HintTimer;
+        internal static float SelfProc;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly Pumpkin.ColdTime BlinkDelay;
+        internal static readonly Pumpkin.ColdTime Cd;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static Pumpkin.Task ExitTask;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static Pumpkin.Task ResetTask;
+        internal static Pumpkin.Task LazyTask;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static int ActionCount;
 
@@ -64,14 +64,14 @@ namespace Bootstrap
         {
             // The task fields start as empty tasks instead of null, so they can be cancelled or
             // replaced without a null check.
-            FightTask = Utils.empTask();
-            TutorialTask = Utils.empTask();
-            Markers = new List<GameObject>();
-            Anchor = null;
-            SelectedIndex = 0;
+            InputTask = Utils.empTask();
+            WaitTask = Utils.empTask();
+            Gos = new List<GameObject>();
+            ParentTransform = null;
+            preAuth = 0;
             // ShowDelay and BlinkDelay are created once and never replaced. Callers rely on
             // resetting these instances rather than assigning new ones.
-            ShowDelay = new Pumpkin.ColdTime(300f);
+            CooldownTimer = new Pumpkin.ColdTime(300f);
             Pumpkin.Element[] values = Pumpkin.Utils.enumVals<Pumpkin.Element>();
             // Runs the element tutorial handler once for every Pumpkin.Element value, so adding an
             // enum member registers it automatically.
@@ -82,10 +82,10 @@ namespace Bootstrap
             ChrTutPannelFunc.RunFaint = new TutPannel.FaintTutorialHandler();
             ChrTutPannelFunc.RunAwake = new TutPannel.AwakeTutorialHandler();
             ChrTutPannelFunc.RunComboDamage = new TutPannel.ComboDamageTutorialHandler();
-            HintTask = Utils.empTask();
+            TutWaitTask = Utils.empTask();
             // Four fixed on-screen hint positions as (x, y) pairs. Any index into this array must
             // stay in 0..3.
-            ScreenPositions = new Tuple<float, float>[] { new Tuple<float, float>(198.5f, 124.6f), new Tuple<float, float>(305.8f, 180.7f), new Tuple<float, float>(429.2f, 245.8f), new Tuple<float, float>(546.4f, 304.5f) };
+            TutBgInfos = new Tuple<float, float>[] { new Tuple<float, float>(198.5f, 124.6f), new Tuple<float, float>(305.8f, 180.7f), new Tuple<float, float>(429.2f, 245.8f), new Tuple<float, float>(546.4f, 304.5f) };
 
             Tuple<Tuple<FightTutTyp, int>, Tuple<GameInput.InputType, int>[]>[] basicInputs = new Tuple<Tuple<FightTutTyp, int>, Tuple<GameInput.InputType, int>[]>[]
             {
@@ -131,24 +131,24 @@ namespace Bootstrap
 
             // The step counts come from TutInFightPannel.TutDict, not from TutSteps, so they only
             // reflect lessons present in that dictionary.
-            TutStepCounts = ExtraTopLevelOperators.CreateDictionary<Tuple<FightTutTyp, int>, int>(Utils.toArray<Tuple<Tuple<FightTutTyp, int>, int>>().Invoke(SeqModule.Map<KeyValuePair<Tuple<FightTutTyp, int>, Tuple<string, Tuple<GameInput.InputType, FSharpOption<GameInput.InputType>>, FSharpRef<int>, int>[]>, Tuple<Tuple<FightTutTyp, int>, int>>(new TutInFightPannel.TutorialEntryToStepMapper(), TutInFightPannel.TutDict)));
+            TotalDict = ExtraTopLevelOperators.CreateDictionary<Tuple<FightTutTyp, int>, int>(Utils.toArray<Tuple<Tuple<FightTutTyp, int>, int>>().Invoke(SeqModule.Map<KeyValuePair<Tuple<FightTutTyp, int>, Tuple<string, Tuple<GameInput.InputType, FSharpOption<GameInput.InputType>>, FSharpRef<int>, int>[]>, Tuple<Tuple<FightTutTyp, int>, int>>(new TutInFightPannel.TutorialEntryToStepMapper(), TutInFightPannel.TutDict)));
             // Key order follows TutDict's enumeration. Code that indexes lessons by position
             // depends on that order staying stable.
             TutKeys = Utils.toArray<Tuple<FightTutTyp, int>>().Invoke(TutInFightPannel.TutDict.Keys);
             // Per-lesson index arrays are also derived from TutDict, one entry per key, in step
             // with TutStepCounts.
-            TutIndices = ExtraTopLevelOperators.CreateDictionary<Tuple<FightTutTyp, int>, int[]>(Utils.toArray<Tuple<Tuple<FightTutTyp, int>, int[]>>().Invoke(SeqModule.Map<KeyValuePair<Tuple<FightTutTyp, int>, Tuple<string, Tuple<GameInput.InputType, FSharpOption<GameInput.InputType>>, FSharpRef<int>, int>[]>, Tuple<Tuple<FightTutTyp, int>, int[]>>(new TutInFightPannel.TutorialEntryToIndicesMapper(), TutInFightPannel.TutDict)));
+            CntDict = ExtraTopLevelOperators.CreateDictionary<Tuple<FightTutTyp, int>, int[]>(Utils.toArray<Tuple<Tuple<FightTutTyp, int>, int[]>>().Invoke(SeqModule.Map<KeyValuePair<Tuple<FightTutTyp, int>, Tuple<string, Tuple<GameInput.InputType, FSharpOption<GameInput.InputType>>, FSharpRef<int>, int>[]>, Tuple<Tuple<FightTutTyp, int>, int[]>>(new TutInFightPannel.TutorialEntryToIndicesMapper(), TutInFightPannel.TutDict)));
 
-            AnimationTypes = new List<AniTyp>();
-            PendingStepIndex = 0;
-            ActiveStepIndex = 0;
-            IsTutorialActive = false;
+            Anis = new List<AniTyp>();
+            SelfHp = 0;
+            TarBal = 0;
+            IsRecord = false;
             // An empty hint string means no hint is currently shown.
-            CurrentHint = "";
-            HintTimer = 0f;
-            BlinkDelay = new Pumpkin.ColdTime(0.35f);
+            SelfAniName = "";
+            SelfProc = 0f;
+            Cd = new Pumpkin.ColdTime(0.35f);
             ExitTask = Utils.empTask();
-            ResetTask = Utils.empTask();
+            LazyTask = Utils.empTask();
         }
     }
 }

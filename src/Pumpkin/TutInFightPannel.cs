@@ -11,14 +11,14 @@ using TutEntry = System.Tuple<string, System.Tuple<GameInput.InputType, FSharpOp
 
 public static partial class TutInFightPannel {
   public static Tuple<float, float>[] TutBgInfos { get {
-      return Bootstrap.TutorialData.ScreenPositions; } }
+      return Bootstrap.TutorialData.TutBgInfos; } }
   
   public static IDictionary<Tuple<FightTutTyp,int>,TutEntry[]> TutDict { get {
       return Bootstrap.TutorialData.TutSteps;
   } }
   
   public static IDictionary<Tuple<FightTutTyp,int>,int> TotalDict { get {
-      return Bootstrap.TutorialData.TutStepCounts;
+      return Bootstrap.TutorialData.TotalDict;
   } }
   
   public static Tuple<FightTutTyp,int>[] Keys { get {
@@ -26,7 +26,7 @@ public static partial class TutInFightPannel {
   } }
   
   public static IDictionary<Tuple<FightTutTyp,int>,int[]> CntDict { get {
-      return Bootstrap.TutorialData.TutIndices;
+      return Bootstrap.TutorialData.CntDict;
   } }
   
   /// <summary>
@@ -126,44 +126,44 @@ public static partial class TutInFightPannel {
   }
   
   public static List<AnimationType> Anis { get {
-      return Bootstrap.TutorialData.AnimationTypes;
+      return Bootstrap.TutorialData.Anis;
   }}
   /// <summary>
   /// Holds own hp as snapshotted when a recorded attack begins.
   /// </summary>
   public static int SelfHp { get {
-      return Bootstrap.TutorialData.PendingStepIndex;
+      return Bootstrap.TutorialData.SelfHp;
   }set {
-      Bootstrap.TutorialData.PendingStepIndex = value;
+      Bootstrap.TutorialData.SelfHp = value;
   }}
   /// <summary>
   /// Holds the target's BalCount as snapshotted when a recorded attack begins.
   /// </summary>
   public static int TarBal { get {
-      return Bootstrap.TutorialData.ActiveStepIndex;
+      return Bootstrap.TutorialData.TarBal;
   }set {
-      Bootstrap.TutorialData.ActiveStepIndex = value;
+      Bootstrap.TutorialData.TarBal = value;
   }}
   public static bool IsRecord { get {
-      return Bootstrap.TutorialData.IsTutorialActive;
+      return Bootstrap.TutorialData.IsRecord;
   }set {
-      Bootstrap.TutorialData.IsTutorialActive = value;
+      Bootstrap.TutorialData.IsRecord = value;
   }}
   /// <summary>
   /// Own animation name and progress from the previous check, used to spot a new or restarted move.
   /// </summary>
   public static string SelfAniName { get {
-      return Bootstrap.TutorialData.CurrentHint;
+      return Bootstrap.TutorialData.SelfAniName;
   }set {
-      Bootstrap.TutorialData.CurrentHint = value;
+      Bootstrap.TutorialData.SelfAniName = value;
   }}
   public static float SelfProc { get {
-      return Bootstrap.TutorialData.HintTimer;
+      return Bootstrap.TutorialData.SelfProc;
   }set {
-      Bootstrap.TutorialData.HintTimer = value;
+      Bootstrap.TutorialData.SelfProc = value;
   }}
   public static ColdTime Cd { get {
-      return Bootstrap.TutorialData.BlinkDelay;
+      return Bootstrap.TutorialData.Cd;
   }}
   public static Task Task { get {
       return Bootstrap.TutorialData.ExitTask;
@@ -171,9 +171,9 @@ public static partial class TutInFightPannel {
       Bootstrap.TutorialData.ExitTask = value;
   }}
   public static Task LazyTask { get {
-      return Bootstrap.TutorialData.ResetTask;
+      return Bootstrap.TutorialData.LazyTask;
   }set {
-      Bootstrap.TutorialData.ResetTask = value;
+      Bootstrap.TutorialData.LazyTask = value;
   }}
   /// <summary>
   /// Opens a window when the target starts an attack: it clears the move list and snapshots own hp

@@ -11,33 +11,33 @@ namespace Pumpkin {
     /// </summary>
     public static class TutPannel {
         internal static Task InputTask {
-            get { return Bootstrap.TutorialData.FightTask; }
-            set { Bootstrap.TutorialData.FightTask = value; }
+            get { return Bootstrap.TutorialData.InputTask; }
+            set { Bootstrap.TutorialData.InputTask = value; }
         }
         internal static Task WaitTask {
-            get { return Bootstrap.TutorialData.TutorialTask; }
-            set { Bootstrap.TutorialData.TutorialTask = value; }
+            get { return Bootstrap.TutorialData.WaitTask; }
+            set { Bootstrap.TutorialData.WaitTask = value; }
         }
         /// <summary>
         /// Copies made by ins. They are destroyed when a tip with isClearGos closes.
         /// </summary>
         public static System.Collections.Generic.List<GameObject> Gos {
-            get { return Bootstrap.TutorialData.Markers; }
+            get { return Bootstrap.TutorialData.Gos; }
         }
         public static Transform ParentTransform {
-            get { return Bootstrap.TutorialData.Anchor; }
-            set { Bootstrap.TutorialData.Anchor = value; }
+            get { return Bootstrap.TutorialData.ParentTransform; }
+            set { Bootstrap.TutorialData.ParentTransform = value; }
         }
         /// <summary>
         /// Holds the NeedAuth value from before the first open tip. RestoreAuthAction writes it
         /// back.
         /// </summary>
         public static int preAuth {
-            get { return Bootstrap.TutorialData.SelectedIndex; }
-            set { Bootstrap.TutorialData.SelectedIndex = value; }
+            get { return Bootstrap.TutorialData.preAuth; }
+            set { Bootstrap.TutorialData.preAuth = value; }
         }
         internal static ColdTime CooldownTimer {
-            get { return Bootstrap.TutorialData.ShowDelay; }
+            get { return Bootstrap.TutorialData.CooldownTimer; }
         }
         /// <summary>
         /// Common opening for every tip. It dims the screen, pauses time, takes input authority and
@@ -426,8 +426,8 @@ namespace Pumpkin {
             }
         }
         internal static Task TutWaitTask {
-            get { return Bootstrap.TutorialData.HintTask; }
-            set { Bootstrap.TutorialData.HintTask = value; }
+            get { return Bootstrap.TutorialData.TutWaitTask; }
+            set { Bootstrap.TutorialData.TutWaitTask = value; }
         }
         /// <summary>
         /// Waits a second and then tries to show the teleport tip. This happens only in GameMode 0,
