@@ -8,8 +8,8 @@ namespace Pumpkin
 	{
 		public static System.Collections.Generic.IDictionary<string, Tuple<string, string>[]>[] Dicts
 		{
-			get => Bootstrap.UiCallbacks.TranslationTables;
-			set => Bootstrap.UiCallbacks.TranslationTables = value;
+			get => Bootstrap.UiCallbacks.Dicts;
+			set => Bootstrap.UiCallbacks.Dicts = value;
 		}
 		internal static System.Collections.Generic.IDictionary<string, Tuple<string, string>[]> initDict(string rootPath)
 		{

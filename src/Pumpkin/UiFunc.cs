@@ -16,28 +16,28 @@ namespace Pumpkin {
     /// </summary>
     [CompilationMapping(SourceConstructFlags.Value)]
     public static FSharpFunc<Unit, Unit> RunOptionInBtl {
-      get { return UiCallbacks.OptionInBtlCallback; }
-      set { UiCallbacks.OptionInBtlCallback = value; }
+      get { return UiCallbacks.RunOptionInBtl; }
+      set { UiCallbacks.RunOptionInBtl = value; }
     }
     [CompilationMapping(SourceConstructFlags.Value)]
     public static FSharpFunc<Unit, Unit> Abandon {
-      get { return UiCallbacks.AbandonCallback; }
-      set { UiCallbacks.AbandonCallback = value; }
+      get { return UiCallbacks.Abandon; }
+      set { UiCallbacks.Abandon = value; }
     }
     [CompilationMapping(SourceConstructFlags.Value)]
     public static FSharpFunc<Unit, Unit> GameOver {
-      get { return UiCallbacks.GameOverCallback; }
-      set { UiCallbacks.GameOverCallback = value; }
+      get { return UiCallbacks.GameOver; }
+      set { UiCallbacks.GameOver = value; }
     }
     [CompilationMapping(SourceConstructFlags.Value)]
     public static FSharpFunc<Unit, Unit> PauseScene {
-      get { return UiCallbacks.PauseSceneCallback; }
-      set { UiCallbacks.PauseSceneCallback = value; }
+      get { return UiCallbacks.PauseScene; }
+      set { UiCallbacks.PauseScene = value; }
     }
     [CompilationMapping(SourceConstructFlags.Value)]
     public static FSharpFunc<Unit, Unit> RestartScene {
-      get { return UiCallbacks.RestartSceneCallback; }
-      set { UiCallbacks.RestartSceneCallback = value; }
+      get { return UiCallbacks.RestartScene; }
+      set { UiCallbacks.RestartScene = value; }
     }
     /// <summary>
     /// The only hook here that returns a value, which lets the installed handler veto an action by
@@ -45,13 +45,13 @@ namespace Pumpkin {
     /// </summary>
     [CompilationMapping(SourceConstructFlags.Value)]
     public static FSharpFunc<Unit, bool> HasOtherPannel {
-      get { return UiCallbacks.OtherPannelCallback; }
-      set { UiCallbacks.OtherPannelCallback = value; }
+      get { return UiCallbacks.HasOtherPannel; }
+      set { UiCallbacks.HasOtherPannel = value; }
     }
     [CompilationMapping(SourceConstructFlags.Value)]
     public static FSharpFunc<Unit, Unit> AllUiRun {
-      get { return UiCallbacks.AllUiRunCallback; }
-      set { UiCallbacks.AllUiRunCallback = value; }
+      get { return UiCallbacks.AllUiRun; }
+      set { UiCallbacks.AllUiRun = value; }
     }
     /// <summary>
     /// Unlike the other hooks, this one takes a bool argument, which it passes through to the
@@ -59,23 +59,23 @@ namespace Pumpkin {
     /// </summary>
     [CompilationMapping(SourceConstructFlags.Value)]
     public static FSharpFunc<bool, Unit> RunMainMenu {
-      get { return UiCallbacks.MainMenuCallback; }
-      set { UiCallbacks.MainMenuCallback = value; }
+      get { return UiCallbacks.RunMainMenu; }
+      set { UiCallbacks.RunMainMenu = value; }
     }
     [CompilationMapping(SourceConstructFlags.Value)]
     public static FSharpFunc<Unit, Unit> RunTitleUi {
-      get { return UiCallbacks.TitleUiCallback; }
-      set { UiCallbacks.TitleUiCallback = value; }
+      get { return UiCallbacks.RunTitleUi; }
+      set { UiCallbacks.RunTitleUi = value; }
     }
     [CompilationMapping(SourceConstructFlags.Value)]
     public static FSharpFunc<Unit, Unit> ComboAdd {
-      get { return UiCallbacks.ComboAddCallback; }
-      set { UiCallbacks.ComboAddCallback = value; }
+      get { return UiCallbacks.ComboAdd; }
+      set { UiCallbacks.ComboAdd = value; }
     }
     [CompilationMapping(SourceConstructFlags.Value)]
     public static FSharpFunc<Unit, Unit> EndBtl {
-      get { return UiCallbacks.EndBtlCallback; }
-      set { UiCallbacks.EndBtlCallback = value; }
+      get { return UiCallbacks.EndBtl; }
+      set { UiCallbacks.EndBtl = value; }
     }
     [Serializable]
     internal sealed class OptionInBtlHandler : FSharpFunc<Unit, Unit> {
@@ -199,29 +199,29 @@ namespace Pumpkin {
 namespace Bootstrap {
   internal static class UiCallbacks {
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static FSharpFunc<Unit, Unit> OptionInBtlCallback;
+    internal static FSharpFunc<Unit, Unit> RunOptionInBtl;
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static FSharpFunc<Unit, Unit> AbandonCallback;
+    internal static FSharpFunc<Unit, Unit> Abandon;
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static FSharpFunc<Unit, Unit> GameOverCallback;
+    internal static FSharpFunc<Unit, Unit> GameOver;
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static FSharpFunc<Unit, Unit> PauseSceneCallback;
+    internal static FSharpFunc<Unit, Unit> PauseScene;
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static FSharpFunc<Unit, Unit> RestartSceneCallback;
+    internal static FSharpFunc<Unit, Unit> RestartScene;
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static FSharpFunc<Unit, bool> OtherPannelCallback;
+    internal static FSharpFunc<Unit, bool> HasOtherPannel;
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static FSharpFunc<Unit, Unit> AllUiRunCallback;
+    internal static FSharpFunc<Unit, Unit> AllUiRun;
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static FSharpFunc<bool, Unit> MainMenuCallback;
+    internal static FSharpFunc<bool, Unit> RunMainMenu;
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static FSharpFunc<Unit, Unit> TitleUiCallback;
+    internal static FSharpFunc<Unit, Unit> RunTitleUi;
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static FSharpFunc<Unit, Unit> ComboAddCallback;
+    internal static FSharpFunc<Unit, Unit> ComboAdd;
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static FSharpFunc<Unit, Unit> EndBtlCallback;
+    internal static FSharpFunc<Unit, Unit> EndBtl;
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static IDictionary<string, Tuple<string, string>[]>[] TranslationTables;
+    internal static IDictionary<string, Tuple<string, string>[]>[] Dicts;
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     internal static IDictionary<string, string[]> TextLookup;
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -241,20 +241,20 @@ namespace Bootstrap {
     /// </summary>
     static UiCallbacks() 
     {
-      UiCallbacks.OptionInBtlCallback = new UiFunc.OptionInBtlHandler();
-      UiCallbacks.AbandonCallback = new UiFunc.AbandonHandler();
-      UiCallbacks.GameOverCallback = new UiFunc.GameOverHandler();
-      UiCallbacks.PauseSceneCallback = new UiFunc.PauseSceneHandler();
-      UiCallbacks.RestartSceneCallback = new UiFunc.RestartSceneHandler();
-      UiCallbacks.OtherPannelCallback = new UiFunc.OtherPannelCheck();
-      UiCallbacks.AllUiRunCallback = new UiFunc.AllUiRunHandler();
-      UiCallbacks.MainMenuCallback = new UiFunc.MainMenuHandler();
-      UiCallbacks.TitleUiCallback = new UiFunc.TitleUiHandler();
-      UiCallbacks.ComboAddCallback = new UiFunc.ComboAddHandler();
-      UiCallbacks.EndBtlCallback = new UiFunc.EndBtlHandler();
+      UiCallbacks.RunOptionInBtl = new UiFunc.OptionInBtlHandler();
+      UiCallbacks.Abandon = new UiFunc.AbandonHandler();
+      UiCallbacks.GameOver = new UiFunc.GameOverHandler();
+      UiCallbacks.PauseScene = new UiFunc.PauseSceneHandler();
+      UiCallbacks.RestartScene = new UiFunc.RestartSceneHandler();
+      UiCallbacks.HasOtherPannel = new UiFunc.OtherPannelCheck();
+      UiCallbacks.AllUiRun = new UiFunc.AllUiRunHandler();
+      UiCallbacks.RunMainMenu = new UiFunc.MainMenuHandler();
+      UiCallbacks.RunTitleUi = new UiFunc.TitleUiHandler();
+      UiCallbacks.ComboAdd = new UiFunc.ComboAddHandler();
+      UiCallbacks.EndBtl = new UiFunc.EndBtlHandler();
       // Starts as an empty array rather than null, so code that loops over the tables sees zero
       // entries before any are loaded.
-      UiCallbacks.TranslationTables = ArrayModule.Empty<IDictionary<string, Tuple<string, string>[]>>();
+      UiCallbacks.Dicts = ArrayModule.Empty<IDictionary<string, Tuple<string, string>[]>>();
       // TextLookup, CsvRows and TokenList stay null until assigned elsewhere, so a reader must
       // check for null before using them.
       UiCallbacks.TextLookup = null;
