@@ -11,36 +11,36 @@ namespace Bootstrap {
     static class UiRegistry {
         // BottomBtn -------------------------
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static RectTransform TopPanelRect = null;
+        internal static RectTransform BtnBgRect = null;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static RectTransform BottomPanelRect = null;
+        internal static RectTransform EndRect = null;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static Text[] LabelTexts = null;
+        internal static Text[] InputTexts = null;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly Pumpkin.ColdTime FlashCooldown = new Pumpkin.ColdTime(0.5f);
+        internal static readonly Pumpkin.ColdTime TextCd = new Pumpkin.ColdTime(0.5f);
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static bool IsFlashing = false;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly Color ShadeColor = Pumpkin.Utils.alpha(0.8f, Color.black);
+        internal static readonly Color Black = Pumpkin.Utils.alpha(0.8f, Color.black);
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly FSharpFunc<Tuple<bool, bool, bool, string>, Unit> BottomBtnToggleA
+        internal static readonly FSharpFunc<Tuple<bool, bool, bool, string>, Unit> openBtn
             = new Pumpkin.BottomBtn.BtnOpenHandler(false);
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly FSharpFunc<string, Unit> BottomBtnToggleB
+        internal static readonly FSharpFunc<string, Unit> openAlert
             = new Pumpkin.BottomBtn.AlertOpenHandler(false);
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly FSharpFunc<string, Unit> BottomBtnToggleC
+        internal static readonly FSharpFunc<string, Unit> openAlertLtrt
             = new Pumpkin.BottomBtn.AlertOpenLtrtHandler(true);
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static Pumpkin.Task EmptyTaskOne = Pumpkin.Utils.empTask();
+        internal static Pumpkin.Task MainUpd2 = Pumpkin.Utils.empTask();
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static Pumpkin.Task EmptyTaskTwo = Pumpkin.Utils.empTask();
+        internal static Pumpkin.Task MainUpd = Pumpkin.Utils.empTask();
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static Pumpkin.Task EmptyTaskThree = Pumpkin.Utils.empTask();
+        internal static Pumpkin.Task OnBtnA = Pumpkin.Utils.empTask();
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static Pumpkin.Task EmptyTaskFour = Pumpkin.Utils.empTask();
+        internal static Pumpkin.Task OnPressA = Pumpkin.Utils.empTask();
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static Pumpkin.Task EmptyTaskFive = Pumpkin.Utils.empTask();
+        internal static Pumpkin.Task OnButtonXTask = Pumpkin.Utils.empTask();
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly Pumpkin.UnScaledColdTime ShortUnscaledTimer
             = new Pumpkin.UnScaledColdTime(0.25f);
@@ -48,12 +48,12 @@ namespace Bootstrap {
         /// One list shared by every caller. Entries stay until code elsewhere removes them.
         /// </summary>
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static List<FSharpFunc<Unit, Unit>> PendingActions
+        internal static List<FSharpFunc<Unit, Unit>> BackPrePannelFuncs
             = new List<FSharpFunc<Unit, Unit>>();
 
         // EquipUiMod
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly string[] AlphabetLetters
+        internal static readonly string[] letters
             = Pumpkin.Utils.op_BarGreaterGreater<char, string>(
                 "abcdefghijklmnopqrstuvwxyz".ToCharArray(), new Pumpkin.EquipUiMod.CharToStringConverter());
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -154,7 +154,7 @@ namespace Bootstrap {
         /// finds nothing.
         /// </summary>
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly IDictionary<string, Tuple<int, FSharpFunc<Unit, Unit>>> OptionDefaults
+        internal static readonly IDictionary<string, Tuple<int, FSharpFunc<Unit, Unit>>> DefaultDict
             = ExtraTopLevelOperators.CreateDictionary(
                     new[] {
                             Tuple.Create("主音量", Tuple.Create<int, FSharpFunc<Unit, Unit>>(
@@ -198,7 +198,7 @@ namespace Bootstrap {
         /// changing one does not change the other.
         /// </summary>
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly IDictionary<string, FSharpFunc<int, int>> OptionHandlers
+        internal static readonly IDictionary<string, FSharpFunc<int, int>> FuncDict
             = ExtraTopLevelOperators.CreateDictionary(Pumpkin.OptionPannel.Funcs);
         /// <summary>
         /// Names are projected from the same Funcs array as OptionHandlers, so both keep one name
@@ -220,11 +220,11 @@ namespace Bootstrap {
 
         // FileInfoUi -------------------------
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static FSharpOption<string>[] FileNameOptions
+        internal static FSharpOption<string>[] Infos
             = Microsoft.FSharp.Collections.ArrayModule.Empty<FSharpOption<string>>();
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static FSharpFunc<Unit, Unit> FileInfoHandler
+        internal static FSharpFunc<Unit, Unit> Start
             = new Pumpkin.FileInfoUi.EmptyAction();
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -242,7 +242,7 @@ namespace Bootstrap {
             = new Pumpkin.FilePannel.EmptyBoolHandler();
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static Pumpkin.Task FileTask = Pumpkin.Utils.empTask();
+        internal static Pumpkin.Task colTask = Pumpkin.Utils.empTask();
 
         /// <summary>
         /// Six weights. Code indexing this array must stay within 0 to 5.
@@ -255,42 +255,42 @@ namespace Bootstrap {
         /// Starts empty rather than null, so loops over it do nothing until it is filled.
         /// </summary>
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static Image[] IconImages
+        internal static Image[] Imgs
             = Microsoft.FSharp.Collections.ArrayModule.Empty<UnityEngine.UI.Image>();
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static Image SelectedIcon
+        internal static Image CurImg
             = null;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static string SelectedText
+        internal static string CurStr
             = "";
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static Pumpkin.Task IconTask = Pumpkin.Utils.empTask();
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static Color HighlightColorA = Color.black;
+        internal static Color MainCol = Color.black;
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static Color HighlightColorB = Color.black;
+        internal static Color MainColAlpha = Color.black;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static Color HighlightColorC = Color.black;
+        internal static Color TextMainCol = Color.black;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static Color HighlightColorD = Color.black;
+        internal static Color TextMainColAlpha = Color.black;
 
         /// <summary>
         /// Constructed with 0, unlike the other ColdTime fields.
         /// </summary>
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static Pumpkin.ColdTime ShortCooldown = new Pumpkin.ColdTime(0f);
+        internal static Pumpkin.ColdTime Cd = new Pumpkin.ColdTime(0f);
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static int SelectedIndex = 0;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static float ElapsedTime = 0f;
+        internal static float TextTime = 0f;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static bool IsConfirmed = false;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static bool IsCancelled = false;
+        internal static bool MusicEndFlag = false;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static float HoldTimer = 0f;
+        internal static float ScrollTime = 0f;
         /// <summary>
         /// Keys 6 to 19 come from the explicit list. Keys 20 through 28, inclusive (RangeInt32(20,
         /// 1, 28), 9 keys), are mapped by TrueEndIndexPairer. Keys 9, 11, 13 and 18, and anything
@@ -298,7 +298,7 @@ namespace Bootstrap {
         /// Use TryGetValue for keys that may be absent.
         /// </summary>
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly IDictionary<int, float> LevelBonusTable
+        internal static readonly IDictionary<int, float> CdDict
             = Microsoft.FSharp.Core.ExtraTopLevelOperators.CreateDictionary(
                     Pumpkin.Utils.op_PlusPlus(new[] {
                         Tuple.Create(6, 4f) ,
@@ -340,12 +340,12 @@ namespace Bootstrap {
         internal static readonly float[] TitleAlphaValues
             = new[] { 0.44f };
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static GameObject[] TitleObjects
+        internal static GameObject[] Gos
             = Microsoft.FSharp.Collections.ArrayModule.Empty<GameObject>();
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static float TitleOffset = 0f;
+        internal static float NextTime = 0f;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static Pumpkin.Task TitleTask = Pumpkin.Utils.empTask();
+        internal static Pumpkin.Task ProcessTask = Pumpkin.Utils.empTask();
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static int TitleIndex = 0;
 
@@ -354,7 +354,7 @@ namespace Bootstrap {
         internal static readonly Pumpkin.CrossIdx BoxEmptyIdxA
             = Pumpkin.CrossIdx.Empty;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly Pumpkin.CrossIdx BoxEmptyIdxB
+        internal static readonly Pumpkin.CrossIdx SideIdx
             = Pumpkin.CrossIdx.Empty;
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -364,7 +364,7 @@ namespace Bootstrap {
         /// Four resources, in this fixed order.
         /// </summary>
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly Pumpkin.BaseRsc[] BoxResources
+        internal static readonly Pumpkin.BaseRsc[] BaseCanOutRsc
             = new[] { Pumpkin.BaseRsc.Crystal
                 , Pumpkin.BaseRsc.Stone
                 , Pumpkin.BaseRsc.Pickaxe
@@ -383,7 +383,7 @@ namespace Bootstrap {
                 , 0.5f };
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly Pumpkin.ColdTime BoxCooldown
+        internal static readonly Pumpkin.ColdTime BoneSfxCd
             = new Pumpkin.ColdTime(0.6f);
 
         // CrudChrPannel
@@ -443,7 +443,7 @@ namespace Bootstrap {
         /// </summary>
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly List<Tuple<String, Int32, FSharpChoice<Pumpkin.BodyGift[], Int32, Int32>>>
-            SkeletonGifts = new List<Tuple<string, Int32, FSharpChoice<Pumpkin.BodyGift[], Int32, Int32>>>();
+            TempArr = new List<Tuple<string, Int32, FSharpChoice<Pumpkin.BodyGift[], Int32, Int32>>>();
 
         // BonFirePannel
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -463,7 +463,7 @@ namespace Bootstrap {
             = Pumpkin.Utils.toArray<string>().Invoke(Pumpkin.DistanceLimits.GiftCntDict.Keys);
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static string[] GiftNamesFiltered = Microsoft.FSharp.Collections.ArrayModule.Empty<string>();
+        internal static string[] OpenChrNames = Microsoft.FSharp.Collections.ArrayModule.Empty<string>();
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static FSharpFunc<Tuple<int, bool>, Unit> BonFireToggleHandler
@@ -474,16 +474,16 @@ namespace Bootstrap {
         /// is reassignable; the slow one is readonly.
         /// </summary>
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static Pumpkin.ColdTime BonFireFastTimer
+        internal static Pumpkin.ColdTime PressColdTime
             = new Pumpkin.ColdTime(0.02f);
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly Pumpkin.ColdTime BonFireSlowTimer
+        internal static readonly Pumpkin.ColdTime SfxColdTime
             = new Pumpkin.ColdTime(0.18f);
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static int BonFireCounterA = 0;
+        internal static int AddBloodCnt = 0;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static int BonFireCounterB = 0;
+        internal static int SpdStat = 0;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly Pumpkin.CrossIdx BloodEmptyIdx
             = Pumpkin.CrossIdx.Empty;
@@ -512,18 +512,18 @@ namespace Bootstrap {
         internal static readonly Pumpkin.LineIdx BloodEmptyLineIdxA
             = Pumpkin.LineIdx.Empty;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly Pumpkin.LineIdx BloodEmptyLineIdxB
+        internal static readonly Pumpkin.LineIdx ForgeIdx
             = Pumpkin.LineIdx.Empty;
 
         // ForgeEquipPannel ---------------
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static bool IsForgeReady = true;
+        internal static bool IsForge = true;
 
         /// <summary>
         /// Three mode labels, in a fixed order.
         /// </summary>
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly string[] ForgeModeNames = new[] { "重铸", "锻造强化", "锻造回收" };
+        internal static readonly string[] Datas = new[] { "重铸", "锻造强化", "锻造回收" };
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static FSharpFunc<Unit, Unit> ForgeSelectHandler
@@ -533,7 +533,7 @@ namespace Bootstrap {
         internal static readonly Pumpkin.CrossIdx ForgeEmptyIdxA
             = Pumpkin.CrossIdx.Empty;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly Pumpkin.CrossIdx ForgeEmptyIdxB
+        internal static readonly Pumpkin.CrossIdx ChrEquipIdx
             = Pumpkin.CrossIdx.Empty;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly Pumpkin.LineIdx ForgeEmptyIdxC
@@ -552,15 +552,15 @@ namespace Bootstrap {
             = new[] { 0.05f };
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static Pumpkin.Task ChrEquipTask = Pumpkin.Utils.empTask();
+        internal static Pumpkin.Task GrayFlagTask = Pumpkin.Utils.empTask();
 
         // ChrPannel
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static bool IsChrReady = true;
+        internal static bool IsSelChr = true;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static int ChrIndex = 0;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly Pumpkin.LineIdx ChrEmptyIdxA
+        internal static readonly Pumpkin.LineIdx ChrIdx
             = Pumpkin.LineIdx.Empty;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly Pumpkin.LineIdx ChrEmptyIdxB
@@ -573,7 +573,7 @@ namespace Bootstrap {
         /// Starts empty and is reassignable. Holding an old reference misses a replacement list.
         /// </summary>
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static List<Pumpkin.ChrPlus> ChrList
+        internal static List<Pumpkin.ChrPlus> ChrPluss
             = new List<Pumpkin.ChrPlus>();
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -595,38 +595,38 @@ namespace Bootstrap {
         /// middle three, as separate arrays.
         /// </summary>
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly string[] ChrStatLabels
+        internal static readonly string[] LeftMenu0
             = new[] { "腐败度", "骨骼损伤", "肉块填充", "装备", "攻击动作", "放入的素材", "回收" };
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly string[] ChrMaterialLabels
+        internal static readonly string[] LeftMenu1
             = new[] { "放入的素材", "回收" };
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly string[] ChrAttackLabels
+        internal static readonly string[] LeftMenu2
             = new[] { "装备", "攻击动作", "放入的素材" };
         /// <summary>
         /// Built by addHead from the three attack labels, so it differs from ChrAttackLabels only
         /// at the front.
         /// </summary>
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly string[] EnemyLabels
+        internal static readonly string[] LeftMenu3
             = Pumpkin.Utils.addHead("敌人", new[] { "装备", "攻击动作", "放入的素材" });
         /// <summary>
         /// The same labels as ChrStatLabels with one extra entry at index 3. Positions after it
         /// shift by one, so an index valid in one array points elsewhere in the other.
         /// </summary>
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly string[] ChrAllLabels
+        internal static readonly string[] LeftMenu4
             = new[] {
                         "腐败度", "骨骼损伤", "肉块填充", "肉体活性", "装备", "攻击动作", "放入的素材", "回收"
             };
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly string[] ChrAttackOnly = new[] { "攻击动作" };
+        internal static readonly string[] TowerCoffinMenu = new[] { "攻击动作" };
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly string[] ChrEquipAttack = new[] { "装备", "攻击动作" };
+        internal static readonly string[] TowerCoffinMenu2 = new[] { "装备", "攻击动作" };
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly string[] ChrAttackDecay = new[] { "攻击动作", "溶解" };
+        internal static readonly string[] TowerCoffinMenu3 = new[] { "攻击动作", "溶解" };
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly Pumpkin.LineIdx ChrEmptyIdxD
@@ -643,17 +643,17 @@ namespace Bootstrap {
         internal static int MapIndex = 0;
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static bool IsMapReady = false;
+        internal static bool AlertFlag = false;
 
         /// <summary>
         /// Five tab labels. MapSubTabs shares the first label.
         /// </summary>
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly string[] MapTabs
+        internal static readonly string[] Menu1
             = new[] { "概览", "敌人", "装备", "资源", "事件" };
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly string[] MapSubTabs
+        internal static readonly string[] Menu2
             = new[] { "概览", "英雄们的灵魂" };
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -671,19 +671,19 @@ namespace Bootstrap {
         /// Shares the DistanceLimits array itself rather than a copy.
         /// </summary>
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly string[] MapScenes
+        internal static readonly string[] AllSceneStrs
             = Pumpkin.DistanceLimits.ScenesNoLast;
         /// <summary>
         /// Empty until filled.
         /// </summary>
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static string[] MapSceneNames
+        internal static string[] SelMaps
             = Microsoft.FSharp.Collections.ArrayModule.Empty<string>();
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly Pumpkin.LineIdx MapEmptyIdxA
             = Pumpkin.LineIdx.Empty;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly Pumpkin.LineIdx MapEmptyIdxB
+        internal static readonly Pumpkin.LineIdx StageIdx
             = Pumpkin.LineIdx.Empty;
 
         // TowerMapSelPannel
@@ -717,7 +717,7 @@ namespace Bootstrap {
         /// InfoDict does not appear here even if ChrRecordMap has it.
         /// </summary>
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly string[] ChrRecordNames
+        internal static readonly string[] Menu
             = Pumpkin.Utils.toArray<string>()
                 .Invoke(Pumpkin.ChrRecordPannel.InfoDict.Keys);
 
@@ -733,10 +733,10 @@ namespace Bootstrap {
         /// Starts with an item absent from SettingsMenuItems, and drops that array's last item.
         /// </summary>
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly string[] SystemMenuItems
+        internal static readonly string[] StrArr2
             = new[] { "放弃挑战", "设置", "键盘&手柄", "帮助", "回到主菜单" };
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static FSharpFunc<bool, Unit> SystemSelectHandlerA
+        internal static FSharpFunc<bool, Unit> ToMainMenu
             = new Pumpkin.SystemPannel.IgnoreBoolHandler();
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -744,7 +744,7 @@ namespace Bootstrap {
             = new Pumpkin.SystemPannel.EmptyUnitHandler();
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static FSharpFunc<Unit, Unit> SystemSelectHandlerC
+        internal static FSharpFunc<Unit, Unit> OpenTower
             = new Pumpkin.SystemPannel.EmptyUnitAction();
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -756,11 +756,11 @@ namespace Bootstrap {
             = new Pumpkin.StartStoryPannel.IdleIndexHandler();
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static string StoryText = "";
+        internal static string BookName = "";
 
         // BookPannel
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static FSharpFunc<Unit, Unit> BookHandler
+        internal static FSharpFunc<Unit, Unit> ToOssuaryByBook
             = new Pumpkin.BookPannel.NoOpAction();
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -768,37 +768,37 @@ namespace Bootstrap {
             = Pumpkin.LineIdx.Empty;
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static int BookPageIndex = 0;
+        internal static int SoulCrystalCount = 0;
 
         /// <summary>
         /// Starts as a zero-length array of six-part tuples.
         /// </summary>
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static Tuple<int, Image, Image, GameObject, GameObject, GameObject>[]
-            BlinkEntries
+            Points
             = Microsoft.FSharp.Collections.ArrayModule.Empty<Tuple<int, Image, Image, GameObject, GameObject, GameObject>>();
 
         /// <summary>
         /// A readonly empty array. Since it has no elements, it can only be read as empty.
         /// </summary>
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly int[] BlinkIndices
+        internal static readonly int[] Idxs
             = Microsoft.FSharp.Collections.ArrayModule.Empty<int>();
 
         // BlinkUi
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static string BlinkText = "";
+        internal static string CurOssuaryObjName = "";
 
         /// <summary>
         /// Nine labels, in a fixed order.
         /// </summary>
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly string[] OssuaryNames
+        internal static readonly string[] OpenedAreas
             = new[] { "锻造台", "棺材", "选择区域", "书架", "骨架台", "篝火" , "干尸展示架", "血之祭坛", "挑战模式" };
 
         // OssuaryPannel-------------------------
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static Pumpkin.Task OssuaryTask = Pumpkin.Utils.empTask();
+        internal static Pumpkin.Task UpdTask = Pumpkin.Utils.empTask();
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static FSharpFunc<Unit, Unit> OssuaryHandler
             = new Pumpkin.OssuaryPannel.NoOpAction();
@@ -817,7 +817,7 @@ namespace Bootstrap {
         /// </summary>
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly List<FSharpChoice<Tuple<string, int>, Tuple<Pumpkin.EquipPlus, FSharpOption<string>>, Tuple<Pumpkin.GameEvent, int>>>
-            EquipEventList =
+            RecordObjs =
                 new List<FSharpChoice<Tuple<string, int>, Tuple<Pumpkin.EquipPlus, FSharpOption<string>>, Tuple<Pumpkin.GameEvent, int>>>();
         /// <summary>
         /// No initializer, so it starts at 0.

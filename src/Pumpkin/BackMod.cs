@@ -9,8 +9,8 @@ namespace Pumpkin
     {
         internal static List<FSharpFunc<Unit, Unit>> BackPrePannelFuncs
         {
-            get => UiRegistry.PendingActions;
-            set => UiRegistry.PendingActions = value;
+            get => UiRegistry.BackPrePannelFuncs;
+            set => UiRegistry.BackPrePannelFuncs = value;
         }
 
         /// <summary>

@@ -11,11 +11,11 @@ namespace Pumpkin
         {
             get
             {
-                return Bootstrap.UiRegistry.BlinkEntries;
+                return Bootstrap.UiRegistry.Points;
             }
             set
             {
-                Bootstrap.UiRegistry.BlinkEntries = value;
+                Bootstrap.UiRegistry.Points = value;
             }
         }
 
@@ -23,7 +23,7 @@ namespace Pumpkin
         {
             get
             {
-                return Bootstrap.UiRegistry.BlinkIndices;
+                return Bootstrap.UiRegistry.Idxs;
             }
         }
 

@@ -15,25 +15,25 @@ namespace Pumpkin
         /// </summary>
         public static ColdTime PressColdTime
         {
-            get { return UiRegistry.BonFireFastTimer; }
-            set { UiRegistry.BonFireFastTimer = value; }
+            get { return UiRegistry.PressColdTime; }
+            set { UiRegistry.PressColdTime = value; }
         }
 
         public static ColdTime SfxColdTime
         {
-            get { return UiRegistry.BonFireSlowTimer; }
+            get { return UiRegistry.SfxColdTime; }
         }
 
         public static int AddBloodCnt
         {
-            get { return UiRegistry.BonFireCounterA; }
-            set { UiRegistry.BonFireCounterA = value; }
+            get { return UiRegistry.AddBloodCnt; }
+            set { UiRegistry.AddBloodCnt = value; }
         }
 
         public static int SpdStat
         {
-            get { return UiRegistry.BonFireCounterB; }
-            set { UiRegistry.BonFireCounterB = value; }
+            get { return UiRegistry.SpdStat; }
+            set { UiRegistry.SpdStat = value; }
         }
 
         public static CrossIdx Idx

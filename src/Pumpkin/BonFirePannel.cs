@@ -39,11 +39,11 @@ namespace Pumpkin
         {
             set
             {
-                Bootstrap.UiRegistry.GiftNamesFiltered = value;
+                Bootstrap.UiRegistry.OpenChrNames = value;
             }
             get
             {
-                return Bootstrap.UiRegistry.GiftNamesFiltered;
+                return Bootstrap.UiRegistry.OpenChrNames;
             }
         }
 

@@ -14,11 +14,11 @@ namespace Pumpkin
         {
             get
             {
-                return Bootstrap.UiRegistry.StoryText;
+                return Bootstrap.UiRegistry.BookName;
             }
             set
             {
-                Bootstrap.UiRegistry.StoryText = value;
+                Bootstrap.UiRegistry.BookName = value;
             }
         }
 

@@ -15,11 +15,11 @@ namespace Pumpkin
         {
             get
             {
-                return Bootstrap.UiRegistry.BookHandler;
+                return Bootstrap.UiRegistry.ToOssuaryByBook;
             }
             set
             {
-                Bootstrap.UiRegistry.BookHandler = value;
+                Bootstrap.UiRegistry.ToOssuaryByBook = value;
             }
         }
 

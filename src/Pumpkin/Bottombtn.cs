@@ -15,19 +15,19 @@ namespace Pumpkin
 {
 public static partial class BottomBtn {
   internal static RectTransform BtnBgRect {
-    get { return UiRegistry.TopPanelRect; }
-    set { UiRegistry.TopPanelRect = value; }
+    get { return UiRegistry.BtnBgRect; }
+    set { UiRegistry.BtnBgRect = value; }
   }
   internal static RectTransform EndRect {
-    get { return UiRegistry.BottomPanelRect; }
-    set { UiRegistry.BottomPanelRect = value; }
+    get { return UiRegistry.EndRect; }
+    set { UiRegistry.EndRect = value; }
   }
   internal static Text[] InputTexts {
-    get { return UiRegistry.LabelTexts; }
-    set { UiRegistry.LabelTexts = value; }
+    get { return UiRegistry.InputTexts; }
+    set { UiRegistry.InputTexts = value; }
   }
   internal static ColdTime TextCd {
-    get { return UiRegistry.FlashCooldown; }
+    get { return UiRegistry.TextCd; }
   }
   internal static bool TextFlag {
     get { return UiRegistry.IsFlashing; }
@@ -92,7 +92,7 @@ public static partial class BottomBtn {
   }
 
   internal static Color Black {
-    get { return UiRegistry.ShadeColor; }
+    get { return UiRegistry.Black; }
   }
 
   internal static void openCore(string x) {
@@ -161,7 +161,7 @@ public static partial class BottomBtn {
   }
 
   public static FSharpFunc<Tuple<bool,bool,bool,string>,Unit> openBtn {
-    get { return UiRegistry.BottomBtnToggleA; }
+    get { return UiRegistry.openBtn; }
   }
 
   public static void openBtnA(string str)         { openBtn.Invoke(Tuple.Create(false, true, false, str)); }
@@ -201,8 +201,8 @@ public static partial class BottomBtn {
     }
   }
 
-  public static FSharpFunc<string, Unit> openAlert     { get { return UiRegistry.BottomBtnToggleB; } }
-  public static FSharpFunc<string, Unit> openAlertLtrt { get { return UiRegistry.BottomBtnToggleC; } }
+  public static FSharpFunc<string, Unit> openAlert     { get { return UiRegistry.openAlert; } }
+  public static FSharpFunc<string, Unit> openAlertLtrt { get { return UiRegistry.openAlertLtrt; } }
 
   public static bool isBtnOn() {
     bool ret = f("btn").go.activeInHierarchy;

@@ -56,7 +56,7 @@ return Bootstrap.UiRegistry.BoxEmptyIdxA;
 
   public static CrossIdx SideIdx {
 get {
-return Bootstrap.UiRegistry.BoxEmptyIdxB;
+return Bootstrap.UiRegistry.SideIdx;
 }
 }
 
@@ -71,7 +71,7 @@ Bootstrap.UiRegistry.IsBoxReady = value;
 
   public static BaseRsc[] BaseCanOutRsc {
 get {
-return Bootstrap.UiRegistry.BoxResources;
+return Bootstrap.UiRegistry.BaseCanOutRsc;
 }
 }
 

@@ -6,7 +6,7 @@ using Microsoft.FSharp.Collections;
 namespace Pumpkin {
   public static partial class ChrEquipPannel {
     public static CrossIdx StorageIdx => Bootstrap.UiRegistry.ForgeEmptyIdxA;
-    public static CrossIdx ChrEquipIdx => Bootstrap.UiRegistry.ForgeEmptyIdxB;
+    public static CrossIdx ChrEquipIdx => Bootstrap.UiRegistry.ChrEquipIdx;
     public static LineIdx PgeIdx => Bootstrap.UiRegistry.ForgeEmptyIdxC;
     public static bool IsMain {
       get { return Bootstrap.UiRegistry.IsChrEquipReady; }

@@ -15,10 +15,10 @@ public static partial class ChrPannel {
     /// </summary>
     public static bool IsSelChr {
         get{
-            return Bootstrap.UiRegistry.IsChrReady;
+            return Bootstrap.UiRegistry.IsSelChr;
         }
         set{
-            Bootstrap.UiRegistry.IsChrReady = value;
+            Bootstrap.UiRegistry.IsSelChr = value;
         }
     }
     public static int XBtnStat {
@@ -29,15 +29,15 @@ public static partial class ChrPannel {
             Bootstrap.UiRegistry.ChrIndex = value;
         }
     }
-    public static LineIdx ChrIdx => Bootstrap.UiRegistry.ChrEmptyIdxA;
+    public static LineIdx ChrIdx => Bootstrap.UiRegistry.ChrIdx;
     public static LineIdx MenuIdx => Bootstrap.UiRegistry.ChrEmptyIdxB;
     public static LineIdx MiddleIdx => Bootstrap.UiRegistry.ChrEmptyIdxC;
     public static List<ChrPlus> ChrPluss {
         get{
-            return Bootstrap.UiRegistry.ChrList;
+            return Bootstrap.UiRegistry.ChrPluss;
         }
         set{
-            Bootstrap.UiRegistry.ChrList = value;
+            Bootstrap.UiRegistry.ChrPluss = value;
         }
     }
     /// <summary>
@@ -105,14 +105,14 @@ public static partial class ChrPannel {
         ChrPluss = new List<ChrPlus>();
         ChrPluss.AddRange(arr2);
     }
-    public static string[] LeftMenu0 => Bootstrap.UiRegistry.ChrStatLabels;
-    public static string[] LeftMenu1 => Bootstrap.UiRegistry.ChrMaterialLabels;
-    public static string[] LeftMenu2 => Bootstrap.UiRegistry.ChrAttackLabels;
-    public static string[] LeftMenu3 => Bootstrap.UiRegistry.EnemyLabels;
-    public static string[] LeftMenu4 => Bootstrap.UiRegistry.ChrAllLabels;
-    public static string[] TowerCoffinMenu => Bootstrap.UiRegistry.ChrAttackOnly;
-    public static string[] TowerCoffinMenu2 => Bootstrap.UiRegistry.ChrEquipAttack;
-    public static string[] TowerCoffinMenu3 => Bootstrap.UiRegistry.ChrAttackDecay;
+    public static string[] LeftMenu0 => Bootstrap.UiRegistry.LeftMenu0;
+    public static string[] LeftMenu1 => Bootstrap.UiRegistry.LeftMenu1;
+    public static string[] LeftMenu2 => Bootstrap.UiRegistry.LeftMenu2;
+    public static string[] LeftMenu3 => Bootstrap.UiRegistry.LeftMenu3;
+    public static string[] LeftMenu4 => Bootstrap.UiRegistry.LeftMenu4;
+    public static string[] TowerCoffinMenu => Bootstrap.UiRegistry.TowerCoffinMenu;
+    public static string[] TowerCoffinMenu2 => Bootstrap.UiRegistry.TowerCoffinMenu2;
+    public static string[] TowerCoffinMenu3 => Bootstrap.UiRegistry.TowerCoffinMenu3;
     /// <summary>
     /// Redraws the body-picking view for a step. The slot count is set first because
     /// ChrPhotoPannel.upd reads ChrIdx.ValueStore. closeOpened runs before any bottom button is

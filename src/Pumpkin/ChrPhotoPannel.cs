@@ -51,8 +51,8 @@ namespace Pumpkin
             OptionModule.Iterate(FSharpFunc<bool, Unit>.FromConverter(x => CSharpFunc.rectLerp.Invoke(new Tuple<GameObject,bool>(td["flagBlue3"].activeGo, x))), blueInfo);
         }
         internal static Task GrayFlagTask {
-            get { return Bootstrap.UiRegistry.ChrEquipTask; }
-            set { Bootstrap.UiRegistry.ChrEquipTask = value; }
+            get { return Bootstrap.UiRegistry.GrayFlagTask; }
+            set { Bootstrap.UiRegistry.GrayFlagTask = value; }
         }
         public static void showGrayFlag(bool isLerp, Tuple<TextImg, IDictionary<string, TextImg>>[] arr) {
             // Clears the flag on the stored task before a new one can replace it.

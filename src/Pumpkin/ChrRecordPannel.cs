@@ -26,7 +26,7 @@ namespace Pumpkin {
     [CompilationMapping(SourceConstructFlags.Value)]
     public static string[] Menu {
       get {
-        return Bootstrap.UiRegistry.ChrRecordNames;
+        return Bootstrap.UiRegistry.Menu;
       }
     }
     

@@ -153,11 +153,11 @@ namespace Pumpkin
         {
             get
             {
-                return Bootstrap.UiRegistry.IconImages;
+                return Bootstrap.UiRegistry.Imgs;
             }
             set
             {
-                Bootstrap.UiRegistry.IconImages = value;
+                Bootstrap.UiRegistry.Imgs = value;
             }
         }
         [CompilationMapping(SourceConstructFlags.Value)]
@@ -165,11 +165,11 @@ namespace Pumpkin
         {
             get
             {
-                return Bootstrap.UiRegistry.SelectedIcon;
+                return Bootstrap.UiRegistry.CurImg;
             }
             set
             {
-                Bootstrap.UiRegistry.SelectedIcon = value;
+                Bootstrap.UiRegistry.CurImg = value;
             }
         }
         [CompilationMapping(SourceConstructFlags.Value)]
@@ -177,11 +177,11 @@ namespace Pumpkin
         {
             get
             {
-                return Bootstrap.UiRegistry.SelectedText;
+                return Bootstrap.UiRegistry.CurStr;
             }
             set
             {
-                Bootstrap.UiRegistry.SelectedText = value;
+                Bootstrap.UiRegistry.CurStr = value;
             }
         }
         [CompilationMapping(SourceConstructFlags.Value)]
@@ -201,11 +201,11 @@ namespace Pumpkin
         {
             get
             {
-                return Bootstrap.UiRegistry.HighlightColorA;
+                return Bootstrap.UiRegistry.MainCol;
             }
             set
             {
-                Bootstrap.UiRegistry.HighlightColorA = value;
+                Bootstrap.UiRegistry.MainCol = value;
             }
         }
         [CompilationMapping(SourceConstructFlags.Value)]
@@ -213,11 +213,11 @@ namespace Pumpkin
         {
             get
             {
-                return Bootstrap.UiRegistry.HighlightColorB;
+                return Bootstrap.UiRegistry.MainColAlpha;
             }
             set
             {
-                Bootstrap.UiRegistry.HighlightColorB = value;
+                Bootstrap.UiRegistry.MainColAlpha = value;
             }
         }
         [CompilationMapping(SourceConstructFlags.Value)]
@@ -225,11 +225,11 @@ namespace Pumpkin
         {
             get
             {
-                return Bootstrap.UiRegistry.HighlightColorC;
+                return Bootstrap.UiRegistry.TextMainCol;
             }
             set
             {
-                Bootstrap.UiRegistry.HighlightColorC = value;
+                Bootstrap.UiRegistry.TextMainCol = value;
             }
         }
         [CompilationMapping(SourceConstructFlags.Value)]
@@ -237,11 +237,11 @@ namespace Pumpkin
         {
             get
             {
-                return Bootstrap.UiRegistry.HighlightColorD;
+                return Bootstrap.UiRegistry.TextMainColAlpha;
             }
             set
             {
-                Bootstrap.UiRegistry.HighlightColorD = value;
+                Bootstrap.UiRegistry.TextMainColAlpha = value;
             }
         }
         [CompilationMapping(SourceConstructFlags.Value)]
@@ -249,11 +249,11 @@ namespace Pumpkin
         {
             get
             {
-                return Bootstrap.UiRegistry.ShortCooldown;
+                return Bootstrap.UiRegistry.Cd;
             }
             set
             {
-                Bootstrap.UiRegistry.ShortCooldown = value;
+                Bootstrap.UiRegistry.Cd = value;
             }
         }
         [CompilationMapping(SourceConstructFlags.Value)]
@@ -273,11 +273,11 @@ namespace Pumpkin
         {
             get
             {
-                return Bootstrap.UiRegistry.ElapsedTime;
+                return Bootstrap.UiRegistry.TextTime;
             }
             set
             {
-                Bootstrap.UiRegistry.ElapsedTime = value;
+                Bootstrap.UiRegistry.TextTime = value;
             }
         }
         [CompilationMapping(SourceConstructFlags.Value)]
@@ -297,11 +297,11 @@ namespace Pumpkin
         {
             get
             {
-                return Bootstrap.UiRegistry.IsCancelled;
+                return Bootstrap.UiRegistry.MusicEndFlag;
             }
             set
             {
-                Bootstrap.UiRegistry.IsCancelled = value;
+                Bootstrap.UiRegistry.MusicEndFlag = value;
             }
         }
         [CompilationMapping(SourceConstructFlags.Value)]
@@ -309,11 +309,11 @@ namespace Pumpkin
         {
             get
             {
-                return Bootstrap.UiRegistry.HoldTimer;
+                return Bootstrap.UiRegistry.ScrollTime;
             }
             set
             {
-                Bootstrap.UiRegistry.HoldTimer = value;
+                Bootstrap.UiRegistry.ScrollTime = value;
             }
         }
         [CompilationMapping(SourceConstructFlags.Value)]
@@ -321,7 +321,7 @@ namespace Pumpkin
         {
             get
             {
-                return Bootstrap.UiRegistry.LevelBonusTable;
+                return Bootstrap.UiRegistry.CdDict;
             }
         }
         public static void stop()
@@ -630,11 +630,11 @@ namespace Pumpkin
         {
             get
             {
-                return Bootstrap.UiRegistry.FileTask;
+                return Bootstrap.UiRegistry.colTask;
             }
             set
             {
-                Bootstrap.UiRegistry.FileTask = value;
+                Bootstrap.UiRegistry.colTask = value;
             }
         }
         public static void run()

@@ -13,7 +13,7 @@ namespace Pumpkin {
     public const int EachPgeCnt = 15;
 
     static public float[] Params { get { return Bootstrap.UiRegistry.BoxScaleValues; } }
-    static public ColdTime BoneSfxCd { get { return Bootstrap.UiRegistry.BoxCooldown; } }
+    static public ColdTime BoneSfxCd { get { return Bootstrap.UiRegistry.BoneSfxCd; } }
     static public int Stat { get { return Bootstrap.UiRegistry.BoxCounter; } set { Bootstrap.UiRegistry.BoxCounter = value; } }
     static public CrossIdx MainIdx { get { return Bootstrap.UiRegistry.CrudEmptyIdx; } }
     static public LineIdx GiftIdx { get { return Bootstrap.UiRegistry.CrudEmptyIdxA; } }

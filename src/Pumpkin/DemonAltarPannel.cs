@@ -14,11 +14,11 @@ namespace Pumpkin
         {
             get
             {
-                return Bootstrap.UiRegistry.BookPageIndex;
+                return Bootstrap.UiRegistry.SoulCrystalCount;
             }
             set
             {
-                Bootstrap.UiRegistry.BookPageIndex = value;
+                Bootstrap.UiRegistry.SoulCrystalCount = value;
             }
         }
 

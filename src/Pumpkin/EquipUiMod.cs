@@ -17,7 +17,7 @@ internal static string[] letters
 {
   get
   {
-    return Bootstrap.UiRegistry.AlphabetLetters;
+    return Bootstrap.UiRegistry.letters;
   }
 }
 

@@ -59,11 +59,11 @@ namespace Pumpkin
         {
             get
             {
-                return Bootstrap.UiRegistry.FileInfoHandler;
+                return Bootstrap.UiRegistry.Start;
             }
             set
             {
-                Bootstrap.UiRegistry.FileInfoHandler = value;
+                Bootstrap.UiRegistry.Start = value;
             }
         }
         /// <summary>
@@ -73,11 +73,11 @@ namespace Pumpkin
         {
             get
             {
-                return Bootstrap.UiRegistry.FileNameOptions;
+                return Bootstrap.UiRegistry.Infos;
             }
             set
             {
-                Bootstrap.UiRegistry.FileNameOptions = value;
+                Bootstrap.UiRegistry.Infos = value;
             }
         }
         public static void setInfo()

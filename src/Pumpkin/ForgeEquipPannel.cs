@@ -32,7 +32,7 @@ public static class ForgeEquipPannel
   {
     get
     {
-      return global::Bootstrap.UiRegistry.BloodEmptyLineIdxB;
+      return global::Bootstrap.UiRegistry.ForgeIdx;
     }
   }
 
@@ -41,12 +41,12 @@ public static class ForgeEquipPannel
   {
     get
     {
-      return global::Bootstrap.UiRegistry.IsForgeReady;
+      return global::Bootstrap.UiRegistry.IsForge;
     }
 
     set
     {
-      global::Bootstrap.UiRegistry.IsForgeReady = value;
+      global::Bootstrap.UiRegistry.IsForge = value;
     }
   }
 
@@ -55,7 +55,7 @@ public static class ForgeEquipPannel
   {
     get
     {
-      return global::Bootstrap.UiRegistry.ForgeModeNames;
+      return global::Bootstrap.UiRegistry.Datas;
     }
   }
 

@@ -8,9 +8,9 @@ namespace Pumpkin
     public static partial class LoadingPannel
     {
         public static float[] Params { get { return Bootstrap.UiRegistry.TitleAlphaValues; } }
-        public static GameObject[] Gos { get { return Bootstrap.UiRegistry.TitleObjects; } set { Bootstrap.UiRegistry.TitleObjects = value; } }
-        public static float NextTime { get { return Bootstrap.UiRegistry.TitleOffset; } set { Bootstrap.UiRegistry.TitleOffset = value; } }
-        public static Task ProcessTask { get { return Bootstrap.UiRegistry.TitleTask; } set { Bootstrap.UiRegistry.TitleTask = value; } }
+        public static GameObject[] Gos { get { return Bootstrap.UiRegistry.Gos; } set { Bootstrap.UiRegistry.Gos = value; } }
+        public static float NextTime { get { return Bootstrap.UiRegistry.NextTime; } set { Bootstrap.UiRegistry.NextTime = value; } }
+        public static Task ProcessTask { get { return Bootstrap.UiRegistry.ProcessTask; } set { Bootstrap.UiRegistry.ProcessTask = value; } }
         public static int Idx { get { return Bootstrap.UiRegistry.TitleIndex; } set { Bootstrap.UiRegistry.TitleIndex = value; } }
         
         /// <summary>

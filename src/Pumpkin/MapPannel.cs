@@ -61,11 +61,11 @@ namespace Pumpkin
         {
             get
             {
-                return Bootstrap.UiRegistry.IsMapReady;
+                return Bootstrap.UiRegistry.AlertFlag;
             }
             set
             {
-                Bootstrap.UiRegistry.IsMapReady = value;
+                Bootstrap.UiRegistry.AlertFlag = value;
             }
         }
 
@@ -78,7 +78,7 @@ namespace Pumpkin
         {
             get
             {
-                return Bootstrap.UiRegistry.MapTabs;
+                return Bootstrap.UiRegistry.Menu1;
             }
         }
 
@@ -87,7 +87,7 @@ namespace Pumpkin
         {
             get
             {
-                return Bootstrap.UiRegistry.MapSubTabs;
+                return Bootstrap.UiRegistry.Menu2;
             }
         }
 

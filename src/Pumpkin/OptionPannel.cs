@@ -32,8 +32,8 @@ namespace Pumpkin
         /// Each entry pairs a row name with its step handler. FirstItemSelector extracts the name.
         /// </summary>
         public static Tuple<string, FSharpFunc<int, int>>[] Funcs => Bootstrap.UiRegistry.OptionEntries;
-        public static IDictionary<string, Tuple<int, FSharpFunc<Unit, Unit>>> DefaultDict => Bootstrap.UiRegistry.OptionDefaults;
-        public static IDictionary<string, FSharpFunc<int, int>> FuncDict => Bootstrap.UiRegistry.OptionHandlers;
+        public static IDictionary<string, Tuple<int, FSharpFunc<Unit, Unit>>> DefaultDict => Bootstrap.UiRegistry.DefaultDict;
+        public static IDictionary<string, FSharpFunc<int, int>> FuncDict => Bootstrap.UiRegistry.FuncDict;
         public static string[] StrArr => Bootstrap.UiRegistry.OptionNames;
         internal static FSharpFunc<Unit, Unit> Run
         {

@@ -13,19 +13,19 @@ namespace Pumpkin
 
         static public string CurOssuaryObjName
         {
-            get { return UiRegistry.BlinkText; }
-            set { UiRegistry.BlinkText = value; }
+            get { return UiRegistry.CurOssuaryObjName; }
+            set { UiRegistry.CurOssuaryObjName = value; }
         }
 
         static public string[] OpenedAreas
         {
-            get { return UiRegistry.OssuaryNames; }
+            get { return UiRegistry.OpenedAreas; }
         }
 
         static public Task UpdTask
         {
-            get { return UiRegistry.OssuaryTask; }
-            set { UiRegistry.OssuaryTask = value; }
+            get { return UiRegistry.UpdTask; }
+            set { UiRegistry.UpdTask = value; }
         }
 
         static internal FSharpFunc<Unit, Unit> RunCallback

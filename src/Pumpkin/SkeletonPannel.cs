@@ -67,7 +67,7 @@ namespace Pumpkin
         {
             get
             {
-                return Bootstrap.UiRegistry.SkeletonGifts;
+                return Bootstrap.UiRegistry.TempArr;
             }
         }
         public static void updTempArr()

@@ -22,13 +22,13 @@ namespace Pumpkin
         [CompilationMapping(SourceConstructFlags.Value)]
         public static string[] StrArr2
         {
-            get { return UiRegistry.SystemMenuItems; }
+            get { return UiRegistry.StrArr2; }
         }
         [CompilationMapping(SourceConstructFlags.Value)]
         public static FSharpFunc<bool, Unit> ToMainMenu
         {
-            get { return UiRegistry.SystemSelectHandlerA; }
-            set { UiRegistry.SystemSelectHandlerA = value; }
+            get { return UiRegistry.ToMainMenu; }
+            set { UiRegistry.ToMainMenu = value; }
         }
         [CompilationMapping(SourceConstructFlags.Value)]
         public static FSharpFunc<Unit, Unit> Run
@@ -39,8 +39,8 @@ namespace Pumpkin
         [CompilationMapping(SourceConstructFlags.Value)]
         public static FSharpFunc<Unit, Unit> OpenTower
         {
-            get { return UiRegistry.SystemSelectHandlerC; }
-            set { UiRegistry.SystemSelectHandlerC = value; }
+            get { return UiRegistry.OpenTower; }
+            set { UiRegistry.OpenTower = value; }
         }
         public static void RefreshMenu()
         {

@@ -17,7 +17,7 @@ public const int EachPgeCnt = 15;
 
 public static CrossIdx MainIdx=>Bootstrap.UiRegistry.TowerAccountEmptyIdx;
 public static LineIdx PgeIdx=>Bootstrap.UiRegistry.TowerAccountLineIdx;
-public static List<RecordObj> RecordObjs=>Bootstrap.UiRegistry.EquipEventList;
+public static List<RecordObj> RecordObjs=>Bootstrap.UiRegistry.RecordObjs;
 
 public static void upd(bool isLerp,bool isNew){
   UiManager.closeOpened();

@@ -15,12 +15,12 @@ namespace Pumpkin
         }
         public static string[] AllSceneStrs
         {
-            get { return UiRegistry.MapScenes; }
+            get { return UiRegistry.AllSceneStrs; }
         }
         public static string[] SelMaps
         {
-            get { return UiRegistry.MapSceneNames; }
-            set { UiRegistry.MapSceneNames = value; }
+            get { return UiRegistry.SelMaps; }
+            set { UiRegistry.SelMaps = value; }
         }
         public static LineIdx MapIdx
         {
@@ -28,7 +28,7 @@ namespace Pumpkin
         }
         public static LineIdx StageIdx
         {
-            get { return UiRegistry.MapEmptyIdxB; }
+            get { return UiRegistry.StageIdx; }
         }
         internal static FSharpFunc<Unit, Unit> UpdateCallback
         {

@@ -12,46 +12,46 @@ public static class UiInputMod
   [CompilationMapping(SourceConstructFlags.Value)]
   public static Task MainUpd2 {
     get {
-      return UiRegistry.EmptyTaskOne;
+      return UiRegistry.MainUpd2;
     }
     set {
-      UiRegistry.EmptyTaskOne = value;
+      UiRegistry.MainUpd2 = value;
     }
   }
   [CompilationMapping(SourceConstructFlags.Value)]
   public static Task MainUpd {
     get {
-      return UiRegistry.EmptyTaskTwo;
+      return UiRegistry.MainUpd;
     }
     set {
-      UiRegistry.EmptyTaskTwo = value;
+      UiRegistry.MainUpd = value;
     }
   }
   [CompilationMapping(SourceConstructFlags.Value)]
   public static Task OnBtnA {
     get {
-      return UiRegistry.EmptyTaskThree;
+      return UiRegistry.OnBtnA;
     }
     set {
-      UiRegistry.EmptyTaskThree = value;
+      UiRegistry.OnBtnA = value;
     }
   }
   [CompilationMapping(SourceConstructFlags.Value)]
   public static Task OnPressA {
     get {
-      return UiRegistry.EmptyTaskFour;
+      return UiRegistry.OnPressA;
     }
     set {
-      UiRegistry.EmptyTaskFour = value;
+      UiRegistry.OnPressA = value;
     }
   }
   [CompilationMapping(SourceConstructFlags.Value)]
   public static Task OnButtonXTask {
     get {
-      return UiRegistry.EmptyTaskFive;
+      return UiRegistry.OnButtonXTask;
     }
     set {
-      UiRegistry.EmptyTaskFive = value;
+      UiRegistry.OnButtonXTask = value;
     }
   }
   /// <summary>
