@@ -28,52 +28,52 @@ namespace Bootstrap
 
         // UiManager
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static RenderTexture PreviewTexture = null;
+        internal static RenderTexture UiRenderTexture = null;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static RenderTexture PreviewTextureBig = null;
+        internal static RenderTexture SceneRenderTexture = null;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static Transform RootTransform = null;
+        internal static Transform RenderTexCamTf = null;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static Camera UiCamera = null;
+        internal static Camera RenderTexCam = null;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static IDictionary<string, PannelObj> Panels = null;
+        internal static IDictionary<string, PannelObj> PannelObjDict = null;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static IDictionary<string, GridObj> Grids = null;
+        internal static IDictionary<string, GridObj> GridObjDict = null;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static IDictionary<string, Color> NamedColors = null;
+        internal static IDictionary<string, Color> ColorDict = null;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static Sprite[] Sprites = null;
+        internal static Sprite[] BookSprites = null;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static IDictionary<BaseRsc, Sprite> ResourceSprites = null;
+        internal static IDictionary<BaseRsc, Sprite> RscSpriteDict = null;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static IDictionary<string, IDictionary<string, Tuple<Sprite, Color, Vector2, Vector3>>> LocalizedSprites = null;
+        internal static IDictionary<string, IDictionary<string, Tuple<Sprite, Color, Vector2, Vector3>>> SpriteDict = null;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static IDictionary<string, Tuple<RectTransform, Vector2[]>> RectLayouts = null;
+        internal static IDictionary<string, Tuple<RectTransform, Vector2[]>> OfstDict = null;
         /// <summary>Names of the open panels.</summary>
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly List<string> ActiveKeys = new List<string>();
+        internal static readonly List<string> OpenedPannelObjNames = new List<string>();
         /// <summary>Names of the open grids.</summary>
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly List<string> HiddenKeys = new List<string>();
+        internal static readonly List<string> OpenedGridObjNames = new List<string>();
         /// <summary>Names of the retained panels.</summary>
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly List<string> LoadedKeys = new List<string>();
+        internal static readonly List<string> RetainNames = new List<string>();
 
         // UiInputData
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static IDictionary<string, Tuple<int, Vector2, bool>> ButtonLayouts = null;
+        internal static IDictionary<string, Tuple<int, Vector2, bool>> InputStrDict = null;
         // The four input icon groups hold no icons until the Canvas's icon groups are read.
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static IDictionary<string, Image> Icons = new Dictionary<string, Image>();
+        internal static IDictionary<string, Image> InputIconDict = new Dictionary<string, Image>();
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static IDictionary<string, Image> Frames = new Dictionary<string, Image>();
+        internal static IDictionary<string, Image> InputIconDict1 = new Dictionary<string, Image>();
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static IDictionary<string, Image> Backgrounds = new Dictionary<string, Image>();
+        internal static IDictionary<string, Image> InputIconDict2 = new Dictionary<string, Image>();
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static IDictionary<string, Image> Borders = new Dictionary<string, Image>();
+        internal static IDictionary<string, Image> InputIconDict3 = new Dictionary<string, Image>();
         /// <summary>Icons are placed at the label's own position.</summary>
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly FSharpFunc<Tuple<int, bool, bool, GameInput.InputType, Text>, bool> InputMatcher
+        internal static readonly FSharpFunc<Tuple<int, bool, bool, GameInput.InputType, Text>, bool> setInputStr
             = new UiInputData.InputTypeMatcher(null);
         /// <summary>
         /// Keyed by the button names InputResponse.btnDownCore takes. A panel child named "_" plus
@@ -96,74 +96,74 @@ namespace Bootstrap
         /// level.
         /// </summary>
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly string[] StarLabels = new[] { "", "★", "★★", "★★★", "★★★★", "★★★★★" };
+        internal static readonly string[] AtkLvStrs = new[] { "", "★", "★★", "★★★", "★★★★", "★★★★★" };
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly FSharpFunc<string, string> ParenWrapper = new UiTool.ParenWrapper("(", ")");
+        internal static readonly FSharpFunc<string, string> bracket = new UiTool.ParenWrapper("(", ")");
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly FSharpFunc<string, string> FullWidthWrapper = new UiTool.FullWidthParenWrapper("（", "）");
+        internal static readonly FSharpFunc<string, string> bracketSmall = new UiTool.FullWidthParenWrapper("（", "）");
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly FSharpFunc<string[], string> JoinDot = new UiTool.DotJoiner(UiTool.Dot);
+        internal static readonly FSharpFunc<string[], string> joinByDot = new UiTool.DotJoiner(UiTool.Dot);
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static float LineSpacing = 1f;
+        internal static float Scale = 1f;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly List<string> Words = new List<string>();
+        internal static readonly List<string> AtkInfoTextTempStrs = new List<string>();
         /// <summary>
         /// Plural forms by language and lower-cased noun. No noun has any here, so describeStr
         /// highlights the name alone.
         /// </summary>
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly IDictionary<string, IDictionary<string, string[]>> LocalizedNouns
+        internal static readonly IDictionary<string, IDictionary<string, string[]>> PluralDict
             = new Dictionary<string, IDictionary<string, string[]>>();
         /// <summary>
         /// Sort value of each character: its place in the alphabet, a = 0 to z = 25. Other
         /// characters count 0.
         /// </summary>
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly IDictionary<char, int> CharIndex
+        internal static readonly IDictionary<char, int> StrSortValueDict
             = ExtraTopLevelOperators.CreateDictionary(Utils.mapi<char, Tuple<char, int>>().Invoke(new UiTool.CharIndexMapper()).Invoke("abcdefghijklmnopqrstuvwxyz".ToCharArray()));
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly FSharpRef<CharacterInfo> CharInfoRef = new FSharpRef<CharacterInfo>(default(CharacterInfo));
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static int Counter = 0;
+        internal static int TextLength = 0;
 
         // BaseUiMod
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static RectTransform ScrollRoot = null;
+        internal static RectTransform GreenTextRect = null;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static Pumpkin.Task RefreshTask = Utils.empTask();
+        internal static Pumpkin.Task AlertWaitTask = Utils.empTask();
         /// <summary>Shortest time between two small alerts, as UiRegistry's flash cooldown.</summary>
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly ColdTime Cooldown = new ColdTime(0.5f);
+        internal static readonly ColdTime AlertUICd = new ColdTime(0.5f);
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly FSharpFunc<Tuple<bool, bool, string>, Unit> ChrSqBigHandler = new BaseUiMod.ChrSqBigLoader("chrSqBig");
+        internal static readonly FSharpFunc<Tuple<bool, bool, string>, Unit> setBigChrSprite = new BaseUiMod.ChrSqBigLoader("chrSqBig");
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly FSharpFunc<Tuple<bool, bool, string>, Unit> EventSqBigHandler = new BaseUiMod.EventSqBigLoader("eventSqBig");
+        internal static readonly FSharpFunc<Tuple<bool, bool, string>, Unit> setBigEventSprite = new BaseUiMod.EventSqBigLoader("eventSqBig");
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly FSharpFunc<Tuple<bool, bool, string>, Unit> SceneSqBigHandler = new BaseUiMod.SceneSqBigLoader("sceneSqBig");
+        internal static readonly FSharpFunc<Tuple<bool, bool, string>, Unit> setBigSceneSprite = new BaseUiMod.SceneSqBigLoader("sceneSqBig");
 
         // RedBg
         /// <summary>Height animation speed 2: about half a second from 0 to full height.</summary>
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly float[] DefaultSizes = new[] { 2f };
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static bool IsReady = false;
+        internal static bool IsLerp = false;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static Pumpkin.Task PendingTask = Utils.empTask();
+        internal static Pumpkin.Task LerpTask = Utils.empTask();
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static RectTransform[] RectTransforms = new RectTransform[0];
+        internal static RectTransform[] Rects = new RectTransform[0];
 
         // AtkGrid
         /// <summary>Both lerps take the midpoint: the camera height and the frozen frame time.</summary>
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly float[] Offsets = new[] { 0.5f, 0.5f };
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static Pumpkin.Task LoadTask = Utils.empTask();
+        internal static Pumpkin.Task AniTask = Utils.empTask();
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static TaskArr TaskBatch = new TaskArr(new Pumpkin.Task[0]);
+        internal static TaskArr TexProcTasks = new TaskArr(new Pumpkin.Task[0]);
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static Pumpkin.Task SaveTask = Utils.empTask();
+        internal static Pumpkin.Task CondPlayTask = Utils.empTask();
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly List<Texture2D> Textures = new List<Texture2D>();
+        internal static readonly List<Texture2D> Texs = new List<Texture2D>();
 
         /// <summary>
         /// Registers one node of a panel. Nodes named "_x" are the panel's named parts, stored

@@ -13,22 +13,22 @@ namespace Pumpkin {
 		}
 
 		public static Task AniTask {
-			get { return Bootstrap.UiResources.LoadTask; }
-			set { Bootstrap.UiResources.LoadTask = value; }
+			get { return Bootstrap.UiResources.AniTask; }
+			set { Bootstrap.UiResources.AniTask = value; }
 		}
 
 		public static TaskArr TexProcTasks {
-			get { return Bootstrap.UiResources.TaskBatch; }
-			set { Bootstrap.UiResources.TaskBatch = value; }
+			get { return Bootstrap.UiResources.TexProcTasks; }
+			set { Bootstrap.UiResources.TexProcTasks = value; }
 		}
 
 		public static Task CondPlayTask {
-			get { return Bootstrap.UiResources.SaveTask; }
-			set { Bootstrap.UiResources.SaveTask = value; }
+			get { return Bootstrap.UiResources.CondPlayTask; }
+			set { Bootstrap.UiResources.CondPlayTask = value; }
 		}
 
 		public static List<Texture2D> Texs {
-			get { return Bootstrap.UiResources.Textures; }
+			get { return Bootstrap.UiResources.Texs; }
 		}
 
 		public static void playAni(Character chr, AniObj aniObj) {

@@ -15,11 +15,11 @@ public static partial class BaseUiMod
   {
     get
     {
-      return Bootstrap.UiResources.ScrollRoot;
+      return Bootstrap.UiResources.GreenTextRect;
     }
     set
     {
-      Bootstrap.UiResources.ScrollRoot = value;
+      Bootstrap.UiResources.GreenTextRect = value;
     }
   }
 
@@ -42,11 +42,11 @@ public static partial class BaseUiMod
   {
     get
     {
-      return Bootstrap.UiResources.RefreshTask;
+      return Bootstrap.UiResources.AlertWaitTask;
     }
     set
     {
-      Bootstrap.UiResources.RefreshTask = value;
+      Bootstrap.UiResources.AlertWaitTask = value;
     }
   }
 
@@ -55,7 +55,7 @@ public static partial class BaseUiMod
   {
     get
     {
-      return Bootstrap.UiResources.Cooldown;
+      return Bootstrap.UiResources.AlertUICd;
     }
   }
 
@@ -393,7 +393,7 @@ public static partial class BaseUiMod
   {
     get
     {
-      return Bootstrap.UiResources.ChrSqBigHandler;
+      return Bootstrap.UiResources.setBigChrSprite;
     }
   }
 
@@ -402,7 +402,7 @@ public static partial class BaseUiMod
   {
     get
     {
-      return Bootstrap.UiResources.EventSqBigHandler;
+      return Bootstrap.UiResources.setBigEventSprite;
     }
   }
 
@@ -411,7 +411,7 @@ public static partial class BaseUiMod
   {
     get
     {
-      return Bootstrap.UiResources.SceneSqBigHandler;
+      return Bootstrap.UiResources.setBigSceneSprite;
     }
   }
 

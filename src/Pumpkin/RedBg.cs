@@ -32,11 +32,11 @@ namespace Pumpkin
 		{
 			get
 			{
-				return Bootstrap.UiResources.IsReady;
+				return Bootstrap.UiResources.IsLerp;
 			}
 			set
 			{
-				Bootstrap.UiResources.IsReady = value;
+				Bootstrap.UiResources.IsLerp = value;
 			}
 		}
 
@@ -45,11 +45,11 @@ namespace Pumpkin
 		{
 			get
 			{
-				return Bootstrap.UiResources.PendingTask;
+				return Bootstrap.UiResources.LerpTask;
 			}
 			set
 			{
-				Bootstrap.UiResources.PendingTask = value;
+				Bootstrap.UiResources.LerpTask = value;
 			}
 		}
 
@@ -62,11 +62,11 @@ namespace Pumpkin
 		{
 			get
 			{
-				return Bootstrap.UiResources.RectTransforms;
+				return Bootstrap.UiResources.Rects;
 			}
 			set
 			{
-				Bootstrap.UiResources.RectTransforms = value;
+				Bootstrap.UiResources.Rects = value;
 			}
 		}
 

@@ -13,62 +13,62 @@ namespace Pumpkin
     {
         internal static RenderTexture UiRenderTexture
         {
-            get { return UiResources.PreviewTexture; }
-            set { UiResources.PreviewTexture = value; }
+            get { return UiResources.UiRenderTexture; }
+            set { UiResources.UiRenderTexture = value; }
         }
 
         public static RenderTexture SceneRenderTexture
         {
-            get { return UiResources.PreviewTextureBig; }
-            set { UiResources.PreviewTextureBig = value; }
+            get { return UiResources.SceneRenderTexture; }
+            set { UiResources.SceneRenderTexture = value; }
         }
 
         public static Transform RenderTexCamTf
         {
-            get { return UiResources.RootTransform; }
-            set { UiResources.RootTransform = value; }
+            get { return UiResources.RenderTexCamTf; }
+            set { UiResources.RenderTexCamTf = value; }
         }
 
         internal static Camera RenderTexCam
         {
-            get { return UiResources.UiCamera; }
-            set { UiResources.UiCamera = value; }
+            get { return UiResources.RenderTexCam; }
+            set { UiResources.RenderTexCam = value; }
         }
 
         internal static IDictionary<string, PannelObj> PannelObjDict
         {
-            get { return UiResources.Panels; }
-            set { UiResources.Panels = value; }
+            get { return UiResources.PannelObjDict; }
+            set { UiResources.PannelObjDict = value; }
         }
 
         internal static IDictionary<string, GridObj> GridObjDict
         {
-            get { return UiResources.Grids; }
-            set { UiResources.Grids = value; }
+            get { return UiResources.GridObjDict; }
+            set { UiResources.GridObjDict = value; }
         }
 
         internal static IDictionary<string, Color> ColorDict
         {
-            get { return UiResources.NamedColors; }
-            set { UiResources.NamedColors = value; }
+            get { return UiResources.ColorDict; }
+            set { UiResources.ColorDict = value; }
         }
 
         public static Sprite[] BookSprites
         {
-            get { return UiResources.Sprites; }
-            set { UiResources.Sprites = value; }
+            get { return UiResources.BookSprites; }
+            set { UiResources.BookSprites = value; }
         }
 
         internal static IDictionary<BaseRsc, Sprite> RscSpriteDict
         {
-            get { return UiResources.ResourceSprites; }
-            set { UiResources.ResourceSprites = value; }
+            get { return UiResources.RscSpriteDict; }
+            set { UiResources.RscSpriteDict = value; }
         }
 
         internal static IDictionary<string, IDictionary<string, Tuple<Sprite, Color, Vector2, Vector3>>> SpriteDict
         {
-            get { return UiResources.LocalizedSprites; }
-            set { UiResources.LocalizedSprites = value; }
+            get { return UiResources.SpriteDict; }
+            set { UiResources.SpriteDict = value; }
         }
 
         /// <summary>
@@ -77,7 +77,7 @@ namespace Pumpkin
         /// </summary>
         internal static List<string> OpenedPannelObjNames
         {
-            get { return UiResources.ActiveKeys; }
+            get { return UiResources.OpenedPannelObjNames; }
         }
 
         /// <summary>
@@ -85,18 +85,18 @@ namespace Pumpkin
         /// </summary>
         internal static List<string> OpenedGridObjNames
         {
-            get { return UiResources.HiddenKeys; }
+            get { return UiResources.OpenedGridObjNames; }
         }
 
         internal static IDictionary<string, Tuple<RectTransform, Vector2[]>> OfstDict
         {
-            get { return UiResources.RectLayouts; }
-            set { UiResources.RectLayouts = value; }
+            get { return UiResources.OfstDict; }
+            set { UiResources.OfstDict = value; }
         }
 
         internal static List<string> RetainNames
         {
-            get { return UiResources.LoadedKeys; }
+            get { return UiResources.RetainNames; }
         }
 
         /// <summary>

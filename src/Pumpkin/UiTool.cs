@@ -9,7 +9,7 @@ namespace Pumpkin
 {
     public static partial class UiTool
     {
-        public static string[] AtkLvStrs { get { return Bootstrap.UiResources.StarLabels; } }
+        public static string[] AtkLvStrs { get { return Bootstrap.UiResources.AtkLvStrs; } }
 
         // Plain glyphs for the separators and marks; Dot is the separator Lang puts between parts.
         public static string Colon { get { return ": "; } }
@@ -42,9 +42,9 @@ namespace Pumpkin
             return a + str + b;
         }
 
-        public static FSharpFunc<string, string> bracket { get { return Bootstrap.UiResources.ParenWrapper; } }
+        public static FSharpFunc<string, string> bracket { get { return Bootstrap.UiResources.bracket; } }
 
-        public static FSharpFunc<string, string> bracketSmall { get { return Bootstrap.UiResources.FullWidthWrapper; } }
+        public static FSharpFunc<string, string> bracketSmall { get { return Bootstrap.UiResources.bracketSmall; } }
 
         public static string joinBy(string sep, string[] strs){
             // Empty strings are dropped before joining, so the separator never doubles: "," with
@@ -52,7 +52,7 @@ namespace Pumpkin
             return String.Join(sep, Utils.filter<string>().Invoke(new NotEqualsFilter("")).Invoke(strs));
         }
 
-        public static FSharpFunc<string[], string> joinByDot { get { return Bootstrap.UiResources.JoinDot; } }
+        public static FSharpFunc<string[], string> joinByDot { get { return Bootstrap.UiResources.joinByDot; } }
 
         public static string lvStr(int x) { return "LV." + x; }
 
@@ -69,8 +69,8 @@ namespace Pumpkin
         }
         public static float Scale
         {
-            get { return Bootstrap.UiResources.LineSpacing; }
-            set { Bootstrap.UiResources.LineSpacing = value; }
+            get { return Bootstrap.UiResources.Scale; }
+            set { Bootstrap.UiResources.Scale = value; }
         }
 
         public static string timeStr(int x) { 
@@ -112,7 +112,7 @@ namespace Pumpkin
             return str;
         }
 
-        public static List<string> AtkInfoTextTempStrs { get { return Bootstrap.UiResources.Words; } }
+        public static List<string> AtkInfoTextTempStrs { get { return Bootstrap.UiResources.AtkInfoTextTempStrs; } }
 
         public static string[] atkInfoStrs(string chrName, Tuple<string, FSharpOption<string>> atkName, int lv)
         {
@@ -385,7 +385,7 @@ namespace Pumpkin
             return describeStr_ + Utils.NewLine + expStr;
         }
 
-        public static IDictionary<string, IDictionary<string, string[]>> PluralDict { get { return Bootstrap.UiResources.LocalizedNouns; } }
+        public static IDictionary<string, IDictionary<string, string[]>> PluralDict { get { return Bootstrap.UiResources.PluralDict; } }
 
         public static string describeStr(string str){
             var originalStr = blueStr(Lang.textNoUpper("D_" + str));
@@ -502,7 +502,7 @@ namespace Pumpkin
             return infoStr1;
         }
 
-        internal static IDictionary<char, int> StrSortValueDict { get { return Bootstrap.UiResources.CharIndex; } }
+        internal static IDictionary<char, int> StrSortValueDict { get { return Bootstrap.UiResources.StrSortValueDict; } }
 
         public static int strSortValue(string str)
         {
@@ -608,7 +608,7 @@ namespace Pumpkin
         }
 
         internal static FSharpRef<UnityEngine.CharacterInfo> CharacterInfo { get { return Bootstrap.UiResources.CharInfoRef; } }
-        internal static int TextLength { get { return Bootstrap.UiResources.Counter; } set { Bootstrap.UiResources.Counter = value; } }
+        internal static int TextLength { get { return Bootstrap.UiResources.TextLength; } set { Bootstrap.UiResources.TextLength = value; } }
         public static float textLength(Text text)
         {
             // The counter is shared and accumulates across calls, so it is reset before each

@@ -12,41 +12,41 @@ namespace Pumpkin
         {
             // These properties read and write shared storage on Bootstrap.UiResources, so
             // assigning one replaces the dictionary for every caller.
-            get { return global::Bootstrap.UiResources.ButtonLayouts; }
+            get { return global::Bootstrap.UiResources.InputStrDict; }
 
-            set { global::Bootstrap.UiResources.ButtonLayouts = value; }
+            set { global::Bootstrap.UiResources.InputStrDict = value; }
         }
 
         [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
         public static IDictionary<string, UnityEngine.UI.Image> InputIconDict
         {
-            get { return global::Bootstrap.UiResources.Icons; }
+            get { return global::Bootstrap.UiResources.InputIconDict; }
 
-            set { global::Bootstrap.UiResources.Icons = value; }
+            set { global::Bootstrap.UiResources.InputIconDict = value; }
         }
 
         [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
         public static IDictionary<string, UnityEngine.UI.Image> InputIconDict1
         {
-            get { return global::Bootstrap.UiResources.Frames; }
+            get { return global::Bootstrap.UiResources.InputIconDict1; }
 
-            set { global::Bootstrap.UiResources.Frames = value; }
+            set { global::Bootstrap.UiResources.InputIconDict1 = value; }
         }
 
         [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
         public static IDictionary<string, UnityEngine.UI.Image> InputIconDict2
         {
-            get { return global::Bootstrap.UiResources.Backgrounds; }
+            get { return global::Bootstrap.UiResources.InputIconDict2; }
 
-            set { global::Bootstrap.UiResources.Backgrounds = value; }
+            set { global::Bootstrap.UiResources.InputIconDict2 = value; }
         }
 
         [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
         public static IDictionary<string, UnityEngine.UI.Image> InputIconDict3
         {
-            get { return global::Bootstrap.UiResources.Borders; }
+            get { return global::Bootstrap.UiResources.InputIconDict3; }
 
-            set { global::Bootstrap.UiResources.Borders = value; }
+            set { global::Bootstrap.UiResources.InputIconDict3 = value; }
         }
 
         [global::Microsoft.FSharp.Core.CompilationArgumentCountsAttribute(new int[] { 1, 5 })]
@@ -118,7 +118,7 @@ namespace Pumpkin
         [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
         public static global::Microsoft.FSharp.Core.FSharpFunc<Tuple<int, bool, bool, GameInput.InputType, UnityEngine.UI.Text>, bool> setInputStr
         {
-            get { return global::Bootstrap.UiResources.InputMatcher; }
+            get { return global::Bootstrap.UiResources.setInputStr; }
         }
 
         /// <summary>
