@@ -16,13 +16,13 @@ namespace Bootstrap
   {
     // GameState's constructor reads these tables back through WorthMod while it runs, so they
     // forward to GameState rather than hold a copy.
-    internal static IDictionary<BaseRsc, int> eog { get { return GameState.BaseRscWorths; } }
-    internal static Tuple<BaseRsc, int>[] eoh { get { return GameState.MaterialWorths; } }
-    internal static IDictionary<BaseRsc, int> eoi { get { return GameState.AllWorths; } }
-    internal static int[] eoj { get { return GameState.WorthSteps; } }
-    internal static Tuple<RscChoice, float>[] eok { get { return GameState.BoxChoiceWeights; } }
-    internal static Tuple<RscChoice, float, int>[] eol { get { return GameState.DropChoices; } }
-    internal static Utils.ChcsObj<RscChoice> eom { get { return GameState.BoxChooser; } }
+    internal static IDictionary<BaseRsc, int> BoxWorthDict { get { return GameState.BaseRscWorths; } }
+    internal static Tuple<BaseRsc, int>[] OtherWorths { get { return GameState.MaterialWorths; } }
+    internal static IDictionary<BaseRsc, int> RscWorthDict { get { return GameState.AllWorths; } }
+    internal static int[] EquipWorths { get { return GameState.WorthSteps; } }
+    internal static Tuple<RscChoice, float>[] BoxChcs { get { return GameState.BoxChoiceWeights; } }
+    internal static Tuple<RscChoice, float, int>[] AllChcsWithWorth { get { return GameState.DropChoices; } }
+    internal static Utils.ChcsObj<RscChoice> BoxChcsObj { get { return GameState.BoxChooser; } }
 
     internal static int ver = GameState.StartHp;
     internal static int fileIdx = GameState.Gold;
@@ -91,12 +91,12 @@ namespace Bootstrap
     internal static int boneInjLvUpCnt = GameState.VolumeSetting;
     internal static readonly Dictionary<Element, int> isFstEleDict = GameState.ElementCounts;
 
-    internal static FSharpFunc<bool, Unit> erm = GameState.MapRefresh;
-    internal static IDictionary<string, ImpProp> ern = GameState.Panels;
-    internal static AssetBundle ero = GameState.UiBundle;
-    internal static readonly Dictionary<string, GameObject> erp = GameState.Prefabs;
-    internal static readonly List<Tuple<string, FSharpOption<string>>> erq = GameState.Messages;
-    internal static GameObject[][] err = GameState.ObjectGrid;
+    internal static FSharpFunc<bool, Unit> enterRoom = GameState.MapRefresh;
+    internal static IDictionary<string, ImpProp> ImpPropDict = GameState.Panels;
+    internal static AssetBundle CurrentBundle = GameState.UiBundle;
+    internal static readonly Dictionary<string, GameObject> GoDict = GameState.Prefabs;
+    internal static readonly List<Tuple<string, FSharpOption<string>>> MapGos = GameState.Messages;
+    internal static GameObject[][] KeyHoleObjs = GameState.ObjectGrid;
 
     /// <summary>
     /// Being explicit, this runs before any member is first used, the forwarding tables included,

@@ -14,37 +14,37 @@ namespace Pumpkin
     {
         public static FSharpFunc<bool, Unit> enterRoom
         {
-            get { return Bootstrap.WorthTables.erm; }
-            set { Bootstrap.WorthTables.erm = value; }
+            get { return Bootstrap.WorthTables.enterRoom; }
+            set { Bootstrap.WorthTables.enterRoom = value; }
         }
 
         // ゲームオブジェクト名→(ゲームオブジェクト, クリア再抽選関数, 演出関数)
         public static IDictionary<string, ImpProp> ImpPropDict
         {
-            get { return Bootstrap.WorthTables.ern; }
-            set { Bootstrap.WorthTables.ern = value; }
+            get { return Bootstrap.WorthTables.ImpPropDict; }
+            set { Bootstrap.WorthTables.ImpPropDict = value; }
         }
 
         public static AssetBundle CurrentBundle
         {
-            get { return Bootstrap.WorthTables.ero; }
-            set { Bootstrap.WorthTables.ero = value; }
+            get { return Bootstrap.WorthTables.CurrentBundle; }
+            set { Bootstrap.WorthTables.CurrentBundle = value; }
         }
 
         public static Dictionary<string, GameObject> GoDict
         {
-            get { return Bootstrap.WorthTables.erp; }
+            get { return Bootstrap.WorthTables.GoDict; }
         }
 
         public static List<Tuple<string, FSharpOption<string>>> MapGos
         {
-            get { return Bootstrap.WorthTables.erq; }
+            get { return Bootstrap.WorthTables.MapGos; }
         }
 
         public static GameObject[][] KeyHoleObjs
         {
-            get { return Bootstrap.WorthTables.err; }
-            set { Bootstrap.WorthTables.err = value; }
+            get { return Bootstrap.WorthTables.KeyHoleObjs; }
+            set { Bootstrap.WorthTables.KeyHoleObjs = value; }
         }
 
         public static void init()

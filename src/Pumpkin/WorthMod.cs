@@ -14,7 +14,7 @@ namespace Pumpkin
         {
             get
             {
-                return Bootstrap.WorthTables.eog;
+                return Bootstrap.WorthTables.BoxWorthDict;
             }
         }
 
@@ -23,7 +23,7 @@ namespace Pumpkin
         {
             get
             {
-                return Bootstrap.WorthTables.eoh;
+                return Bootstrap.WorthTables.OtherWorths;
             }
         }
 
@@ -32,7 +32,7 @@ namespace Pumpkin
         {
             get
             {
-                return Bootstrap.WorthTables.eoi;
+                return Bootstrap.WorthTables.RscWorthDict;
             }
         }
 
@@ -41,7 +41,7 @@ namespace Pumpkin
         {
             get
             {
-                return Bootstrap.WorthTables.eoj;
+                return Bootstrap.WorthTables.EquipWorths;
             }
         }
 
@@ -72,7 +72,7 @@ namespace Pumpkin
         {
             get
             {
-                return Bootstrap.WorthTables.eok;
+                return Bootstrap.WorthTables.BoxChcs;
             }
         }
 
@@ -81,7 +81,7 @@ namespace Pumpkin
         {
             get
             {
-                return Bootstrap.WorthTables.eol;
+                return Bootstrap.WorthTables.AllChcsWithWorth;
             }
         }
 
@@ -90,7 +90,7 @@ namespace Pumpkin
         {
             get
             {
-                return Bootstrap.WorthTables.eom;
+                return Bootstrap.WorthTables.BoxChcsObj;
             }
         }
 
