@@ -51,7 +51,7 @@ namespace Bootstrap
         /// </summary>
         static BalanceTables()
         {
-            // Five layouts, one per entry of Multipliers. Each has a pair of (int, probability
+            // Five layouts, one per entry of CoffinChrVals. Each has a pair of (int, probability
             // array), a middle int, and a second pair whose array grows from one value to two
             // after the first entry.
             global::System.Tuple<global::System.Tuple<int, float[]>, int, global::System.Tuple<int, float[]>>[] objApTuples =
@@ -65,7 +65,7 @@ namespace Bootstrap
                 };
             Bootstrap.BalanceTables.ChrEquipLvs = objApTuples;
             // Strength multiplier per floor. It rises from 1 to 2.5 and has the same length as
-            // Layouts, so both tables must be extended together.
+            // ChrEquipLvs, so both tables must be extended together.
             float[] fpEnemyWallSnails = new float[5] { 1f, 1.5f, 1.8f, 2.1f, 2.5f };
             Bootstrap.BalanceTables.CoffinChrVals = fpEnemyWallSnails;
             global::System.Tuple<float, float> rewardApTuple = new global::System.Tuple<float, float>(0.4f, 1f);
@@ -114,7 +114,7 @@ namespace Bootstrap
                 global::Pumpkin.GameEvent.SpaceBall
             };
             Bootstrap.BalanceTables.TowerEvts = evtPack;
-            // The same pool as AllEvents with BackPortal and SpaceBall taken out. Keep it a subset
+            // The same pool as TowerEvts with BackPortal and SpaceBall taken out. Keep it a subset
             // when adding events.
             global::Pumpkin.GameEvent[] evt2Pack = new global::Pumpkin.GameEvent[6]
             {

@@ -190,7 +190,7 @@ namespace Bootstrap {
       ElementRatioOnParryDict = ExtraTopLevelOperators.CreateDictionary(Utils.enumVals<Element>().Select(x => Tuple.Create(x, 0.5f)));
 
       // Scenes and characters. Each scene's four characters are those its room shows in the
-      // trailer (AssetStore.EntryTableStore); the first two belong to it from the first
+      // trailer (AssetStore.DataDict); the first two belong to it from the first
       // difficulty, the other two from difficulty 3. The hidden ones are those whose music comes
       // with the "other" bundle, which Music loads for hidden characters and gold men.
       Scenes = new string[] { "hall", "prison", "library", "graveyard", "court", "hall2" };

@@ -85,7 +85,7 @@ namespace Bootstrap
         internal static readonly FSharpFunc<Unit, Unit>[] GoatFuncs = new FSharpFunc<Unit, Unit>[] { new Pumpkin.BtlFlow.WeightedStepA(), new Pumpkin.BtlFlow.WeightedStepB(), new Pumpkin.BtlFlow.WeightedStepC(), new Pumpkin.BtlFlow.WeightedStepD(), new Pumpkin.BtlFlow.WeightedStepE() };
 
         /// <summary>
-        /// Each weight pairs with the handler at the same index in WeightedStepHandlers, so both
+        /// Each weight pairs with the handler at the same index in GoatFuncs, so both
         /// arrays must keep the same length (five) and the same order; adding, removing or
         /// reordering a handler means editing its weight here too.
         /// </summary>
@@ -103,7 +103,7 @@ namespace Bootstrap
         internal static readonly FSharpFunc<Unit, Unit>[] DemonFuncs = new FSharpFunc<Unit, Unit>[] { new Pumpkin.BtlFlow.SpawnStepA(), new Pumpkin.BtlFlow.SpawnStepB(), new Pumpkin.BtlFlow.SpawnStepC() };
 
         /// <summary>
-        /// Parallel to SpawnStepHandlers by index; both hold three entries and must change
+        /// Parallel to DemonFuncs by index; both hold three entries and must change
         /// together.
         /// </summary>
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -113,7 +113,7 @@ namespace Bootstrap
         internal static readonly FSharpFunc<Unit, Unit>[] GoldFuncs = new FSharpFunc<Unit, Unit>[] { new Pumpkin.BtlFlow.RewardStepA(), new Pumpkin.BtlFlow.RewardStepB(), new Pumpkin.BtlFlow.RewardStepC() };
 
         /// <summary>
-        /// Parallel to RewardStepHandlers by index; both hold three entries and must change
+        /// Parallel to GoldFuncs by index; both hold three entries and must change
         /// together.
         /// </summary>
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]

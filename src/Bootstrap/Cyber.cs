@@ -96,7 +96,7 @@ namespace Bootstrap
             Microsoft.FSharp.Core.Unit unitVar = Utils.fSharpUnit;
             string line = global::System.Environment.NewLine;
             SharedData.NewLine = line;
-            // Parsing is split into a try-parse stage and a conversion stage. ParseIntOption
+            // Parsing is split into a try-parse stage and a conversion stage. tryInt
             // chains the two, so a string that fails to parse gives None rather than throwing.
             FSharpFunc<string, Tuple<bool, int>> intTryParse = new Utils.IntTryParse();
             FSharpFunc<Tuple<bool, int>, FSharpOption<int>> intToOption = new Utils.TryResultToOption<int>();
@@ -106,7 +106,7 @@ namespace Bootstrap
             FSharpFunc<Tuple<bool, float>, FSharpOption<float>> floatToOption = new Utils.TryResultToOption<float>();
             SharedData.trySingle = new Utils.ComposedFunc<string, Tuple<bool, float>, FSharpOption<float>>(floatTryParse, floatToOption);
             // The segment interpolator receives a pair of points from each end together with a
-            // float parameter. InterpolateSegment takes the segment array first and the parameter
+            // float parameter. vecTuple01 takes the segment array first and the parameter
             // second.
             FSharpFunc<Tuple<Tuple<Vector3, Vector3>, Tuple<Vector3, Vector3>, float>, Tuple<Vector3, Vector3>> segmentLerp = new Utils.SegmentLerp();
             SharedData.vecTuple01 = new Utils.ArrGet01Sampler<Tuple<Vector3, Vector3>>(segmentLerp);
@@ -130,7 +130,7 @@ namespace Bootstrap
             SharedData.zeroY = new Utils.ChgYFunc(0f);
             SharedData.zeroX = new Utils.ChgXFunc(0f);
             SharedData.zeroZ = new Utils.ChgZFunc(0f);
-            // FloatFlip multiplies by -1f.
+            // NegateFloat multiplies by -1f.
             SharedData.NegateFloat = new Utils.FloatTimes(-1f);
             // The three direction sets are built once and shared. Callers should treat the arrays
             // as read-only, because a write through any reference changes them for every user.
@@ -153,7 +153,7 @@ namespace Bootstrap
             // The five thresholds are read by index, so their order matters. The first two are
             // equal at 0.04, and the values increase from 0.04 to 1.3.
             SharedData.Params2 = new float[] { 0.04f, 0.04f, 0.2f, 0.3f, 1.3f };
-            // EmptyTask is the only SharedData field that is not readonly, so it can be replaced
+            // ScaTask is the only SharedData field that is not readonly, so it can be replaced
             // after startup.
             SharedData.ScaTask = Utils.empTask();
         }

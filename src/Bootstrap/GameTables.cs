@@ -15,7 +15,7 @@ namespace Bootstrap
         /// </summary>
         internal static readonly Tuple<GameEvent, float>[] BaseEvtChcs;
         /// <summary>
-        /// This is a subset of AllSpawnWeights without IronMaiden, SandClock and ConnectAltar, so
+        /// This is a subset of BaseEvtChcs without IronMaiden, SandClock and ConnectAltar, so
         /// its five entries each have a 1-in-5 share.
         /// </summary>
         internal static readonly Tuple<GameEvent, float>[] BaseBossEvtChcs;
@@ -89,7 +89,7 @@ namespace Bootstrap
             // makes it throw, which fails this static constructor.
             var value4 = ExtraTopLevelOperators.CreateDictionary<string, float>(args);
             GameTables.SpecAtksChcDict = value4;
-            // NameFilter is built by partial application: filter is given its predicate here and
+            // chrsFilterNoAuto is built by partial application: filter is given its predicate here and
             // takes the name array on each later call.
             var func = Pumpkin.Utils.filter<string>();
             string mto = "mummy";

@@ -173,7 +173,7 @@ namespace Bootstrap
     /// </summary>
     static HeroAnimationTables()
     {
-      // StepTimes, like PickaxeTimes, holds a -1 among positive durations. Code reading these
+      // AniSpds, like Params2, holds a -1 among positive durations. Code reading these
       // tables must allow for a negative entry rather than assume every value is a length of time.
       float[] stepTimes = new float[] {1.2f, 1.4f, 1.5f, -1f, 0.9f, 0.5f, 1.7f, 0.8f};
       AniSpds = stepTimes;
@@ -263,8 +263,8 @@ namespace Bootstrap
       float[] chopFactors = new float[] {1f, 0.8f, 0.6f, 0.4f, 0.2f};
       EnergyMaxArr = chopFactors;
       BlinkUiEft = new global::Pumpkin.HeroMod.NoOpCallbackJ();
-      // Likewise None for Rotate90Action. This keeps OnFlagSet in the same starting state as
-      // OnFlagChanged.
+      // Likewise None for Rotate90Action. This keeps rot90 in the same starting state as
+      // Rotate180.
       global::Microsoft.FSharp.Core.FSharpOption<global::UnityEngine.Vector3> noSetPosition = null;
       global::Pumpkin.HeroMod.Rotate90Action flagSet = new global::Pumpkin.HeroMod.Rotate90Action(noSetPosition);
       rot90 = flagSet;
@@ -289,7 +289,7 @@ namespace Bootstrap
         new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>(10.3f, new global::Pumpkin.HeroMod.ShowNotDemonAbsorbThenBlack()),
         new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>(14.5f, new global::Pumpkin.HeroMod.NoOpUnitAction3())};
       WinDemonWithoutDaggerInfos = pickaxeEvents;
-      // Same shape as PickaxeEvents, with times rising from 2 to 18. Some hook class names are
+      // Same shape as WinDemonWithoutDaggerInfos, with times rising from 2 to 18. Some hook class names are
       // skipped in the sequence, so the order of the names says nothing about the order of the
       // events. Only the float decides it.
       global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>[] chopEvents = new global::System.Tuple<float, global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>[] {
@@ -334,7 +334,7 @@ namespace Bootstrap
       MineTimes = absorbTimes2;
       float[] raiseTimes = new float[] {0.5f, 1f, 1f, 0.5f};
       MineParams = raiseTimes;
-      // The entries of RaiseActions are created once and shared by every caller. Only the array
+      // The entries of MineFuncs are created once and shared by every caller. Only the array
       // reference is readonly. Its slots, like those of every readonly array in this class, can
       // still be overwritten at run time, and that would affect all users.
       global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>[] raiseActions = new global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>[] {new global::Pumpkin.HeroEvtAniMod.PickaxeStartAction(), new global::Pumpkin.HeroEvtAniMod.PickaxeLoopAction(), new global::Pumpkin.HeroEvtAniMod.MineSfxOne(), new global::Pumpkin.HeroEvtAniMod.MineFxOne(), new global::Pumpkin.HeroEvtAniMod.MineSfxTwo(), new global::Pumpkin.HeroEvtAniMod.MineFxTwo(), new global::Pumpkin.HeroEvtAniMod.MineSfxThree(), new global::Pumpkin.HeroEvtAniMod.MineFxThree(), new global::Pumpkin.HeroEvtAniMod.PickaxeEndAction(), new global::Pumpkin.HeroEvtAniMod.IdlePickaxeHideAction()};
@@ -343,23 +343,23 @@ namespace Bootstrap
       FieldCoffinTimes = showTimes;
       float[] showLoopTimes = new float[] {0.5f, 1f};
       FieldCoffinParams = showLoopTimes;
-      // ShowActions has one entry per entry of ShowTimes (seven each), matched by index. Adding a
+      // FieldCoffinFuncs has one entry per entry of FieldCoffinTimes (seven each), matched by index. Adding a
       // time without an action, or the reverse, breaks that pairing.
       global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>[] showActions = new global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>[] {new global::Pumpkin.HeroEvtAniMod.ChopLogStartAction(), new global::Pumpkin.HeroEvtAniMod.ChopLogLoopAction(), new global::Pumpkin.HeroEvtAniMod.CoffinSfxOne(), new global::Pumpkin.HeroEvtAniMod.CoffinSfxTwo(), new global::Pumpkin.HeroEvtAniMod.CoffinSfxThree(), new global::Pumpkin.HeroEvtAniMod.ChopLogEndAction(), new global::Pumpkin.HeroEvtAniMod.ChopLogIdleHideAction()};
       FieldCoffinFuncs = showActions;
       // HeroEvtAniMod.EndRaiseHandSmallTime is read while this class initialises, so
       // HeroEvtAniMod's static state is set up first. The same constant is the third entry of
-      // HideTimes, EndTimes, StartTimes, BodyTimes, SoulTimes, SmallStartTimes, SmallEndTimes and
-      // FinalTimes. Changing it shifts all of those tables together.
+      // SandClockTimes, MagicBallTimes, ConnectAltarTimes, FountainTimes, BoilerTimes, VaseTimes, SpaceBallTimes and
+      // RunHeroSoulEvtTimes. Changing it shifts all of those tables together.
       float[] hideTimes = new float[] {0f, 0.1f, global::Pumpkin.HeroEvtAniMod.EndRaiseHandSmallTime, 1.5f};
       SandClockTimes = hideTimes;
-      // HideTimes and HideActions are parallel arrays of four, matched by index. The same
-      // one-to-one rule holds for EndTimes/EndActions, LoopTimes/LoopActions,
-      // BodyTimes/BodyActions, SoulTimes/SoulActions, SmallRaiseTimes/SmallRaiseActions and
-      // SmallEndTimes/SmallEndActions.
+      // SandClockTimes and SandClockFuncs are parallel arrays of four, matched by index. The same
+      // one-to-one rule holds for MagicBallTimes/MagicBallFuncs, CrystalPileTimes/CrystalPileFuncs,
+      // FountainTimes/FountainAltarFuncs, BoilerTimes/BoilerFuncs, BackPortalTimes/BackPortalFuncs and
+      // SpaceBallTimes/SpaceBallFuncs.
       global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>[] hideActions = new global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>[] {new global::Pumpkin.HeroEvtAniMod.RaiseHandSmallAction1(), new global::Pumpkin.HeroEvtAniMod.SandClockStepAction(), new global::Pumpkin.HeroEvtAniMod.IdleAction1(), new global::Pumpkin.HeroEvtAniMod.DiscardUnitAction1()};
       SandClockFuncs = hideActions;
-      // A single-element array holding a negative offset. SoulOffsets has the same shape.
+      // A single-element array holding a negative offset. BackPortalParams has the same shape.
       float[] offsetValues = new float[] {-1.515f};
       IronMaidenParams = offsetValues;
       // Ascending times from 0 to 11. The gap between 3.5 and 9 is much longer than the others.
@@ -391,8 +391,8 @@ namespace Bootstrap
       BackPortalFuncs = smallRaiseActions;
       float[] smallStartTimes = new float[] {0f, 0.1f, global::Pumpkin.HeroEvtAniMod.EndRaiseHandSmallTime, 1.5f};
       VaseTimes = smallStartTimes;
-      // SmallEndTimes ends at 1.35 instead of the 1.5 that ends the other four-entry tables. That
-      // matches the 1.35 entry in SmallRaiseTimes.
+      // SpaceBallTimes ends at 1.35 instead of the 1.5 that ends the other four-entry tables. That
+      // matches the 1.35 entry in BackPortalTimes.
       float[] smallEndTimes = new float[] {0f, 0.1f, global::Pumpkin.HeroEvtAniMod.EndRaiseHandSmallTime, 1.35f};
       SpaceBallTimes = smallEndTimes;
       global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>[] smallEndActions = new global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>[] {new global::Pumpkin.HeroEvtAniMod.RaiseHandSmallAction8(), new global::Pumpkin.HeroEvtAniMod.SpaceBallStepAction(), new global::Pumpkin.HeroEvtAniMod.IdleAction9(), new global::Pumpkin.HeroEvtAniMod.DiscardUnitAction9()};

@@ -128,7 +128,7 @@ namespace Bootstrap
       var t16 = new Tuple<string, IDictionary<string, string>>("xInput", xboxIcons);
       // An unrecognised device falls back to the Xbox labels, so a device name that was never
       // classified still gets button text. The key is spelled "unknow" and must match whatever
-      // ReadDeviceName returns exactly.
+      // joystickName returns exactly.
       var t17 = new Tuple<string, IDictionary<string, string>>("unknow", xboxIcons);
       var t18 = new Tuple<string, IDictionary<string, string>>("ps4", psIcons);
       var t19 = new Tuple<string, IDictionary<string, string>>("ps5", psIcons);
@@ -233,12 +233,12 @@ namespace Bootstrap
       // main and keypad keys, but the codes may not.
       var keyLabelDict = LegalKeyInfosDict = ExtraTopLevelOperators.CreateDictionary(array2);
       KeyStrDict = LegalKeyInfosDict = keyLabelDict;
-      // KeyInfoCount is read from Pumpkin.GameInput.LegalKeyInfos, not from the local array built
+      // KeyLength is read from Pumpkin.GameInput.LegalKeyInfos, not from the local array built
       // above, so the two stay equal only while that field holds the same list. Adding a key here
       // without the same change there leaves the count stale.
       KeyLength = InputCount = Pumpkin.GameInput.LegalKeyInfos.Length;
       Idx = 0;
-      // The mouse cooldown starts at 0.5 seconds, and CurrentCooldown starts at zero, so input is
+      // The mouse cooldown starts at 0.5 seconds, and PressValue starts at zero, so input is
       // accepted at once.
       PressCd = MouseCold = new Pumpkin.ColdTime(0.5f);
       PressValue = 0;

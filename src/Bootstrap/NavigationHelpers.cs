@@ -414,7 +414,7 @@ namespace Bootstrap
         internal static int Cursor;
 
         /// <summary>
-        /// The two gates are built once with fixed flags: EnabledGate gets true and DisabledGate
+        /// The two gates are built once with fixed flags: ltrtMute gets true and DisabledGate
         /// gets false.
         /// </summary>
         static NavigationHelpers()

@@ -36,7 +36,7 @@ namespace Bootstrap
             {
                 Directory.CreateDirectory(Pumpkin.GameIO.DocPath + Pumpkin.GameIO.GameName);
             }
-            // Trailing slash lets callers append file names straight onto SaveDirectory.
+            // Trailing slash lets callers append file names straight onto SaveRoot.
             var docPath = Pumpkin.GameIO.DocPath + Pumpkin.GameIO.GameName + @"/";
             SaveRoot = docPath;
         }

@@ -130,7 +130,7 @@ namespace Bootstrap
             FSharpFunc<Unit, string> fSharpFunc = new Pumpkin.OssuaryScene.NameFunction();
             FSharpFunc<string, string> fSharpFunc2 = new Pumpkin.OssuaryScene.StringTransform();
             SceneSettings.NameProvider = new Pumpkin.OssuaryScene.ComposedNameFunction(fSharpFunc, fSharpFunc2);
-            // Starts false; code that reads the objects above should check IsReady first.
+            // Starts false; a restart from tower mode sets it.
             SceneSettings.TowerBack = false;
             SceneSettings.Params = new float[]
             {

@@ -69,7 +69,7 @@ namespace Bootstrap
             Gos = new List<GameObject>();
             ParentTransform = null;
             preAuth = 0;
-            // ShowDelay and BlinkDelay are created once and never replaced. Callers rely on
+            // CooldownTimer and Cd are created once and never replaced. Callers rely on
             // resetting these instances rather than assigning new ones.
             CooldownTimer = new Pumpkin.ColdTime(300f);
             Pumpkin.Element[] values = Pumpkin.Utils.enumVals<Pumpkin.Element>();
@@ -136,7 +136,7 @@ namespace Bootstrap
             // depends on that order staying stable.
             TutKeys = Utils.toArray<Tuple<FightTutTyp, int>>().Invoke(TutInFightPannel.TutDict.Keys);
             // Per-lesson index arrays are also derived from TutDict, one entry per key, in step
-            // with TutStepCounts.
+            // with TotalDict.
             CntDict = ExtraTopLevelOperators.CreateDictionary<Tuple<FightTutTyp, int>, int[]>(Utils.toArray<Tuple<Tuple<FightTutTyp, int>, int[]>>().Invoke(SeqModule.Map<KeyValuePair<Tuple<FightTutTyp, int>, Tuple<string, Tuple<GameInput.InputType, FSharpOption<GameInput.InputType>>, FSharpRef<int>, int>[]>, Tuple<Tuple<FightTutTyp, int>, int[]>>(new TutInFightPannel.TutorialEntryToIndicesMapper(), TutInFightPannel.TutDict)));
 
             Anis = new List<AniTyp>();

@@ -129,7 +129,7 @@ namespace Bootstrap {
 
 
         /// <summary>
-        /// Each label string is also used as a key in OptionDefaults. Renaming a label here without
+        /// Each label string is also used as a key in DefaultDict. Renaming a label here without
         /// renaming it there loses its default. The array holds 11 rows.
         /// </summary>
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -201,7 +201,7 @@ namespace Bootstrap {
         internal static readonly IDictionary<string, FSharpFunc<int, int>> FuncDict
             = ExtraTopLevelOperators.CreateDictionary(Pumpkin.OptionPannel.Funcs);
         /// <summary>
-        /// Names are projected from the same Funcs array as OptionHandlers, so both keep one name
+        /// Names are projected from the same Funcs array as FuncDict, so both keep one name
         /// per handler.
         /// </summary>
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -470,7 +470,7 @@ namespace Bootstrap {
             = new Pumpkin.BonFirePannel.NoOpUpdate();
 
         /// <summary>
-        /// Constructed with 0.02, against 0.18 for BonFireSlowTimer, a ratio of 9 to 1. This field
+        /// Constructed with 0.02, against 0.18 for SfxColdTime, a ratio of 9 to 1. This field
         /// is reassignable; the slow one is readonly.
         /// </summary>
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -591,7 +591,7 @@ namespace Bootstrap {
             = new Pumpkin.ChrPannel.NoOpDetailHandler();
 
         /// <summary>
-        /// Seven labels. ChrMaterialLabels repeats the last two and ChrAttackLabels repeats the
+        /// Seven labels. LeftMenu1 repeats the last two and LeftMenu2 repeats the
         /// middle three, as separate arrays.
         /// </summary>
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -605,14 +605,14 @@ namespace Bootstrap {
         internal static readonly string[] LeftMenu2
             = new[] { "装备", "攻击动作", "放入的素材" };
         /// <summary>
-        /// Built by addHead from the three attack labels, so it differs from ChrAttackLabels only
+        /// Built by addHead from the three attack labels, so it differs from LeftMenu2 only
         /// at the front.
         /// </summary>
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly string[] LeftMenu3
             = Pumpkin.Utils.addHead("敌人", new[] { "装备", "攻击动作", "放入的素材" });
         /// <summary>
-        /// The same labels as ChrStatLabels with one extra entry at index 3. Positions after it
+        /// The same labels as LeftMenu0 with one extra entry at index 3. Positions after it
         /// shift by one, so an index valid in one array points elsewhere in the other.
         /// </summary>
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -646,7 +646,7 @@ namespace Bootstrap {
         internal static bool AlertFlag = false;
 
         /// <summary>
-        /// Five tab labels. MapSubTabs shares the first label.
+        /// Five tab labels. Menu2 shares the first label.
         /// </summary>
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly string[] Menu1
@@ -844,7 +844,7 @@ namespace Bootstrap {
             Pumpkin.OptionPannel.Run = new Pumpkin.OptionPannel.RunPanel();
             Pumpkin.OptionPannel.RefreshHandler = new Pumpkin.OptionPannel.RefreshPanel();
             // The file list index is fixed at 3 vertical positions, independent of
-            // FileNameOptions.
+            // Infos.
             Pumpkin.FilePannel.Idx.setVerf(3);
             // The delete prompt index has exactly 2 horizontal positions.
             Pumpkin.FilePannel.DeleteIdx.setLtrtf(2);

@@ -13,7 +13,7 @@ namespace Pumpkin
     public static partial class AccountPannel
     {
         /// <summary>
-        /// Aliases the module's WeightTable. Times[0] is the wait before the menu, and the whole
+        /// Times[0] is the wait before the menu, and the whole
         /// array drives the body-removal timeline.
         /// </summary>
         public static float[] Times { get { return Bootstrap.ModuleData.Times; } }

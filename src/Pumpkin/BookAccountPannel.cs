@@ -7,9 +7,6 @@ namespace Pumpkin
     [CompilationMapping(SourceConstructFlags.Module)]
     public static class BookAccountPannel
     {
-        /// <summary>
-        /// The value lives in the registry's StoryText slot.
-        /// </summary>
         public static string BookName
         {
             get

@@ -40,7 +40,7 @@ namespace Pumpkin
     }
 
     /// <summary>
-    /// Stored in BattleDefaults.IsReady. The per-tick battle update does nothing while it is false.
+    /// Stored in BattleDefaults.IsAi. The per-tick battle update does nothing while it is false.
     /// </summary>
     [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
     public static bool IsAi
@@ -150,7 +150,7 @@ namespace Pumpkin
     }
 
     /// <summary>
-    /// The combo request flag is stored in BattleDefaults.IsPaused, so anything reading that field
+    /// The combo request flag is stored in BattleDefaults.IsCombo, so anything reading that field
     /// sees this flag.
     /// </summary>
     [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]

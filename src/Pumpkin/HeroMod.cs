@@ -9,8 +9,7 @@ namespace Pumpkin
     public static partial class HeroMod
     {
         /// <summary>
-        /// These properties only forward to fields of HeroAnimationTables under other names. For
-        /// example, Energy is stored in DefaultSpeed.
+        /// These properties only forward to the fields of the same names in HeroAnimationTables.
         /// </summary>
         public static float[] AniSpds
         {

@@ -10,8 +10,6 @@ namespace Pumpkin {
   public static class InputAuthMod {
     [CompilationMapping(SourceConstructFlags.Value)]
     public static int NeedAuth {
-      // The required level is stored in the shared ComboIndex setting, so setting NeedAuth also
-      // overwrites that value.
       get { return Bootstrap.InputConfig.NeedAuth; }
       set { Bootstrap.InputConfig.NeedAuth = value; }
     }
@@ -49,7 +47,6 @@ namespace Pumpkin {
     
     [CompilationMapping(SourceConstructFlags.Value)]
     public static int PreNeedAuth {
-      // The previous level shares storage with the ComboCount setting.
       get { return Bootstrap.InputConfig.PreNeedAuth; }
       set { Bootstrap.InputConfig.PreNeedAuth = value; }
     }

@@ -7,9 +7,8 @@ using Random = UnityEngine.Random;
 namespace Pumpkin
 {
     /// <summary>
-    /// Each setting reads and writes straight through to a field of Bootstrap.BalanceTables2 whose
-    /// name does not match the setting, so keep the pairings exactly as they are. Every level or
-    /// index below is used as an array index, and a value outside its table throws
+    /// Each setting reads and writes straight through to its field of Bootstrap.BalanceTables2.
+    /// Every level or index below is used as an array index, and a value outside its table throws
     /// IndexOutOfRangeException.
     /// </summary>
     public static class OptionValue
@@ -251,9 +250,6 @@ namespace Pumpkin
             }
         }
 
-        /// <summary>
-        /// Fullscreen flag, kept in the IsHardMode field.
-        /// </summary>
         public static bool isFull
         {
             get
