@@ -26,7 +26,7 @@ namespace Bootstrap {
     internal static float ComboTime;
     internal static int Crystal;
     internal static int NeedCrystal;
-    internal static Pumpkin.ColdTime CrystalCooldown;
+    internal static Pumpkin.ColdTime CrystalCd;
     internal static int CounterC;
 
     static BattleDefaults() {
@@ -48,7 +48,7 @@ namespace Bootstrap {
       ComboTime = 0f;
       Crystal = 0;
       NeedCrystal = 0;
-      CrystalCooldown =
+      CrystalCd =
           new Pumpkin.ColdTime(Pumpkin.DistanceLimits.CrystalCd);
       // Registers the record key during static setup, before any battle code reads it.
       Pumpkin.Utils.forRecord("肉体爆炸");
@@ -65,7 +65,7 @@ namespace Pumpkin {
       set { Bootstrap.AiTables.AtkFlag = value; }
     }
     public static float[] Params {
-      get { return Bootstrap.AiTables.Constants; }
+      get { return Bootstrap.AiTables.Params; }
     }
     #endregion
 
@@ -197,13 +197,13 @@ namespace Pumpkin {
     public static List<Tuple<Tuple<String, FSharpOption<String>>, float, float, float, FSharpRef<int>>>
         TempAtks0 {
       get {
-        return Bootstrap.AiTables.AtkBufferA;
+        return Bootstrap.AiTables.TempAtks0;
       }
     }
     public static List<Tuple<Tuple<String, FSharpOption<String>>, float, float, float, FSharpRef<int>>>
         TempAtks1 {
       get {
-        return Bootstrap.AiTables.AtkBufferB;
+        return Bootstrap.AiTables.TempAtks1;
       }
     }
 

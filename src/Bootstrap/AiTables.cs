@@ -10,19 +10,19 @@ namespace Bootstrap
     static class AiTables
     {
         internal static bool AtkFlag;
-        internal static readonly float[] Constants;
+        internal static readonly float[] Params;
         internal static readonly Quaternion Rot180;
         internal static readonly ChrAiSettings DefChrAi;
         internal static readonly ChrAiSettings AtkChrAi;
-        internal static readonly List<Tuple<Tuple<string, FSharpOption<string>>, float, float, float, FSharpRef<int>>> AtkBufferA;
-        internal static readonly List<Tuple<Tuple<string, FSharpOption<string>>, float, float, float, FSharpRef<int>>> AtkBufferB;
+        internal static readonly List<Tuple<Tuple<string, FSharpOption<string>>, float, float, float, FSharpRef<int>>> TempAtks0;
+        internal static readonly List<Tuple<Tuple<string, FSharpOption<string>>, float, float, float, FSharpRef<int>>> TempAtks1;
         internal static int SkillCounter;
         static AiTables()
         {
             AtkFlag = true;
             // Fifteen tuning values, read by index elsewhere; keep their order when adding
             // entries.
-            Constants = new float[15] { 0.2f, 0.8f, 1.2f, 0.45f, -0.1f, 0.5f, 0.7f, 0.45f, 0.1f, 0.3f, 0.25f, 0.01f, 0.1f, 2.1f, 0.1f };
+            Params = new float[15] { 0.2f, 0.8f, 1.2f, 0.45f, -0.1f, 0.5f, 0.7f, 0.45f, 0.1f, 0.3f, 0.25f, 0.01f, 0.1f, 2.1f, 0.1f };
             Rot180 = Quaternion.Euler(0f, 180f, 0f);
             // The two AI profiles differ only in these arguments, so both must keep the same
             // argument order as the ChrAiSettings constructor.
@@ -30,8 +30,8 @@ namespace Bootstrap
             AtkChrAi = new ChrAiSettings(0.5f, 1f, 0.25f, -1f, 0.3f, 15, 5f);
             // Both buffers are static and shared by every caller, so whoever fills one must clear
             // it before reuse.
-            AtkBufferA = new List<Tuple<Tuple<string, FSharpOption<string>>, float, float, float, FSharpRef<int>>>();
-            AtkBufferB = new List<Tuple<Tuple<string, FSharpOption<string>>, float, float, float, FSharpRef<int>>>();
+            TempAtks0 = new List<Tuple<Tuple<string, FSharpOption<string>>, float, float, float, FSharpRef<int>>>();
+            TempAtks1 = new List<Tuple<Tuple<string, FSharpOption<string>>, float, float, float, FSharpRef<int>>>();
         }
         /// <summary>
         /// Keeps every attack whose skill tag differs from the one compared below, including

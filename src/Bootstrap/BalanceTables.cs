@@ -30,7 +30,7 @@ namespace Bootstrap
         internal static readonly global::Pumpkin.GameEvent[] TowerEvtsBoss;
 
         [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int PartialOpenCount;
+        internal static readonly int EnemyCnt;
 
         [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         internal static readonly int EquipmentCnt;
@@ -128,12 +128,12 @@ namespace Bootstrap
             Bootstrap.BalanceTables.TowerEvtsBoss = evt2Pack;
             // Truncating cast: the product is rounded toward zero, so with TotalOpenCnt = 12 this
             // gives (int)4.8 = 4 rooms, and any total of 2 or less gives 0.
-            Bootstrap.BalanceTables.PartialOpenCount = (int)(global::Pumpkin.TowerFunc.TotalOpenCnt * 0.4f);
+            Bootstrap.BalanceTables.EnemyCnt = (int)(global::Pumpkin.TowerFunc.TotalOpenCnt * 0.4f);
             // Whatever is left after event, resource and enemy rooms are taken out of the open
             // total. It is never clamped, so it goes negative if those three counts add up to more
             // than TotalOpenCnt.
             Bootstrap.BalanceTables.EquipmentCnt = global::Pumpkin.TowerFunc.TotalOpenCnt - global::Pumpkin.TowerFunc.EvtCnt - global::Pumpkin.TowerFunc.RscCnt - global::Pumpkin.TowerFunc.EnemyCnt;
-            // Same truncation as PartialOpenCount: 12 * 0.2 = 2.4 gives 2, and any total below 5
+            // Same truncation as EnemyCnt: 12 * 0.2 = 2.4 gives 2, and any total below 5
             // gives 0.
             Bootstrap.BalanceTables.HideCnt = (int)(global::Pumpkin.TowerFunc.TotalOpenCnt * 0.2f);
         }

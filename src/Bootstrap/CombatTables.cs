@@ -9,11 +9,11 @@ namespace Bootstrap {
         internal static readonly Pumpkin.Element[] PrimaryElements = null;
         internal static readonly Pumpkin.Element[] SecondaryElements = null;
         internal static readonly IDictionary<string,Tuple<Pumpkin.Utils.ChcsObj<Pumpkin.Element>,Pumpkin.Utils.ChcsObj<Pumpkin.Element>>> ChrDict = null;
-        internal static readonly Pumpkin.BodyGift[] FilteredBodyGifts = null;
-        internal static readonly Pumpkin.ExtraMat[] ExtraMaterials = null;
+        internal static readonly Pumpkin.BodyGift[] BodyGifts = null;
+        internal static readonly Pumpkin.ExtraMat[] ExtraMats = null;
         internal static readonly IDictionary<Pumpkin.ExtraMat,Pumpkin.BodyGift[]> ExtraMatGiftDict = null;
         internal static readonly Pumpkin.BodyGift[] BodyGiftsNoAuto = null;
-        internal static readonly IDictionary<Pumpkin.Attr,Tuple<float,float>> AttrRanges = null;
+        internal static readonly IDictionary<Pumpkin.Attr,Tuple<float,float>> ChrValueDict = null;
         internal static readonly IDictionary<Pumpkin.Attr,Tuple<float,float>> EquipValueDict = null;
         internal static IDictionary<string, Pumpkin.ChrBase> ChrBaseDict = null;
         internal static IDictionary<string, Pumpkin.ChrAiSettings> ChrAiDict = null;
@@ -110,32 +110,29 @@ namespace Bootstrap {
 	    
 	    // Every BodyGift enum value, kept only where IsFilterableGiftFunc accepts it. Adding an
 	    // enum member puts it here automatically unless IsFilterableGiftFunc rejects it.
-	    FilteredBodyGifts = Pumpkin.Utils.filter<Pumpkin.BodyGift>()
+	    BodyGifts = Pumpkin.Utils.filter<Pumpkin.BodyGift>()
 		.Invoke(new Pumpkin.BodyGiftMod.IsFilterableGiftFunc())
 		.Invoke(Pumpkin.Utils.enumVals<Pumpkin.BodyGift>());
 
 	    // The four base resources, converted by ToExtraMatFunc into ExtraMat values; the order
 	    // of this array is kept in the result.
-	    ExtraMaterials = Pumpkin.Utils.op_BarGreaterGreater(
+	    ExtraMats = Pumpkin.Utils.op_BarGreaterGreater(
 		new[]{
 		    Pumpkin.BaseRsc.BoneDust, Pumpkin.BaseRsc.Herb, Pumpkin.BaseRsc.Heart, Pumpkin.BaseRsc.Crystal
 		},
 		new Pumpkin.BodyGiftMod.ToExtraMatFunc());
 
-	    // Keyed by the ExtraMats list of BodyGiftMod rather than the ExtraMaterials array above,
-	    // so the two lists must agree for lookups by ExtraMaterials entries to find a key.
 	    ExtraMatGiftDict = (IDictionary<Pumpkin.ExtraMat,Pumpkin.BodyGift[]>)CreateDictionary<Pumpkin.ExtraMat,Pumpkin.BodyGift[]>(
 		    Pumpkin.Utils.op_BarGreaterGreater(Pumpkin.BodyGiftMod.ExtraMats, new Pumpkin.BodyGiftMod.GiftsForExtraMatFunc()));
 	    
-	    // BodyGiftMod.BodyGifts filtered by IsNotAutoGiftFunc; this is a separate list from
-	    // FilteredBodyGifts, which starts from all enum values.
+	    // BodyGifts filtered by IsNotAutoGiftFunc.
 	    BodyGiftsNoAuto = Microsoft.FSharp.Collections.ArrayModule.Filter<Pumpkin.BodyGift>(
 		    new Pumpkin.BodyGiftMod.IsNotAutoGiftFunc(), Pumpkin.BodyGiftMod.BodyGifts);
 	    
 	    // Each row is (attribute, lower bound, upper bound); ToRangePairFunc builds the
 	    // dictionary entry from it. Keep lower ≤ upper: for example HpMax spans 120 to 300, a
 	    // width of 180, while RollDis spans only 2.2 to 2.3.
-	    AttrRanges = (IDictionary<Pumpkin.Attr,Tuple<float,float>>)CreateDictionary<Pumpkin.Attr,Tuple<float,float>>(Pumpkin.Utils.op_BarGreaterGreater(new[]{
+	    ChrValueDict = (IDictionary<Pumpkin.Attr,Tuple<float,float>>)CreateDictionary<Pumpkin.Attr,Tuple<float,float>>(Pumpkin.Utils.op_BarGreaterGreater(new[]{
 			    new Tuple<Pumpkin.Attr,float,float>(Pumpkin.Attr.HpDmg, 7.5f, 22.5f),
 			    new Tuple<Pumpkin.Attr,float,float>(Pumpkin.Attr.BalDmg, 7.5f, 22.5f),
 			    new Tuple<Pumpkin.Attr,float,float>(Pumpkin.Attr.BonePressMax, 80f, 120f),
@@ -153,9 +150,7 @@ namespace Bootstrap {
 		    },
 		    new Pumpkin.ChrDataMod.ToRangePairFunc()));
 		
-	    // Built from ChrDataMod.ChrValueDict mapped by MakeRangeDiffFunc and copied into an
-	    // array, so it follows that source rather than the literal rows above; an attribute
-	    // present in both tables may have different bounds in each.
+	    // Built from ChrValueDict above, each row mapped by MakeRangeDiffFunc.
 	    EquipValueDict = (IDictionary<Pumpkin.Attr,Tuple<float,float>>)CreateDictionary<Pumpkin.Attr,Tuple<float,float>>(
 			Pumpkin.Utils.toArray<Tuple<Pumpkin.Attr,Tuple<float,float>>>().Invoke(
 			    Microsoft.FSharp.Collections.SeqModule.Map(new Pumpkin.ChrDataMod.MakeRangeDiffFunc(), Pumpkin.ChrDataMod.ChrValueDict)));
@@ -170,7 +165,7 @@ namespace Bootstrap {
 		"mageKnight0", "rapier", "joker", "mageKnight1", "robber", "graveyardKeeper", "thirdKnight", "hunter",
 		"heavyKnight", "nun", "inquisitor", "paladin1", "knightA0", "scout", "plague", "wandering",
 		"ass1", "assLeader", "mummy", "mummy2", "scout2", "knightA1", "superHammer", "viking", "graveyardKeeper2", "nun2", "goat", "demon", "gold0", "gold1" };
-	    Tuple<Pumpkin.Attr, int>[] middle = System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Select(AttrRanges.Keys, a => Tuple.Create(a, 50)));
+	    Tuple<Pumpkin.Attr, int>[] middle = System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Select(ChrValueDict.Keys, a => Tuple.Create(a, 50)));
 	    ChrBaseDict = CreateDictionary(System.Linq.Enumerable.Select(names, x =>
 		Pumpkin.ChrDataMod.chrBaseKeyValue(x, middle, 80, "", "heavy", "0,0", "", 1.2f, (int)Pumpkin.ChrBase.Armor.Heavy, "sword", "sword")));
 	    ChrAiDict = CreateDictionary(System.Linq.Enumerable.Select(names, x => Tuple.Create(x, Pumpkin.AI.DefChrAi)));

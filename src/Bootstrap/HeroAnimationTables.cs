@@ -8,7 +8,7 @@ namespace Bootstrap
   {
     internal static readonly float[] AniSpds;
 
-    internal static readonly float[] RunTimes;
+    internal static readonly float[] Params;
 
     internal static readonly float[] Params2;
 
@@ -178,7 +178,7 @@ namespace Bootstrap
       float[] stepTimes = new float[] {1.2f, 1.4f, 1.5f, -1f, 0.9f, 0.5f, 1.7f, 0.8f};
       AniSpds = stepTimes;
       float[] runTimes = new float[] {0.9f, 0.8f, 1.4f, 0.8f, 1.2f, 0.18f, 0.8f, 1.9f, 0.5f, 0.65f, 2f, 1f, 0.1f, 1f, 1.5f, 0.5f, 0.8f, 1.5f, 0.6f, 0.25f, 2f};
-      RunTimes = runTimes;
+      Params = runTimes;
       float[] pickaxeTimes = new float[] {3.2f, -1f, 0.05f, 0.7f, 1f, 0.3f, 0.7f, 1.5f, 2.5f, 3f, 0.5f, 1f};
       Params2 = pickaxeTimes;
       float[] chopTimes = new float[] {0.5f, 1f, 1.2f, 1f, 0.2f, 1.4f, 2f};

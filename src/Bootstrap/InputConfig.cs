@@ -51,13 +51,13 @@ namespace Bootstrap
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     internal static float PressValue = 0;
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static Tuple<Pumpkin.GameInput.InputType, string, UnityEngine.KeyCode>[] InputBindings;
+    internal static Tuple<Pumpkin.GameInput.InputType, string, UnityEngine.KeyCode>[] InputDatas;
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     internal static readonly Dictionary<Pumpkin.GameInput.InputType, string> GamepadInputDict;
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     internal static readonly Dictionary<Pumpkin.GameInput.InputType, UnityEngine.KeyCode> KeyInputDict;
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static readonly float[] ComboWindows;
+    internal static readonly float[] InputCdParams;
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     internal static readonly Pumpkin.ColdTime[] ColdTimes;
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -266,10 +266,7 @@ namespace Bootstrap
       var tup65 = new Tuple<Pumpkin.GameInput.InputType, string, UnityEngine.KeyCode>(Pumpkin.GameInput.InputType.Down, "down", UnityEngine.KeyCode.S);
       var tup66 = new Tuple<Pumpkin.GameInput.InputType, string, UnityEngine.KeyCode>(Pumpkin.GameInput.InputType.Menu, "start", UnityEngine.KeyCode.Escape);
       var ts5 = (new Tuple<Pumpkin.GameInput.InputType, string, UnityEngine.KeyCode>[] { tup48, tup49, tup50, tup51, tup52, tup53, tup54, tup55, tup56, tup57, tup58, tup59, tup60, tup61, tup62, tup63, tup64, tup65, tup66 });
-      InputBindings = ts5;
-      // The gamepad label map and the keyboard map are built from Pumpkin.GameInput.InputDatas,
-      // not from InputBindings, which is set one line above. Editing the tuples above changes
-      // InputBindings only, unless InputDatas refers to the same array.
+      InputDatas = ts5;
       var xs3 = Pumpkin.GameInput.InputDatas;
       Tuple<Pumpkin.GameInput.InputType, string, UnityEngine.KeyCode>[] list4 = xs3;
       var func4 = new Pumpkin.GameInput.InputTypeNameSelector();
@@ -297,7 +294,7 @@ namespace Bootstrap
       var dictionary2 = new Dictionary<Pumpkin.GameInput.InputType, UnityEngine.KeyCode>(xs6);
       KeyInputDict = DefaultKeyBinds = dictionary2;
       // Six values; code that indexes this array must stay in the range 0 to 5.
-      ComboWindows = SoulSkillPowerArray = new float[]
+      InputCdParams = SoulSkillPowerArray = new float[]
       {
         0.4f,
         1.5f,

@@ -19,7 +19,7 @@ namespace Bootstrap
         /// Not readonly, so other code may swap the point handler at runtime.
         /// </summary>
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static FSharpFunc<Tuple<FSharpOption<Tuple<int, int>>, bool>, FSharpFunc<Tuple<int, int>, Unit>> TowerMapPointHandler = new Pumpkin.TowerMapPannel.TowerMapPointHandler();
+        internal static FSharpFunc<Tuple<FSharpOption<Tuple<int, int>>, bool>, FSharpFunc<Tuple<int, int>, Unit>> Run = new Pumpkin.TowerMapPannel.TowerMapPointHandler();
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly FSharpFunc<Tuple<int, int>, Unit> run = new Pumpkin.TowerMapPannel.TowerMapPointAction(null, true);
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -79,9 +79,9 @@ namespace Bootstrap
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly LineIdx BaseLineIdx = LineIdx.Empty;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly LineIdx ActiveLineIdx = LineIdx.Empty;
+        internal static readonly LineIdx Idx2 = LineIdx.Empty;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static FSharpFunc<Tuple<GameEvent, FSharpFunc<Unit, Unit>>, Unit> EvtTriggerHandler = new Pumpkin.EvtPannel.EvtTriggerHandler();
+        internal static FSharpFunc<Tuple<GameEvent, FSharpFunc<Unit, Unit>>, Unit> RunEvt = new Pumpkin.EvtPannel.EvtTriggerHandler();
         /// <summary>
         /// Read by position like the scale table, so reordering it changes behaviour.
         /// </summary>
@@ -94,13 +94,13 @@ namespace Bootstrap
             7f
         };
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static int LoopCounter = 0;
+        internal static int Step = 0;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly LineIdx HoverLineIdx = LineIdx.Empty;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static bool IsMenuOn = false;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly LineIdx FocusLineIdx = LineIdx.Empty;
+        internal static readonly LineIdx MeatDoorIdx = LineIdx.Empty;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static Task MainTask = Utils.empTask();
         /// <summary>
@@ -110,7 +110,7 @@ namespace Bootstrap
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static int PreStep = BtlFlow.Step;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static FSharpFunc<RoomObj, Unit> RoomObjTapHandler = new Pumpkin.ExplorationPannel.RoomObjTapHandler();
+        internal static FSharpFunc<RoomObj, Unit> RoomHandler = new Pumpkin.ExplorationPannel.RoomObjTapHandler();
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly FSharpFunc<Tuple<bool, bool, RoomObj>, Unit> leaveScene = new Pumpkin.ExplorationPannel.RoomObjFlagsAction(true);
         /// <summary>

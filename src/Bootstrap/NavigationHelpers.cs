@@ -408,13 +408,13 @@ namespace Bootstrap
         internal static readonly FSharpFunc<bool, bool> ltrtMute;
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly FSharpFunc<bool, bool> DisabledGate;
+        internal static readonly FSharpFunc<bool, bool> TriggerHandler;
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static int Cursor;
 
         /// <summary>
-        /// The two gates are built once with fixed flags: ltrtMute gets true and DisabledGate
+        /// The two gates are built once with fixed flags: ltrtMute gets true and TriggerHandler
         /// gets false.
         /// </summary>
         static NavigationHelpers()
@@ -422,7 +422,7 @@ namespace Bootstrap
             bool value = true;
             ltrtMute = new Pumpkin.InputResponse.MuteTriggerFunc(value);
             bool flag = false;
-            DisabledGate = new Pumpkin.InputResponse.TriggerFunc(flag);
+            TriggerHandler = new Pumpkin.InputResponse.TriggerFunc(flag);
         }
     }
 }

@@ -15,7 +15,7 @@ namespace Bootstrap
     static class SavePaths
     {
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly string DocumentsPath;
+        internal static readonly string DocPath;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
         internal static readonly string SaveRoot;
@@ -30,7 +30,7 @@ namespace Bootstrap
             // Backslashes become forward slashes and a trailing slash is added, so names can be
             // appended directly, e.g. C:\Users\x\Documents becomes C:/Users/x/Documents/.
             var path = Environment.GetFolderPath(System.Environment.SpecialFolder.Personal).Replace(@"\", @"/") + @"/";
-            DocumentsPath = path;
+            DocPath = path;
             // Directory.CreateDirectory returns without error if the folder already exists.
             if (!Directory.Exists(Pumpkin.GameIO.DocPath + Pumpkin.GameIO.GameName))
             {

@@ -12,11 +12,11 @@ namespace Bootstrap
     static class SerializationPatterns
     {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly Regex AngleBracketRegex;
+        internal static readonly Regex AngleBracketReg;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly Regex SquareBracketRegex;
+        internal static readonly Regex SquareBracketReg;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly Regex BigBracketRegex;
+        internal static readonly Regex BigBracketReg;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly List<string> RegexStrs;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -51,15 +51,15 @@ namespace Bootstrap
             // quantifier stops at the first closing bracket. For "a<b>c<d>" the matches are "b"
             // and "d". The class [.\s\S] matches any character, so a match can span line breaks.
             Regex angleRegex = new Regex(string.Concat(string.Concat(string.Concat(string.Concat("(?<=(", "<"), "))[.\\s\\S]*?(?=("), ">"), "))"));
-            AngleBracketRegex = angleRegex;
+            AngleBracketReg = angleRegex;
             // This matches only an innermost bracketed run, with its brackets included. For
             // "[a[b]]" it matches "[b]". Empty "[]" never matches.
             Regex squareRegex = new Regex("\\[[^\\[\\]]+\\]");
-            SquareBracketRegex = squareRegex;
+            SquareBracketReg = squareRegex;
             // Unlike the square pattern, this does not exclude an inner opening brace. For
             // "{a{b}}" it matches "{a{b}". Empty "{}" never matches.
             Regex bigRegex = new Regex("{[^}]+}");
-            BigBracketRegex = bigRegex;
+            BigBracketReg = bigRegex;
             List<string> collected = new List<string>();
             RegexStrs = collected;
             Regex angleSplitRegex = SerDes.AngleBracketReg;

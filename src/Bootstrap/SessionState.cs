@@ -28,7 +28,7 @@ namespace Bootstrap
         /// appended at the end by Utils.addFoot.
         /// </summary>
         internal static readonly string[] AllCanUseChrs = Utils.addFoot<string>("demon", Utils.toArray<string>().Invoke(DistanceLimits.GiftCntDict.Keys));
-        internal static FSharpFunc<Unit, Unit> UpdateHandler = new TestFightSelPannel.NoOpAction();
+        internal static FSharpFunc<Unit, Unit> UpdAction = new TestFightSelPannel.NoOpAction();
         internal static bool IsOn = false;
         internal static readonly LineIdx EmptyLineIdx = LineIdx.Empty;
         internal static bool IsNoDmg = false;

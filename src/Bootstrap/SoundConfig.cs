@@ -104,16 +104,16 @@ namespace Bootstrap
         internal static AudioClip NormalEndStoryClip;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-        internal static readonly Tuple<string, Tuple<string, float>, Tuple<string, float>, Tuple<string, float>>[] LevelMusicTracks;
+        internal static readonly Tuple<string, Tuple<string, float>, Tuple<string, float>, Tuple<string, float>>[] Datas0;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-        internal static readonly Tuple<string, float>[] BattleTracks;
+        internal static readonly Tuple<string, float>[] Datas1;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-        internal static readonly Tuple<string, string, float>[] LocationAmbience;
+        internal static readonly Tuple<string, string, float>[] Datas3;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-        internal static readonly Tuple<string, float>[] TensionTracks;
+        internal static readonly Tuple<string, float>[] Data4;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
         internal static readonly IDictionary<string, Tuple<string, string, string>> MapDict;
@@ -252,34 +252,31 @@ namespace Bootstrap
             levelMusicTracks[4] = new Tuple<string, Tuple<string, float>, Tuple<string, float>, Tuple<string, float>>("court", new Tuple<string, float>("6. Dungeon", 2.2f), new Tuple<string, float>("Battles - FIGHT - A", 1.5f), new Tuple<string, float>("Howling Army - 60 second loop", 1.5f));
             levelMusicTracks[5] = new Tuple<string, Tuple<string, float>, Tuple<string, float>, Tuple<string, float>>("caveRoom", new Tuple<string, float>("Action_8_Loop", 2f), new Tuple<string, float>("Action_8_Loop", 2f), new Tuple<string, float>("Action_8_Loop", 2f));
             levelMusicTracks[6] = new Tuple<string, Tuple<string, float>, Tuple<string, float>, Tuple<string, float>>("hall2", new Tuple<string, float>("Battles - The Arrival - B", 1.8f), new Tuple<string, float>("Battles - The Arrival - B", 1.8f), new Tuple<string, float>("Action_4_Loop", 2f));
-            LevelMusicTracks = levelMusicTracks;
+            Datas0 = levelMusicTracks;
             // Each row pairs a track name with a volume, and Tactical War Loop is louder at 2.2f
             // than the 1.2f of the others.
             Tuple<string, float>[] battleTracks = new Tuple<string, float>[3];
             battleTracks[0] = new Tuple<string, float>("Epic Battle #1 (Looped)", 1.2f);
             battleTracks[1] = new Tuple<string, float>("Epic Battle #9 (Looped)", 1.2f);
             battleTracks[2] = new Tuple<string, float>("Tactical War Loop", 2.2f);
-            BattleTracks = battleTracks;
+            Datas1 = battleTracks;
             // Each row holds a place key, a clip name and a volume.
             Tuple<string, string, float>[] locationAmbience = new Tuple<string,string,float>[4];
             locationAmbience[0] = new Tuple<string, string, float>("fountain", "Fountain_Audio", 0.7f);
             locationAmbience[1] = new Tuple<string, string, float>("jesus", "GregorianChant_Loop", 0.8f);
             locationAmbience[2] = new Tuple<string, string, float>("maria", "Holy_Loop", 0.8f);
             locationAmbience[3] = new Tuple<string, string, float>("bloodAltar", "Ritual_Loop", 0.8f);
-            LocationAmbience = locationAmbience;
+            Datas3 = locationAmbience;
             Tuple<string, float>[] tensionTracks = new Tuple<string,float>[3];
             tensionTracks[0] = new Tuple<string, float>("Mystic Atmos - Dungeon mist - loop", 1f);
             tensionTracks[1] = new Tuple<string, float>("Ominous (Long Loop)", 1f);
             tensionTracks[2] = new Tuple<string, float>("Battles - On The Horizon - A", 1.48f);
-            TensionTracks = tensionTracks;
-            // Built from Pumpkin.Music.Datas0, not from LevelMusicTracks above, so editing
-            // LevelMusicTracks does not change this map.
+            Data4 = tensionTracks;
             Tuple<string, Tuple<string, string, string>>[] levelMusicEntries = Utils.op_BarGreaterGreater<Tuple<string, Tuple<string, float>, Tuple<string, float>, Tuple<string, float>>, Tuple<string, Tuple<string, string, string>>>(Pumpkin.Music.Datas0, new Pumpkin.Music.LevelMusicMapper());
             // Keyed by the first string of each mapped row, which makes it a read-only map.
             IDictionary<string, Tuple<string, string, string>> levelMusicByName = ExtraTopLevelOperators.CreateDictionary<string, Tuple<string, string, string>>(levelMusicEntries);
             MapDict = levelMusicByName;
-            // Built from Pumpkin.Music.Datas3, not from LocationAmbience, with each row mapped to
-            // a pair of strings.
+            // Each row of Datas3 is mapped to a pair of strings.
             Tuple<string, string>[] ambienceEntries = Utils.op_BarGreaterGreater<Tuple<string, string, float>, Tuple<string, string>>(Pumpkin.Music.Datas3, new Pumpkin.Music.AmbienceMapper());
             IDictionary<string, string> ambienceByName = ExtraTopLevelOperators.CreateDictionary<string, string>(ambienceEntries);
             PropDict = ambienceByName;

@@ -9,7 +9,7 @@ namespace Bootstrap
     using UnityEngine;
 
     /// <summary>
-    /// Shared static state for the in-fight tutorial. The progress counters inside TutSteps are
+    /// Shared static state for the in-fight tutorial. The progress counters inside TutDict are
     /// mutable, so a lesson's progress lives as long as the application domain unless something
     /// resets those counters.
     /// </summary>
@@ -32,11 +32,11 @@ namespace Bootstrap
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly Tuple<float, float>[] TutBgInfos;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly IDictionary<Tuple<FightTutTyp, int>, Tuple<string, Tuple<GameInput.InputType, FSharpOption<GameInput.InputType>>, FSharpRef<int>, int>[]> TutSteps;
+        internal static readonly IDictionary<Tuple<FightTutTyp, int>, Tuple<string, Tuple<GameInput.InputType, FSharpOption<GameInput.InputType>>, FSharpRef<int>, int>[]> TutDict;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly IDictionary<Tuple<FightTutTyp, int>, int> TotalDict;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly Tuple<FightTutTyp, int>[] TutKeys;
+        internal static readonly Tuple<FightTutTyp, int>[] Keys;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly IDictionary<Tuple<FightTutTyp, int>, int[]> CntDict;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -54,7 +54,7 @@ namespace Bootstrap
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly Pumpkin.ColdTime Cd;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static Pumpkin.Task ExitTask;
+        internal static Pumpkin.Task Task;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static Pumpkin.Task LazyTask;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -127,14 +127,12 @@ namespace Bootstrap
             Tuple<Tuple<FightTutTyp, int>, Tuple<string, Tuple<GameInput.InputType, FSharpOption<GameInput.InputType>>, FSharpRef<int>, int>[]>[] allSteps = Utils.op_PlusPlus<Tuple<Tuple<FightTutTyp, int>, Tuple<string, Tuple<GameInput.InputType, FSharpOption<GameInput.InputType>>, FSharpRef<int>, int>[]>>(Utils.op_PlusPlus<Tuple<Tuple<FightTutTyp, int>, Tuple<string, Tuple<GameInput.InputType, FSharpOption<GameInput.InputType>>, FSharpRef<int>, int>[]>>(basicSteps, hintSteps), moveSteps);
             // The F# dict built here is read-only. Lessons can only be added by extending the
             // arrays above, but the FSharpRef counters in its values can still be changed.
-            TutSteps = ExtraTopLevelOperators.CreateDictionary<Tuple<FightTutTyp, int>, Tuple<string, Tuple<GameInput.InputType, FSharpOption<GameInput.InputType>>, FSharpRef<int>, int>[]>(allSteps);
+            TutDict = ExtraTopLevelOperators.CreateDictionary<Tuple<FightTutTyp, int>, Tuple<string, Tuple<GameInput.InputType, FSharpOption<GameInput.InputType>>, FSharpRef<int>, int>[]>(allSteps);
 
-            // The step counts come from TutInFightPannel.TutDict, not from TutSteps, so they only
-            // reflect lessons present in that dictionary.
             TotalDict = ExtraTopLevelOperators.CreateDictionary<Tuple<FightTutTyp, int>, int>(Utils.toArray<Tuple<Tuple<FightTutTyp, int>, int>>().Invoke(SeqModule.Map<KeyValuePair<Tuple<FightTutTyp, int>, Tuple<string, Tuple<GameInput.InputType, FSharpOption<GameInput.InputType>>, FSharpRef<int>, int>[]>, Tuple<Tuple<FightTutTyp, int>, int>>(new TutInFightPannel.TutorialEntryToStepMapper(), TutInFightPannel.TutDict)));
             // Key order follows TutDict's enumeration. Code that indexes lessons by position
             // depends on that order staying stable.
-            TutKeys = Utils.toArray<Tuple<FightTutTyp, int>>().Invoke(TutInFightPannel.TutDict.Keys);
+            Keys = Utils.toArray<Tuple<FightTutTyp, int>>().Invoke(TutInFightPannel.TutDict.Keys);
             // Per-lesson index arrays are also derived from TutDict, one entry per key, in step
             // with TotalDict.
             CntDict = ExtraTopLevelOperators.CreateDictionary<Tuple<FightTutTyp, int>, int[]>(Utils.toArray<Tuple<Tuple<FightTutTyp, int>, int[]>>().Invoke(SeqModule.Map<KeyValuePair<Tuple<FightTutTyp, int>, Tuple<string, Tuple<GameInput.InputType, FSharpOption<GameInput.InputType>>, FSharpRef<int>, int>[]>, Tuple<Tuple<FightTutTyp, int>, int[]>>(new TutInFightPannel.TutorialEntryToIndicesMapper(), TutInFightPannel.TutDict)));
@@ -147,7 +145,7 @@ namespace Bootstrap
             SelfAniName = "";
             SelfProc = 0f;
             Cd = new Pumpkin.ColdTime(0.35f);
-            ExitTask = Utils.empTask();
+            Task = Utils.empTask();
             LazyTask = Utils.empTask();
         }
     }

@@ -42,7 +42,7 @@ namespace Bootstrap {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static Pumpkin.Task OnButtonXTask = Pumpkin.Utils.empTask();
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly Pumpkin.UnScaledColdTime ShortUnscaledTimer
+        internal static readonly Pumpkin.UnScaledColdTime ColdTime
             = new Pumpkin.UnScaledColdTime(0.25f);
         /// <summary>
         /// One list shared by every caller. Entries stay until code elsewhere removes them.
@@ -70,13 +70,13 @@ namespace Bootstrap {
         /// with Explosion. A new enum member joins the list unless that filter drops it.
         /// </summary>
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly Pumpkin.GameInput.InputType[] InputTypes
+        internal static readonly Pumpkin.GameInput.InputType[] InpTyps
             = Pumpkin.Utils.filter<Pumpkin.GameInput.InputType>()
                 .Invoke(new Pumpkin.InputPannel.ExcludesInpTyp(Pumpkin.GameInput.InputType.Explosion))
                 .Invoke(Pumpkin.Utils.enumVals<Pumpkin.GameInput.InputType>());
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static FSharpFunc<Unit, Unit> InputSelectHandler
+        internal static FSharpFunc<Unit, Unit> Upd
             = new Pumpkin.InputPannel.DoNothing();
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -84,7 +84,7 @@ namespace Bootstrap {
 
         // helpPannel
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly FSharpChoice<Pumpkin.OtherTutTyp, Pumpkin.Element>[] TutorialEntries
+        internal static readonly FSharpChoice<Pumpkin.OtherTutTyp, Pumpkin.Element>[] TutTyps
             = Pumpkin.Utils.op_PlusPlus(
                 Pumpkin.Utils.op_BarGreaterGreater<Pumpkin.OtherTutTyp
                     , FSharpChoice<Pumpkin.OtherTutTyp, Pumpkin.Element>>(
@@ -133,7 +133,7 @@ namespace Bootstrap {
         /// renaming it there loses its default. The array holds 11 rows.
         /// </summary>
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly Tuple<string, FSharpFunc<int, int>>[] OptionEntries
+        internal static readonly Tuple<string, FSharpFunc<int, int>>[] Funcs
             = new[] {
                 new Tuple<string, FSharpFunc<int, int>>("主音量", new Pumpkin.OptionPannel.MainVolumeStep())
                 , new Tuple<string, FSharpFunc<int, int>>("音效音量", new Pumpkin.OptionPannel.SfxVolumeStep())
@@ -149,7 +149,7 @@ namespace Bootstrap {
             };
 
         /// <summary>
-        /// Only 8 of the 11 option labels in OptionEntries have a default here: "语言", "显示模式" and
+        /// Only 8 of the 11 option labels in Funcs have a default here: "语言", "显示模式" and
         /// "分辨率" are absent. Keys must match those labels character for character, or a lookup
         /// finds nothing.
         /// </summary>
@@ -193,10 +193,6 @@ namespace Bootstrap {
                         }
                 );
 
-        /// <summary>
-        /// Built from OptionPannel.Funcs, not from OptionEntries. The two lists are separate, and
-        /// changing one does not change the other.
-        /// </summary>
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly IDictionary<string, FSharpFunc<int, int>> FuncDict
             = ExtraTopLevelOperators.CreateDictionary(Pumpkin.OptionPannel.Funcs);
@@ -214,7 +210,7 @@ namespace Bootstrap {
             = new Pumpkin.OptionPannel.NoOpAction();
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static FSharpFunc<Unit, Unit> OptionChangeHandler
+        internal static FSharpFunc<Unit, Unit> RefreshHandler
             = new Pumpkin.OptionPannel.EmptyAction();
 
 
@@ -231,7 +227,7 @@ namespace Bootstrap {
         internal static readonly Pumpkin.LineIdx FileEmptyIdx
             = Pumpkin.LineIdx.Empty;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly Pumpkin.LineIdx FileDeleteEmptyIdx
+        internal static readonly Pumpkin.LineIdx DeleteIdx
             = Pumpkin.LineIdx.Empty;
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -329,7 +325,7 @@ namespace Bootstrap {
         internal static readonly Pumpkin.LineIdx PanelEmptyIdxA
             = Pumpkin.LineIdx.Empty;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly Pumpkin.LineIdx PanelEmptyIdxB
+        internal static readonly Pumpkin.LineIdx Idx2
             = Pumpkin.LineIdx.Empty;
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -405,7 +401,7 @@ namespace Bootstrap {
         /// to ExtraMats later get no flag.
         /// </summary>
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly bool[] CrudMatFlags = Pumpkin.Utils
+        internal static readonly bool[] PutInMats = Pumpkin.Utils
                 .op_DotDotGreater<bool>(Pumpkin.BodyGiftMod.ExtraMats.Length
                     , new Pumpkin.CrudChrPannel.AlwaysFalse());
 
@@ -413,7 +409,7 @@ namespace Bootstrap {
         internal static readonly Pumpkin.LineIdx CrudMatIdx = Pumpkin.LineIdx.Empty;
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static FSharpFunc<Tuple<bool, bool>, Unit> CrudSelectHandler
+        internal static FSharpFunc<Tuple<bool, bool>, Unit> Updater
             = new Pumpkin.CrudChrPannel.NoopUpdate();
 
         // SkeletonPannel
@@ -502,7 +498,7 @@ namespace Bootstrap {
         /// A snapshot of BloodObjDict keys, in enumeration order, taken once.
         /// </summary>
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly Pumpkin.BloodObj[] BloodObjects
+        internal static readonly Pumpkin.BloodObj[] Keys
             = Pumpkin.Utils.toArray<Pumpkin.BloodObj>().Invoke(Pumpkin.DistanceLimits.BloodObjDict.Keys);
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -582,12 +578,12 @@ namespace Bootstrap {
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static FSharpFunc<int, FSharpFunc<Tuple<bool, bool>, Unit>>
-            ChrDetailHandler
+            UpdOnSelChrHandler
             = new Pumpkin.ChrPannel.NoOpSelChrHandler();
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static FSharpFunc<int, FSharpFunc<Tuple<bool, bool>, Unit>>
-            ChrSkillHandler
+            _UpdOnDetail
             = new Pumpkin.ChrPannel.NoOpDetailHandler();
 
         /// <summary>
@@ -657,7 +653,7 @@ namespace Bootstrap {
             = new[] { "概览", "英雄们的灵魂" };
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static FSharpFunc<bool, Unit> MapSelectHandler
+        internal static FSharpFunc<bool, Unit> RefreshAction
             = new Pumpkin.MapPannel.NoOpBoolHandler();
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -697,7 +693,7 @@ namespace Bootstrap {
 
         // ChrRecordPannel 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly IDictionary<string, Pumpkin.ChrRecordTyp[]> ChrRecordMap
+        internal static readonly IDictionary<string, Pumpkin.ChrRecordTyp[]> InfoDict
             = Microsoft.FSharp.Core.ExtraTopLevelOperators.CreateDictionary(
                 new[] {
                     Tuple.Create("稳定者", new[] { Pumpkin.ChrRecordTyp.explore })
@@ -712,10 +708,6 @@ namespace Bootstrap {
                     , Tuple.Create("登顶者", new[] { Pumpkin.ChrRecordTyp.winDemon })
                 });
 
-        /// <summary>
-        /// Taken from ChrRecordPannel.InfoDict, not from ChrRecordMap. A label missing from
-        /// InfoDict does not appear here even if ChrRecordMap has it.
-        /// </summary>
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly string[] Menu
             = Pumpkin.Utils.toArray<string>()
@@ -752,7 +744,7 @@ namespace Bootstrap {
 
         // StartStoryPannel
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static FSharpFunc<int, Unit> StoryHandler
+        internal static FSharpFunc<int, Unit> StoryUpdater
             = new Pumpkin.StartStoryPannel.IdleIndexHandler();
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -800,7 +792,7 @@ namespace Bootstrap {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static Pumpkin.Task UpdTask = Pumpkin.Utils.empTask();
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static FSharpFunc<Unit, Unit> OssuaryHandler
+        internal static FSharpFunc<Unit, Unit> RunCallback
             = new Pumpkin.OssuaryPannel.NoOpAction();
 
         // TowerAccountPannel
@@ -832,8 +824,7 @@ namespace Bootstrap {
         /// their declarations.
         /// </summary>
         static UiRegistry() {
-            // Vertical navigation covers exactly the InpTyps entries. Its length comes from that
-            // array, not from InputTypes above.
+            // Vertical navigation covers exactly the InpTyps entries.
             Pumpkin.InputPannel.Idx.setVerf(Pumpkin.InputPannel.InpTyps.Length);
             Pumpkin.InputPannel.Upd = new Pumpkin.InputPannel.RefreshPanelCallback();
             // Horizontal navigation length follows TutTyps.Length.
@@ -859,7 +850,7 @@ namespace Bootstrap {
             Pumpkin.SkeletonPannel.MatIdx.setLtrtf(2);
             Pumpkin.SkeletonPannel.UpdateAction = new Pumpkin.SkeletonPannel.UpdateFromTuple();
             Pumpkin.BonFirePannel.UpdateAction = new Pumpkin.BonFirePannel.UpdateHandler();
-            // Both dimensions are fixed numbers and are not taken from BloodObjects.Length.
+            // Both dimensions are fixed numbers.
             // Resizing BloodObjDict does not resize this index.
             Pumpkin.BloodAltarPannel.Idx.SetFilter(21, 7);
             Pumpkin.BloodAltarPannel.UpdateHandler = new Pumpkin.BloodAltarPannel.UpdateAtIndex();

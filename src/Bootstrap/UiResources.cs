@@ -80,7 +80,7 @@ namespace Bootstrap
         /// one of these keys, with a Text, shows that button's prompt whenever the panel runs.
         /// </summary>
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly IDictionary<string, FSharpFunc<int, FSharpFunc<Text, bool>>> BtnStrFuncs
+        internal static readonly IDictionary<string, FSharpFunc<int, FSharpFunc<Text, bool>>> BtnStrFuncDict
             = ExtraTopLevelOperators.CreateDictionary(new[] {
                 Tuple.Create<string, FSharpFunc<int, FSharpFunc<Text, bool>>>("a", new UiInputData.ButtonAMatcher()),
                 Tuple.Create<string, FSharpFunc<int, FSharpFunc<Text, bool>>>("b", new UiInputData.ButtonBMatcher()),

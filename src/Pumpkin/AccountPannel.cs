@@ -18,7 +18,7 @@ namespace Pumpkin
         /// </summary>
         public static float[] Times { get { return Bootstrap.ModuleData.Times; } }
         
-        public static int Step { get { return Bootstrap.ModuleData.LoopCounter; } set { Bootstrap.ModuleData.LoopCounter = value; } }
+        public static int Step { get { return Bootstrap.ModuleData.Step; } set { Bootstrap.ModuleData.Step = value; } }
 
         /// <summary>
         /// Opens the box in ItemBack mode and adds the box resources to the save. The bottom button

@@ -54,7 +54,7 @@ namespace Pumpkin
 
         public static BloodObj[] Keys
         {
-            get { return UiRegistry.BloodObjects; }
+            get { return UiRegistry.Keys; }
         }
 
         public static void UpdatePanel(int stat)

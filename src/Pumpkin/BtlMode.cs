@@ -243,11 +243,11 @@ namespace Pumpkin
     {
       get
       {
-        return global::Bootstrap.BattleDefaults.CrystalCooldown;
+        return global::Bootstrap.BattleDefaults.CrystalCd;
       }
       set
       {
-        global::Bootstrap.BattleDefaults.CrystalCooldown = value;
+        global::Bootstrap.BattleDefaults.CrystalCd = value;
       }
     }
     /// <summary>

@@ -388,7 +388,7 @@ namespace Pumpkin
         public static IDictionary<Attr, Tuple<float, float>> ChrValueDict
         {
             // These ranges are the (low, high) pairs that LerpChrValueFunc maps rates into.
-            get => Bootstrap.CombatTables.AttrRanges;
+            get => Bootstrap.CombatTables.ChrValueDict;
         }
 
         [CompilationMapping(SourceConstructFlags.Value)]
@@ -572,7 +572,7 @@ namespace Pumpkin
         [CompilationMapping(SourceConstructFlags.Value)]
         internal static BodyGift[] BodyGifts
         {
-            get => Bootstrap.CombatTables.FilteredBodyGifts;
+            get => Bootstrap.CombatTables.BodyGifts;
         }
 
         public static ExtraMat extraMat(BodyGift x)
@@ -601,7 +601,7 @@ namespace Pumpkin
         [CompilationMapping(SourceConstructFlags.Value)]
         public static ExtraMat[] ExtraMats
         {
-            get => Bootstrap.CombatTables.ExtraMaterials;
+            get => Bootstrap.CombatTables.ExtraMats;
         }
 
         [Serializable]

@@ -73,18 +73,18 @@ public static partial class ChrPannel {
     /// </summary>
     internal static FSharpFunc<int, FSharpFunc<Tuple<bool, bool>, Unit>> UpdOnSelChrHandler {
         get{
-            return Bootstrap.UiRegistry.ChrDetailHandler;
+            return Bootstrap.UiRegistry.UpdOnSelChrHandler;
         }
         set{
-            Bootstrap.UiRegistry.ChrDetailHandler = value;
+            Bootstrap.UiRegistry.UpdOnSelChrHandler = value;
         }
     }
     internal static FSharpFunc<int, FSharpFunc<Tuple<bool, bool>, Unit>> _UpdOnDetail {
         get{
-            return Bootstrap.UiRegistry.ChrSkillHandler;
+            return Bootstrap.UiRegistry._UpdOnDetail;
         }
         set{
-            Bootstrap.UiRegistry.ChrSkillHandler = value;
+            Bootstrap.UiRegistry._UpdOnDetail = value;
         }
     }
     /// <summary>

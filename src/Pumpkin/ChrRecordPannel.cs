@@ -19,7 +19,7 @@ namespace Pumpkin {
     [CompilationMapping(SourceConstructFlags.Value)]
     public static IDictionary<string, ChrRecordTyp[]> InfoDict {
       get {
-        return Bootstrap.UiRegistry.ChrRecordMap;
+        return Bootstrap.UiRegistry.InfoDict;
       }
     }
     

@@ -18,9 +18,9 @@ namespace Pumpkin {
     static public CrossIdx MainIdx { get { return Bootstrap.UiRegistry.CrudEmptyIdx; } }
     static public LineIdx GiftIdx { get { return Bootstrap.UiRegistry.CrudEmptyIdxA; } }
     static public LineIdx MatIdx { get { return Bootstrap.UiRegistry.CrudEmptyIdxB; } }
-    static public bool[] PutInMats { get { return Bootstrap.UiRegistry.CrudMatFlags; } }
+    static public bool[] PutInMats { get { return Bootstrap.UiRegistry.PutInMats; } }
     static public LineIdx PgeIdx { get { return Bootstrap.UiRegistry.CrudMatIdx; } }
-    static public FSharpFunc<Tuple<bool, bool>, Unit> Updater { get { return Bootstrap.UiRegistry.CrudSelectHandler; } set { Bootstrap.UiRegistry.CrudSelectHandler = value; } }
+    static public FSharpFunc<Tuple<bool, bool>, Unit> Updater { get { return Bootstrap.UiRegistry.Updater; } set { Bootstrap.UiRegistry.Updater = value; } }
 
     static public Tuple<int, int> matCntInfo(string chrName, int i) {
       ExtraMat mat = BodyGiftMod.ExtraMats[i];

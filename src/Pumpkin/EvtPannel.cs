@@ -13,12 +13,12 @@ public static partial class EvtPannel {
   public static GameEvent[] OpenBoxEvts => Bootstrap.ModuleData.OpenBoxEvts;
   public static GameEvent[] CanUseHeroSoulEvts => Bootstrap.ModuleData.CanUseHeroSoulEvts;
   public static LineIdx Idx => Bootstrap.ModuleData.BaseLineIdx;
-  public static LineIdx Idx2 => Bootstrap.ModuleData.ActiveLineIdx;
+  public static LineIdx Idx2 => Bootstrap.ModuleData.Idx2;
   /// <summary>
   /// RunEvt can be replaced at runtime, and the hero-soul path calls whichever handler ModuleData
   /// holds.
   /// </summary>
-  internal static FSharpFunc<Tuple<GameEvent, FSharpFunc<Unit, Unit>>, Unit> RunEvt { get => Bootstrap.ModuleData.EvtTriggerHandler; set => Bootstrap.ModuleData.EvtTriggerHandler = value; }
+  internal static FSharpFunc<Tuple<GameEvent, FSharpFunc<Unit, Unit>>, Unit> RunEvt { get => Bootstrap.ModuleData.RunEvt; set => Bootstrap.ModuleData.RunEvt = value; }
   /// <summary>
   /// Idx is reset to 0 and bounded by the party size, so Idx.ValueStore always indexes btlChrs(). f
   /// runs after every photo refresh so it can rebind the A button for the newly selected member.

@@ -15,7 +15,7 @@ namespace Pumpkin
   {
     static public LineIdx Idx{get{return ModuleData.HoverLineIdx;}}
     static public bool IsMenuOn{get{return ModuleData.IsMenuOn;}set{ModuleData.IsMenuOn=value;}}
-    static public LineIdx MeatDoorIdx{get{return ModuleData.FocusLineIdx;}}
+    static public LineIdx MeatDoorIdx{get{return ModuleData.MeatDoorIdx;}}
     
     static public Task MainTask{get{return ModuleData.MainTask;}set{ModuleData.MainTask=value;}}
     
@@ -46,7 +46,7 @@ namespace Pumpkin
     static public bool isDemonRoom(RoomObj _arg1)
     {var _arg2=_arg1;if(_arg2.IsRoomBattle){var x=(RoomObj.RoomBattle)_arg2;return (((x.item)=="goat"));}return false;}
     static internal FSharpFunc<RoomObj, Unit> RoomHandler
-    {get{return ModuleData.RoomObjTapHandler;}set{ModuleData.RoomObjTapHandler=value;}}
+    {get{return ModuleData.RoomHandler;}set{ModuleData.RoomHandler=value;}}
     
     /// <summary>
     /// Closes the menu state, cancels the current room task and all input, and resumes time.

@@ -27,7 +27,7 @@ namespace Pumpkin
         {
             get
             {
-                return Bootstrap.UiRegistry.FileDeleteEmptyIdx;
+                return Bootstrap.UiRegistry.DeleteIdx;
             }
         }
         internal static FSharpFunc<Unit, Unit> Run

@@ -5,7 +5,7 @@ namespace Pumpkin {
     [CompilationMapping(SourceConstructFlags.Value)]
     internal static string DocPath {
       get {
-        return Bootstrap.SavePaths.DocumentsPath;
+        return Bootstrap.SavePaths.DocPath;
       }
     }
     [CompilationMapping(SourceConstructFlags.Value)]

@@ -151,7 +151,7 @@ namespace Pumpkin
         /// Default bindings. Both lookup dictionaries are built from this array at startup, and
         /// isDefault and toDefault compare and restore against it.
         /// </summary>
-        internal static Tuple<InputType, string, KeyCode>[] InputDatas { get { return Bootstrap.InputConfig.InputBindings; } set { Bootstrap.InputConfig.InputBindings = value; } }
+        internal static Tuple<InputType, string, KeyCode>[] InputDatas { get { return Bootstrap.InputConfig.InputDatas; } set { Bootstrap.InputConfig.InputDatas = value; } }
 
         public static Dictionary<InputType, string> GamepadInputDict => Bootstrap.InputConfig.GamepadInputDict;
 
@@ -229,7 +229,7 @@ namespace Pumpkin
         /// Cooldown lengths indexed like ColdTimes: slot 0 for Parry 0.4, slot 1 for Roll 1.5, slot
         /// 2 for Step 0.3, slot 3 for Dge 0.5, slot 4 for Atk, SoulAtk and Explosion 0.2.
         /// </summary>
-        public static float[] InputCdParams => Bootstrap.InputConfig.ComboWindows;
+        public static float[] InputCdParams => Bootstrap.InputConfig.InputCdParams;
 
         public static ColdTime[] ColdTimes => Bootstrap.InputConfig.ColdTimes;
 

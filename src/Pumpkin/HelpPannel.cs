@@ -7,7 +7,7 @@ using UnityEngine.UI;
 namespace Pumpkin {
 public static class HelpPannel {
 public static bool IsOn { get=>Bootstrap.UiRegistry.IsInputPanelOpen; set=>Bootstrap.UiRegistry.IsInputPanelOpen=value; }
-internal static FSharpChoice<OtherTutTyp, Element>[] TutTyps=>Bootstrap.UiRegistry.TutorialEntries;
+internal static FSharpChoice<OtherTutTyp, Element>[] TutTyps=>Bootstrap.UiRegistry.TutTyps;
 public static LineIdx Idx=>Bootstrap.UiRegistry.TutorialEmptyIdx;
 
 public static void RefreshText() {

@@ -18,7 +18,7 @@ namespace Pumpkin
 
         public static float[] Params
         {
-            get { return HeroAnimationTables.RunTimes; }
+            get { return HeroAnimationTables.Params; }
         }
 
         public static float[] Params2

@@ -13,8 +13,8 @@ namespace Pumpkin {
 public static class InputPannel {
 public static LineIdx Idx=>Bootstrap.UiRegistry.EmptyLineIdx;
 public static bool IsOn { get=>Bootstrap.UiRegistry.IsInputReady; set=>Bootstrap.UiRegistry.IsInputReady=value; }
-public static InputType[] InpTyps=>Bootstrap.UiRegistry.InputTypes;
-internal static FSharpFunc<Unit, Unit> Upd { get=>Bootstrap.UiRegistry.InputSelectHandler; set=>Bootstrap.UiRegistry.InputSelectHandler=value; }
+public static InputType[] InpTyps=>Bootstrap.UiRegistry.InpTyps;
+internal static FSharpFunc<Unit, Unit> Upd { get=>Bootstrap.UiRegistry.Upd; set=>Bootstrap.UiRegistry.Upd=value; }
 
 public static void RefreshPanel() {
     UiManager.closeOpened();

@@ -114,7 +114,7 @@ namespace Pumpkin
 
         public static FSharpFunc<bool, bool> ltrtMute => NavigationHelpers.ltrtMute;
 
-        public static FSharpFunc<bool, bool> TriggerHandler => NavigationHelpers.DisabledGate;
+        public static FSharpFunc<bool, bool> TriggerHandler => NavigationHelpers.TriggerHandler;
 
         /// <summary>
         /// MuteTriggerFunc and TriggerFunc behave the same. Muting comes only from the isMute value

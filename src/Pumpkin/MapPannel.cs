@@ -100,11 +100,11 @@ namespace Pumpkin
         {
             get
             {
-                return Bootstrap.UiRegistry.MapSelectHandler;
+                return Bootstrap.UiRegistry.RefreshAction;
             }
             set
             {
-                Bootstrap.UiRegistry.MapSelectHandler = value;
+                Bootstrap.UiRegistry.RefreshAction = value;
             }
         }
 

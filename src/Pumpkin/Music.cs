@@ -31,10 +31,10 @@ namespace Pumpkin
     static FSharpFunc<T, bool> pred<T>(Func<T, bool> f) => FSharpFunc<T, bool>.FromConverter(x => f(x));
 
     // BGM  Volume
-    public static Tuple<string, Tuple<string, float>, Tuple<string, float>, Tuple<string, float>>[] Datas0 { get { return SoundConfig.LevelMusicTracks; } }
-    public static Tuple<string, float>[] Datas1 { get { return SoundConfig.BattleTracks; } }
-    public static Tuple<string, string, float>[] Datas3 { get { return SoundConfig.LocationAmbience; } }
-    public static Tuple<string, float>[] Data4 { get { return SoundConfig.TensionTracks; } }
+    public static Tuple<string, Tuple<string, float>, Tuple<string, float>, Tuple<string, float>>[] Datas0 { get { return SoundConfig.Datas0; } }
+    public static Tuple<string, float>[] Datas1 { get { return SoundConfig.Datas1; } }
+    public static Tuple<string, string, float>[] Datas3 { get { return SoundConfig.Datas3; } }
+    public static Tuple<string, float>[] Data4 { get { return SoundConfig.Data4; } }
     /// <summary>
     /// Maps a map name to its three clip names in table order. The slots are positional: for
     /// graveyard, slot 1 is "Revenge_of_the_Night_Stalker__40s_Loop".

@@ -31,7 +31,7 @@ namespace Pumpkin
         /// <summary>
         /// Each entry pairs a row name with its step handler. FirstItemSelector extracts the name.
         /// </summary>
-        public static Tuple<string, FSharpFunc<int, int>>[] Funcs => Bootstrap.UiRegistry.OptionEntries;
+        public static Tuple<string, FSharpFunc<int, int>>[] Funcs => Bootstrap.UiRegistry.Funcs;
         public static IDictionary<string, Tuple<int, FSharpFunc<Unit, Unit>>> DefaultDict => Bootstrap.UiRegistry.DefaultDict;
         public static IDictionary<string, FSharpFunc<int, int>> FuncDict => Bootstrap.UiRegistry.FuncDict;
         public static string[] StrArr => Bootstrap.UiRegistry.OptionNames;
@@ -50,11 +50,11 @@ namespace Pumpkin
         {
             get
             {
-                return Bootstrap.UiRegistry.OptionChangeHandler;
+                return Bootstrap.UiRegistry.RefreshHandler;
             }
             set
             {
-                Bootstrap.UiRegistry.OptionChangeHandler = value;
+                Bootstrap.UiRegistry.RefreshHandler = value;
             }
         }
         public static void Refresh()

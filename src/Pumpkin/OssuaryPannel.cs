@@ -30,8 +30,8 @@ namespace Pumpkin
 
         static internal FSharpFunc<Unit, Unit> RunCallback
         {
-            get { return UiRegistry.OssuaryHandler; }
-            set { UiRegistry.OssuaryHandler = value; }
+            get { return UiRegistry.RunCallback; }
+            set { UiRegistry.RunCallback = value; }
         }
 
         #endregion

@@ -13,13 +13,13 @@ namespace Pumpkin
 {
     public static partial class Serializer{
         internal static Regex AngleBracketReg{ // <
-            get{return Bootstrap.SerializationPatterns.AngleBracketRegex;}
+            get{return Bootstrap.SerializationPatterns.AngleBracketReg;}
         }
         internal static Regex SquareBracketReg{ // [
-            get{return Bootstrap.SerializationPatterns.SquareBracketRegex;}
+            get{return Bootstrap.SerializationPatterns.SquareBracketReg;}
         }
         internal static Regex BigBracketReg{ // {
-             get{return Bootstrap.SerializationPatterns.BigBracketRegex;}
+             get{return Bootstrap.SerializationPatterns.BigBracketReg;}
         }
         internal static List<string> RegexStrs{get{return Bootstrap.SerializationPatterns.RegexStrs;}}
         /// <summary>

@@ -16,8 +16,8 @@ namespace Pumpkin
         [CompilationMapping(SourceConstructFlags.Value)]
         internal static FSharpFunc<int, Unit> StoryUpdater
         {
-            get { return UiRegistry.StoryHandler; }
-            set { UiRegistry.StoryHandler = value; }
+            get { return UiRegistry.StoryUpdater; }
+            set { UiRegistry.StoryUpdater = value; }
         }
         internal static void RefreshStory(int dictIdx)
         {

@@ -117,8 +117,8 @@ namespace Pumpkin {
         }
 
         public static FSharpFunc<Unit, Unit> UpdAction {
-            get { return Bootstrap.SessionState.UpdateHandler; }
-            set { Bootstrap.SessionState.UpdateHandler = value; }
+            get { return Bootstrap.SessionState.UpdAction; }
+            set { Bootstrap.SessionState.UpdAction = value; }
         }
 
         public static void RefreshPanel() {

@@ -5,7 +5,7 @@ using Microsoft.FSharp.Core;
 namespace Pumpkin {
     public static partial class TitlePannel {
         public static LineIdx Idx { get { return Bootstrap.UiRegistry.PanelEmptyIdxA; } }
-        public static LineIdx Idx2 { get { return Bootstrap.UiRegistry.PanelEmptyIdxB; } }
+        public static LineIdx Idx2 { get { return Bootstrap.UiRegistry.Idx2; } }
 
         /// <summary>
         /// Save-dependent entries always come first, then the fixed entries. The shorter set for

@@ -99,7 +99,7 @@ namespace Pumpkin
             }
         }
 
-        static public int EnemyCnt => Bootstrap.BalanceTables.PartialOpenCount;
+        static public int EnemyCnt => Bootstrap.BalanceTables.EnemyCnt;
         static public int EquipmentCnt => Bootstrap.BalanceTables.EquipmentCnt;
         static public int HideCnt => Bootstrap.BalanceTables.HideCnt;
 

@@ -16,8 +16,8 @@ public static partial class TowerMapPannel {
   }
 
   internal static FSharpFunc<Tuple<FSharpOption<Tuple<int, int>>, bool>, FSharpFunc<Tuple<int, int>, Unit>> Run {
-    get => Bootstrap.ModuleData.TowerMapPointHandler;
-    set => Bootstrap.ModuleData.TowerMapPointHandler = value;
+    get => Bootstrap.ModuleData.Run;
+    set => Bootstrap.ModuleData.Run = value;
   }
 
   internal sealed class TowerMapPointHandler : OptimizedClosures.FSharpFunc<Tuple<FSharpOption<Tuple<int, int>>, bool>, Tuple<int, int>, Unit> {

@@ -14,7 +14,7 @@ public static partial class TutInFightPannel {
       return Bootstrap.TutorialData.TutBgInfos; } }
   
   public static IDictionary<Tuple<FightTutTyp,int>,TutEntry[]> TutDict { get {
-      return Bootstrap.TutorialData.TutSteps;
+      return Bootstrap.TutorialData.TutDict;
   } }
   
   public static IDictionary<Tuple<FightTutTyp,int>,int> TotalDict { get {
@@ -22,7 +22,7 @@ public static partial class TutInFightPannel {
   } }
   
   public static Tuple<FightTutTyp,int>[] Keys { get {
-      return Bootstrap.TutorialData.TutKeys;
+      return Bootstrap.TutorialData.Keys;
   } }
   
   public static IDictionary<Tuple<FightTutTyp,int>,int[]> CntDict { get {
@@ -166,9 +166,9 @@ public static partial class TutInFightPannel {
       return Bootstrap.TutorialData.Cd;
   }}
   public static Task Task { get {
-      return Bootstrap.TutorialData.ExitTask;
+      return Bootstrap.TutorialData.Task;
   }set {
-      Bootstrap.TutorialData.ExitTask = value;
+      Bootstrap.TutorialData.Task = value;
   }}
   public static Task LazyTask { get {
       return Bootstrap.TutorialData.LazyTask;

@@ -61,7 +61,7 @@ public static class UiInputMod
   [CompilationMapping(SourceConstructFlags.Value)]
   public static UnScaledColdTime ColdTime {
     get {
-      return UiRegistry.ShortUnscaledTimer;
+      return UiRegistry.ColdTime;
     }
   }
 

@@ -128,7 +128,7 @@ namespace Pumpkin
         [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
         public static IDictionary<string, global::Microsoft.FSharp.Core.FSharpFunc<int, global::Microsoft.FSharp.Core.FSharpFunc<UnityEngine.UI.Text, bool>>> BtnStrFuncDict
         {
-            get { return global::Bootstrap.UiResources.BtnStrFuncs; }
+            get { return global::Bootstrap.UiResources.BtnStrFuncDict; }
         }
 
         /// <summary>
