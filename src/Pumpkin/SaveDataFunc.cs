@@ -736,9 +736,8 @@ namespace Pumpkin
         }
         bool[] _rArr;
         int mapInfoStat = SaveData.heroBuffStat(HeroBuff.MapInfo);
-        // With MapInfo stat 0, exactly one of the four flags is false. Stat 1 makes all four true,
-        // and any other stat makes all four false. The shuffle on the last step changes only
-        // order, not the count.
+        // With MapInfo stat 0, exactly one of the four flags is false, and on a boss or hall map
+        // never the first. Stat 1 makes all four true, and any other stat makes all four false.
         if (mapInfoStat == 0)
         {
           if (flag7 || isHall)
@@ -760,10 +759,6 @@ namespace Pumpkin
         else
         {
           _rArr = Utils.op_DotDotGreater<bool>(4, Fn<int, bool>(_arg5 => false));
-        }
-        if (!(mapInfoStat == 0 && (flag7 || isHall)))
-        {
-          Utils.shuffle<bool>(_rArr);
         }
         return new MapInfo(_rArr,
           sceneName,
