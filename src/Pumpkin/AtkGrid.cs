@@ -294,9 +294,10 @@ namespace Pumpkin {
 				var currentPhoto = photos[idx];
 				currentPhoto.color = UiManager.c("atkGridOn");
 				currentPhoto.texture = UiManager.SceneRenderTexture;
-				// atkNames[idx] must be a key of xs here; unlike the capture step, nothing checks
-				// it.
-				playAni(chr, chr.aniClipsData.attacksByName[atkNames[idx]]);
+				// As in the capture step, an attack with no clip is skipped.
+				if (chr.aniClipsData.attacksByName.ContainsKey(atkNames[idx])) {
+					playAni(chr, chr.aniClipsData.attacksByName[atkNames[idx]]);
+				}
 				return null;
 			}
 		}

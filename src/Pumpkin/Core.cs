@@ -21,7 +21,8 @@ namespace Pumpkin{
 		}
 		/// <summary>
 		/// Each call hands out the slot after the last one and creates a new item only when every
-		/// existing item is already out, so items are reused after clear or Resize.
+		/// existing item is already out, so items are reused after Resize. clear hands each item
+		/// to clearf and empties the pool.
 		/// </summary>
 		public T next{
 			get{

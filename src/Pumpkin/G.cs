@@ -196,7 +196,6 @@ using System;
         } else {
         defChr.bodyActionData.StepCallback.Invoke(isStbFwd);
         }
-        defChr.bodyActionData.StepCallback.Invoke(false);
         }
         }
         int hitCase;

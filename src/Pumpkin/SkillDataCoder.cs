@@ -263,10 +263,10 @@ namespace Pumpkin
         }
 
         /// <summary>
-        /// Builds a new instance on every access, with an empty name, None, level 0 and no
+        /// Builds a new instance on every access, with an empty name, None, level 0 and an empty
         /// attribute table.
         /// </summary>
-        public static AtkInfo Empty => new AtkInfo(0, new Tuple<string, FSharpOption<string>>("", null), 0, null);
+        public static AtkInfo Empty => new AtkInfo(0, new Tuple<string, FSharpOption<string>>("", null), 0, new Dictionary<Attr, Tuple<int, float>>());
         public string Serialize
         {
             get
